@@ -1,0 +1,29 @@
+using System.Data.SqlClient;
+
+namespace PS_VariablesGlobales
+{
+    /// <summary>
+    /// Process-wide state shared by every form and class; there is no locking, so it is only read
+    /// and written on the UI thread.
+    /// </summary>
+    static class Globales
+    {
+        public static void InicializarVariables()
+        {
+            // bytManejadorBD selects the database engine; clsFunciones treats 2 as Access
+            // (wildcard *) and any other value as using %.
+            bIngresar = false;
+            bytManejadorBD = 0;
+            sCadenaDeConexionBD = "";
+            sCodigoSeleccionado = "";
+        }
+        public static bool bIngresar = false;            
+        public static byte bytManejadorBD = 0;
+        public static string sCadenaDeConexionBD = "";
+        /// <summary>
+        /// Holds the code picked in FrmBusqueda; sCuadroBusca reads it straight after the dialog
+        /// closes.
+        /// </summary>
+        public static string sCodigoSeleccionado = "";
+    }
+}
