@@ -11,7 +11,7 @@ namespace PS_Conexiones
     /// Opens connections and runs SQL text through a DbProviderFactory picked from a driver code: 2
     /// OleDb, 3 SqlClient, 4 Odbc.
     /// </summary>
-    static class Conexiones
+    public static class Conexiones
     {
         /// <summary>
         /// Establece una conexión con la base de datos del sistema, en caso de no poder establecer la conexión cnxBaseDeDatos será equivalente a null

@@ -4,7 +4,7 @@ using PS_VariablesGlobales;
 
 namespace PS_Formatos
 {
-    class Formatos
+    public class Formatos
     {
         /// <summary>
         /// Formats only the date part as an SQL literal for the given driver code: Jet uses

@@ -6,7 +6,7 @@ namespace PS_VariablesGlobales
     /// Process-wide state shared by every form and class; there is no locking, so it is only read
     /// and written on the UI thread.
     /// </summary>
-    static class Globales
+    public static class Globales
     {
         public static void InicializarVariables()
         {

@@ -1,0 +1,1 @@
+-- Base de datos de la empresa (DSN=Empresa): solo las tablas y columnas que el código lee o escribe.
