@@ -14,7 +14,7 @@ namespace BrameLor
     [ComVisible(true)]
     public class Validacion
     {
-        string urlEndPoint = "http://licensing.example/CertService/CertService.svc";
+        string urlEndPoint = Properties.Settings.Default.UrlServicioLicencias;
 
         public bool ValidaLicencia(ref string licencia, ref string uso,ref string nombreEmpresa,ref string nombreComercial, ref string rfc,
             ref string correo, ref string mensaje, ref string codigo)
@@ -89,7 +89,7 @@ namespace BrameLor
 
         static string ipPublica()
         {
-            string url = "http://checkip.dyndns.org";
+            string url = Properties.Settings.Default.UrlIpPublica;
             string result, resul, sinBody;
 
             var webClient = new WebClient();
