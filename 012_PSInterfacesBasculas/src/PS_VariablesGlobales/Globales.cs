@@ -16,6 +16,7 @@ namespace PS_VariablesGlobales
             bytManejadorBD = 0;
             sCadenaDeConexionBD = "";
             sCodigoSeleccionado = "";
+            sConexionConsultorio = "";
         }
         public static bool bIngresar = false;            
         public static byte bytManejadorBD = 0;
@@ -25,5 +26,9 @@ namespace PS_VariablesGlobales
         /// closes.
         /// </summary>
         public static string sCodigoSeleccionado = "";
+        /// <summary>
+        /// Conexión a la base del consultorio (tblEmpresas.CONX_CONSULTORIO); vacía cuando no hay.
+        /// </summary>
+        public static string sConexionConsultorio = "";
     }
 }
