@@ -47,8 +47,8 @@ namespace EvsaNor
         /// <returns>DSN</returns>       
         public static string ObtieneDSN(string DSN, string valor, string AppPath, string tipoconexion)
         {
-            OleDbConnection Conexion = new OleDbConnection();
-            Conexion.ConnectionString = "PROVIDER=Microsoft.Jet.OLEDB.4.0;Data Source=" + AppPath;
+            DbConnection Conexion = DbProviderFactories.GetFactory(ManejadorSeleccionado(DevuelveManejadorBaseDeDatos(System.Configuration.ConfigurationManager.AppSettings["Delfin"]))).CreateConnection();
+            Conexion.ConnectionString = System.Configuration.ConfigurationManager.AppSettings["Delfin"];
             string sentencia;
             sentencia = "SELECT " + tipoconexion + " FROM tblEmpresas WHERE NUM_EMP = " + valor;
             DbCommand comando = Conexion.CreateCommand();
