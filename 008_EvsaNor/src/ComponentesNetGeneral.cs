@@ -383,10 +383,10 @@ namespace EvsaNor
         /// <param name="sentencia">sentencia de la consulta de las condiciones</param>
         /// <param name="conexion">dirección del archivo a enlazar</param>
         /// <returns>metodo donde por cada registro encontrado en base al select, cargue la tabla de solo los campos seleccionados por el usuario y regresarlos en un tipo de dato DataTable</returns>        
-        public static DataTable ObtieneDatosParaDataTableDelfin(string sentencia, OleDbConnection conexion)
+        public static DataTable ObtieneDatosParaDataTableDelfin(string sentencia, DbConnection conexion)
         {
             DbProviderFactory factory = null;
-            factory = DbProviderFactories.GetFactory("System.Data.OleDb");
+            factory = DbProviderFactories.GetFactory(ManejadorSeleccionado(DevuelveManejadorBaseDeDatos(conexion.ConnectionString)));
 
             DbCommand cmd = factory.CreateCommand();
             cmd.CommandText = sentencia;
@@ -530,7 +530,7 @@ namespace EvsaNor
         /// <param name="valor">valor de la condición</param>
         /// <param name="conexion">conexion a la BD</param>
         /// <returns>dato encontrado en string</returns>
-        public static string ObtieneDatoOLE(string buscado, string tabla, string condicion, int valor, OleDbConnection conexion)
+        public static string ObtieneDatoOLE(string buscado, string tabla, string condicion, int valor, DbConnection conexion)
         {
             string comandosql;
             comandosql = "SELECT " + buscado + " FROM " + tabla + " WHERE " + condicion + " = " + valor;
@@ -552,7 +552,7 @@ namespace EvsaNor
         /// <param name="sentencia">sentencia que cuenta los registros en base a la condición</param>
         /// <param name="conexion">conexión a la tabla</param>
         /// <returns>regresa el total de registros en string</returns>
-        public static string CuentaRegistrosOLE(string sentencia, OleDbConnection conexion)
+        public static string CuentaRegistrosOLE(string sentencia, DbConnection conexion)
         {
             DbCommand comando = conexion.CreateCommand();
             comando.CommandText = sentencia;
