@@ -7,11 +7,11 @@ using System.Data.SqlClient;
 using System.Xml;
 using System.Xml.XPath;
 using System.IO; //para leer archivos  y extraer el nombre
-using PSRegistrosNET;
-using PSBaseDatosNET;
-using PSMensajesNET;
-using PSFuncionesVBNET;
-using PSFoliosNET;
+using PSRegistros;
+using PS_BaseDatos;
+using PS_Mensajes;
+using PS_FuncionesVB;
+using PS_Folios;
 
 namespace BribeVio
 {

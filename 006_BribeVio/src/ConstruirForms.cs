@@ -4,7 +4,7 @@ using System.Data;
 using System.Data.Common;
 using EvsaNor;
 using ZenneTra;
-using PS_Registros;
+using PSRegistros;
 using PS_ValidacionesCFDI;
 
 

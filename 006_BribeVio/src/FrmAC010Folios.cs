@@ -3,7 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.Data.Common;
 using EvsaNor;
-using PS_Registros6;
+using PSRegistros;
 using System.IO;
 
 namespace BribeVio

@@ -1,0 +1,226 @@
+using System;
+using System.Collections;
+using System.Configuration;
+using System.Data;
+using System.Data.Common;
+using System.Windows.Forms;
+using EvsaNor;
+
+namespace BribeVio
+{
+    /// <summary>
+    /// Conexiones y datos que comparten todas las pantallas de la AC (escrita desde sus llamadas).
+    /// </summary>
+    public static class AC_General
+    {
+        //Conexiones: Delfin (lista de empresas), BD de la AC y BD central del punto de venta
+        public static DbConnection conexionD;
+        public static DbConnection conexionGlobal;
+        public static DbConnection conexionPV;
+
+        public static string idEmpresa;
+        public static SortedList dsnLista = new SortedList();
+        public static int tipocolumna;
+
+        //Tablas del paquete de actualización (vacías hasta que cada pantalla las llena)
+        public static DataTable tablaPoliticas1 = new DataTable();
+        public static DataTable tablaPoliticas2 = new DataTable();
+        public static DataTable tablaClientes1 = new DataTable();
+        public static DataTable tablaClientes2 = new DataTable();
+        public static DataTable tablaPrecios = new DataTable();
+        public static DataTable tablaProveedores = new DataTable();
+        public static DataTable tablaProveedores2 = new DataTable();
+        public static DataTable tablaArticulos = new DataTable();
+        public static DataTable tablaArticulos2 = new DataTable();
+        public static DataTable tablaFormatos = new DataTable();
+        public static DataTable TablaDependenciaOCyTC = new DataTable();
+
+        public static TreeView Clientes = new TreeView();
+        public static TreeView Articulos = new TreeView();
+        public static TreeView Proveedores = new TreeView();
+
+        /// <summary>
+        /// Crea la conexión con el manejador que pide la cadena: Jet por OleDb, DSN por ODBC y las demás por SqlClient.
+        /// </summary>
+        public static DbConnection CreaConexion(string cadena)
+        {
+            string manejador;
+            if (cadena.StartsWith("Provider=Microsoft.Jet.OLEDB"))
+                manejador = "System.Data.OleDb";
+            else if (cadena.StartsWith("DSN="))
+                manejador = "System.Data.Odbc";
+            else
+                manejador = "System.Data.SqlClient";
+            DbConnection conexion = DbProviderFactories.GetFactory(manejador).CreateConnection();
+            conexion.ConnectionString = cadena;
+            return conexion;
+        }
+
+        /// <summary>
+        /// Abre Delfin (cadena del ajuste Delfin) y toma de tblEmpresas las conexiones de la empresa: CONX_AC para la AC y CONEXION para el punto de venta.
+        /// </summary>
+        public static void ConectaBD(string idEmpresa)
+        {
+            conexionD = CreaConexion(ConfigurationManager.AppSettings["Delfin"]);
+            DataTable empresa = ComponentesNetGeneral.ObtieneDatosParaDataTableDelfin("SELECT CONEXION, CONX_AC FROM tblEmpresas WHERE NUM_EMP = " + Convert.ToInt32(idEmpresa), conexionD);
+            if (empresa.Rows.Count == 0)
+            {
+                MessageBox.Show("La empresa " + idEmpresa + " no existe", "AC", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+            conexionGlobal = CreaConexion(empresa.Rows[0]["CONX_AC"].ToString());
+            conexionPV = CreaConexion(empresa.Rows[0]["CONEXION"].ToString());
+        }
+
+        public static bool pruebaLlenaDataTable(ref DataTable tabla, string sentencia, DbConnection conexion)
+        {
+            try
+            {
+                tabla = ComponentesNetGeneral.ObtieneDatosParaDataTable(sentencia, conexion);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "AC", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Los dos folios deben tener el mismo prefijo (lo que va antes de la parte numérica).
+        /// </summary>
+        public static bool ComparaFolios(string folio, string folioExtra)
+        {
+            if (Prefijo(folio) != Prefijo(folioExtra))
+            {
+                MessageBox.Show("El folio y el folio extra deben tener el mismo prefijo", "Información", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return false;
+            }
+            return true;
+        }
+
+        private static string Prefijo(string folio)
+        {
+            folio = (folio ?? "").Trim();
+            int i = folio.Length;
+            while (i > 0 && char.IsDigit(folio[i - 1]))
+                i--;
+            return folio.Substring(0, i);
+        }
+
+        /// <summary>
+        /// Conceptos fijos de ingresos/retiros, que no se pueden eliminar.
+        /// </summary>
+        public static bool ExisteConcepto(string codigo)
+        {
+            switch ((codigo ?? "").Trim().ToUpper())
+            {
+                case "IEFE":
+                case "REFE":
+                case "TIPS":
+                case "REDN":
+                case "DCLI":
+                case "DTC":
+                    return true;
+            }
+            return false;
+        }
+
+        //Trabajos de las partes siguientes de la AC (folios, usuarios de la dependencia, perfiles,
+        //paquetes y traspasos): se escriben con la pantalla que los usa.
+        public static bool RevisaPrefijo(DbConnection conexion, string folio, int tipo, string codigo, bool general)
+        {
+            throw new NotImplementedException("AC_General.RevisaPrefijo");
+        }
+
+        public static bool ValidaTipoConcepto(string codigo, string tipo, int modo)
+        {
+            throw new NotImplementedException("AC_General.ValidaTipoConcepto");
+        }
+
+        public static bool ValidarUsuarioPassword(string codigo, string contrasena1, string contrasena2, DbConnection conexion)
+        {
+            throw new NotImplementedException("AC_General.ValidarUsuarioPassword");
+        }
+
+        public static void CopiaMenu(bool nuevo, bool perfilCambiado, string codigo, string tipoUsuario, DbConnection conexion)
+        {
+            throw new NotImplementedException("AC_General.CopiaMenu");
+        }
+
+        public static void ArbolActualizacionOCT(TreeView arbol, string sentenciaGrupos, string sentenciaHijos, DbConnection conexion)
+        {
+            throw new NotImplementedException("AC_General.ArbolActualizacionOCT");
+        }
+
+        public static void ArbolFormatosDeDocumentos(TreeView arbol)
+        {
+            throw new NotImplementedException("AC_General.ArbolFormatosDeDocumentos");
+        }
+
+        public static void llenadoMenus(TreeView arbol)
+        {
+            throw new NotImplementedException("AC_General.llenadoMenus");
+        }
+
+        public static void llenadoMenusPerfilesExistentes(DataTable idOpciones, TreeView arbol)
+        {
+            throw new NotImplementedException("AC_General.llenadoMenusPerfilesExistentes");
+        }
+
+        /// <summary>
+        /// Árbol de agrupaciones del punto de venta central: un nodo por grupo y sus agrupaciones como hijos.
+        /// </summary>
+        public static void ArbolActualizacion(TreeView arbol, string sentenciaGrupos, string sentenciaHijos)
+        {
+            ArbolConsultas(arbol, sentenciaGrupos, sentenciaHijos, "DES_GPO", "COD_GPO", "DES_AGR", "COD_AGR", conexionPV);
+        }
+
+        /// <summary>
+        /// Árbol de grupos (Name = código del grupo) con sus agrupaciones (Name = código de la agrupación); la sentencia de hijos termina en "COD_GPO = ".
+        /// </summary>
+        public static void ArbolConsultas(TreeView arbol, string sentenciaGrupos, string sentenciaHijos, string desGrupo, string codGrupo, string desAgrupacion, string codAgrupacion, DbConnection conexion)
+        {
+            arbol.Nodes.Clear();
+            arbol.CheckBoxes = true;
+            DataTable grupos = ComponentesNetGeneral.ObtieneDatosParaDataTable(sentenciaGrupos, conexion);
+            foreach (DataRow grupo in grupos.Rows)
+            {
+                TreeNode padre = arbol.Nodes.Add(grupo[codGrupo].ToString(), grupo[desGrupo].ToString());
+                DataTable hijos = ComponentesNetGeneral.ObtieneDatosParaDataTable(sentenciaHijos + "'" + grupo[codGrupo].ToString().Replace("'", "''") + "'", conexion);
+                foreach (DataRow hijo in hijos.Rows)
+                    padre.Nodes.Add(hijo[codAgrupacion].ToString(), hijo[desAgrupacion].ToString());
+            }
+        }
+
+        /// <summary>
+        /// Enter marca o desmarca el nodo seleccionado (y sus hijos).
+        /// </summary>
+        public static void ControlesArbol(TreeView arbol)
+        {
+            TreeNode nodo = arbol.SelectedNode;
+            if (nodo == null)
+                return;
+            nodo.Checked = !nodo.Checked;
+            foreach (TreeNode hijo in nodo.Nodes)
+                hijo.Checked = nodo.Checked;
+        }
+
+        /// <summary>
+        /// Llena la rejilla con el resultado de la sentencia (que termina en "CAMPO = '") para cada código de la tabla.
+        /// </summary>
+        public static void LlenaDataGrid(DataGridView rejilla, DataTable codigos, string sentencia, string campo, DbConnection conexion)
+        {
+            DataTable resultado = null;
+            foreach (DataRow fila in codigos.Rows)
+            {
+                DataTable tabla = ComponentesNetGeneral.ObtieneDatosParaDataTable(sentencia + fila[campo].ToString().Replace("'", "''") + "'", conexion);
+                if (resultado == null)
+                    resultado = tabla.Clone();
+                foreach (DataRow renglon in tabla.Rows)
+                    resultado.ImportRow(renglon);
+            }
+            rejilla.DataSource = resultado;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Data.Common;
+using System.Windows.Forms;
+
+namespace BribeVio
+{
+    // Pantalla que falta en el primer commit, escrita desde quien la abre (ConstruirForms). Sus controles
+    // llegan con el trabajo de la AC que la usa.
+    public class FrmAC006Almacenes : Form
+    {
+        private DbConnection conexion;
+
+        public FrmAC006Almacenes(DbConnection conexion)
+        {
+            this.conexion = conexion;
+            Text = "Almacenes";
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+
+namespace BribeVio
+{
+    // Pantalla que falta en el primer commit, escrita desde quien la abre (ConstruirForms). Sus controles
+    // llegan con el trabajo de la AC que la usa.
+    public class FrmAC025ConsultarPaquete : Form
+    {
+        public static bool banderaborrar;
+
+        public FrmAC025ConsultarPaquete()
+        {
+            Text = "Consultar paquete";
+        }
+    }
+}

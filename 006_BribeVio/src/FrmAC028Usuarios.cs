@@ -1,0 +1,14 @@
+using System.Windows.Forms;
+
+namespace BribeVio
+{
+    // Pantalla que falta en el primer commit, escrita desde quien la abre (ConstruirForms). Sus controles
+    // llegan con el trabajo de la AC que la usa.
+    public class FrmAC028Usuarios : Form
+    {
+        public FrmAC028Usuarios()
+        {
+            Text = "Usuarios";
+        }
+    }
+}

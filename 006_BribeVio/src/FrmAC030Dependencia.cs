@@ -1,0 +1,14 @@
+using System.Windows.Forms;
+
+namespace BribeVio
+{
+    // Pantalla que falta en el primer commit, escrita desde quien la abre (ConstruirForms). Sus controles
+    // llegan con el trabajo de la AC que la usa.
+    public class FrmAC030Dependencia : Form
+    {
+        public FrmAC030Dependencia()
+        {
+            Text = "Dependencias";
+        }
+    }
+}

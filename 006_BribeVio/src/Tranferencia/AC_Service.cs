@@ -1,0 +1,55 @@
+namespace BribeVio.Tranferencia {
+    using System;
+    using System.ComponentModel;
+    using System.Web.Services;
+    using System.Web.Services.Protocols;
+
+    // Proxy del servicio web de transferencia de la AC (referencia web que falta en el primer commit),
+    // escrito desde sus llamadas: la dirección sale del ajuste BribeVio_Tranferencia_AC_Service.
+    [WebServiceBinding(Name = "AC_ServiceSoap", Namespace = "http://tempuri.org/")]
+    public class AC_Service : SoapHttpClientProtocol {
+
+        public AC_Service() {
+            this.Url = global::BribeVio.Properties.Settings.Default.BribeVio_Tranferencia_AC_Service;
+        }
+
+        [SoapDocumentMethod("http://tempuri.org/DarClick", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/",
+            Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        public string DarClick() {
+            object[] results = this.Invoke("DarClick", new object[0]);
+            return ((string)(results[0]));
+        }
+    }
+
+    // Segundo proxy de transferencia de archivos; solo se construye.
+    public class TransferFile {
+    }
+
+    public class DarClickCompletedEventArgs : AsyncCompletedEventArgs {
+        internal DarClickCompletedEventArgs(Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) { }
+    }
+
+    public class DP_RegistraNombrePAQ_ACCompletedEventArgs : AsyncCompletedEventArgs {
+        internal DP_RegistraNombrePAQ_ACCompletedEventArgs(Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) { }
+    }
+
+    public class DownloadFileCompletedEventArgs : AsyncCompletedEventArgs {
+        internal DownloadFileCompletedEventArgs(Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) { }
+    }
+
+    public class Robot_RegistraClientePublico_ACCompletedEventArgs : AsyncCompletedEventArgs {
+        internal Robot_RegistraClientePublico_ACCompletedEventArgs(Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) { }
+    }
+
+    public class Robot_RegistroSucursalCompletedEventArgs : AsyncCompletedEventArgs {
+        internal Robot_RegistroSucursalCompletedEventArgs(Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) { }
+    }
+
+    public class UploadFileCompletedEventArgs : AsyncCompletedEventArgs {
+        internal UploadFileCompletedEventArgs(Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) { }
+    }
+
+    public class pathserverCompletedEventArgs : AsyncCompletedEventArgs {
+        internal pathserverCompletedEventArgs(Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) { }
+    }
+}

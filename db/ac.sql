@@ -1,0 +1,58 @@
+-- Base de la administración central (DSN=AC, tblEmpresas.CONX_AC): solo las tablas y columnas que 006 lee o escribe.
+CREATE TABLE tblac_config (
+  Cnx_BDCentral VARCHAR(255),
+  Ruta_Paquetes VARCHAR(255),
+  Cen_Parametros INT NOT NULL DEFAULT 0,
+  Cen_Usuarios INT NOT NULL DEFAULT 0,
+  Cen_Folios INT NOT NULL DEFAULT 0,
+  Cen_Monedas INT NOT NULL DEFAULT 0,
+  Cen_Impuestos INT NOT NULL DEFAULT 0,
+  Cen_FormasPago INT NOT NULL DEFAULT 0,
+  Cen_Vendedores INT NOT NULL DEFAULT 0,
+  Cen_Almacenes INT NOT NULL DEFAULT 0,
+  Act_Formatos INT NOT NULL DEFAULT 0,
+  Act_Parametros INT NOT NULL DEFAULT 0,
+  Act_Precios INT NOT NULL DEFAULT 0,
+  Act_Catalogos INT NOT NULL DEFAULT 0,
+  Act_Perfiles INT NOT NULL DEFAULT 0,
+  DisparadorManual INT NOT NULL DEFAULT 0,
+  Cnx_WebService VARCHAR(255),
+  Cnx_BDDependencia VARCHAR(255)
+);
+CREATE TABLE tblac_dependencias (
+  Id_Sucursal VARCHAR(10) NOT NULL PRIMARY KEY,
+  Conexion VARCHAR(100),
+  Conexion_DP VARCHAR(100),
+  Estatus INT NOT NULL DEFAULT 0
+);
+CREATE TABLE tblac_usuarios (
+  Id_Usuario VARCHAR(20) NOT NULL PRIMARY KEY,
+  Perfil_Usuario INT,
+  Nombre_Usuario VARCHAR(100),
+  Passw_Usuario VARCHAR(50),
+  FechaAlta_Usuario DATETIME,
+  Estatus_Usuario INT NOT NULL DEFAULT 1
+);
+CREATE TABLE tblac_perfiles (
+  Id_Perfil INT NOT NULL PRIMARY KEY,
+  Descripcion_Perfil VARCHAR(100)
+);
+CREATE TABLE tblac_menus (
+  Id_Usuario VARCHAR(20),
+  Orden_Menu INT,
+  Id_Opcion VARCHAR(50),
+  Id_Perfil INT
+);
+CREATE TABLE tblAC_PlantillaMenus (
+  Id_Perfil INT,
+  Orden_Menu INT,
+  Id_Opcion VARCHAR(50),
+  Nombre_Opcion VARCHAR(100),
+  EsRama_De INT
+);
+-- Un perfil y un usuario administrador con todas las opciones de la pantalla principal (sin ellos no se entra).
+INSERT INTO tblac_perfiles (Id_Perfil, Descripcion_Perfil) VALUES (1, 'ADMINISTRADOR');
+INSERT INTO tblac_usuarios (Id_Usuario, Perfil_Usuario, Nombre_Usuario, Passw_Usuario, FechaAlta_Usuario, Estatus_Usuario) VALUES ('ADMIN', 1, 'ADMINISTRADOR', 'admin', '2026-01-01', 1);
+INSERT INTO tblac_menus (Id_Usuario, Orden_Menu, Id_Opcion) VALUES ('ADMIN', 1, 'btnAccederADependencia'), ('ADMIN', 2, 'btnConsultarDependencia'),
+  ('ADMIN', 3, 'btnMonitorDeCajas'), ('ADMIN', 4, 'btnActualizarDependencia'), ('ADMIN', 5, 'btnRecibirTransacciones'),
+  ('ADMIN', 6, 'btnConfigurar'), ('ADMIN', 7, 'btnAyuda'), ('ADMIN', 8, 'btnSalir');
