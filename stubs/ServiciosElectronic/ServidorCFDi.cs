@@ -304,12 +304,17 @@ namespace ServiciosElectronic
             if (sellado)
             {
                 X509Certificate2 certificado;
-                try { certificado = new X509Certificate2(Convert.FromBase64String(Atributo(raiz, "Certificado") ?? "")); }
+                int bits;
+                try
+                {
+                    certificado = new X509Certificate2(Convert.FromBase64String(Atributo(raiz, "Certificado") ?? ""));
+                    bits = certificado.PublicKey.Key.KeySize;
+                }
                 catch (Exception) { throw new ErrorServicio("CFDi-0110", "El comprobante no trae un certificado valido"); }
                 byte[] sello;
                 try { sello = Convert.FromBase64String(Atributo(raiz, "Sello") ?? ""); }
                 catch (FormatException) { sello = new byte[0]; }
-                if (sello.Length * 8 != certificado.PublicKey.Key.KeySize)
+                if (sello.Length * 8 != bits)
                     throw new ErrorServicio("CFDi-0111", "El sello no corresponde a la llave del certificado");
                 if (!certificado.Subject.Contains(cuenta.Rfc))
                     throw new ErrorServicio("CFDi-0112", "El certificado no es del emisor " + cuenta.Rfc);
@@ -378,7 +383,11 @@ namespace ServiciosElectronic
         static void ValidarCertificado(byte[] datos, string contraseña, bool pfx, Cuenta cuenta)
         {
             X509Certificate2 certificado;
-            try { certificado = pfx ? new X509Certificate2(datos, contraseña) : new X509Certificate2(datos); }
+            try
+            {
+                certificado = pfx ? new X509Certificate2(datos, contraseña) : new X509Certificate2(datos);
+                certificado.Subject.ToString();
+            }
             catch (Exception) { throw new ErrorServicio("CFDi-0202", pfx ? "El PFX no abre con la contraseña dada" : "El certificado no es valido"); }
             if (pfx && !certificado.HasPrivateKey)
                 throw new ErrorServicio("CFDi-0202", "El PFX no trae la llave privada");
