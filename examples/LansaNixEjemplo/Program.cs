@@ -41,14 +41,21 @@ namespace LansaNixEjemplo
             string key = Convert.ToBase64String(File.ReadAllBytes(Path.Combine(carpeta, "emisor.key")));
 
             Console.WriteLine("1. GenerarPrefacturaV2 (3.3): " + cfdi.GenerarPrefacturaV2(new CFDiRequestV2 { Comprobante = Factura("3.3", "A", "1", null, null) }, "demo", pwd, out resultado) + " " + Texto(resultado));
+            if (resultado is ErrorResponse && ((ErrorResponse)resultado).ErrorID == "CFDi-9999")
+            {
+                Console.WriteLine("   (falla del cliente: ¿esta arriba ./run.sh ServiciosElectronic?)");
+                return;
+            }
             Console.WriteLine("   GenerarPrefacturaV3 (4.0): " + cfdi.GenerarPrefacturaV3(new CFDiRequestV3 { Comprobante = Factura("4.0", "A", "1", null, null) }, "demo", pwd, out resultado) + " " + Texto(resultado));
             string mal = Factura("4.0", "A", "1", null, null).Replace("Total=\"1160.00\"", "Total=\"1000.00\"");
             Console.WriteLine("   GenerarPrefacturaV3 (total mal): " + cfdi.GenerarPrefacturaV3(new CFDiRequestV3 { Comprobante = mal }, "demo", pwd, out resultado) + " " + Texto(resultado));
 
+            // Folios nuevos en cada corrida (el servicio no timbra dos veces un folio)
+            string[] folios = { DateTime.Now.ToString("HHmmss") + "1", DateTime.Now.ToString("HHmmss") + "2" };
             var uuids = new List<Guid>();
-            foreach (string folio in new[] { "1", "2" })
+            foreach (string folio in folios)
             {
-                string receptor = folio == "1" ? "BBB020202BBB" : "XAXX010101000";
+                string receptor = folio == folios[0] ? "BBB020202BBB" : "XAXX010101000";
                 string cadena = "||4.0|A|" + folio + "|AAA010101AAA|" + receptor + "|1000.00|1160.00||";
                 string sello = cfdi.GenerarSello(cadena, cer, key, B64("12345678a"));
                 Console.WriteLine("2. GenerarSello A" + folio + ": " + sello.Substring(0, 40) + "...");
@@ -58,23 +65,23 @@ namespace LansaNixEjemplo
             }
 
             string error;
-            byte[] pdf = cfdi.GenerarVersionImpresa("demo", pwd, "AAA010101AAA", uuids[0].ToString(), "A1", out error);
-            if (pdf != null) File.WriteAllBytes(Path.Combine(carpeta, "A1.pdf"), pdf);
-            Console.WriteLine("4. GenerarVersionImpresa A1: " + (pdf != null ? pdf.Length + " bytes en " + Path.Combine(carpeta, "A1.pdf") : error));
-            Console.WriteLine("5. ReenviarFactura A1: " + cfdi.ReenviarFactura("demo", pwd, "AAA010101AAA", uuids[0].ToString(), "A1", "cliente@example.com"));
+            byte[] pdf = cfdi.GenerarVersionImpresa("demo", pwd, "AAA010101AAA", uuids[0].ToString(), "A" + folios[0], out error);
+            if (pdf != null) File.WriteAllBytes(Path.Combine(carpeta, "A" + folios[0] + ".pdf"), pdf);
+            Console.WriteLine("4. GenerarVersionImpresa A" + folios[0] + ": " + (pdf != null ? pdf.Length + " bytes en " + Path.Combine(carpeta, "A" + folios[0] + ".pdf") : error));
+            Console.WriteLine("5. ReenviarFactura A" + folios[0] + ": " + cfdi.ReenviarFactura("demo", pwd, "AAA010101AAA", uuids[0].ToString(), "A" + folios[0], "cliente@example.com"));
 
-            Console.WriteLine("6. CancelarFactura A1 (forma vieja): " + cfdi.CancelarFactura("demo", pwd, "AAA010101AAA", uuids[0].ToString(), "A1", out error) + " " + error);
+            Console.WriteLine("6. CancelarFactura A" + folios[0] + " (forma vieja): " + cfdi.CancelarFactura("demo", pwd, "AAA010101AAA", uuids[0].ToString(), "A" + folios[0], out error) + " " + error);
             // Los demas miembros solo estan en la clase: por nombre, como IDispatch
-            object[] pfx = { "demo", pwd, "AAA010101AAA", uuids[1].ToString(), "A2", "12345678a", File.ReadAllBytes(Path.Combine(carpeta, "emisor.pfx")) };
-            Console.WriteLine("   CancelarFactura A2 (PFX): " + Texto((OperationResult)Llamar(objeto, "CancelarFactura", pfx)));
-            Console.WriteLine("7. ConsultarEstatusComprobante A1: " + Texto((OperationResult)Llamar(objeto, "ConsultarEstatusComprobante",
+            object[] pfx = { "demo", pwd, "AAA010101AAA", uuids[1].ToString(), "A" + folios[1], "12345678a", File.ReadAllBytes(Path.Combine(carpeta, "emisor.pfx")) };
+            Console.WriteLine("   CancelarFactura A" + folios[1] + " (PFX): " + Texto((OperationResult)Llamar(objeto, "CancelarFactura", pfx)));
+            Console.WriteLine("7. ConsultarEstatusComprobante A" + folios[0] + ": " + Texto((OperationResult)Llamar(objeto, "ConsultarEstatusComprobante",
                 "demo", pwd, "AAA010101AAA", uuids[0].ToString(), File.ReadAllBytes(Path.Combine(carpeta, "emisor.cer")), File.ReadAllBytes(Path.Combine(carpeta, "emisor.key")), "12345678a")));
             var pendientes = (CFDiCancelacionResponse)Llamar(objeto, "ConsultarPeticionesPendientes", "receptor", pwdReceptor, "BBB020202BBB");
             Console.WriteLine("8. ConsultarPeticionesPendientes (receptor): " + Texto(pendientes));
             Console.WriteLine("   ResponderSolicitudCancelacion (Aceptacion): " + Texto((OperationResult)Llamar(objeto, "ResponderSolicitudCancelacion",
                 "receptor", pwdReceptor, "BBB020202BBB", pendientes.UUIDs, pendientes.UUIDs.Select(u => "Aceptacion").ToList(),
                 File.ReadAllBytes(Path.Combine(carpeta, "receptor.cer")), File.ReadAllBytes(Path.Combine(carpeta, "receptor.pfx")), "12345678a")));
-            Console.WriteLine("   ConsultarEstatusComprobante A1: " + Texto((OperationResult)Llamar(objeto, "ConsultarEstatusComprobante",
+            Console.WriteLine("   ConsultarEstatusComprobante A" + folios[0] + ": " + Texto((OperationResult)Llamar(objeto, "ConsultarEstatusComprobante",
                 "demo", pwd, "AAA010101AAA", uuids[0].ToString(), File.ReadAllBytes(Path.Combine(carpeta, "emisor.cer")), File.ReadAllBytes(Path.Combine(carpeta, "emisor.key")), "12345678a")));
             Console.WriteLine("9. Contraseña incorrecta: " + cfdi.GenerarPrefacturaV3(new CFDiRequestV3 { Comprobante = Factura("4.0", "A", "1", null, null) }, "demo", B64("otra"), out resultado) + " " + Texto(resultado));
         }
