@@ -29,7 +29,7 @@ namespace EvsaNor
 
         protected override bool Admite(string texto)
         {
-            if (texto == ".") return Teclados.decimales && txtCaptura.Text.Replace(txtCaptura.SelectedText, "").IndexOf('.') < 0;
+            if (texto == ".") return Teclados.decimales && txtCaptura.Text.Remove(txtCaptura.SelectionStart, txtCaptura.SelectionLength).IndexOf('.') < 0;
             return texto.Length == 1 && char.IsDigit(texto[0]);
         }
 

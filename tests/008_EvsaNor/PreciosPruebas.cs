@@ -1,0 +1,81 @@
+using System;
+using System.Data;
+using LansaNixDLL;
+using Xunit;
+
+namespace EvsaNor.Tests
+{
+    [Collection("EvsaNor")]
+    public class PreciosPruebas
+    {
+        static byte Precio(string cliente, decimal cantidad)
+        {
+            LansaNix evaluador = new LansaNixClass();
+            string cadena = Datos.Empresa;
+            bool checador = true;
+            return clsDevuelvePrecios.DevuelvePrecio(ref cliente, "T008A", cantidad, "T8PZ", 1, false, ref evaluador, ref cadena, ref checador, 4);
+        }
+
+        [Fact]
+        public void DevuelvePrecio_PrecioDeLaUnidad()
+        {
+            Datos.Articulo();
+            Assert.Equal(0, Precio("", 1));
+            Assert.Equal(100m, clsDevuelvePrecios.PrecioSinImpuestos());
+            Assert.Equal(116m, clsDevuelvePrecios.PrecioConImpuestos());
+            Assert.Equal("ARTICULO PRUEBA OCHO", clsDevuelvePrecios.Descripcion1Articulo());
+        }
+
+        [Fact]
+        public void DevuelvePrecio_AplicaLaFormulaDeLaOfertaDelDia()
+        {
+            Datos.Articulo();
+            Datos.Ejecuta("INSERT INTO tblOfertas (CVE_OFR, OFR_ACT, FOR_OFR, FEC_INI, HORA_INI, HORA_FIN) VALUES ('T8OF', 1, 'PL * 0.9', '2000-01-01', '00:00:00', '23:59:59')",
+                "INSERT INTO tblListaDeOfertas (COD1_ART, CVE_OFR) VALUES ('T008A', 'T8OF')",
+                "INSERT INTO tblOfertasUni (CVE_OFR, COD_UND, CANT_LIM) VALUES ('T8OF', 'T8PZ', 0)");
+            Assert.Equal(0, Precio("", 1));
+            Assert.True(clsDevuelvePrecios.ArticuloEstaOfertado());
+            Assert.Equal(90m, clsDevuelvePrecios.PrecioSinImpuestos());
+            Assert.Equal(104.4m, clsDevuelvePrecios.PrecioConImpuestos());
+        }
+
+        [Fact]
+        public void DevuelvePrecio_DescuentoDelCliente()
+        {
+            Datos.Articulo();
+            Datos.Ejecuta("INSERT INTO tblCatClientes (COD_CLI, POR_DES) VALUES ('T008C', 10)");
+            Assert.Equal(0, Precio("T008C", 1));
+            Assert.Equal(90m, clsDevuelvePrecios.PrecioSinImpuestos());
+            Assert.Equal(104.4m, clsDevuelvePrecios.PrecioConImpuestos());
+            Assert.Equal(10m, clsDevuelvePrecios.DescuentoAplicadoAlPrecio());
+        }
+
+        [Fact]
+        public void DevuelvePrecio_PrecioPorVolumen()
+        {
+            Datos.Articulo();
+            Datos.Ejecuta("INSERT INTO tblPrecVolum (COD1_ART, COD_UND, PRE_ART, PRE_IVA, CAN_VOL) VALUES ('T008A', 'T8PZ', 80, 92.8, 12)");
+            Assert.Equal(0, Precio("", 12));
+            Assert.Equal(80m, clsDevuelvePrecios.PrecioSinImpuestos());
+            Assert.Equal(0, Precio("", 11));
+            Assert.Equal(100m, clsDevuelvePrecios.PrecioSinImpuestos());
+        }
+
+        [Fact]
+        public void AplicarFormulaDeOferta_CalculaElPrecioConImpuesto()
+        {
+            Datos.Articulo();
+            Datos.Ejecuta("DELETE FROM tblCatUnidades WHERE COD_UND='T8PZ'", "INSERT INTO tblCatUnidades (COD_UND, DES_UND) VALUES ('T8PZ', 'PIEZA T8')",
+                "INSERT INTO tblPrecios (COD1_ART, COD_UND, COD_LISTA, PRE_ART, PRE_IVA) VALUES ('T008A', 'T8PZ', 1, 100, 116)");
+            DataTable pedido = new DataTable();
+            pedido.Columns.Add("CVE_OFR");
+            pedido.Columns.Add("COD1_ART");
+            pedido.Columns.Add("COD_UND");
+            pedido.Rows.Add("T8OF", "T008A", "T8PZ");
+            DataTable r = ComponentesNetGeneral.AplicarFormulaDeOferta("CP + 20", pedido, Datos.Conexion());
+            Assert.Equal("80.0000", r.Rows[0]["PRE_OFERTA"]);
+            Assert.Equal("92.8000", r.Rows[0]["PRE_OFEIMP"]);
+            Assert.Equal("100.0000", r.Rows[0]["PRE_ACTUAL"]);
+        }
+    }
+}
