@@ -5,6 +5,7 @@
 set -e
 RAIZ=$(cd "$(dirname "$0")" && pwd)
 "$RAIZ/db/servidor.sh"
+"$RAIZ/db/registro_odbc.sh"
 export ODBCINI=${ODBCINI:-$RAIZ/db/odbc.ini} LANG=es_MX.UTF-8 MONO_IOMAP=all
 if [ -z "${DISPLAY:-}" ]; then
   export DISPLAY=:77

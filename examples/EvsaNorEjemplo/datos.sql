@@ -1,0 +1,24 @@
+-- Datos del ejemplo EvsaNorEjemplo (claves EJ008 / 84-85): tres artículos con IVA, uno en oferta
+-- ("PL * 0.85", todos los días, todo el día) y un cliente con 5 % de descuento.
+DELETE FROM tblCatArticulos WHERE COD1_ART LIKE 'EJ008%';
+DELETE FROM tblUndCosPreArt WHERE COD1_ART LIKE 'EJ008%';
+DELETE FROM tblListaDeOfertas WHERE COD1_ART LIKE 'EJ008%';
+DELETE FROM tblOfertas WHERE CVE_OFR = 'EJ8OF';
+DELETE FROM tblOfertasUni WHERE CVE_OFR = 'EJ8OF';
+DELETE FROM tblImpuestos WHERE COD_IMP IN (84, 85);
+DELETE FROM tblMonedas WHERE COD_MON = 84;
+DELETE FROM tblCatClientes WHERE COD_CLI = 'EJ008C';
+INSERT INTO tblImpuestos (COD_IMP, DES_IMP, POR_IMP, GRAVA_IMP) VALUES (84, 'EXENTO', 0, 0), (85, 'IVA 16', 16, 0);
+INSERT INTO tblMonedas (COD_MON, TIP_CAM) VALUES (84, 1);
+INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, COD_IMP, IMP2_ART, COD_MON) VALUES
+  ('EJ008-1', 'REFRESCO DE COLA 600 ML', 85, 84, 84),
+  ('EJ008-2', 'GALLETAS DE AVENA 300 G', 85, 84, 84),
+  ('EJ008-3', 'CAFE SOLUBLE 200 G', 85, 84, 84);
+INSERT INTO tblUndCosPreArt (COD1_ART, COD_UND, EQV_UND, PRE_UND, PRE_IVA, COS_PRO, COS_UCO, COS_REP) VALUES
+  ('EJ008-1', 'PZA', 1, 15, 17.4, 10, 10, 10),
+  ('EJ008-2', 'PZA', 1, 25, 29, 18, 18, 18),
+  ('EJ008-3', 'PZA', 1, 80, 92.8, 55, 55, 55);
+INSERT INTO tblOfertas (CVE_OFR, OFR_ACT, FOR_OFR, FEC_INI, HORA_INI, HORA_FIN) VALUES ('EJ8OF', 1, 'PL * 0.85', '2000-01-01', '00:00:00', '23:59:59');
+INSERT INTO tblListaDeOfertas (COD1_ART, CVE_OFR) VALUES ('EJ008-3', 'EJ8OF');
+INSERT INTO tblOfertasUni (CVE_OFR, COD_UND, CANT_LIM) VALUES ('EJ8OF', 'PZA', 0);
+INSERT INTO tblCatClientes (COD_CLI, POR_DES) VALUES ('EJ008C', 5);
