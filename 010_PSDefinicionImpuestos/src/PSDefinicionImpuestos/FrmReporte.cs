@@ -4,8 +4,8 @@ using System.Windows.Forms;
 using int32 = System.Int32;
 using static VIEWPR32Lib.enumAction;
 using static VIEWPR32Lib.enumFontName;
-using ZenneTra6;
-using PSRegistros6;
+using ZenneTra;
+using PSRegistros;
 using System.Data;
 using System.Data.Common;
 
@@ -63,7 +63,6 @@ namespace PSDefinicionImpuestos
             // The wait cursor covers the whole report build, which runs synchronously on load.
             Cursor.Current = Cursors.WaitCursor;
             Reportes();
-            numerodepagina();
             Cursor.Current = Cursors.Default;
         }
         private void btnImprimir_Click(object sender, EventArgs e)

@@ -24,7 +24,7 @@ namespace PSDefinicionImpuestos
         public DataTable tablaDeDatos = new DataTable();
         public string idEmpresa = "";
         public string idEmpresa2 = "";
-        public static OleDbConnection cnn = new OleDbConnection();
+        public static OleDbConnection cnn;
 
         public FrmIniciarSesion()
         {
@@ -37,7 +37,7 @@ namespace PSDefinicionImpuestos
 
             int nNumEmpresas = 0;
 
-            String path = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + "\\Delfin.mdb";
+            String path = System.Configuration.ConfigurationManager.AppSettings["Delfin"];
 
             DbConnection cnBD = null;
             cnBD = Conexiones.Conexion(path);
@@ -260,7 +260,7 @@ namespace PSDefinicionImpuestos
                 if (bEntrar)
                 {
     
-                    String path = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + "\\Delfin.mdb";
+                    String path = System.Configuration.ConfigurationManager.AppSettings["Delfin"];
 
                     DbConnection cnBD = null;
                     cnBD = Conexiones.Conexion(path);
@@ -303,7 +303,7 @@ namespace PSDefinicionImpuestos
             Globales.InicializarVariables();
 
 
-            String path = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + "\\Delfin.mdb";
+            String path = System.Configuration.ConfigurationManager.AppSettings["Delfin"];
 
             DbConnection cnBD = null;
             cnBD = Conexiones.Conexion(path);

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Odbc;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace PSDefinicionImpuestos.Tests
+{
+    /// <summary>Filas propias de las pruebas (claves T010 e impuestos 100-101) y ayuda para los diálogos modales.</summary>
+    static class Datos
+    {
+        public const string Empresa = "DSN=Empresa";
+
+        public static void Ejecuta(params string[] sentencias)
+        {
+            using (OdbcConnection cn = new OdbcConnection(Empresa))
+            {
+                cn.Open();
+                foreach (string s in sentencias)
+                    using (OdbcCommand cmd = new OdbcCommand(s, cn)) cmd.ExecuteNonQuery();
+            }
+        }
+
+        public static object Valor(string sentencia)
+        {
+            using (OdbcConnection cn = new OdbcConnection(Empresa))
+            {
+                cn.Open();
+                using (OdbcCommand cmd = new OdbcCommand(sentencia, cn)) return cmd.ExecuteScalar();
+            }
+        }
+
+        /// <summary>
+        /// Usuarios T010U (acceso, menú 143, clave t010) y T010N (TIP_USU 2); impuestos 100 (IVA T10, 16 %)
+        /// y 101 (IEPS T10, 8 %); artículos T010001..T010070: los pares con impuesto 100, los nones con 101,
+        /// y segundo impuesto 101 en los múltiplos de 5. La empresa 1 solo se crea si falta.
+        /// </summary>
+        public static void Preparar()
+        {
+            List<string> sql = new List<string>
+            {
+                "DELETE FROM tblUsuarios WHERE COD_USU IN ('T010U', 'T010N')",
+                "DELETE FROM tblMenusPV WHERE COD_USUARIO IN ('T010U', 'T010N')",
+                "DELETE FROM tblImpuestos WHERE COD_IMP IN (100, 101)",
+                "DELETE FROM tblCatArticulos WHERE COD1_ART LIKE 'T010%'",
+                "INSERT INTO tblUsuarios (COD_USU, PASS1_USU, TIP_USU) VALUES ('T010U', 't010', 1), ('T010N', 't010', 2)",
+                "INSERT INTO tblMenusPV (COD_USUARIO, NOMBRE_OPCION, ORDEN_MENU) VALUES ('T010U', 'Definición de impuestos', 143), ('T010N', 'Definición de impuestos', 143)",
+                "INSERT INTO tblImpuestos (COD_IMP, DES_IMP, POR_IMP) VALUES (100, 'IVA T10', 16), (101, 'IEPS T10', 8)",
+                "INSERT IGNORE INTO tblEmpresa (COD_EMPRESA, NOM_EMP, DIR1_EMP, RFC1_EMP, TEL1_EMP) VALUES (1, 'EMPRESA DEMO', 'CENTRO', 'XAXX010101000', '33 0000 0000')"
+            };
+            for (int i = 1; i <= 70; i++)
+                sql.Add("INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, COD_IMP, IMP2_ART) VALUES ('T010" + i.ToString("000") + "', 'ARTICULO T10 " + i + "', " + (i % 2 == 0 ? 100 : 101) + ", " + (i % 5 == 0 ? 101 : 0) + ")");
+            Ejecuta(sql.ToArray());
+        }
+
+        public static T Control<T>(Form forma, string nombre) where T : Control
+        {
+            return (T)forma.Controls.Find(nombre, true)[0];
+        }
+
+        /// <summary>
+        /// Mientras corre la acción, cada diálogo modal que se abre se atiende con responder (que lo llena y
+        /// lo cierra); los textos de las cajas de mensaje quedan en la lista que se devuelve.
+        /// </summary>
+        public static List<string> ConDialogos(Action accion, Action<Form> responder)
+        {
+            List<string> mensajes = new List<string>();
+            Timer reloj = new Timer { Interval = 50 };
+            reloj.Tick += (s, e) =>
+            {
+                foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+                {
+                    if (!f.Visible || !f.Modal) continue;
+                    if (f.GetType().Name == "MessageBoxForm")
+                    {
+                        FieldInfo texto = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                        mensajes.Add(texto != null ? (string)texto.GetValue(f) : f.Text);
+                        f.Close();
+                    }
+                    else if (responder != null)
+                        responder(f);
+                }
+            };
+            reloj.Start();
+            try { accion(); }
+            finally { reloj.Stop(); reloj.Dispose(); }
+            return mensajes;
+        }
+
+        static IEnumerable<Form> Cast(this FormCollection formas)
+        {
+            foreach (Form f in formas) yield return f;
+        }
+    }
+}

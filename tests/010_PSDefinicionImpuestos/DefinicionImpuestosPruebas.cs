@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AxVIEWPR32Lib;
+using PS_VariablesGlobales;
+using Xunit;
+
+namespace PSDefinicionImpuestos.Tests
+{
+    public class DefinicionImpuestosPruebas
+    {
+        public DefinicionImpuestosPruebas()
+        {
+            Datos.Preparar();
+        }
+
+        static List<string> IniciarSesion(string usuario, string clave)
+        {
+            Globales.InicializarVariables();
+            FrmIniciarSesion login = new FrmIniciarSesion();
+            login.Show();
+            Datos.Control<TextBox>(login, "txtUsuario").Text = usuario;
+            Datos.Control<TextBox>(login, "txtContrasena").Text = clave;
+            List<string> mensajes = Datos.ConDialogos(() => Datos.Control<Button>(login, "btnAceptar").PerformClick(), null);
+            if (!login.IsDisposed) login.Close();
+            return mensajes;
+        }
+
+        [Fact]
+        public void IniciaSesionConLaEmpresaDeDelfin()
+        {
+            Assert.Empty(IniciarSesion("T010U", "t010"));
+            Assert.True(Globales.bIngresar);
+            Assert.Equal("DSN=Empresa", Globales.sCadenaDeConexionBD);
+            Assert.Equal(4, Globales.bytManejadorBD);
+        }
+
+        [Fact]
+        public void RechazaContrasenaMalaYUsuarioSinAcceso()
+        {
+            Assert.Equal(new[] { "Contraseña incorrecta" }, IniciarSesion("T010U", "otra"));
+            Assert.False(Globales.bIngresar);
+            Assert.Equal(new[] { "El usuario no tiene acceso a la aplicación" }, IniciarSesion("T010N", "t010"));
+            Assert.False(Globales.bIngresar);
+        }
+
+        static FrmConsultas Consultas(string del, string al, string impuesto1, string impuesto2)
+        {
+            Globales.sCadenaDeConexionBD = Datos.Empresa;
+            Globales.bytManejadorBD = 4;
+            FrmConsultas consultas = new FrmConsultas();
+            consultas.Show();
+            Datos.Control<TextBox>(consultas, "txtDel").Text = del;
+            Datos.Control<TextBox>(consultas, "txtAl").Text = al;
+            ComboBox cmb1 = Datos.Control<ComboBox>(consultas, "cmbImpuesto1");
+            ComboBox cmb2 = Datos.Control<ComboBox>(consultas, "cmbImpuesto2");
+            Datos.Control<CheckBox>(consultas, "chkImpuesto1").Checked = impuesto1 != null;
+            Datos.Control<CheckBox>(consultas, "chkImpuesto2").Checked = impuesto2 != null;
+            if (impuesto1 != null) cmb1.SelectedIndex = cmb1.Items.IndexOf(impuesto1);
+            if (impuesto2 != null) cmb2.SelectedIndex = cmb2.Items.IndexOf(impuesto2);
+            consultas.Consultar();
+            return consultas;
+        }
+
+        [Fact]
+        public void ConsultaPorRangoEImpuestos()
+        {
+            FrmConsultas consultas = Consultas("T010011", "T010040", "IEPS T10", "IEPS T10");
+            // Nones entre 11 y 40 que son múltiplos de 5: 15, 25 y 35.
+            Assert.Equal(new[] { "T010015", "T010025", "T010035" }, FrmConsultas.Muestra.Rows.Cast<DataRow>().Select(r => r["COD1_ART"].ToString()).ToArray());
+            Assert.Equal("ARTICULO T10 15", FrmConsultas.Muestra.Rows[0]["DES1_ART"]);
+            Assert.Equal("IEPS T10", FrmConsultas.Muestra.Rows[0]["DESC1"]);
+            Assert.Equal("IEPS T10", FrmConsultas.Muestra.Rows[0]["DESC2"]);
+            Assert.Equal(16, FrmReporte.FiltroTitulo);
+            Assert.Equal("8", FrmReporte.porcentaje1);
+            Assert.Equal("T010011", FrmReporte.Del);
+            consultas.Close();
+
+            // Solo el impuesto 1, sin rango: título 3; el segundo impuesto vacío sale vacío.
+            consultas = Consultas("", "", "IVA T10", null);
+            DataRow[] propias = FrmConsultas.Muestra.Select("COD1_ART LIKE 'T010%'");
+            Assert.Equal(35, propias.Length);
+            Assert.Equal("", propias[0]["DESC2"].ToString());
+            Assert.Equal(3, FrmReporte.FiltroTitulo);
+            consultas.Close();
+        }
+
+        static FrmReporte Reporte()
+        {
+            Consultas("T010001", "T010070", null, null);
+            FrmReporte reporte = new FrmReporte();
+            reporte.Show();
+            return reporte;
+        }
+
+        [Fact]
+        public void VistaPreviaPorPaginasDe65()
+        {
+            FrmReporte reporte = Reporte();
+            AxViewPro vista = Datos.Control<AxViewPro>(reporte, "axViewPro1");
+            Assert.Equal(2, vista.TotalPages);
+            string[] pagina1 = vista.ContenidoDePagina(1);
+            string empresa = Datos.Valor("SELECT NOM_EMP FROM tblEmpresa WHERE COD_EMPRESA = 1").ToString();
+            Assert.Contains("texto 0,0 Empresa    : " + empresa, pagina1);
+            Assert.Contains(pagina1, t => t.EndsWith("Filtrado por Artículo del: T010001  al T010070"));
+            Assert.Equal(65, pagina1.Count(t => t.StartsWith("texto 50,") && t.Contains(" T010")));
+            string[] pagina2 = vista.ContenidoDePagina(2);
+            Assert.Equal(5, pagina2.Count(t => t.StartsWith("texto 50,") && t.Contains(" T010")));
+            Assert.Contains(pagina2, t => t.EndsWith("TOTAL DE ARTÍCULOS: 70"));
+
+            // Siguiente desde la primera página, al final, anterior e inicio.
+            Label lbl = Datos.Control<Label>(reporte, "lblNumeroPagina");
+            Assert.Equal("Página: 1/2", lbl.Text);
+            Datos.Control<Button>(reporte, "btnPáginaSiguiente").PerformClick();
+            Assert.Equal(2, vista.CurrentPage);
+            Assert.Equal("Página: 2/2", lbl.Text);
+            Datos.Control<Button>(reporte, "btnPaginaAnterior").PerformClick();
+            Assert.Equal(1, vista.CurrentPage);
+            Datos.Control<Button>(reporte, "btnPaginaFinal").PerformClick();
+            Assert.Equal(2, vista.CurrentPage);
+            Datos.Control<Button>(reporte, "btnPaginaInicial").PerformClick();
+            Assert.Equal(1, vista.CurrentPage);
+            Datos.Control<ComboBox>(reporte, "cmbZoom").SelectedIndex = 1;
+            Assert.Equal(50, vista.Zoom);
+            reporte.Close();
+        }
+
+        [Fact]
+        public void GuardaLaPaginaConElNombrePedido()
+        {
+            FrmReporte reporte = Reporte();
+            Datos.Control<Button>(reporte, "btnPáginaSiguiente").PerformClick();
+            string archivo = Path.Combine(Application.StartupPath, "TEMP", "prueba_t010.emf");
+            File.Delete(archivo);
+            List<string> mensajes = Datos.ConDialogos(() => Datos.Control<Button>(reporte, "btnGuardar").PerformClick(), f =>
+            {
+                if (f is FrmCuadroNombre)
+                {
+                    Datos.Control<TextBox>(f, "txtNombre").Text = "prueba_t010";
+                    Datos.Control<Button>(f, "btnAceptar").PerformClick();
+                }
+            });
+            Assert.Single(mensajes);
+            Assert.StartsWith("Se grabó la página: 2", mensajes[0]);
+            Assert.True(File.Exists(archivo));
+            Assert.True(new FileInfo(archivo).Length > 1000);
+            File.Delete(archivo);
+
+            // Cancelar no graba nada.
+            mensajes = Datos.ConDialogos(() => Datos.Control<Button>(reporte, "btnGuardar").PerformClick(), f =>
+            {
+                if (f is FrmCuadroNombre) Datos.Control<Button>(f, "btnCancelar").PerformClick();
+            });
+            Assert.Empty(mensajes);
+            reporte.Close();
+        }
+    }
+}
