@@ -257,7 +257,7 @@ namespace JalbeVia
             }
             if (dtInfoEmpresa.Rows[0]["COD_EDO"].ToString().Length > 0)
             {
-                dtInfoEmpresa.Rows[0]["COD_EDO"] = BuscaRegistro("SELECT NOM_EST FROM tblEstado WHERE COD_EST=?", conexionglobal, dtInfoEmpresa.Rows[0]["COD_EDO"].ToString());
+                dtInfoEmpresa.Rows[0]["COD_EDO"] = BuscaRegistro("SELECT DES_EST FROM tblEstado WHERE COD_EST=?", conexionglobal, dtInfoEmpresa.Rows[0]["COD_EDO"].ToString());
             }
             if (dtInfoEmpresa.Rows[0]["COD_PAIS"].ToString().Length > 0)
             {

@@ -8,6 +8,7 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Net.NetworkInformation;
 using PS_Folios;
+using IxveRa;
 
 namespace JalbeVia
 {
@@ -574,8 +575,8 @@ namespace JalbeVia
             iva = Convert.ToDouble(funcionesbd.sBuscaIVA());
             iva = iva / 100;
             ticket.LineasTotales();
-            ticket.AgregaArticulo("Subtotal", 0, 0, monto - (monto * iva));
-            ticket.AgregaArticulo("IVA", 0, 0, monto * iva);
+            ticket.AgregaArticulo("Subtotal", 0, 0, monto / (1 + iva));
+            ticket.AgregaArticulo("IVA", 0, 0, monto - monto / (1 + iva));
             ticket.AgregaArticulo("IMPORTE", 0, 0, monto);
             ticket.TextoCentro("IMPORTE TOTAL:" + monto.ToString("c"));
             ticket.LineasTotales();
@@ -646,8 +647,8 @@ namespace JalbeVia
             {
                 double totalrespaldo = comision + cargo;
                 ticket.LineasTotales();               
-                ticket.AgregaArticulo("Comision: M.N.  ", 0, 0, totalrespaldo - (totalrespaldo * iva));
-                ticket.AgregaArticulo("IVA de Comision: M.N.  ", 0, 0, totalrespaldo * iva);
+                ticket.AgregaArticulo("Comision: M.N.  ", 0, 0, totalrespaldo / (1 + iva));
+                ticket.AgregaArticulo("IVA de Comision: M.N.  ", 0, 0, totalrespaldo - totalrespaldo / (1 + iva));
                 ticket.AgregaArticulo("Total Comision: M.N. ", 0, 0, totalrespaldo);
                 ticket.LineasTotales();
                 ticket.TextoCentro("IMPORTE TOTAL:" + totalrespaldo.ToString("c"));

@@ -136,7 +136,7 @@ namespace JalbeVia
         {
             try
             {
-                System.Net.Dns.GetHostEntry("www.google.com");
+                System.Net.Dns.GetHostEntry(JalbeVia.Properties.Settings.Default.HostInternet);
                 return true;
             }
             catch (System.Exception exc)
@@ -150,7 +150,7 @@ namespace JalbeVia
             clsBaseDatos funcion = new clsBaseDatos();
             funcion.ConectaBD(cadenaConexion);
             
-            bool res = false;
+            bool res = true;
             if (funcion.EsBaseDatosGlobal())
             {
                 MessageBox.Show("La conexión pertenece a la base global.", "Mensaje", MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -213,7 +213,8 @@ namespace JalbeVia.UserInterfaces
             {
                 if (processes.GetLength(0).Equals(0))
                 {
-                    Process.Start(processName);
+                    try { Process.Start(processName); }
+                    catch (System.ComponentModel.Win32Exception) { MessageBox.Show("No hay teclado en pantalla en este equipo."); }
                     return;
                 }
             }
@@ -318,7 +319,7 @@ namespace JalbeVia.UserInterfaces
         /// </summary>
         private void radTxtTotal_Enter(object sender, EventArgs e)
         {
-            this.radTxtTotal.Text = this.radTxtTotal.Text.Replace("0.00","");
+            if (this.radTxtTotal.Text == "0.00") this.radTxtTotal.Text = "";
         }
 
         /// <summary>

@@ -1,0 +1,20 @@
+-- Datos del ejemplo de 016 en DSN=Empresa (claves propias: cajas 901 y 902, carriers 101-105, cajero
+-- CAJERO1, ciudad/estado/país 901). Las contraseñas de las cuentas van cifradas como las lee
+-- clsFunciones.Base64Decode (clave901 y SUC01).
+DELETE FROM tblCajas WHERE COD_CAJ IN (901, 902);
+INSERT INTO tblCajas (COD_CAJ, USO_CAJ, USUARIO_SER, PASWD_SER, PRINT_SER) VALUES (901, 0, 'CAJA901', 'BXODPd1XM6ns3kKn5oyLmg==', 'Tickets'), (902, 0, '', '', 'Tickets');
+DELETE FROM tblCajasPSE WHERE COD_CAJA = 902;
+INSERT INTO tblCajasPSE (COD_CAJA, COMERCIO, SUCURSAL) VALUES (902, 'COMERCIO77', 'JvYISnTf5yM=');
+DELETE FROM tblservicios WHERE ID_CARRIER BETWEEN 101 AND 105;
+INSERT INTO tblservicios (ID_CARRIER, ACTIVO_ELEC) VALUES (101, 1), (102, 1), (103, 1), (104, 0), (105, 1);
+DELETE FROM tblUsuarios WHERE COD_USU = 'CAJERO1';
+INSERT INTO tblUsuarios (COD_USU, TIP_USU, NOM_USU) VALUES ('CAJERO1', 3, 'Ana Cajera');
+DELETE FROM tblCiudad WHERE COD_CID = 901;
+INSERT INTO tblCiudad (COD_CID, DES_CID) VALUES (901, 'Guadalajara');
+DELETE FROM tblEstado WHERE COD_EST = 901;
+INSERT INTO tblEstado (COD_EST, DES_EST) VALUES (901, 'Jalisco');
+DELETE FROM tblPais WHERE COD_PAIS = 901;
+INSERT INTO tblPais (COD_PAIS, DES_PAIS) VALUES (901, 'México');
+DELETE FROM tblEmpresa WHERE COD_EMPRESA = 1;
+INSERT INTO tblEmpresa (COD_EMPRESA, NOM_EMP, DIR1_EMP, EXT_EMP, INT_EMP, COL_EMP, CP_EMP, COD_CD, COD_EDO, COD_PAIS, RFC1_EMP) VALUES (1, 'COMERCIAL EJEMPLO', 'Av. Juárez', '100', '', 'Centro', '44100', '901', '901', '901', 'CEJ010101AB1');
+INSERT INTO tblConceptos (COD_CON, FOL_CON) SELECT 'PSER', 'PSER000001' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblConceptos WHERE COD_CON = 'PSER');
