@@ -35,6 +35,7 @@ namespace MonComandas
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle5 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle6 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle7 = new System.Windows.Forms.DataGridViewCellStyle();
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMostrarComanda));
             this.bttnCerrarComanda = new System.Windows.Forms.Button();
             this.dgridviewComanda = new System.Windows.Forms.DataGridView();
@@ -48,6 +49,7 @@ namespace MonComandas
             this.bttnSiguiente = new System.Windows.Forms.Button();
             this.bttnAnterior = new System.Windows.Forms.Button();
             this.bttnPrepararTodos = new System.Windows.Forms.Button();
+            this.tmrRevisaNvosArts = new System.Windows.Forms.Timer(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.dgridviewComanda)).BeginInit();
             this.SuspendLayout();
             // 
@@ -232,6 +234,12 @@ namespace MonComandas
             this.bttnPrepararTodos.UseVisualStyleBackColor = true;
             this.bttnPrepararTodos.Click += new System.EventHandler(this.bttnPrepararTodos_Click);
             // 
+            // tmrRevisaNvosArts
+            // 
+            this.tmrRevisaNvosArts.Enabled = true;
+            this.tmrRevisaNvosArts.Interval = 5000;
+            this.tmrRevisaNvosArts.Tick += new System.EventHandler(this.tmrRevisaNvosArts_Tick);
+            // 
             // FrmMostrarComanda
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -291,5 +299,6 @@ namespace MonComandas
         private System.Windows.Forms.DataGridViewTextBoxColumn Descripcion;
         private System.Windows.Forms.DataGridViewTextBoxColumn Nota;
         private System.Windows.Forms.DataGridViewTextBoxColumn NumeroRenglon;
+        private System.Windows.Forms.Timer tmrRevisaNvosArts;
     }
 }

@@ -55,6 +55,7 @@ namespace MonComandas
                 !ConfigurationManager.AppSettings[sFormName + "_Width"].ToString().Equals("0") ||
                 !ConfigurationManager.AppSettings[sFormName + "_Height"].ToString().Equals("0"))
             {
+                this.StartPosition = FormStartPosition.Manual;
                 this.Location = new Point(Convert.ToInt32(ConfigurationManager.AppSettings[sFormName + "_PosX"].ToString()),
                                             Convert.ToInt32(ConfigurationManager.AppSettings[sFormName + "_PosY"].ToString()));
                 this.Width = Convert.ToInt32(ConfigurationManager.AppSettings[sFormName + "_Width"].ToString());

@@ -1,0 +1,206 @@
+using System;
+using System.Configuration;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MonComandas.Tests
+{
+    public class MonitorPruebas
+    {
+        static FrmMonitorComandas AbreMonitor(int iArea = -1)
+        {
+            Datos.Siembra();
+            FrmIniciarSesion frm = new FrmIniciarSesion();
+            frm.Show();
+            ((TextBox)frm.Controls.Find("txtUsuario", true)[0]).Text = "T01USR";
+            ((TextBox)frm.Controls.Find("txtPassword", true)[0]).Text = "123";
+            ((Button)frm.Controls.Find("bttnAceptar", true)[0]).PerformClick();
+            Assert.True(FrmIniciarSesion.bIngresar);
+            FrmMonitorComandas monitor = new FrmMonitorComandas();
+            monitor.iAreaClave = iArea;
+            monitor.Show();
+            return monitor;
+        }
+
+        static FrmMostrarComanda AbreDetalle(FrmMonitorComandas monitor, string sFolio)
+        {
+            monitor.strFolioActual = sFolio;
+            FrmMostrarComanda frm = new FrmMostrarComanda(monitor);
+            frm.Show(monitor);
+            return frm;
+        }
+
+        static string Ticket(FrmMonitorComandas monitor, string sFolio)
+        {
+            foreach (FrmMonitorComandas.BotonCreadoConFolios bt in monitor.listaDeBotones)
+                if (bt.sFOLIO == sFolio) return bt.sImpresionTicketComanda.Replace(Environment.NewLine, "\n");
+            return null;
+        }
+
+        static Button Boton(Form frm, string sNombre)
+        {
+            return (Button)frm.Controls.Find(sNombre, true)[0];
+        }
+
+        static void Invoca(object frm, string sMetodo, params object[] args)
+        {
+            frm.GetType().GetMethod(sMetodo, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, args);
+        }
+
+        /// <summary>
+        /// Answers the FrmMessageBox that the next click opens, as a cook would.
+        /// </summary>
+        static void ContestaSiAlPreguntar()
+        {
+            Timer tmr = new Timer { Interval = 100 };
+            tmr.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f is FrmMessageBox) { tmr.Stop(); Boton(f, "bttnSi").PerformClick(); return; }
+            };
+            tmr.Start();
+        }
+
+        [Fact]
+        public void IniciaSesionYDejaLaConexionCerrada()
+        {
+            FrmMonitorComandas monitor = AbreMonitor();
+            Assert.Equal("DSN=Empresa", FrmIniciarSesion.conexionDB.ConnectionString);
+            Assert.Equal(System.Data.ConnectionState.Closed, FrmIniciarSesion.conexionDB.State);
+            monitor.Close();
+        }
+
+        [Fact]
+        public void ArmaElTextoDeCadaComandaPorArea()
+        {
+            FrmMonitorComandas monitor = AbreMonitor();
+            Assert.Equal("2.0000 HAMBURGUESA||T01HAMB|1|91\n*sin cebolla|T01HAMB|T01HAMB|1\n1.0000 REFRESCO||T01REF|2|92\n", Ticket(monitor, "T01-1"));
+            Assert.Equal("1.0000 PAQUETE HAMBURGUESA|T01PAQ|T01PAQ|1|91\n->1 HAMBURGUESA|T01PAQ|T01HAMB|1|91\n->1 PAPAS|T01PAQ|T01PAPAS|1|91\n"
+                       + "1.0000 PAQUETE HAMBURGUESA|T01PAQ|T01PAQ|1|92\n->1 REFRESCO|T01PAQ|T01REF|1|92\n", Ticket(monitor, "T01-2"));
+            // Paquete modificable: lo fijo (la hamburguesa) no se imprime; sí lo elegido, cada quien en su área.
+            Assert.Equal("1.0000 COMBO|T01COMBO|T01COMBO|1|91\n->2 PAPAS|T01COMBO|T01PAPAS|1|91\n"
+                       + "1.0000 COMBO|T01COMBO|T01COMBO|1|92\n->1 REFRESCO|T01COMBO|T01REF|1|92\n", Ticket(monitor, "T01-3"));
+            monitor.Close();
+        }
+
+        [Fact]
+        public void ElAreaFiltraFoliosYRenglones()
+        {
+            FrmMonitorComandas monitor = AbreMonitor(91);
+            Assert.Null(Ticket(monitor, "T01-4"));
+            Assert.NotNull(Ticket(monitor, "T01-1"));
+            FrmMostrarComanda frm = AbreDetalle(monitor, "T01-1");
+            Assert.Equal(1, frm.dgridviewComanda.Rows.Count);
+            Assert.Equal("T01HAMB", frm.dgridviewComanda.Rows[0].Cells[0].Value);
+            Assert.Equal("HAMBURGUESA", frm.dgridviewComanda.Rows[0].Cells[3].Value);
+            frm.Close();
+            monitor.Close();
+        }
+
+        [Fact]
+        public void PreparaYCierraLaComanda()
+        {
+            FrmMonitorComandas monitor = AbreMonitor();
+            FrmMostrarComanda frm = AbreDetalle(monitor, "T01-1");
+            Assert.Equal(2, frm.dgridviewComanda.Rows.Count);
+            Assert.Equal("2.0000", frm.dgridviewComanda.Rows[0].Cells[2].Value);
+            Assert.Equal("HAMBURGUESA" + Environment.NewLine + "*sin cebolla", frm.dgridviewComanda.Rows[0].Cells[3].Value);
+            Assert.Equal("ver", frm.dgridviewComanda.Rows[0].Cells[4].Value);
+
+            Invoca(frm, "dgridviewComanda_CellMouseClick", frm.dgridviewComanda, new DataGridViewCellMouseEventArgs(1, 0, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+            Assert.Equal("1", Datos.Valor("SELECT PREP_ART FROM tblComandas WHERE FOLIO='T01-1' AND NUM_REN=1"));
+            Assert.False(Boton(frm, "bttnCerrarComanda").Enabled);
+
+            Boton(frm, "bttnPrepararTodos").PerformClick();
+            Assert.Equal("2", Datos.Valor("SELECT SUM(PREP_ART) FROM tblComandas WHERE FOLIO='T01-1'"));
+            Assert.True(Boton(frm, "bttnCerrarComanda").Enabled);
+
+            ContestaSiAlPreguntar();
+            Boton(frm, "bttnCerrarComanda").PerformClick();
+            Assert.Equal("0", Datos.Valor("SELECT COUNT(*) FROM tblComandas WHERE FOLIO='T01-1'"));
+            Assert.Null(Ticket(monitor, "T01-1"));
+            Assert.Equal("T01-2", monitor.strFolioActual);
+            monitor.Close();
+        }
+
+        [Fact]
+        public void LaComandaDeOrigenDosNoSeBorra()
+        {
+            FrmMonitorComandas monitor = AbreMonitor();
+            Datos.Ejecuta("UPDATE tblComandas SET PREP_ART=1 WHERE FOLIO='T01-4'");
+            FrmMostrarComanda frm = AbreDetalle(monitor, "T01-4");
+            Assert.True(Boton(frm, "bttnCerrarComanda").Enabled);
+            ContestaSiAlPreguntar();
+            Boton(frm, "bttnCerrarComanda").PerformClick();
+            Assert.Equal("1", Datos.Valor("SELECT COUNT(*) FROM tblComandas WHERE FOLIO='T01-4'"));
+            monitor.Close();
+        }
+
+        [Fact]
+        public void SiguienteAnteriorYRenglonesNuevos()
+        {
+            FrmMonitorComandas monitor = AbreMonitor();
+            FrmMostrarComanda frm = AbreDetalle(monitor, "T01-2");
+            Boton(frm, "bttnSiguiente").PerformClick();
+            Assert.Equal("T01-3", monitor.strFolioActual);
+            Boton(AbiertoDe("T01-3"), "bttnAnterior").PerformClick();
+            Assert.Equal("T01-2", monitor.strFolioActual);
+
+            FrmMostrarComanda frm2 = AbiertoDe("T01-2");
+            Assert.Equal(1, frm2.dgridviewComanda.Rows.Count);
+            Datos.Ejecuta("INSERT INTO tblComandas (FOLIO,COD_MESA,NUM_COM,NUM_CTA,NUM_REN,COD1_ART,CAN_ART) VALUES ('T01-2','7',2,1,2,'T01HAMB',3)");
+            Invoca(monitor, "tmrRevisaComandas_Tick", monitor, EventArgs.Empty);
+            Invoca(frm2, "tmrRevisaNvosArts_Tick", frm2, EventArgs.Empty);
+            Assert.Equal(2, frm2.dgridviewComanda.Rows.Count);
+            Assert.Equal("3.0000", frm2.dgridviewComanda.Rows[1].Cells[2].Value);
+            monitor.Close();
+        }
+
+        static FrmMostrarComanda AbiertoDe(string sFolio)
+        {
+            foreach (Form f in Application.OpenForms)
+                if (f is FrmMostrarComanda && f.Visible && f.Text.Contains("[  " + sFolio + "  ]"))
+                    return (FrmMostrarComanda)f;
+            return null;
+        }
+
+        [Fact]
+        public void MuestraIngredientesYNotas()
+        {
+            FrmMonitorComandas monitor = AbreMonitor();
+            FrmMostrarComanda frm = AbreDetalle(monitor, "T01-2");
+            frm.iRowIndexSelected = 0;
+            FrmMostrarIngredientes ing = new FrmMostrarIngredientes(frm);
+            ing.Show();
+            ListBox lst = (ListBox)ing.Controls.Find("lstIngredientes", true)[0];
+            Assert.Equal(new[] { "->1 HAMBURGUESA", "->1 PAPAS", "->1 REFRESCO" }, new[] { lst.Items[0], lst.Items[1], lst.Items[2] });
+            ing.Close();
+            frm.Close();
+
+            frm = AbreDetalle(monitor, "T01-1");
+            frm.iRowIndexSelected = 0;
+            ing = new FrmMostrarIngredientes(frm);
+            ing.Show();
+            Assert.Equal("sin cebolla", ing.Controls.Find("txtNotas", true)[0].Text.Trim());
+            ing.Close();
+            monitor.Close();
+        }
+
+        [Fact]
+        public void GuardaPosicionYTamañoDelDetalle()
+        {
+            FrmMonitorComandas monitor = AbreMonitor();
+            FrmMostrarComanda frm = AbreDetalle(monitor, "T01-1");
+            frm.Location = new System.Drawing.Point(40, 30);
+            frm.Size = new System.Drawing.Size(820, 520);
+            Invoca(frm, "FrmMostrarComanda_ResizeEnd", frm, EventArgs.Empty);
+            Configuration cfg = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            Assert.Equal("40", cfg.AppSettings.Settings["formMostrar1_PosX"].Value);
+            Assert.Equal("30", cfg.AppSettings.Settings["formMostrar1_PosY"].Value);
+            Assert.Equal("820", cfg.AppSettings.Settings["formMostrar1_Width"].Value);
+            Assert.Equal("520", cfg.AppSettings.Settings["formMostrar1_Height"].Value);
+            monitor.Close();
+        }
+    }
+}
