@@ -37,25 +37,25 @@ namespace EvsaNor
             this.txtCaptura.MaxLength = Teclados.tamaño > 0 ? Teclados.tamaño : 32767;
             this.pnlTeclas.Location = new Point(8, 48);
             this.pnlTeclas.Name = "pnlTeclas";
-            this.pnlTeclas.Size = new Size(524, 236);
+            this.pnlTeclas.Size = new Size(524, 274);
             this.pnlTeclas.BackgroundImage = global::EvsaNor.Properties.Resources.fondoTeclado;
             this.btnAceptar.Image = global::EvsaNor.Properties.Resources.botonEnter;
             this.btnAceptar.ImageAlign = ContentAlignment.MiddleLeft;
-            this.btnAceptar.Location = new Point(300, 290);
+            this.btnAceptar.Location = new Point(300, 328);
             this.btnAceptar.Name = "btnAceptar";
             this.btnAceptar.Size = new Size(112, 40);
             this.btnAceptar.Text = "Aceptar";
             this.btnAceptar.Click += new EventHandler(this.btnAceptar_Click);
             this.btnCancelar.Image = global::EvsaNor.Properties.Resources.Cancel;
             this.btnCancelar.ImageAlign = ContentAlignment.MiddleLeft;
-            this.btnCancelar.Location = new Point(420, 290);
+            this.btnCancelar.Location = new Point(420, 328);
             this.btnCancelar.Name = "btnCancelar";
             this.btnCancelar.Size = new Size(112, 40);
             this.btnCancelar.Text = "Cancelar";
             this.btnCancelar.Click += new EventHandler(this.btnCancelar_Click);
             this.AcceptButton = this.btnAceptar;
             this.CancelButton = this.btnCancelar;
-            this.ClientSize = new Size(540, 338);
+            this.ClientSize = new Size(540, 376);
             this.Controls.Add(this.txtCaptura);
             this.Controls.Add(this.pnlTeclas);
             this.Controls.Add(this.btnAceptar);
@@ -79,7 +79,7 @@ namespace EvsaNor
             foreach (string renglon in renglones)
             {
                 foreach (char c in renglon)
-                    pnlTeclas.Controls.Add(Tecla(c.ToString(), 48, new EventHandler(this.Tecla_Click)));
+                    pnlTeclas.Controls.Add(Tecla(c.ToString(), 44, new EventHandler(this.Tecla_Click)));
                 pnlTeclas.SetFlowBreak(pnlTeclas.Controls[pnlTeclas.Controls.Count - 1], true);
             }
             if (this.GetType() == typeof(FrmTeclado))
@@ -87,12 +87,13 @@ namespace EvsaNor
                 Button mayus = Tecla("Mayús", 100, new EventHandler(this.Mayusculas_Click));
                 mayus.Image = global::EvsaNor.Properties.Resources.botonVertical;
                 pnlTeclas.Controls.Add(mayus);
-                Button espacio = Tecla(" ", 206, new EventHandler(this.Tecla_Click));
+                Button espacio = Tecla(" ", 200, new EventHandler(this.Tecla_Click));
                 espacio.Image = global::EvsaNor.Properties.Resources.botonEspacio;
                 pnlTeclas.Controls.Add(espacio);
             }
-            pnlTeclas.Controls.Add(Tecla("←", 100, new EventHandler(this.Borrar_Click)));
-            pnlTeclas.Controls.Add(Tecla("Limpiar", 100, new EventHandler(this.Limpiar_Click)));
+            int ancho = this.GetType() == typeof(FrmTeclado) ? 100 : 72;
+            pnlTeclas.Controls.Add(Tecla("←", ancho, new EventHandler(this.Borrar_Click)));
+            pnlTeclas.Controls.Add(Tecla("Limpiar", ancho, new EventHandler(this.Limpiar_Click)));
         }
 
         protected Button Tecla(string texto, int ancho, EventHandler clic)
