@@ -36,7 +36,7 @@ namespace PS_Recodificar
 		// Este objeto es el que se utilizara para dar la conexion a la BD, se declara como
 		// public para que pueda ser accesada desde cualquier otro form que se cree en cualquier
 		// parte de nuestra aplicacion
-		public static OleDbConnection cnn = new System.Data.OleDb.OleDbConnection();
+		public static OleDbConnection cnn; // Mono no tiene OleDb: crearla aquí detenía el programa.
 
 		public System.Data.DataTable tablaDeDatos = new System.Data.DataTable();
 		public string idEmpresa = "";
@@ -55,7 +55,7 @@ namespace PS_Recodificar
 			this.KeyPreview = true; 
 			int iExisteEmpresa = 0;
 	        string AppPath =Application.StartupPath + @"\" + "Delfin.mdb";
-            string sEnlace = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + AppPath;
+            string sEnlace = System.Configuration.ConfigurationManager.AppSettings["Delfin"];
             //prueba local
             System.Data.Common.DbConnection oConn = null;
             oConn = PS_Conexiones.Conexiones.Conexion(sEnlace);
@@ -80,7 +80,7 @@ namespace PS_Recodificar
 			if (bEntrar == true)
 			{
 			    var strAppPath = Application.StartupPath + @"\" + "Delfin.mdb";
-                var strConn = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + strAppPath;
+                var strConn = System.Configuration.ConfigurationManager.AppSettings["Delfin"];
                 //prueba local
 	            System.Data.Common.DbConnection oConn = null;
                 oConn = PS_Conexiones.Conexiones.Conexion(strConn);
@@ -286,7 +286,7 @@ namespace PS_Recodificar
             // survives.
             PS_VariablesGlobales.Globales.InicializarVariables();
 
-			strConn = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + AppPath;
+			strConn = System.Configuration.ConfigurationManager.AppSettings["Delfin"];
             System.Data.Common.DbConnection oConn = null;
             oConn = PS_Conexiones.Conexiones.Conexion(strConn);
 			sCadenaConexion = PS_Conexiones.Conexiones.DevuelveValorConSentencia(oConn, "SELECT CONEXION FROM tblEmpresas WHERE NUM_EMP=" + IdEmpresa + ";");

@@ -260,7 +260,7 @@ namespace PSInterfacesBasculas.Clases
         /// </summary>
         public void ArchivoBerketM2(DataGridView dgvArticulos, int iAccion, bool Truncar, bool Excluir)
         {           
-            string cRenglon = Application.StartupPath+@"\Temp\scaleplu.dat";
+            string cRenglon = Path.Combine(Application.StartupPath, "Temp", "scaleplu.dat");
             // Every field is wrapped in single quotes and separated by |, e.g.
             // '1'|'3'|'00042'|...|'0'.
             string l = "'|'";
