@@ -86,10 +86,10 @@ namespace BribeVio
                     "Cen_Parametros, Cen_Usuarios, Cen_Folios, Cen_Monedas, Cen_Impuestos, " +
                     "Cen_FormasPago, Cen_Vendedores, Cen_Almacenes, " +
                     "Act_Formatos, Act_Parametros, Act_Precios, Act_Catalogos, Act_Perfiles, " +
-                    "DisparadorManual) VALUES ('" + BDCentral + "', '" + RutaPaquetes + "', " +
+                    "DisparadorManual, Cnx_WebService) VALUES ('" + BDCentral + "', '" + RutaPaquetes + "', " +
                     "" + Parametros + ", " + Usuarios + ", " + Folios + ", " + Monedas + ", " + Impuestos + ", " +
                     "" + FormasDePago + ", " + Vendedores + ", " + Almacenes + ", " + Formatos + ", " +
-                    "" + Param + ", " + Precios + ", " + Catalogos + ", " + Perfiles + ", " + Disparador + ")";
+                    "" + Param + ", " + Precios + ", " + Catalogos + ", " + Perfiles + ", " + Disparador + ", '" + dirWebService + "')";
                 cmdComando.CommandText = instruccion;
                 conexion.Open();
                 cmdComando.ExecuteReader();
