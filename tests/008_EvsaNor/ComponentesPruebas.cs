@@ -52,6 +52,16 @@ namespace EvsaNor.Tests
         }
 
         [Fact]
+        public void ValidarUsuarioYContrasena_NiegaAlUsuarioCancelado()
+        {
+            string clave = new ComponentesNetGeneral().Base64Encode("secreta8");
+            Datos.Ejecuta("DELETE FROM tblUsuarios WHERE COD_USU='T008V'",
+                "INSERT INTO tblUsuarios (COD_USU, PASS1_USU, TIP_USU, ESTATUS) VALUES ('T008V', '" + clave + "', 1, 9)");
+            Datos.CuandoAbra<Form>(f => f.Close());
+            Assert.False(ComponentesNetGeneral.ValidarUsuarioYContrasena("T008V", "secreta8", Datos.Conexion()));
+        }
+
+        [Fact]
         public void ObtieneDSN_LeeLaConexionDeLaEmpresaEnDelfin()
         {
             Assert.Equal("DSN=Empresa", ComponentesNetGeneral.ObtieneDSN("", "1", "", "CONEXION"));
