@@ -74,15 +74,15 @@ namespace PSInterfacesBasculas.Forms
             nudAccion.Minimum = 0; nudAccion.Maximum = 9; nudAccion.Value = 1;
 
             btnFiltrar.Image = PSInterfacesBasculas.Properties.Resources.Preview64;
-            btnFiltrar.Location = new Point(900, 10); btnFiltrar.Size = new Size(80, 80);
+            btnFiltrar.Location = new Point(960, 10); btnFiltrar.Size = new Size(64, 64);
             btnFiltrar.Click += new EventHandler(btnFiltrar_Click);
             toolTip1.SetToolTip(btnFiltrar, "Mostrar artículos");
             btnGenerar.Image = PSInterfacesBasculas.Properties.Resources.CodBarras64;
-            btnGenerar.Location = new Point(990, 10); btnGenerar.Size = new Size(80, 80);
+            btnGenerar.Location = new Point(1030, 10); btnGenerar.Size = new Size(64, 64);
             btnGenerar.Click += new EventHandler(btnGenerar_Click);
             toolTip1.SetToolTip(btnGenerar, "Generar archivo de la báscula");
             btnSalir.Image = PSInterfacesBasculas.Properties.Resources.Salir64;
-            btnSalir.Location = new Point(1080, 10); btnSalir.Size = new Size(80, 80);
+            btnSalir.Location = new Point(1100, 10); btnSalir.Size = new Size(64, 64);
             btnSalir.Click += new EventHandler(btnSalir_Click);
             toolTip1.SetToolTip(btnSalir, "Salir");
 
