@@ -15,13 +15,22 @@ namespace IxveRa
     {
         public static bool SendStringToPrinter(string szPrinterName, string szString)
         {
-            string archivo = ConfigurationManager.AppSettings["ArchivoImpresora"];
+            string archivo = Ajuste("ArchivoImpresora");
             if (string.IsNullOrEmpty(archivo) || string.IsNullOrEmpty(szPrinterName))
                 return false;
             byte[] bytes = Encoding.GetEncoding(28591).GetBytes(szString);
             using (FileStream fs = new FileStream(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, archivo), FileMode.Append, FileAccess.Write, FileShare.Read))
                 fs.Write(bytes, 0, bytes.Length);
             return true;
+        }
+
+        // Read from the AppDomain's own .config file: once System.Web.Services is loaded, Mono answers
+        // ConfigurationManager.AppSettings from the entry program's file instead.
+        static string Ajuste(string clave)
+        {
+            ExeConfigurationFileMap mapa = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
+            KeyValueConfigurationElement valor = ConfigurationManager.OpenMappedExeConfiguration(mapa, ConfigurationUserLevel.None).AppSettings.Settings[clave];
+            return valor == null ? null : valor.Value;
         }
     }
 }

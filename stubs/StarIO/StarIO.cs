@@ -29,7 +29,11 @@ namespace StarMicronics.StarIO
 
         public IPort GetPort(string portName, string portSettings, int timeoutMillis)
         {
-            string archivo = ConfigurationManager.AppSettings["ArchivoPuertoStar"];
+            // Del .config del AppDomain (Mono responde AppSettings desde el del programa de entrada
+            // una vez cargado System.Web.Services).
+            ExeConfigurationFileMap mapa = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
+            KeyValueConfigurationElement ajuste = ConfigurationManager.OpenMappedExeConfiguration(mapa, ConfigurationUserLevel.None).AppSettings.Settings["ArchivoPuertoStar"];
+            string archivo = ajuste == null ? null : ajuste.Value;
             if (string.IsNullOrEmpty(archivo))
                 throw new PortException("No se pudo abrir el puerto " + portName);
             return new PuertoArchivo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, archivo));

@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Odbc;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace JalbeVia.Tests
+{
+    // Arranca el servidor sustituto de pago de servicios (puerto 8743, datos nuevos copiados de los
+    // iniciales) y deja en DSN=Empresa las filas propias de las pruebas (cajas 911 y 912); al final lo
+    // detiene.
+    public class Entorno : IDisposable
+    {
+        public const string Conexion = "DSN=Empresa";
+        public static readonly string Carpeta = AppDomain.CurrentDomain.BaseDirectory;
+        public readonly string Datos = Path.Combine(Carpeta, "pagoservicios-prueba.xml");
+        readonly Process servidor;
+
+        public Entorno()
+        {
+            File.Delete(Datos);
+            servidor = Process.Start(new ProcessStartInfo("mono", "ServidorPagoServicios.exe 8743 " + Datos) { UseShellExecute = false, WorkingDirectory = Carpeta, RedirectStandardOutput = true });
+            servidor.OutputDataReceived += (s, e) => { };
+            servidor.BeginOutputReadLine();
+            for (int i = 0; i < 100 && !Escucha(); i++) Thread.Sleep(100);
+            JalbeVia.Properties.Settings.Default["JalbeVia_WServicios1_JalbeViaPDS"] = "http://127.0.0.1:8743/JalbeViaPDS.svc";
+            JalbeVia.Properties.Settings.Default["HostInternet"] = "localhost";
+            Ejecuta(
+                "DELETE FROM tblCajas WHERE COD_CAJ IN (911, 912)",
+                // Cuentas de las cajas cifradas como las lee clsFunciones.Base64Decode: clave901 y SUC01.
+                "INSERT INTO tblCajas (COD_CAJ, USO_CAJ, USUARIO_SER, PASWD_SER, PRINT_SER) VALUES (911, 0, 'CAJA901', 'BXODPd1XM6ns3kKn5oyLmg==', 'Tickets'), (912, 0, '', '', 'Tickets')",
+                "DELETE FROM tblCajasPSE WHERE COD_CAJA = 912",
+                "INSERT INTO tblCajasPSE (COD_CAJA, COMERCIO, SUCURSAL) VALUES (912, 'COMERCIO77', 'JvYISnTf5yM=')",
+                "DELETE FROM tblservicios WHERE ID_CARRIER BETWEEN 101 AND 105",
+                "INSERT INTO tblservicios (ID_CARRIER, ACTIVO_ELEC) VALUES (101, 1), (102, 1), (103, 1), (104, 0), (105, 1)",
+                "DELETE FROM tblUsuarios WHERE COD_USU = 'CAJPRUEBA'",
+                "INSERT INTO tblUsuarios (COD_USU, TIP_USU, NOM_USU) VALUES ('CAJPRUEBA', 3, 'Cajero de Prueba')",
+                "DELETE FROM tblCiudad WHERE COD_CID = 901",
+                "INSERT INTO tblCiudad (COD_CID, DES_CID) VALUES (901, 'Guadalajara')",
+                "DELETE FROM tblEstado WHERE COD_EST = 901",
+                "INSERT INTO tblEstado (COD_EST, DES_EST) VALUES (901, 'Jalisco')",
+                "DELETE FROM tblPais WHERE COD_PAIS = 901",
+                "INSERT INTO tblPais (COD_PAIS, DES_PAIS) VALUES (901, 'Mexico')",
+                "DELETE FROM tblEmpresa WHERE COD_EMPRESA = 1",
+                "INSERT INTO tblEmpresa (COD_EMPRESA, NOM_EMP, DIR1_EMP, EXT_EMP, INT_EMP, COL_EMP, CP_EMP, COD_CD, COD_EDO, COD_PAIS, RFC1_EMP) VALUES (1, 'COMERCIAL EJEMPLO', 'Av. Juarez', '100', '', 'Centro', '44100', '901', '901', '901', 'CEJ010101AB1')",
+                "DELETE FROM tblPagoServicios WHERE FOL_SERV LIKE 'PSER9%'",
+                "DELETE FROM tblConceptos WHERE COD_CON = 'PSER'",
+                "INSERT INTO tblConceptos (COD_CON, FOL_CON) VALUES ('PSER', 'PSER900001')");
+        }
+
+        public static void Ejecuta(params string[] sentencias)
+        {
+            using (OdbcConnection cn = new OdbcConnection(Conexion))
+            {
+                cn.Open();
+                foreach (string s in sentencias) new OdbcCommand(s, cn).ExecuteNonQuery();
+            }
+        }
+
+        public static DataTable Consulta(string sql)
+        {
+            DataTable t = new DataTable();
+            using (OdbcDataAdapter a = new OdbcDataAdapter(sql, Conexion)) a.Fill(t);
+            return t;
+        }
+
+        static bool Escucha()
+        {
+            try { using (new TcpClient("127.0.0.1", 8743)) return true; }
+            catch (SocketException) { return false; }
+        }
+
+        // Cierra los cuadros de mensaje (y las formas de los tipos dados) que se abran mientras corre la
+        // acción, y devuelve los textos de los mensajes.
+        public static List<string> Cerrando(Action accion, params Type[] formas)
+        {
+            List<string> mensajes = new List<string>();
+            System.Windows.Forms.Timer reloj = new System.Windows.Forms.Timer { Interval = 150 };
+            reloj.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f.GetType().Name == "MessageBoxForm")
+                    {
+                        FieldInfo texto = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        mensajes.Add(texto == null ? f.Text : (string)texto.GetValue(f));
+                        f.Close();
+                    }
+                    else if (formas.Contains(f.GetType()))
+                        f.Close();
+                }
+            };
+            reloj.Start();
+            try { accion(); }
+            finally { reloj.Stop(); reloj.Dispose(); }
+            return mensajes;
+        }
+
+        public void Dispose()
+        {
+            if (!servidor.HasExited) servidor.Kill();
+        }
+    }
+}

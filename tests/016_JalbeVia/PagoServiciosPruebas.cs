@@ -1,0 +1,182 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using JalbeVia.UserInterfaces;
+using Telerik.WinControls.UI;
+using Xunit;
+
+namespace JalbeVia.Tests
+{
+    public class PagoServiciosPruebas : IClassFixture<Entorno>
+    {
+        readonly Entorno entorno;
+
+        public PagoServiciosPruebas(Entorno entorno)
+        {
+            this.entorno = entorno;
+            new clsBaseDatos().ConectaBD(Entorno.Conexion);
+        }
+
+        static T Control<T>(Form f, string nombre) where T : Control
+        {
+            return (T)f.Controls.Find(nombre, true)[0];
+        }
+
+        [Fact]
+        public void SinConexionAInternetDevuelveElMensaje()
+        {
+            JalbeVia.Properties.Settings.Default["HostInternet"] = "sin-red.invalid";
+            try
+            {
+                Assert.Equal("No hay conexión a internet.", new clsServicios().Servicios(Entorno.Conexion, 911, "CAJPRUEBA", "PSDEMO", "demo"));
+            }
+            finally { JalbeVia.Properties.Settings.Default["HostInternet"] = "localhost"; }
+        }
+
+        [Fact]
+        public void AbreLaVentanaDeServiciosYDevuelveElFolio()
+        {
+            clsServicios.folio = "viejo";
+            string folio = null;
+            Entorno.Cerrando(() => folio = new clsServicios().Servicios(Entorno.Conexion, 911, "CAJPRUEBA", "PSDEMO", "demo"), typeof(Servicios));
+            Assert.Equal("", folio);
+            Assert.Equal(911, clsFunciones.idcaja);
+        }
+
+        [Fact]
+        public void MosaicosSonLosCarriersDelServicioActivosEnLaBase()
+        {
+            using (Servicios s = new Servicios { usuarioPS = "PSDEMO", clavePS = "demo" })
+            {
+                s.Show();
+                RadPanorama panel = Control<RadPanorama>(s, "radPanBotones");
+                Assert.Equal(new[] { "CFE Luz|101", "Telmex|102", "Agua Municipal|103" },
+                    Enumerable.Range(0, panel.Items.Count).Select(i => panel.Items[i].Text + "|" + panel.Items[i].Tag));
+            }
+        }
+
+        [Fact]
+        public void UsuarioMalDelPortalNoMuestraCarriers()
+        {
+            DataTable t = null;
+            var mensajes = Entorno.Cerrando(() => t = new clsBaseDatos().carriersServicio("PSDEMO", "mala"));
+            Assert.Equal(0, t.Rows.Count);
+            Assert.StartsWith("No es posible obtener carriers.", mensajes.Single());
+        }
+
+        [Fact]
+        public void CapturaMuestraLasReferenciasYLaComisionDelServicio()
+        {
+            using (frmCaptura f = new frmCaptura { idCarrier = 103, NombreCarrier = "Agua Municipal", usuarioPS = "PSDEMO", clavePS = "demo" })
+            {
+                f.Show();
+                Assert.Equal("Cuenta", Control<RadLabel>(f, "radlblRef1").Text);
+                Assert.Equal(8, Control<RadTextBox>(f, "radTxtRef1").MaxLength);
+                Assert.Equal("Medidor", Control<RadLabel>(f, "radlblRef2").Text);
+                Assert.True(Control<RadTextBox>(f, "radTxtRef3").Visible);
+                Assert.Equal("Comisión: $6.00", Control<RadLabel>(f, "radLabel2").Text);
+                Assert.True(Control<RadLabel>(f, "radLabel3").Visible);
+
+                // Sin teclado en pantalla en este equipo: un aviso, no una excepción.
+                var mensajes = Entorno.Cerrando(() => Control<RadToggleButton>(f, "radToggleButton1").IsChecked = true);
+                Assert.Equal("No hay teclado en pantalla en este equipo.", mensajes.Single());
+
+                // Volver a entrar al total no le quita ceros a un importe ya capturado.
+                RadTextBox total = Control<RadTextBox>(f, "radTxtTotal");
+                total.Text = "150.00";
+                typeof(frmCaptura).GetMethod("radTxtTotal_Enter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { total, EventArgs.Empty });
+                Assert.Equal("150.00", total.Text);
+            }
+        }
+
+        static DataTable Referencias(int carrier, int proveedor)
+        {
+            DataTable t = new JalbeVia.WServicios1.JalbeViaPDS().PSEReferencias(carrier, true);
+            foreach (DataRow r in t.Select("IdProveedor <> '" + proveedor + "'")) r.Delete();
+            t.AcceptChanges();
+            return t;
+        }
+
+        string Paga(int caja, string usuarioPS, int carrier, string ref1, string ref2, int proveedor, out System.Collections.Generic.List<string> mensajes)
+        {
+            File.Delete(Path.Combine(Entorno.Carpeta, "tickets.prn"));
+            clsFunciones.idcaja = caja;
+            clsFunciones.cajero = "CAJPRUEBA";
+            clsServicios.folio = "";
+            DataTable refs = Referencias(carrier, proveedor);
+            mensajes = Entorno.Cerrando(() => new clsFunciones().solicitarServicio(ref1, ref2, "", "150.00", refs, false, "Telmex", carrier.ToString(), usuarioPS, "demo"));
+            return clsServicios.folio;
+        }
+
+        [Fact]
+        public void PagaUnServicioConLaCuentaDeLaCaja()
+        {
+            System.Collections.Generic.List<string> mensajes;
+            string folio = Paga(911, "PSDEMO", 102, "5512345678", "7", 1, out mensajes);
+
+            Assert.StartsWith("PSER9", folio);
+            Assert.Contains("Autorización 00", mensajes.Single());
+            DataRow r = Entorno.Consulta("SELECT EXITOSO, IMPOR_PAGO, COMIS_PAGO, ID_CARRIER, COD_CAJA FROM tblPagoServicios WHERE FOL_SERV = '" + folio + "'").Rows[0];
+            Assert.Equal("1|150.0000|5.0000|102|911", string.Join("|", r.ItemArray));
+            string ticket = File.ReadAllText(Path.Combine(Entorno.Carpeta, "tickets.prn"));
+            Assert.Contains("No " + folio + " ", ticket);
+            Assert.Contains("Guadalajara.  Jalisco.  Mexico", ticket);
+            Assert.Contains("Subtotal          0     $0.00    $129.31\n", ticket);
+            Assert.Contains("IVA               0     $0.00     $20.69\n", ticket);
+            Assert.Contains("\x1B" + "d\x05\x1B" + "m", ticket);
+            string datos = File.ReadAllText(entorno.Datos);
+            Assert.Contains("<FolioLocal>" + folio + "</FolioLocal>", datos);
+            Assert.Contains("<Usuario>CAJA901</Usuario>", datos);
+        }
+
+        [Fact]
+        public void PagaConLaCuentaDeTblCajasPSE()
+        {
+            System.Collections.Generic.List<string> mensajes;
+            string folio = Paga(912, "PSCOMERCIO", 101, "123456789012", "", 4, out mensajes);
+            Assert.Contains("Autorización 00", mensajes.Single());
+            Assert.Equal("7.0000", Entorno.Consulta("SELECT COMIS_PAGO FROM tblPagoServicios WHERE FOL_SERV = '" + folio + "'").Rows[0][0].ToString());
+            Assert.Contains("<Usuario>COMERCIO77</Usuario>", File.ReadAllText(entorno.Datos));
+        }
+
+        [Fact]
+        public void PagoRechazadoQuedaSinExitoNiComision()
+        {
+            System.Collections.Generic.List<string> mensajes;
+            string folio = Paga(911, "PSDEMO", 102, "55123456789999", "7", 1, out mensajes);
+            Assert.Contains("Autorización 11", mensajes.Single());
+            Assert.Equal("0|0.0000", string.Join("|", Entorno.Consulta("SELECT EXITOSO, COMIS_PAGO FROM tblPagoServicios WHERE FOL_SERV = '" + folio + "'").Rows[0].ItemArray));
+        }
+
+        [Fact]
+        public void ActualizaLaTablaDeEmpresasDelServicio()
+        {
+            Entorno.Ejecuta("DELETE FROM tblEmpresasSE");
+            Assert.True(new clsServicios().ActualizarEmpresasPSE(Entorno.Conexion, "PSDEMO", "demo"));
+            Assert.Equal(new[] { "101 CFE Luz", "102 Telmex", "103 Agua Municipal", "104 Sky" },
+                Entorno.Consulta("SELECT COD_SERV, DES_SERV FROM tblEmpresasSE ORDER BY COD_SERV").Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]));
+        }
+
+        [Fact]
+        public void SoloUnaBaseSinTblEmpresaNoEsLaGlobal()
+        {
+            bool global = true;
+            var mensajes = Entorno.Cerrando(() => global = new clsServicios().BDPagoServiciosCreada(Entorno.Conexion));
+            Assert.False(global);
+            Assert.Equal("La conexión pertenece a la base global.", mensajes.Single());
+            Assert.True(new clsServicios().BDPagoServiciosCreada("DSN=Delfin"));
+        }
+
+        [Fact]
+        public void GuardaYLeeLosDatosDelClienteEnElRegistro()
+        {
+            clsServicios s = new clsServicios();
+            Assert.True(s.GuardaDatosRegistro());
+            s.LeerDatosRegistro();
+            Assert.Equal("cert.redefectiva.net 23201 50000 1 5", string.Join(" ", s.host, s.port, s.timeout, s.version, s.debug));
+        }
+    }
+}
