@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using PS_Recodificar;
+using PS_VariablesGlobales;
+using Xunit;
+
+namespace PSRecodificar.Tests
+{
+    public class RecodificarPruebas : IDisposable
+    {
+        public RecodificarPruebas()
+        {
+            Datos.Preparar();
+        }
+
+        public void Dispose()
+        {
+            Datos.Limpiar();
+        }
+
+        static List<string> IniciarSesion(string usuario, string clave, string empresa)
+        {
+            frmInicio login = new frmInicio();
+            login.Show();
+            Datos.Campo<ComboBox>(login, "cmbEmpresas").Text = empresa;
+            Datos.Campo<TextBox>(login, "txtUsuario").Text = usuario;
+            Datos.Campo<TextBox>(login, "txtContrasena").Text = clave;
+            List<string> mensajes = Datos.ConDialogos(() => Datos.Campo<Button>(login, "btnAceptar").PerformClick(), null);
+            if (!login.IsDisposed) login.Close();
+            return mensajes;
+        }
+
+        static frmActualiza Recodificador()
+        {
+            Globales.InicializarVariables();
+            Globales.sCadenaDeConexionBD = "DSN=Empresa";
+            Globales.bytManejadorBD = 4;
+            Globales.sConexionConsultorio = "DSN=Consultorio";
+            frmActualiza forma = new frmActualiza();
+            forma.Show();
+            return forma;
+        }
+
+        [Fact]
+        public void IniciaSesionConLaEmpresaDeDelfinYSuConsultorio()
+        {
+            Assert.Empty(IniciarSesion("T015U", "t015", "EMPRESA T15"));
+            Assert.True(Globales.bIngresar);
+            Assert.Equal("DSN=Empresa", Globales.sCadenaDeConexionBD);
+            Assert.Equal(4, Globales.bytManejadorBD);
+            Assert.Equal("DSN=Consultorio", Globales.sConexionConsultorio);
+        }
+
+        [Fact]
+        public void RechazaContrasenaMalaYUsuarioSinElMenu143()
+        {
+            Assert.Equal(new[] { "Contraseña incorrecta" }, IniciarSesion("T015U", "otra", "EMPRESA T15"));
+            Assert.False(Globales.bIngresar);
+            Assert.Empty(IniciarSesion("T015S", "t015", "EMPRESA T15"));
+            Assert.False(Globales.bIngresar);
+        }
+
+        [Fact]
+        public void LaContrasenaDeUnaCadenaSqlServerSeDesencripta()
+        {
+            Datos.Llama(typeof(frmInicio), "DatosConexion", "916", "CONEXION");
+            Assert.Equal(3, Globales.bytManejadorBD);
+            Assert.Equal("Provider=SQLOLEDB.1;Password=secreto; Persist Security Info=True; User ID=sa; Initial Catalog=PV; Data Source=servidor", Globales.sCadenaDeConexionBD);
+            Assert.Equal("", Globales.sConexionConsultorio);
+        }
+
+        [Fact]
+        public void BuscaUnArticuloYMuestraSuDescripcion()
+        {
+            frmActualiza forma = Recodificador();
+            Datos.ConDialogos(() => Datos.Llama(forma, "btnBuscar_Click", forma, EventArgs.Empty), f =>
+            {
+                DataGridView rejilla = (DataGridView)f.Controls.Find("dgvBusqueda", true)[0];
+                foreach (DataGridViewRow renglon in rejilla.Rows)
+                    if (renglon.Cells[0].Value.ToString() == "T015A")
+                        rejilla.CurrentCell = renglon.Cells[0];
+                f.GetType().BaseType.GetMethod("dgvBusqueda_CellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(f, new object[] { rejilla, new DataGridViewCellEventArgs(0, rejilla.CurrentCell.RowIndex) });
+            });
+            Assert.Equal("T015A", Datos.Campo<TextBox>(forma, "txtCodActual").Text);
+            Assert.Equal("ARTICULO T15 A", Datos.Campo<Label>(forma, "lblDescrip").Text);
+            forma.Close();
+        }
+
+        [Fact]
+        public void ValidaElCodigoActual()
+        {
+            frmActualiza forma = Recodificador();
+            TextBox txtCodActual = Datos.Campo<TextBox>(forma, "txtCodActual");
+            bool bValido = true;
+            txtCodActual.Text = "T015NOEXISTE";
+            Assert.Equal(new[] { "El artículo no existe" }, Datos.ConDialogos(() => bValido = (bool)Datos.Llama(forma, "ValidaCodigo"), null));
+            Assert.False(bValido);
+            txtCodActual.Text = "T015TA";
+            Assert.Equal(new[] { "El código pertenece a tiempo aire electrónico" }, Datos.ConDialogos(() => bValido = (bool)Datos.Llama(forma, "ValidaCodigo"), null));
+            Assert.False(bValido);
+            txtCodActual.Text = "T015A";
+            Assert.True((bool)Datos.Llama(forma, "ValidaCodigo"));
+            Assert.Equal("ARTICULO T15 A", Datos.Campo<Label>(forma, "lblDescrip").Text);
+            forma.Close();
+        }
+
+        static List<string> Recodificar(frmActualiza forma, string actual, string nuevo)
+        {
+            Datos.Campo<TextBox>(forma, "txtCodActual").Text = actual;
+            Datos.Campo<TextBox>(forma, "txtCodigoNuevo").Text = nuevo;
+            return Datos.ConDialogos(() => Datos.Llama(forma, "frmActualiza_KeyDown", forma, new KeyEventArgs(Keys.F10)), f =>
+            {
+                if (f is frmMensaje)
+                    ((Button)f.Controls[1]).PerformClick();
+            });
+        }
+
+        [Fact]
+        public void RecodificaEnTodasLasTablasYEnElConsultorio()
+        {
+            frmActualiza forma = Recodificador();
+            Assert.Equal(new[] { "Recodificación completada" }, Recodificar(forma, "T015A", "T015N"));
+            Assert.Equal(DialogResult.Yes, frmActualiza.dialogResult);
+            Assert.Equal("ARTICULO T15 A", Datos.Valor("DSN=Empresa", "SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART='T015N'"));
+            Assert.Equal("0", Datos.Valor("DSN=Empresa", "SELECT COUNT(*) FROM tblCatArticulos WHERE COD1_ART='T015A'"));
+            Assert.Equal("1", Datos.Valor("DSN=Empresa", "SELECT COUNT(*) FROM tblPrecios WHERE COD1_ART='T015N'"));
+            Assert.Equal("1", Datos.Valor("DSN=Empresa", "SELECT COUNT(*) FROM tblRenVentas WHERE COD1_ART='T015N'"));
+            Assert.Equal("1", Datos.Valor("DSN=Empresa", "SELECT COUNT(*) FROM tblOfertas WHERE ART_INI='T015N' AND ART_FIN='T015N'"));
+            Assert.Equal("1", Datos.Valor("DSN=Consultorio", "SELECT COUNT(*) FROM tblHistorialRecetas WHERE Cod_Art='T015N'"));
+            ProgressBar barra = Datos.Campo<ProgressBar>(forma, "Barra");
+            Assert.Equal(59, barra.Maximum);
+            Assert.Equal(barra.Maximum, barra.Value);
+            forma.Close();
+        }
+
+        [Fact]
+        public void NoRecodificaConCajaEnUsoNiConUnCodigoYaUsado()
+        {
+            frmActualiza forma = Recodificador();
+            Datos.Ejecuta("DSN=Empresa", "UPDATE tblCajas SET USO_CAJ=1 WHERE COD_CAJ=915");
+            try
+            {
+                Assert.Equal(new[] { "Se encuentra caja en uso, no es posible continuar." }, Recodificar(forma, "T015A", "T015N"));
+            }
+            finally
+            {
+                Datos.Ejecuta("DSN=Empresa", "UPDATE tblCajas SET USO_CAJ=0 WHERE COD_CAJ=915");
+            }
+            Assert.Equal(new[] { "El código T015B existe en el catálogo de artículos, no es posible continuar." }, Recodificar(forma, "T015A", "T015B"));
+            Assert.Equal(new[] { "El código T015X existe en tabla de códigos extra, no es posible continuar." }, Recodificar(forma, "T015A", "T015X"));
+            Assert.Equal("1", Datos.Valor("DSN=Empresa", "SELECT COUNT(*) FROM tblCatArticulos WHERE COD1_ART='T015A'"));
+            Assert.Equal("1", Datos.Valor("DSN=Consultorio", "SELECT COUNT(*) FROM tblHistorialRecetas WHERE Cod_Art='T015A'"));
+            forma.Close();
+        }
+
+        [Fact]
+        public void SalirCierraYLimpiaLasGlobales()
+        {
+            frmActualiza forma = Recodificador();
+            Datos.Campo<Button>(forma, "btnSalir").PerformClick();
+            Assert.True(forma.IsDisposed);
+            Assert.Equal("", Globales.sCadenaDeConexionBD);
+            Assert.Equal("", Globales.sConexionConsultorio);
+        }
+    }
+}
