@@ -9,7 +9,7 @@ namespace PS_FuncionesVB
         void ArticuloConCaducidadActiva(string cadenaConexion, ref string codigoArticulo);
     }
 
-    public class clsArticulosClass : clsArticulos
+    public partial class clsArticulosClass : clsArticulos
     {
         public void ArticuloConCaducidadActiva(string cadenaConexion, ref string codigoArticulo)
         {
