@@ -7,7 +7,7 @@ using System.Data;
 
 namespace BribeVio
 {
-    class AC_Guardar
+    public class AC_Guardar
     {
         public static void GuardaConfiguracion(string BDCentral, string RutaPaquetes, int Parametros, int Usuarios, int Folios, int Monedas, int Impuestos, int FormasDePago, int Vendedores, int Almacenes, int Formatos, int Param, int Precios, int Catalogos, int Perfiles, int Disparador, string dirWebService, DbConnection conexion)
         {

@@ -15,7 +15,7 @@ namespace BribeVio
     /// screens share the static tables below, so each loader overwrites what the one before it left
     /// there.
     /// </summary>
-    class   ConstruirForms
+    public class   ConstruirForms
     {
         //Variables Globales
         public static string path = System.Windows.Forms.Application.StartupPath;

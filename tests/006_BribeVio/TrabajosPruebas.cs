@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace BribeVio.Tests
+{
+    // Un trabajo de la parte 1 de la AC por prueba, por el código del programa (formas, ConstruirForms,
+    // AC_General, AC_Guardar) contra las bases ac, dp, empresa y delfin.
+    public class TrabajosPruebas
+    {
+        [Fact]
+        public void IniciarSesion_EmpresaDelIniYUsuarioDeLaAC()
+        {
+            Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
+            Datos.Sesion();
+            ComboBox empresas = new ComboBox();
+            ConstruirForms.CargaIniciarSesion(empresas);
+            Assert.Equal("EMPRESA DEMO", empresas.Text);
+            Assert.Equal("DSN=AC", AC_General.conexionGlobal.ConnectionString);
+            Assert.Equal("DSN=Empresa", AC_General.conexionPV.ConnectionString);
+            List<string> mensajes = Datos.Mensajes();
+            Assert.True(FrmAC001IniciarSesion.ValidaUsuario("T006U", "t6"));
+            Assert.False(FrmAC001IniciarSesion.ValidaUsuario("T006U", "otra"));
+            Assert.False(FrmAC001IniciarSesion.ValidaUsuario("T006B", "t6"));
+            Assert.False(FrmAC001IniciarSesion.ValidaUsuario("T006X", "t6"));
+            Assert.Equal(new[] { "Contraseña incorrecta", "El usuario no tiene acceso a la aplicación", "El usuario no existe" }, mensajes.ToArray());
+        }
+
+        [Fact]
+        public void Principal_EnciendeSoloLasOpcionesDelUsuario()
+        {
+            Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0, "btnConfigurar", "btnRecibirTransacciones", "btnAyuda");
+            Datos.Sesion();
+            using (FrmAC002PrincipalAC principal = new FrmAC002PrincipalAC("T006U"))
+            {
+                principal.Show();
+                Assert.True(((Button)Datos.Campo(principal, "btnConfigurar")).Enabled);
+                Assert.True(((Button)Datos.Campo(principal, "btnAyuda")).Enabled);
+                Assert.False(((Button)Datos.Campo(principal, "btnAccederADependencia")).Enabled);
+                Assert.False(((Button)Datos.Campo(principal, "btnSalir")).Enabled);
+                // DisparadorManual = 0 apaga Recibir transacciones aunque el usuario la tenga.
+                Assert.False(((Button)Datos.Campo(principal, "btnRecibirTransacciones")).Enabled);
+            }
+        }
+
+        [Fact]
+        public void Configuracion_CargaGuardaYActualizaLaDependencia()
+        {
+            Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
+            Datos.Sesion();
+            PSRegistros.clsRegistros registros = new PSRegistros.clsRegistros();
+            Datos.Ejecuta("AC", "UPDATE tblac_config SET Cnx_BDCentral = 'DSN=Empresa;Pwd=" + registros.Encriptar("secreto6") + ";'");
+            List<string> mensajes = Datos.Mensajes();
+            using (FrmAC027ConfiguracionAC configuracion = new FrmAC027ConfiguracionAC(1))
+            {
+                configuracion.Show();
+                Assert.Equal("secreto6", ((TextBox)Datos.Campo(configuracion, "txtPassBD")).Text);
+                Assert.Equal("DSN=Empresa;Pwd={PASS};", ((ComboBox)Datos.Campo(configuracion, "cmbBDCentral")).Text);
+                ((CheckBox)Datos.Campo(configuracion, "chkFolios")).Checked = false;
+                ((CheckBox)Datos.Campo(configuracion, "chkRecepcionDeTransacciones")).Checked = true;
+                ((TextBox)Datos.Campo(configuracion, "txtPassBD")).Text = "nueva6";
+                Datos.Clic(configuracion, "btnGuardarConfiguracion");
+            }
+            Assert.Contains("Grabado con éxito", mensajes);
+            Assert.Equal("DSN=Empresa;Pwd=" + registros.Encriptar("nueva6") + ";", Datos.Valor("AC", "SELECT Cnx_BDCentral FROM tblac_config"));
+            Assert.Equal("0", Datos.Valor("AC", "SELECT Cen_Folios FROM tblac_config"));
+            Assert.Equal("1", Datos.Valor("AC", "SELECT DisparadorManual FROM tblac_config"));
+            Assert.Equal("0", Datos.Valor("DP", "SELECT Cen_Folios FROM tblDP_Config"));
+            Assert.Equal("1", Datos.Valor("DP", "SELECT Cen_Monedas FROM tblDP_Config"));
+        }
+
+        [Fact]
+        public void Configuracion_PrimeraVezGuardaTambienElServicioWeb()
+        {
+            Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
+            Datos.Sesion();
+            Datos.Ejecuta("AC", "DELETE FROM tblac_config");
+            List<string> mensajes = Datos.Mensajes();
+            AC_Guardar.GuardaConfiguracion("DSN=Empresa;", "", 1, 0, 1, 0, 1, 0, 1, 0, 1, 1, 1, 1, 1, 0, "http://127.0.0.1:8796/RobotWS/AC_Service.asmx", AC_General.conexionGlobal);
+            Assert.Equal("http://127.0.0.1:8796/RobotWS/AC_Service.asmx", Datos.Valor("AC", "SELECT Cnx_WebService FROM tblac_config"));
+        }
+
+        [Fact]
+        public void Configuracion_ComprobarLlamaAlServicioDeTransferencia()
+        {
+            Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
+            Datos.Sesion();
+            List<string> mensajes = Datos.Mensajes();
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "..", "..", "..", "bin", "ServidorTransferencia.exe");
+            using (FrmAC027ConfiguracionAC configuracion = new FrmAC027ConfiguracionAC(1))
+            {
+                configuracion.Show();
+                Assert.Equal("http://127.0.0.1:8796/RobotWS/AC_Service.asmx", ((TextBox)Datos.Campo(configuracion, "txtWebService")).Text);
+                Datos.Clic(configuracion, "btnComprobarServicio");
+                Process servidor = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 8796 \"" + Path.GetTempPath() + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+                try
+                {
+                    servidor.StandardOutput.ReadLine();
+                    Datos.Clic(configuracion, "btnComprobarServicio");
+                }
+                finally
+                {
+                    servidor.Kill();
+                }
+            }
+            Assert.Equal("No está corriendo el servicio", mensajes[0]);
+            Assert.StartsWith("Servicio de transferencia corriendo", mensajes[1]);
+        }
+
+        [Fact]
+        public void AccederADependencia_BotonesSegunLoCentralizado()
+        {
+            // Cen_Parametros, Cen_Usuarios, Cen_Folios, Cen_Monedas, Cen_Impuestos, Cen_FormasPago, Cen_Vendedores, Cen_Almacenes
+            Datos.Escenario("1, 0, 0, 1, 0, 1, 1, 0", 0);
+            Datos.Sesion();
+            using (FrmAC003AccederADependencia acceder = new FrmAC003AccederADependencia())
+            {
+                acceder.Show();
+                ComboBox dependencias = (ComboBox)Datos.Campo(acceder, "cmbDependencia");
+                dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6");
+                Assert.Equal("Empresa", ((ComboBox)Datos.Campo(acceder, "cmbBaseDatos")).Text);
+                Assert.True(((Button)Datos.Campo(acceder, "btnParametros")).Enabled);
+                Assert.True(((Button)Datos.Campo(acceder, "btnMonedas")).Enabled);
+                Assert.True(((Button)Datos.Campo(acceder, "btnVendedores")).Enabled);
+                Assert.False(((Button)Datos.Campo(acceder, "btnUsuarios")).Enabled);
+                Assert.False(((Button)Datos.Campo(acceder, "btnFolios")).Enabled);
+                Assert.False(((Button)Datos.Campo(acceder, "btnImpuestos")).Enabled);
+                Assert.False(((Button)Datos.Campo(acceder, "btnAlmacenes")).Enabled);
+            }
+            Assert.Contains("T6", AC_General.TablaDependenciaOCyTC.Select("DES_SUCU = 'SUCURSAL T6'")[0]["Id_Sucursal"].ToString());
+        }
+
+        [Fact]
+        public void ConsultarDependencia_ListaLasDependencias()
+        {
+            Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
+            Datos.Sesion();
+            using (FrmAC012ConsultarDependencia consultar = new FrmAC012ConsultarDependencia())
+            {
+                consultar.Show();
+                Assert.Contains("SUCURSAL T6", ((ComboBox)Datos.Campo(consultar, "cmbDependencia")).Items.Cast<object>().Select(o => o.ToString()));
+            }
+        }
+
+        [Fact]
+        public void MensajeDePerfil_SinUsuariosSoloQuedaElPerfil()
+        {
+            Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
+            Datos.Sesion();
+            Datos.Ejecuta("AC", "DELETE FROM tblac_perfiles WHERE Id_Perfil = 96", "INSERT INTO tblac_perfiles VALUES (96, 'PERFIL T6')");
+            using (FrmAC031Mensaje mensaje = new FrmAC031Mensaje("PERFIL T6"))
+            {
+                mensaje.Show();
+                Assert.False(((Button)Datos.Campo(mensaje, "btnUsuarios")).Enabled);
+                Assert.False(((Button)Datos.Campo(mensaje, "btnAmbos")).Enabled);
+                Assert.True(((Button)Datos.Campo(mensaje, "btnPerfiles")).Enabled);
+                Datos.Clic(mensaje, "btnPerfiles");
+                Assert.Equal(2, mensaje.opcion);
+            }
+        }
+
+        [Fact]
+        public void SolicitarLicencia_DejaLaSolicitudYNoConcedeNada()
+        {
+            string archivo = Path.Combine(Application.StartupPath, "SolicitudLicencia.txt");
+            File.Delete(archivo);
+            List<string> mensajes = Datos.Mensajes();
+            using (FrmAC032SolicitaLicencia solicitud = new FrmAC032SolicitaLicencia())
+            {
+                solicitud.Show();
+                Datos.Clic(solicitud, "btnSolicitar");
+                Assert.False(File.Exists(archivo));
+                ((TextBox)Datos.Campo(solicitud, "txtEmpresa")).Text = "EMPRESA T6";
+                ((TextBox)Datos.Campo(solicitud, "txtContacto")).Text = "CONTACTO T6";
+                ((TextBox)Datos.Campo(solicitud, "txtCorreo")).Text = "t6@example.com";
+                Datos.Clic(solicitud, "btnSolicitar");
+            }
+            try
+            {
+                Assert.Contains("Contacto: CONTACTO T6", File.ReadAllText(archivo));
+                Assert.Equal("Favor de llenar los campos necesarios.", mensajes[0]);
+            }
+            finally
+            {
+                File.Delete(archivo);
+            }
+        }
+
+        [Fact]
+        public void Ayuda_ArchivoQueFaltaDaUnMensaje()
+        {
+            List<string> mensajes = Datos.Mensajes();
+            string archivo = Path.Combine(Path.GetTempPath(), "t006", "Ayuda", "AC_ManualUsuario.chm");
+            Assert.False(FrmAC002PrincipalAC.AbreAyuda(null, archivo, null));
+            Assert.StartsWith("No se encontró el archivo de ayuda", mensajes[0]);
+        }
+    }
+}
