@@ -109,6 +109,25 @@ namespace Pacific.Tests
         }
 
         [Fact]
+        public void CancelarDosVecesAvisaYNoEscribe()
+        {
+            string appPath = Datos.Siembra();
+            ManagerPedidos manager = new ManagerPedidos(appPath, 1, "");
+            manager.AddPedido(Datos.Pedido("T14P0001"));
+            Assert.True(manager.UpdateEstatusPedido("T14P0001", EstatusPedido.Cancelado, "USR", 14, ""));
+            string sAviso = null;
+            System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 100 };
+            tmr.Tick += (o, e) =>
+            {
+                foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms)
+                    if (f.Text == "Información") { tmr.Stop(); sAviso = f.Text; f.Close(); return; }
+            };
+            tmr.Start();
+            Assert.False(manager.UpdateEstatusPedido("T14P0001", EstatusPedido.Cancelado, "USR", 14, ""));
+            Assert.Equal("Información", sAviso);
+        }
+
+        [Fact]
         public void SumaCambiosYRevisaCaja()
         {
             string appPath = Datos.Siembra();
