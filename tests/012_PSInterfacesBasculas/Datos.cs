@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Odbc;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace PSInterfacesBasculas.Tests
+{
+    /// <summary>Filas propias de las pruebas (claves T012, agrupación 912) y ayuda para los diálogos modales.</summary>
+    static class Datos
+    {
+        public static void Ejecuta(params string[] sentencias)
+        {
+            using (OdbcConnection cn = new OdbcConnection("DSN=Empresa"))
+            {
+                cn.Open();
+                foreach (string s in sentencias)
+                    using (OdbcCommand cmd = new OdbcCommand(s, cn)) cmd.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>
+        /// Usuario T012U (clave t012). Agrupación 912 con subgrupos 9121 (T012A pesado a 12.50, T012LARGO por pieza
+        /// a 3, T012S servicio), 9122 (T12 sin precio) y 9129 (T012TA, el subgrupo que TA_AGR puede ocultar).
+        /// </summary>
+        public static void Preparar()
+        {
+            Ejecuta(
+                "DELETE FROM tblUsuarios WHERE COD_USU = 'T012U'",
+                "DELETE FROM tblAgrupacionArt WHERE COD_GPO = 912",
+                "DELETE FROM tblCatAgrupacionArt WHERE COD_GPO = 912",
+                "DELETE FROM tblGpoArticulos WHERE COD_GPO = 912",
+                "DELETE FROM tblCatArticulos WHERE COD1_ART LIKE 'T012%' OR COD1_ART = 'T12'",
+                "DELETE FROM tblPrecios WHERE COD1_ART LIKE 'T012%' OR COD1_ART = 'T12'",
+                "DELETE FROM tblUndCosPreArt WHERE COD1_ART LIKE 'T012%' OR COD1_ART = 'T12'",
+                "DELETE FROM tblCatUnidades WHERE COD_UND IN ('T12KG', 'T12PZ')",
+                "INSERT INTO tblUsuarios (COD_USU, PASS1_USU, TIP_USU) VALUES ('T012U', 't012', 1)",
+                "INSERT INTO tblAgrupacionArt (COD_GPO, DES_GPO) VALUES (912, 'BASCULA T12')",
+                "INSERT INTO tblCatAgrupacionArt (COD_GPO, COD_AGR, DES_AGR) VALUES (912, 9121, 'CARNES T12'), (912, 9122, 'QUESOS T12'), (912, 9129, 'TIEMPO AIRE T12')",
+                "INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, ES_SERVICIO) VALUES ('T012A', 'JAMON T12', 0), ('T012LARGO', 'SALCHICHA T12', 0), ('T012S', 'REBANADO T12', 1), ('T12', 'QUESO T12', 0), ('T012TA', 'RECARGA T12', 0)",
+                "INSERT INTO tblGpoArticulos (COD1_ART, COD_GPO, COD_AGR) VALUES ('T012A', 912, 9121), ('T012LARGO', 912, 9121), ('T012S', 912, 9121), ('T12', 912, 9122), ('T012TA', 912, 9129)",
+                "INSERT INTO tblPrecios (COD1_ART, COD_LISTA, PRE_IVA) VALUES ('T012A', 1, 12.5), ('T012A', 2, 11), ('T012LARGO', 1, 3)",
+                "INSERT INTO tblCatUnidades (COD_UND, PESA_UND) VALUES ('T12KG', 1), ('T12PZ', 0)",
+                "INSERT INTO tblUndCosPreArt (COD1_ART, COD_UND, EQV_UND) VALUES ('T012A', 'T12KG', 1), ('T012LARGO', 'T12PZ', 1)");
+        }
+
+        public static T Campo<T>(object objeto, string nombre)
+        {
+            return (T)objeto.GetType().GetField(nombre, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(objeto);
+        }
+
+        /// <summary>
+        /// Mientras corre la acción, cada diálogo modal que se abre se atiende: a las cajas de mensaje se les
+        /// contesta con respuesta (y su texto queda en la lista que se devuelve); las demás formas, con responder.
+        /// </summary>
+        public static List<string> ConDialogos(Action accion, Action<Form> responder, DialogResult respuesta = DialogResult.OK)
+        {
+            List<string> mensajes = new List<string>();
+            Timer reloj = new Timer { Interval = 50 };
+            reloj.Tick += (s, e) =>
+            {
+                List<Form> formas = new List<Form>();
+                foreach (Form f in Application.OpenForms) formas.Add(f);
+                foreach (Form f in formas)
+                {
+                    if (!f.Visible || !f.Modal) continue;
+                    if (f.GetType().Name == "MessageBoxForm")
+                    {
+                        mensajes.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+                        f.DialogResult = respuesta;
+                        f.Close();
+                    }
+                    else if (responder != null)
+                        responder(f);
+                }
+            };
+            reloj.Start();
+            try { accion(); }
+            finally { reloj.Stop(); reloj.Dispose(); }
+            return mensajes;
+        }
+    }
+}

@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using PSInterfacesBasculas.Forms;
+using PS_VariablesGlobales;
+using Xunit;
+
+namespace PSInterfacesBasculas.Tests
+{
+    public class InterfazBasculasPruebas
+    {
+        static readonly string sArchivo = Path.Combine(Application.StartupPath, "Temp", "scaleplu.dat");
+
+        public InterfazBasculasPruebas()
+        {
+            Datos.Preparar();
+            Directory.CreateDirectory(Path.GetDirectoryName(sArchivo));
+            File.Delete(sArchivo);
+        }
+
+        static List<string> IniciarSesion(string usuario, string clave)
+        {
+            frmInicio login = new frmInicio();
+            login.Show();
+            Datos.Campo<ComboBox>(login, "cmbEmpresas").Text = "EMPRESA DEMO";
+            Datos.Campo<TextBox>(login, "txtUsuario").Text = usuario;
+            Datos.Campo<TextBox>(login, "txtContrasena").Text = clave;
+            List<string> mensajes = Datos.ConDialogos(() => Datos.Campo<Button>(login, "btnAceptar").PerformClick(), null);
+            if (!login.IsDisposed) login.Close();
+            return mensajes;
+        }
+
+        static frmGeneradorTrama Generador()
+        {
+            Globales.InicializarVariables();
+            Globales.sCadenaDeConexionBD = "DSN=Empresa";
+            Globales.bytManejadorBD = 4;
+            frmGeneradorTrama forma = new frmGeneradorTrama();
+            forma.Show();
+            return forma;
+        }
+
+        static TreeNode Agrupacion(frmGeneradorTrama forma)
+        {
+            return Datos.Campo<TreeView>(forma, "tvAgrupaciones").Nodes["912"];
+        }
+
+        /// <summary>Marca la agrupación 912 con los subgrupos dados, lista sus artículos y devuelve la rejilla.</summary>
+        static DataGridView Filtrar(frmGeneradorTrama forma, string del, string al, params string[] subgrupos)
+        {
+            TreeNode agrupacion = Agrupacion(forma);
+            agrupacion.Checked = true;
+            foreach (string subgrupo in subgrupos)
+                agrupacion.Nodes[subgrupo].Checked = true;
+            Datos.Campo<TextBox>(forma, "txtDel").Text = del;
+            Datos.Campo<TextBox>(forma, "txtAl").Text = al;
+            Datos.Campo<Button>(forma, "btnFiltrar").PerformClick();
+            return Datos.Campo<DataGridView>(forma, "dgvArticulos");
+        }
+
+        static List<string> Generar(frmGeneradorTrama forma, bool truncar, bool excluir, DialogResult respuesta)
+        {
+            Datos.Campo<CheckBox>(forma, "chkTruncar").Checked = truncar;
+            Datos.Campo<CheckBox>(forma, "chkExcluir").Checked = excluir;
+            return Datos.ConDialogos(() => Datos.Campo<Button>(forma, "btnGenerar").PerformClick(), null, respuesta);
+        }
+
+        [Fact]
+        public void IniciaSesionConLaEmpresaDeDelfin()
+        {
+            Assert.Empty(IniciarSesion("T012U", "t012"));
+            Assert.True(Globales.bIngresar);
+            Assert.Equal("DSN=Empresa", Globales.sCadenaDeConexionBD);
+            Assert.Equal(4, Globales.bytManejadorBD);
+        }
+
+        [Fact]
+        public void RechazaContrasenaMala()
+        {
+            Assert.Equal(new[] { "Contraseña incorrecta" }, IniciarSesion("T012U", "otra"));
+            Assert.False(Globales.bIngresar);
+        }
+
+        [Fact]
+        public void ArbolDeAgrupacionesSinElSubgrupoDeTA_AGR()
+        {
+            Datos.Ejecuta("UPDATE tblParametrosGenerales SET TA_AGR = 9129");
+            frmGeneradorTrama forma;
+            try
+            {
+                forma = Generador();
+            }
+            finally
+            {
+                Datos.Ejecuta("UPDATE tblParametrosGenerales SET TA_AGR = 0");
+            }
+            TreeNode agrupacion = Agrupacion(forma);
+            Assert.Equal("BASCULA T12", agrupacion.Text);
+            Assert.Equal(new[] { "CARNES T12", "QUESOS T12" }, new[] { agrupacion.Nodes[0].Text, agrupacion.Nodes[1].Text });
+            Assert.Equal(2, agrupacion.Nodes.Count);
+            forma.Close();
+        }
+
+        [Fact]
+        public void BuscaUnArticuloPorDescripcion()
+        {
+            frmGeneradorTrama forma = Generador();
+            TextBox txtDel = Datos.Campo<TextBox>(forma, "txtDel");
+            txtDel.Text = "JAMON T1";
+            Datos.ConDialogos(() => Datos.Campo<Button>(forma, "btnBuscarDel").PerformClick(), f =>
+            {
+                DataGridView rejilla = (DataGridView)f.Controls.Find("dgvBusqueda", true)[0];
+                Assert.Equal(1, rejilla.Rows.Count);
+                rejilla.CurrentCell = rejilla.Rows[0].Cells[0];
+                f.GetType().BaseType.GetMethod("dgvBusqueda_CellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(f, new object[] { rejilla, new DataGridViewCellEventArgs(0, 0) });
+            });
+            Assert.Equal("T012A", txtDel.Text);
+            Assert.Equal("T012A", Globales.sCodigoSeleccionado);
+            forma.Close();
+        }
+
+        [Fact]
+        public void ListaLosArticulosDeLosSubgruposMarcadosSinServicios()
+        {
+            frmGeneradorTrama forma = Generador();
+            DataGridView rejilla = Filtrar(forma, "", "", "9121");
+            Assert.Equal(2, rejilla.Rows.Count);
+            Assert.Equal(new object[] { "T012A", "JAMON T12", "12.5000" }, new[] { rejilla[0, 0].Value, rejilla[1, 0].Value, rejilla[2, 0].Value });
+            Assert.Equal(new object[] { "T012LARGO", "SALCHICHA T12", "3.0000" }, new[] { rejilla[0, 1].Value, rejilla[1, 1].Value, rejilla[2, 1].Value });
+            Assert.Equal(100, Datos.Campo<ProgressBar>(forma, "Barra").Value);
+            rejilla = Filtrar(forma, "T012B", "T12", "9121", "9122");
+            Assert.Equal(new object[] { "T012LARGO", "T12" }, new[] { rejilla[0, 0].Value, rejilla[0, 1].Value });
+            Assert.Equal(2, rejilla.Rows.Count);
+            forma.Close();
+        }
+
+        [Fact]
+        public void EscribeElArchivoDeLaBasculaYAgregaRecreaOCancela()
+        {
+            frmGeneradorTrama forma = Generador();
+            Filtrar(forma, "", "", "9121", "9122");
+            Assert.Equal(new[] { "Archivo linto en: " + sArchivo }, Generar(forma, false, false, DialogResult.OK));
+            string[] esperado =
+            {
+                "'1'|'912'|'T012A'|'28T012A000000'|'JAMON T12'|'1'|'001250'|'0'",
+                "'1'|'912'|'T012LARGO'|'28T012LARGO000000'|'SALCHICHA T12'|'2'|'000300'|'0'",
+                "'1'|'912'|'T12'|'2800T12000000'|'QUESO T12'|'1'|'000000'|'0'",
+                ""
+            };
+            Assert.Equal(string.Join("\r\n", esperado), File.ReadAllText(sArchivo));
+
+            Generar(forma, true, false, DialogResult.Yes);
+            Assert.Equal(string.Join("\r\n", esperado) + "\r\n" + string.Join("\r\n", esperado).Replace("'T012LARGO'|'28T012LARGO000000'", "'T012L'|'28T012L000000'"), File.ReadAllText(sArchivo));
+
+            Generar(forma, false, true, DialogResult.No);
+            Assert.Equal(esperado[0] + "\r\n" + esperado[2] + "\r\n", File.ReadAllText(sArchivo));
+
+            Generar(forma, false, false, DialogResult.Cancel);
+            Assert.Equal(esperado[0] + "\r\n" + esperado[2] + "\r\n", File.ReadAllText(sArchivo));
+            forma.Close();
+        }
+    }
+}
