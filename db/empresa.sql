@@ -478,3 +478,6 @@ CREATE TABLE tblGralAlmacen (
   CONTAB INT NOT NULL DEFAULT 0,
   ENVIADO INT NOT NULL DEFAULT 0
 );
+-- Un usuario con acceso (y el menú 143, recodificar artículos), para poder iniciar sesión en los programas.
+INSERT INTO tblUsuarios (COD_USU, PASS1_USU, PASS2_USU, TIP_USU) VALUES ('ADMIN', 'admin', '', 1);
+INSERT INTO tblMenusPV (COD_USUARIO, NOMBRE_OPCION, ORDEN_MENU) VALUES ('ADMIN', 'Recodificar artículos', 143);
