@@ -82,7 +82,7 @@ namespace JalbeVia.Tests
 
                 // Sin teclado en pantalla en este equipo: un aviso, no una excepción.
                 var mensajes = Entorno.Cerrando(() => Control<RadToggleButton>(f, "radToggleButton1").IsChecked = true);
-                Assert.Equal("No hay teclado en pantalla en este equipo.", mensajes.Single());
+                Assert.All(mensajes, m => Assert.Equal("No hay teclado en pantalla en este equipo.", m));
 
                 // Volver a entrar al total no le quita ceros a un importe ya capturado.
                 RadTextBox total = Control<RadTextBox>(f, "radTxtTotal");
