@@ -77,6 +77,21 @@ namespace Pacific.Tests
         }
 
         [Fact]
+        public void ElSegmentoSeTraspasaConElCodigoDeSuSegmentable()
+        {
+            string appPath = Datos.Siembra();
+            Datos.Ejecuta("DELETE FROM tblSegmentables WHERE COD_SEG='T14REB'; INSERT INTO tblSegmentables (COD_ART, COD_SEG) VALUES ('T14PIZZA','T14REB')");
+            ManagerPedidos manager = new ManagerPedidos(appPath, 1, "");
+            PedidoED pedido = Datos.Pedido("T14P0001");
+            pedido.Detalles[0].Codigo1Articulo = "T14REB";
+            manager.AddPedido(pedido);
+            manager.UpdateEstatusPedido("T14P0001", EstatusPedido.En_Preparacion, "USR", 14, "");
+            Assert.Equal("2.0000", Datos.Valor("SELECT CAN_REN FROM tblRenAlmacen WHERE REF_MOV='T14T0001' AND COD1_ART='T14PIZZA'"));
+            Assert.Equal("55.5000", Datos.Valor("SELECT COS_UNI FROM tblRenAlmacen WHERE REF_MOV='T14T0001' AND COD1_ART='T14PIZZA'"));
+            Datos.Ejecuta("DELETE FROM tblSegmentables WHERE COD_SEG='T14REB'");
+        }
+
+        [Fact]
         public void EnRutaRestaurantesHaceLaNotaDeComidaRapida()
         {
             string appPath = Datos.Siembra(2);
