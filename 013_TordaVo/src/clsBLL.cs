@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Xml;
-using PSComponentes;
 
 namespace TordaVo
 {
@@ -760,7 +759,7 @@ namespace TordaVo
 
             foreach (DataRow renglon in dtblNingunoComp.Rows)
             {
-                strNingunoComp = "SELECT COD1_ART FROM tblEncPaquetes WHERE tblEncPaquetes.COD1_PAQ = '"
+                strNingunoComp = "SELECT COD1_PAQ FROM tblEncPaquetes WHERE tblEncPaquetes.COD1_PAQ = '"
                 + EscaparSql(renglon["COD1_ART"].ToString()) + "'";
 
                 DataTable dtblNingunoComp2 = clsDAL.ExecuteSearchQuery(strNingunoComp);
@@ -829,7 +828,7 @@ namespace TordaVo
 
             foreach (DataRow renglon in dtblNingunoComp.Rows)
             {
-                strNingunoComp = "SELECT COD1_ART FROM tblModificadores WHERE tblModificadores.COD1_PAQ = '" +
+                strNingunoComp = "SELECT COD_ART FROM tblModificadores WHERE tblModificadores.COD_PAQ = '" +
                 EscaparSql(strClave) + "' AND tblModificadores.COD_ART = '" + EscaparSql(renglon["COD1_ART"].ToString()) +
                 "' ORDER BY tblModificadores.ORDEN_MOD";
 

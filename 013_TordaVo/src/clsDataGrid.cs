@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace TordaVo
+{
+    /// <summary>
+    /// DataGridView de las formas de modificadores.
+    /// Mono avisa CellValueChanged aunque se asigne un valor igual (otra instancia de la misma cadena), y las
+    /// formas vuelven a asignar el valor con formato dentro del aviso; como en .NET, solo se avisa si cambia.
+    /// Al hacer clic, Mono avisa SelectionChanged antes de mover la celda actual (CurrentRow, que leen las
+    /// formas); como en .NET, el aviso se da ya con la celda actual nueva.
+    /// </summary>
+    public class clsDataGrid : DataGridView
+    {
+        private readonly Dictionary<DataGridViewCell, object> valoresAvisados = new Dictionary<DataGridViewCell, object>();
+
+        protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0)
+            {
+                DataGridViewCell celda = this.Rows[e.RowIndex].Cells[e.ColumnIndex];
+                object valor;
+                if (this.valoresAvisados.TryGetValue(celda, out valor) && object.Equals(valor, celda.Value))
+                {
+                    return;
+                }
+                this.valoresAvisados[celda] = celda.Value;
+            }
+            base.OnCellValueChanged(e);
+        }
+
+        private bool boolSeleccionPendiente;
+
+        protected override void OnSelectionChanged(System.EventArgs e)
+        {
+            if (this.CurrentCell != null && this.SelectedCells.Count > 0 && !this.CurrentCell.Selected)
+            {
+                this.boolSeleccionPendiente = true;
+                return;
+            }
+            base.OnSelectionChanged(e);
+        }
+
+        protected override void OnCurrentCellChanged(System.EventArgs e)
+        {
+            base.OnCurrentCellChanged(e);
+            if (this.boolSeleccionPendiente)
+            {
+                this.boolSeleccionPendiente = false;
+                base.OnSelectionChanged(System.EventArgs.Empty);
+            }
+        }
+
+        protected override void OnRowsRemoved(DataGridViewRowsRemovedEventArgs e)
+        {
+            this.valoresAvisados.Clear();
+            base.OnRowsRemoved(e);
+        }
+    }
+}
