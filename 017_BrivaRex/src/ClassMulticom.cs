@@ -3,7 +3,7 @@ using System.IO;
 using System.Xml;
 using System.Data;
 using System.Net;
-using System.Management;
+using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using System.Data.Common;
 using System.Globalization;
@@ -285,17 +285,8 @@ namespace BrivaRex
 
         private string MAC1()
         {
-            ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
-            ManagementObjectCollection moc = mc.GetInstances();
-            string MacAddress = string.Empty;
-            foreach (ManagementObject mo in moc)
-            {
-                if (MacAddress == string.Empty)
-                {
-                    if ((bool)mo["IPEnabled"] == true) MacAddress = mo["MacAddress"].ToString();
-                }
-                mo.Dispose();
-            }
+            // La primera interfaz activa que no es loopback (WMI no existe en Mono).
+            string MacAddress = NetworkInterface.GetAllNetworkInterfaces().Where(n => n.OperationalStatus == OperationalStatus.Up && n.NetworkInterfaceType != NetworkInterfaceType.Loopback).Select(n => n.GetPhysicalAddress().ToString()).FirstOrDefault() ?? string.Empty;
             return MacAddress.Replace(":", "");
 
         }
@@ -747,7 +738,7 @@ namespace BrivaRex
 
             sNombreRecarga = NombreCatalogo(sIdMonto, sNombreRecarga, precioVenta.ToString());
 
-            sComando = "INSERT INTO tblCatArticulos (COD1_ART,FEC_UCO,FEC_VEN,FEC_ING,FEC_UCP,DES1_ART,DES2_ART,COD_MON,PTO_MAR,COD_IMP,IMP2_ART,ARCHIVO,EXI_ACT,ES_SERVICIO,COD_AIM,REST_PTOS,ART_PAQ,COD_TIPO,COD_EMPRESA,VTA_SOLOBASE,ART_CAD,UND_CFDI,EQV_IMP1,EQV_IMP2,CVE_CFDI) VALUES ('" + sClave + "'," + fecUCO + "," + fecUCO + "," + fecUCO + "," + fecUCO + ",'" + sNombreRecarga.Replace("'", "''") + "','',1,0," + codigoImpuesto + ",0,'',0,1,0,1,0,1,0,1,0,1,0,1,0,0,'83111603');";
+            sComando = "INSERT INTO tblCatArticulos (COD1_ART,FEC_UCO,FEC_VEN,FEC_ING,FEC_UCP,DES1_ART,DES2_ART,COD_MON,PTO_MAR,COD_IMP,IMP2_ART,ARCHIVO,EXI_ACT,ES_SERVICIO,COD_AIM,REST_PTOS,ART_PAQ,COD_TIPO,COD_EMPRESA,VTA_SOLOBASE,ART_CAD,UND_CFDI,EQV_IMP1,EQV_IMP2,CVE_CFDI) VALUES ('" + sClave + "'," + fecUCO + "," + fecUCO + "," + fecUCO + "," + fecUCO + ",'" + sNombreRecarga.Replace("'", "''") + "','',1,0," + codigoImpuesto + ",0,'',0,1,0,1,0,1,0,1,0,1,0,1,'83111603');";
 
             Conexiones.EjecutaSentencia(conexionDB, sComando);
 
