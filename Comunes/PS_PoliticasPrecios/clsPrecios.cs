@@ -42,12 +42,21 @@ namespace PS_PoliticasPrecios
             return PrecioDesdeConImpuesto(sCadenaConexion, sCodigo, sUnidad, cExento, cNuevoPrecio);
         }
 
-        /// <summary>Como PrecioModificadoConImpuesto, para el precio con descuento que da el usuario (cPrecioConDescuento, con impuesto).</summary>
+        /// <summary>
+        /// Descuento de cPorcentaje % sobre cPrecio (sin impuesto): deja los precios sin y con impuesto
+        /// ya descontados y el costo, como PrecioModificadoConImpuesto (007 pasa el porcentaje).
+        /// </summary>
         public bool PrecioDescuentoConImpuesto(ref string sCadenaConexion, ref string sCodigo, ref string sUnidad,
-            ref decimal cPrecio, ref decimal cExento, ref decimal cPrecioConDescuento, ref bool bValidarCosto)
+            ref decimal cPrecio, ref decimal cExento, ref decimal cPorcentaje, ref bool bValidarCosto)
         {
-            return PrecioDesdeConImpuesto(sCadenaConexion, sCodigo, sUnidad, cExento, cPrecioConDescuento);
+            if (!PrecioDesdeConImpuesto(sCadenaConexion, sCodigo, sUnidad, cExento, 0))
+                return false;
+            decimal cSinImpuesto = cPrecio * (1 - cPorcentaje / 100);
+            return PrecioDesdeConImpuesto(sCadenaConexion, sCodigo, sUnidad, cExento, (cSinImpuesto - cExento) * factor + cExento);
         }
+
+        // Factor de impuestos del último artículo leído (precio con impuesto = sin impuesto × factor).
+        decimal factor = 1;
 
         bool PrecioDesdeConImpuesto(string sCadenaConexion, string sCodigo, string sUnidad, decimal cExento, decimal cConImpuesto)
         {
@@ -62,7 +71,7 @@ namespace PS_PoliticasPrecios
                 if (imp.Rows.Count > 0) { i1 = Convert.ToDecimal(imp.Rows[0]["POR_IMP"]); gravable = Convert.ToInt32(imp.Rows[0]["GRAVA_IMP"]) != 0; }
                 imp = Conexion.Tabla(cn, "SELECT POR_IMP FROM tblImpuestos WHERE COD_IMP = ?", Convert.ToInt32(art.Rows[0]["IMP2_ART"]));
                 if (imp.Rows.Count > 0) i2 = Convert.ToDecimal(imp.Rows[0]["POR_IMP"]);
-                decimal factor = (!gravable || i2 == 0) ? 1 + (i1 + i2) / 100 : (1 + i1 / 100) * (1 + i2 / 100);
+                factor = (!gravable || i2 == 0) ? 1 + (i1 + i2) / 100 : (1 + i1 / 100) * (1 + i2 / 100);
                 PrecioConImpuesto = Math.Round(cConImpuesto, 4);
                 PrecioSinImpuesto = Math.Round((cConImpuesto - cExento) / factor + cExento, 4);
                 ImpuestoEnImporte = cExento;

@@ -16,6 +16,12 @@ namespace ADODB
             get { return cnxOdbc != null && cnxOdbc.State == ConnectionState.Open ? (int)ObjectStateEnum.adStateOpen : (int)ObjectStateEnum.adStateClosed; }
         }
 
+        /// <summary>La cadena con que se abrió (PS_FuncionesVB abre con ella su propia conexión).</summary>
+        public string ConnectionString
+        {
+            get { return cnxOdbc == null ? "" : cnxOdbc.ConnectionString; }
+        }
+
         public void Open(string ConnectionString = "", string UserID = "", string Password = "", int Options = -1)
         {
             if (State == (int)ObjectStateEnum.adStateOpen)
