@@ -571,11 +571,12 @@ namespace PS_CargoClientes
                 intImpuesto = 0;
             else
                 intImpuesto = cmbImporte.SelectedIndex;
-            // The total shown must equal SumaIva recomputed from the current amount and rate.
+            // The total shown must equal SumaIva recomputed from the current amount and rate,
+            // rounded to the two decimals Calculo shows.
             // txtTotal is a label that only Calculo writes, so an amount edited without leaving
             // the box or pressing Enter is rejected here. With no tax selected, the first
             // Impuestos row is used, as in Calculo.
-            if (Convert.ToDecimal(txtTotal.Text) != operacion.SumaIva(Convert.ToDecimal(txtImporte.Text), Convert.ToDecimal(Impuestos.Rows[intImpuesto]["POR_IMP"].ToString())))
+            if (Convert.ToDecimal(txtTotal.Text) != Math.Round(operacion.SumaIva(Convert.ToDecimal(txtImporte.Text), Convert.ToDecimal(Impuestos.Rows[intImpuesto]["POR_IMP"].ToString())), 2, MidpointRounding.AwayFromZero))
             {
                 MessageBox.Show("El total del cargo no es correcto", "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 txtImporte.Focus();
@@ -664,7 +665,7 @@ namespace PS_CargoClientes
                 return false;
             }
 
-            // Each region level adds its AND condition only when the chosen row's code is
+            // Each region level adds its AND condition only when a row is chosen and its code is
             // non-empty, so any mix of city, state and country narrows the list.
             if (chbRegion.Checked)
             {
@@ -673,21 +674,21 @@ namespace PS_CargoClientes
                     intIndex = 0;
                 else
                     intIndex = cmbRegion1.SelectedIndex;
-                if (Ciudad.Rows[intIndex]["COD_CID"].ToString().Length > 0)
+                if (cmbRegion1.SelectedIndex != -1 && Ciudad.Rows[intIndex]["COD_CID"].ToString().Length > 0)
                     SQL = SQL + " AND (COD_CID='" + Ciudad.Rows[cmbRegion1.SelectedIndex]["COD_CID"].ToString() + "')";
 
                 if (cmbRegion2.SelectedIndex == -1)
                     intIndex = 0;
                 else
                     intIndex = cmbRegion2.SelectedIndex;
-                if (Estado.Rows[intIndex]["COD_EST"].ToString().Length > 0)
+                if (cmbRegion2.SelectedIndex != -1 && Estado.Rows[intIndex]["COD_EST"].ToString().Length > 0)
                    SQL = SQL + " AND (COD_EST='" + Estado.Rows[cmbRegion2.SelectedIndex]["COD_EST"].ToString() + "')";
 
                 if (cmbRegion3.SelectedIndex == -1)
                     intIndex = 0;
                 else
                     intIndex = cmbRegion3.SelectedIndex;
-                if (Pais.Rows[intIndex]["COD_PAIS"].ToString().Length > 0)
+                if (cmbRegion3.SelectedIndex != -1 && Pais.Rows[intIndex]["COD_PAIS"].ToString().Length > 0)
                     SQL = SQL + " AND (COD_PAIS='" + Pais.Rows[cmbRegion3.SelectedIndex]["COD_PAIS"].ToString() + "')";
             }
 

@@ -62,7 +62,7 @@ namespace PS_CargoClientes
         }
 
         /// <summary>
-        /// Stores the charge header under a fresh document folio, then adds Total to the customer's
+        /// Stores the charge header under a fresh document folio, then adds TotalIva to the customer's
         /// balance; on folio exhaustion it warns and returns with nothing written.
         /// </summary>
         public void GrabarCargo(int Estatus, Decimal Total, string ClienteCodigo, string CodigoConcepto, DateTimePicker Fecha, Decimal TotalIva, Decimal Iva)
@@ -80,7 +80,7 @@ namespace PS_CargoClientes
             DataTable rstCliente;
             clsFolios glbFolios = new clsFoliosClass();
 
-            ldblSalCliente = Total;   // Suma iva todo!!!
+            ldblSalCliente = TotalIva;   // Suma iva todo!!!
             ldblTIVA = Iva;  // Es el iva por importe
             ldblIVA = TotalIva;
             // Example: TotalIva 116 and Total 100 give ldblTotNeto 16; the header stores it in
@@ -152,7 +152,7 @@ namespace PS_CargoClientes
             // not use up a number.
             sFolio = glbFolios.GeneraFolio(true, sConce, Globales.sCadenaDeConexionBD, 1, false);
             sFolioGlobal = glbFolios.RegresaFolioGrl(true, "CCLI", Globales.sCadenaDeConexionBD);
-            // The balance rises by Total as given, not by the TotalIva stored in the header.
+            // The balance rises by TotalIva, the same amount stored in the header's SAL_DOC.
             lsSql = "UPDATE tblCatClientes SET FEC_UPAG=" + Formatos.GenerarFecha(System.DateTime.Now, Globales.bytManejadorBD) + ",SAL_CLI=SAL_CLI+" + ldblSalCliente + " WHERE COD_CLI='" + EscapaTexto(sCliente) + "';";
             Ejecuta(lsSql);
             
