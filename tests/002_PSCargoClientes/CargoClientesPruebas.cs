@@ -138,6 +138,22 @@ namespace PSCargoClientes.Tests
             Assert.Empty(mensajes);
             Assert.Equal(new[] { "T02C1", "T02C2", "T02C3", "T02C4" }, listados);
             Assert.Equal(1L, Convert.ToInt64(DatosCargo.Valor("SELECT COUNT(*) FROM tblEncCargosAbonos WHERE COD_CLI LIKE 'T02C%'")));
+
+            // El cliente PUBLIC nunca entra aunque caiga en el rango.
+            DatosCargo.Ejecuta("INSERT IGNORE INTO tblCatClientes (COD_CLI, NOM_CLI) VALUES ('PUBLIC', 'PUBLICO EN GENERAL')");
+            Captura(forma);
+            DatosCargo.Control<TextBox>(forma, "txtDelCliente").Text = "PUBLIC";
+            DatosCargo.Control<TextBox>(forma, "txtAlCliente").Text = "T02C1";
+            foreach (TreeNode n in DatosCargo.Control<TreeView>(forma, "trwGA").Nodes) n.Checked = false;
+            listados = null;
+            DatosCargo.ConDialogos(() => DatosCargo.Control<Button>(forma, "btnf10").PerformClick(), f =>
+            {
+                if (!(f is FrmVistaPrevia)) return;
+                listados = DatosCargo.Control<DataGridView>(f, "dgvClientes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
+                DatosCargo.Control<Button>(f, "btnSalir").PerformClick();
+            });
+            Assert.Contains("T02C1", listados);
+            Assert.DoesNotContain("PUBLIC", listados);
             forma.Close();
         }
 
