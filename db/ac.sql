@@ -37,6 +37,18 @@ CREATE TABLE tblac_perfiles (
   Id_Perfil INT NOT NULL PRIMARY KEY,
   Descripcion_Perfil VARCHAR(100)
 );
+-- Paquetes que suben las dependencias (011): Envio_Recep 2 recibido por el servicio.
+CREATE TABLE tblac_paquetes (
+  Nombre_Paquete VARCHAR(150) NOT NULL,
+  Fecha DATE,
+  Conexion VARCHAR(255),
+  Envio_Recep INT NOT NULL DEFAULT 0,
+  Sucursal VARCHAR(10),
+  Fecha_Crea DATE,
+  Carga INT NOT NULL DEFAULT 0,
+  Tam_Bytes INT NOT NULL DEFAULT 0,
+  Fecha_Procesa DATE
+);
 CREATE TABLE tblac_menus (
   Id_Usuario VARCHAR(20),
   Orden_Menu INT,

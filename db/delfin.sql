@@ -11,4 +11,6 @@ CREATE TABLE tblEmpresas (
 INSERT INTO tblEmpresas (NUM_EMP, NOM_EMP, CONEXION, MOTORDEDATOS) VALUES (1, 'EMPRESA DEMO', 'DSN=Empresa', 4);
 -- La AC (006) de la empresa 1 y la función LEN que su consulta de empresas usa (como en Access).
 UPDATE tblEmpresas SET CONX_AC = 'DSN=AC' WHERE NUM_EMP = 1;
+-- La dependencia (011) de la empresa 1.
+UPDATE tblEmpresas SET CONX_DP = 'DSN=DP' WHERE NUM_EMP = 1;
 CREATE FUNCTION LEN(s VARCHAR(255)) RETURNS INT DETERMINISTIC RETURN CHAR_LENGTH(s);

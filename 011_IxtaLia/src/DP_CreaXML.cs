@@ -3,7 +3,7 @@ using System.Data;
 using System.Data.Common;
 using System.Runtime.InteropServices;
 using IxtaLia.ParcheResolviendoProblemas;
-using PSRegistrosAccesoDatos;
+using PSRegistros;
 
 namespace IxtaLia
 {
@@ -33,6 +33,20 @@ namespace IxtaLia
         public static string nombreEmpresa = "";
         public static string sAlmacen = "";
         public static string url = "";
+        //Servicio web de transferencia y lector del archivo que se le sube (faltan en el primer commit)
+        public static Tranferencia.Service obtiene = new Tranferencia.Service();
+        public static TransferFile transferencia = new TransferFile();
+
+        /// <summary>
+        /// IP pública de la dependencia, de la página de consulta del ajuste UrlIpPublica
+        /// ("... Current IP Address: x.x.x.x</body></html>").
+        /// </summary>
+        public static string ipPublica()
+        {
+            string pagina = new System.Net.WebClient().DownloadString(System.Configuration.ConfigurationManager.AppSettings["UrlIpPublica"]);
+            string ip = pagina.Substring(pagina.IndexOf("Current IP Address:") + "Current IP Address:".Length);
+            return ip.Substring(0, ip.IndexOf('<')).Trim();
+        }
         /// <summary>
         /// Standard Windows message asking a window to close, like its close button.
         /// </summary>

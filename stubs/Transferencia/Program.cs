@@ -1,7 +1,8 @@
 // Sustituto del servicio web de transferencia de paquetes entre la administración central (006 BribeVio,
 // AC_Service) y las dependencias (011 IxtaLia, Service): un servidor SOAP (HttpListener, solo 127.0.0.1)
 // con DarClick (¿está corriendo el servicio?), UploadFile (guarda el archivo recibido) y DownloadFile
-// (devuelve un archivo guardado), en cualquier ruta que termine en .asmx (p. ej. /RobotWS/AC_Service.asmx).
+// (devuelve un archivo guardado), en cualquier ruta que termine en .asmx (p. ej. /RobotWS/AC_Service.asmx),
+// y GET /checkip, la página de IP pública que consulta la dependencia (011).
 //   mono bin/ServidorTransferencia.exe [puerto] [carpeta]   (8711 y bin/Transferencia si no se dan)
 // Cada solicitud se escribe en la salida estándar, una línea por solicitud.
 using System;
@@ -39,6 +40,14 @@ namespace ServidorTransferencia
 
         static void Atiende(HttpListenerContext ctx)
         {
+            if (ctx.Request.HttpMethod == "GET" && ctx.Request.Url.AbsolutePath == "/checkip")
+            {
+                // Página de IP pública (ipPublica de 011): la dirección de quien pregunta.
+                Console.WriteLine("checkip " + ctx.Request.RemoteEndPoint.Address);
+                Console.Out.Flush();
+                Escribe(ctx, "text/html", "<html><head><title>Current IP Check</title></head><body>Current IP Address: " + ctx.Request.RemoteEndPoint.Address + "</body></html>", 200);
+                return;
+            }
             if (ctx.Request.HttpMethod != "POST" || !ctx.Request.Url.AbsolutePath.EndsWith(".asmx", StringComparison.OrdinalIgnoreCase))
             {
                 Escribe(ctx, "text/plain", "No encontrado", 404);
