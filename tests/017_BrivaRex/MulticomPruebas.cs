@@ -17,6 +17,7 @@ public class MulticomPruebas : IDisposable
     readonly ClassMulticom m;
     readonly string url;
     const string fecha = "2026-01-01 10:00:00";
+    const string mac = "0A1B2C3D4E5F";
 
     public MulticomPruebas()
     {
@@ -46,8 +47,8 @@ public class MulticomPruebas : IDisposable
     [Fact]
     public void RecargaConsultaSaldoYReverso_PorXml()
     {
-        m.RegistroMacAddress("PV001", "1234", m.MacAdd);
-        m.solicitarTransaccion("PV001", "1234", "TEL50", fecha, "5512345678", "C1", fecha, m.MacAdd);
+        m.RegistroMacAddress("PV001", "1234", mac);
+        m.solicitarTransaccion("PV001", "1234", "TEL50", fecha, "5512345678", "C1", fecha, mac);
         Assert.Equal("00", m.Confirmacion);
         string autorizacion = m.Folio;
         Assert.NotEqual("", autorizacion);
@@ -71,8 +72,8 @@ public class MulticomPruebas : IDisposable
     [Fact]
     public void RecargaSaldoYReverso_PorServicioTAE()
     {
-        Assert.True(m.registroMacAddressMulticom("PV001", "1234", m.MacAdd));
-        m.solicitarecargaMulticom("PV001", "1234", "MOV30", fecha, "5598765432", "T1", m.MacAdd);
+        Assert.True(m.registroMacAddressMulticom("PV001", "1234", mac));
+        m.solicitarecargaMulticom("PV001", "1234", "MOV30", fecha, "5598765432", "T1", mac);
         Assert.Equal("00", m.Confirmacion);
         m.solicitaSaldoMulticom("PV001", "1234");
         Assert.Equal("970.00", m.Saldo);
