@@ -9,6 +9,7 @@ namespace TordaVo
     /// formas vuelven a asignar el valor con formato dentro del aviso; como en .NET, solo se avisa si cambia.
     /// Al hacer clic, Mono avisa SelectionChanged antes de mover la celda actual (CurrentRow, que leen las
     /// formas); como en .NET, el aviso se da ya con la celda actual nueva.
+    /// Mono no ajusta la altura de los renglones (AutoSizeRowsMode) a la letra y no pinta el texto que no cabe; se ajusta aquí.
     /// </summary>
     public class clsDataGrid : DataGridView
     {
@@ -27,6 +28,15 @@ namespace TordaVo
                 this.valoresAvisados[celda] = celda.Value;
             }
             base.OnCellValueChanged(e);
+            if (e.RowIndex >= 0 && e.RowIndex < this.Rows.Count && this.AutoSizeRowsMode != DataGridViewAutoSizeRowsMode.None)
+            {
+                this.AutoResizeRow(e.RowIndex);
+                System.Drawing.Font letra = this.RowsDefaultCellStyle.Font ?? this.DefaultCellStyle.Font ?? this.Font;
+                if (this.Rows[e.RowIndex].Height < letra.Height + 6)
+                {
+                    this.Rows[e.RowIndex].Height = letra.Height + 6;
+                }
+            }
         }
 
         private bool boolSeleccionPendiente;
