@@ -153,9 +153,26 @@ namespace BribeVio
             throw new NotImplementedException("AC_General.ArbolActualizacionOCT");
         }
 
+        /// <summary>
+        /// Árbol de los formatos de documentos (carpeta Formatos junto al programa): un nodo por carpeta con sus
+        /// archivos como hijos y los archivos sueltos; Name = ruta del archivo dentro de Formatos.
+        /// </summary>
         public static void ArbolFormatosDeDocumentos(TreeView arbol)
         {
-            throw new NotImplementedException("AC_General.ArbolFormatosDeDocumentos");
+            string carpeta = System.IO.Path.Combine(AC_creaXML.path, "Formatos");
+            arbol.Nodes.Clear();
+            arbol.CheckBoxes = true;
+            if (!System.IO.Directory.Exists(carpeta))
+                return;
+            foreach (string subcarpeta in System.IO.Directory.GetDirectories(carpeta))
+            {
+                TreeNode padre = arbol.Nodes.Add(System.IO.Path.GetFileName(subcarpeta), System.IO.Path.GetFileName(subcarpeta));
+                foreach (string archivo in System.IO.Directory.GetFiles(subcarpeta))
+                    padre.Nodes.Add(System.IO.Path.Combine(padre.Name, System.IO.Path.GetFileName(archivo)), System.IO.Path.GetFileName(archivo));
+            }
+            foreach (string archivo in System.IO.Directory.GetFiles(carpeta))
+                arbol.Nodes.Add(System.IO.Path.GetFileName(archivo), System.IO.Path.GetFileName(archivo));
+            arbol.ExpandAll();
         }
 
         public static void llenadoMenus(TreeView arbol)

@@ -1,15 +1,214 @@
 using System;
+using System.Data;
 using System.Data.Common;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
+using EvsaNor;
+using Ionic.Zip;
 
 namespace BribeVio
 {
     partial class AC_creaXML
     {
-        // Falta en el primer commit (el armado del paquete de actualización); se escribe con el trabajo
-        // de enviar paquetes (FrmAC018).
+        #region Crear XML
+        /// <summary>
+        /// Arma el paquete de actualización de una dependencia (falta en el primer commit; escrito desde FrmAC018
+        /// y el formato de paquete de la dependencia, DP_CreaXML de 011): un XML con las secciones marcadas en
+        /// las pantallas 019-024, tomadas del punto de venta central; se comprime junto con los formatos de
+        /// documentos en la carpeta de paquetes, se registra en tblac_paquetes y en tbldp_paquetes de la
+        /// dependencia (conexion) y se sube al servicio de transferencia.
+        /// </summary>
         public static void crear(DbConnection conexion)
         {
-            throw new NotImplementedException("AC_creaXML.crear");
+            ruta = ComponentesNetGeneral.BuscaRegistroConVariasCondiciones("SELECT Ruta_Paquetes FROM tblac_config", AC_General.conexionGlobal);
+            Directory.CreateDirectory(ruta);
+            //La dependencia destino sale de su conexión DP
+            id = Consulta(AC_General.conexionGlobal, "SELECT Id_Sucursal FROM tblac_dependencias WHERE Conexion_Dp = ?", nombreconexion);
+            nombreEmpresa = ComponentesNetGeneral.BuscaRegistroConVariasCondiciones("SELECT NOM_EMP FROM tblEmpresa", AC_General.conexionPV);
+            //"AC_<sucursal>_<yyyyMMdd_HHmmss>"
+            DateTime fechaActual = DateTime.Now;
+            NombrePaquete = "AC_" + id + "_" + fechaActual.ToString("yyyyMMdd_HHmmss");
+            nombre = NombrePaquete + ".xml";
+
+            doc = new XmlDocument();
+            doc.AppendChild(doc.CreateXmlDeclaration("1.0", "UTF-8", null));
+            XmlElement raiz = doc.CreateElement("Estructura_del_Paquete_de_Actualizacion");
+            raiz.SetAttribute("Empresa", nombreEmpresa);
+            raiz.SetAttribute("Sucursal", id);
+            raiz.SetAttribute("Fecha", fechaActual.ToString("yyyyMMdd"));
+            doc.AppendChild(raiz);
+
+            //Precios
+            if (PreciodeCatalogo_20)
+                Seccion("Precios_de_Catalogo", "SELECT * FROM tblUndCosPreArt");
+            if (ListasdePrecios_20)
+            {
+                Seccion("Listas_de_Precios", "SELECT * FROM tblPrecios");
+                Seccion("Precios_por_Volumen", "SELECT * FROM tblPrecVolum");
+            }
+            if (Ofertas_20)
+            {
+                Seccion("Ofertas", "SELECT * FROM tblOfertas");
+                Seccion("Lista_de_Ofertas", "SELECT * FROM tblListaDeOfertas");
+            }
+            if (Restricciones_20)
+                Seccion("Restricciones_de_Venta", "SELECT * FROM tblArtRestringe");
+
+            //Políticas (las de restaurante y las demás no tienen tablas en el punto de venta de aquí)
+            if (Unidades_22)
+                Seccion("Unidades", "SELECT * FROM tblCatUnidades");
+            if (Servicios_22)
+                Seccion("Servicios", "SELECT * FROM tblservicios");
+
+            //Clientes, proveedores y artículos de las agrupaciones marcadas
+            string clientes = Codigos(AgrupacionesClientes);
+            if (clientes != "")
+            {
+                XmlElement opciones = Seccion("Clientes", "SELECT * FROM tblCatClientes WHERE COD_CLI IN (" + clientes + ")");
+                opciones.SetAttribute("ListaPrecios", ListaPrecios_21 ? "1" : "0");
+                opciones.SetAttribute("Ruta", Ruta_21 ? "1" : "0");
+                opciones.SetAttribute("DatosCredito", DatosCreditos_21 ? "1" : "0");
+                opciones.SetAttribute("Estatus", Estatus_21 ? "1" : "0");
+                opciones.SetAttribute("Contactos", Contactos_21 ? "1" : "0");
+                Seccion("Grupo_Agrupaciones_Cliente", "SELECT * FROM tblGpoClientes WHERE COD_CLI IN (" + clientes + ")");
+            }
+            string proveedores = Codigos(AgrupacionesProveedores);
+            if (proveedores != "")
+            {
+                XmlElement opciones = Seccion("Proveedores", "SELECT * FROM tblCatProveedor WHERE COD_PROV IN (" + proveedores + ")");
+                opciones.SetAttribute("Descuentos", Descuentos_24 ? "1" : "0");
+                opciones.SetAttribute("Contactos", Contactos_24 ? "1" : "0");
+                Seccion("Grupo_Agrupaciones_Proveedor", "SELECT * FROM tblGpoAgrProveedor WHERE COD_PROV IN (" + proveedores + ")");
+            }
+            string articulos = Codigos(AgrupacionesArticulos);
+            if (articulos != "")
+            {
+                Seccion("Articulos", "SELECT * FROM tblCatArticulos WHERE COD1_ART IN (" + articulos + ")");
+                XmlElement unidades = Seccion("Unidades_Articulo", "SELECT * FROM tblUndCosPreArt WHERE COD1_ART IN (" + articulos + ")" + (UnidadBase_23 ? " AND EQV_UND = 1" : ""));
+                unidades.SetAttribute("CostoPromedio", CostoPromedio_23 ? "1" : "0");
+                unidades.SetAttribute("CostoReposicion", CostoDeReposicion_23 ? "1" : "0");
+                unidades.SetAttribute("CostoUltimaCompra", CostoUltimaCompra_23 ? "1" : "0");
+                Seccion("Grupo_Agrupaciones_Articulo", "SELECT * FROM tblGpoArticulos WHERE COD1_ART IN (" + articulos + ")");
+                if (ProveedorXArticulo_23)
+                    Seccion("Proveedor_por_Articulo", "SELECT * FROM tblArtiProveedor WHERE COD1_ART IN (" + articulos + ")");
+                if (NivelesInventario_23)
+                    Seccion("Niveles_de_Inventario", "SELECT * FROM tblExiPorAlmacen WHERE COD1_ART IN (" + articulos + ")");
+                if (Paquetes_23)
+                    Seccion("Paquetes", "SELECT * FROM tblEncPaquetes WHERE COD1_PAQ IN (" + articulos + ")");
+            }
+
+            //Formatos de documentos: sus archivos van dentro del zip
+            contadorarregloF = 0;
+            if (Formatos != null && Formatos.Columns.Contains("formatos"))
+            {
+                XmlElement seccion = doc.CreateElement("Formatos_de_Documentos");
+                raiz.AppendChild(seccion);
+                foreach (DataRow fila in Formatos.Rows)
+                {
+                    XmlElement archivo = doc.CreateElement("Formato");
+                    archivo.InnerText = fila["formatos"].ToString();
+                    seccion.AppendChild(archivo);
+                    ArchivosComprimir[contadorarregloF++] = fila["formatos"].ToString();
+                }
+            }
+
+            string rutaArchivo = Path.Combine(ruta, nombre);
+            doc.Save(rutaArchivo);
+
+            //Se comprime el xml con los formatos y solo queda el zip
+            ZipFile compresor = new ZipFile();
+            compresor.AddFile(rutaArchivo, "");
+            for (int i = 0; i < contadorarregloF; i++)
+                compresor.AddFile(Path.Combine(path, "Formatos", ArchivosComprimir[i]), Path.GetDirectoryName(Path.Combine("Formatos", ArchivosComprimir[i])));
+            compresor.Save(Path.Combine(ruta, NombrePaquete + ".zip"));
+            File.Delete(rutaArchivo);
+
+            string fecha = fechaActual.ToString("yyyyMMdd");
+            Ejecuta(AC_General.conexionGlobal, "INSERT INTO tblac_paquetes(Nombre_Paquete, Fecha, Conexion, Envio_Recep, Sucursal, Fecha_Crea, Carga, Tam_Bytes, Fecha_Procesa) VALUES (?, ?, ?, 0, ?, ?, 0, ?, '19000101')",
+                NombrePaquete + ".zip", fecha, conexiondependencia, id, fecha, (int)new FileInfo(Path.Combine(ruta, NombrePaquete + ".zip")).Length);
+            int paso = 0;
+            try
+            {
+                paso = 1;
+                url = ComponentesNetGeneral.BuscaRegistroConVariasCondiciones("SELECT Cnx_WebService FROM tblac_config", AC_General.conexionGlobal);
+                obtiene.Url = url;
+                paso = 2;
+                obtiene.UploadFile(transferencia.ReadBinaryFile(ruta, NombrePaquete + ".zip"), NombrePaquete + ".zip");
+                paso = 3;
+                //La dependencia lo recibe (Envio_Recep 2, como los paquetes que la AC recibe de ella)
+                Ejecuta(conexion, "INSERT INTO tbldp_paquetes(Nombre_Paquete, Fecha, Conexion, Envio_Recep, Sucursal) VALUES (?, ?, ?, 2, ?)", NombrePaquete + ".zip", fecha, url, id);
+                paso = 4;
+                Ejecuta(AC_General.conexionGlobal, "UPDATE tblac_paquetes SET Envio_Recep = 1 WHERE Nombre_Paquete = ?", NombrePaquete + ".zip");
+            }
+            catch (Exception ex)
+            {
+                Ejecuta(AC_General.conexionGlobal, "UPDATE tblac_paquetes SET Envio_Recep = -1 WHERE Nombre_Paquete = ?", NombrePaquete + ".zip");
+                MessageBox.Show(paso + " -- " + System.Environment.NewLine + ex.Message + "-----" + ex.InnerException);
+            }
         }
+
+        /// <summary>
+        /// Agrega a la raíz una sección con un elemento "Registro" por renglón de la consulta al punto de venta
+        /// central y un elemento por columna.
+        /// </summary>
+        static XmlElement Seccion(string nombreSeccion, string sentencia)
+        {
+            DataTable tabla = ComponentesNetGeneral.ObtieneDatosParaDataTable(sentencia, AC_General.conexionPV);
+            XmlElement seccion = doc.CreateElement(nombreSeccion);
+            doc.DocumentElement.AppendChild(seccion);
+            foreach (DataRow fila in tabla.Rows)
+            {
+                XmlElement registro = doc.CreateElement("Registro");
+                foreach (DataColumn columna in tabla.Columns)
+                {
+                    XmlElement campo = doc.CreateElement(columna.ColumnName);
+                    string valor = fila[columna] is DateTime ? ((DateTime)fila[columna]).ToString("yyyy-MM-dd") : fila[columna].ToString();
+                    if (valor != "")
+                        campo.InnerText = valor;
+                    registro.AppendChild(campo);
+                }
+                seccion.AppendChild(registro);
+            }
+            return seccion;
+        }
+
+        //Códigos de la tabla de agrupaciones como lista para IN ('a', 'b')
+        static string Codigos(DataTable tabla)
+        {
+            string lista = "";
+            if (tabla != null)
+                foreach (DataRow fila in tabla.Rows)
+                    lista += (lista == "" ? "'" : ", '") + fila["codigo"].ToString().Replace("'", "''") + "'";
+            return lista;
+        }
+
+        static DbCommand Comando(DbConnection conexion, string sentencia, object[] valores)
+        {
+            DbCommand comando = conexion.CreateCommand();
+            comando.CommandText = sentencia;
+            foreach (object valor in valores)
+            {
+                DbParameter parametro = comando.CreateParameter();
+                parametro.Value = valor ?? DBNull.Value;
+                comando.Parameters.Add(parametro);
+            }
+            return comando;
+        }
+
+        static void Ejecuta(DbConnection conexion, string sentencia, params object[] valores)
+        {
+            conexion.Open();
+            try { Comando(conexion, sentencia, valores).ExecuteNonQuery(); }
+            finally { conexion.Close(); }
+        }
+
+        static string Consulta(DbConnection conexion, string sentencia, params object[] valores)
+        {
+            conexion.Open();
+            try { return Convert.ToString(Comando(conexion, sentencia, valores).ExecuteScalar()); }
+            finally { conexion.Close(); }
+        }
+        #endregion
     }
 }

@@ -257,7 +257,7 @@ namespace BribeVio
                 // These static fields are set before crear, so they hold this target's values
                 // during the call.
                 AC_creaXML.conexiondependencia = DSN;
-                AC_creaXML.nombreconexion = cmbDependencias.ValueMember.ToString();
+                AC_creaXML.nombreconexion = miodbc;
                 AC_creaXML.crear(Conexion);
             }
             if (radTodas.Checked)

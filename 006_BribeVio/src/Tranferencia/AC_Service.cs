@@ -19,10 +19,32 @@ namespace BribeVio.Tranferencia {
             object[] results = this.Invoke("DarClick", new object[0]);
             return ((string)(results[0]));
         }
+
+        [SoapDocumentMethod("http://tempuri.org/UploadFile", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/",
+            Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        public string UploadFile([System.Xml.Serialization.XmlElementAttribute(DataType = "base64Binary")] byte[] f, string fileName) {
+            object[] results = this.Invoke("UploadFile", new object[] { f, fileName });
+            return ((string)(results[0]));
+        }
+
+        [SoapDocumentMethod("http://tempuri.org/DownloadFile", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/",
+            Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute(DataType = "base64Binary")]
+        public byte[] DownloadFile(string fileName) {
+            object[] results = this.Invoke("DownloadFile", new object[] { fileName });
+            return ((byte[])(results[0]));
+        }
     }
 
-    // Segundo proxy de transferencia de archivos; solo se construye.
+    // Segundo proxy de transferencia de archivos: lee y escribe los archivos que van y vienen del servicio.
     public class TransferFile {
+        public byte[] ReadBinaryFile(string carpeta, string nombre) {
+            return System.IO.File.ReadAllBytes(System.IO.Path.Combine(carpeta, nombre));
+        }
+
+        public void WriteBinaryFile(byte[] datos, string carpeta, string nombre) {
+            System.IO.File.WriteAllBytes(System.IO.Path.Combine(carpeta, nombre), datos);
+        }
     }
 
     public class DarClickCompletedEventArgs : AsyncCompletedEventArgs {

@@ -1,0 +1,86 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace BribeVio.Tests
+{
+    // Trabajos de la parte 4 de la AC: paquete de actualización, transacciones de las dependencias y
+    // órdenes de compra / traspasos, por las formas del programa contra las bases y el sustituto del servicio.
+    public class PaquetesPruebas
+    {
+        const string Url = "http://127.0.0.1:8797/RobotWS/AC_Service.asmx";
+
+        static Process Servidor(string carpeta)
+        {
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "..", "..", "..", "bin", "ServidorTransferencia.exe");
+            Process servidor = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 8797 \"" + carpeta + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            servidor.StandardOutput.ReadLine();
+            return servidor;
+        }
+
+        static string Carpeta(string nombre)
+        {
+            string carpeta = Path.Combine(Path.GetTempPath(), nombre);
+            if (Directory.Exists(carpeta))
+                Directory.Delete(carpeta, true);
+            Directory.CreateDirectory(carpeta);
+            return carpeta;
+        }
+
+        static void Articulos()
+        {
+            Datos.Ejecuta("Empresa", "DELETE FROM tblAgrupacionArt WHERE COD_GPO = 922", "DELETE FROM tblCatAgrupacionArt WHERE COD_GPO = 922",
+                "DELETE FROM tblGpoArticulos WHERE COD1_ART IN ('T22A', 'T22B')", "DELETE FROM tblCatArticulos WHERE COD1_ART IN ('T22A', 'T22B')",
+                "INSERT INTO tblAgrupacionArt (COD_GPO, DES_GPO) VALUES (922, 'GRUPO T22')",
+                "INSERT INTO tblCatAgrupacionArt (COD_GPO, COD_AGR, DES_AGR) VALUES (922, 9221, 'ABARROTES T22'), (922, 9222, 'LIMPIEZA T22')",
+                "INSERT INTO tblCatArticulos (COD1_ART, DES1_ART) VALUES ('T22A', 'ARROZ T22'), ('T22B', 'FRIJOL T22')",
+                "INSERT INTO tblGpoArticulos (COD1_ART, COD_GPO, COD_AGR) VALUES ('T22A', 922, 9221), ('T22B', 922, 9222)");
+        }
+
+        [Fact]
+        public void EnviarPaquete_ArticulosDeLaAgrupacionMarcadaLleganAlServicio()
+        {
+            Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
+            Datos.Sesion();
+            Articulos();
+            string paquetes = Carpeta("t22paq"), recibidos = Carpeta("t22srv");
+            Datos.Ejecuta("AC", "UPDATE tblac_config SET Ruta_Paquetes = '" + paquetes + "', Cnx_WebService = '" + Url + "'");
+            using (FrmAC023Articulos articulos = new FrmAC023Articulos())
+            {
+                articulos.Show();
+                TreeNode grupo = ((TreeView)Datos.Campo(articulos, "trvAgrupacionesArticulos")).Nodes["922"];
+                grupo.Checked = true;
+                grupo.Nodes["9221"].Checked = true;
+                Datos.Clic(articulos, "btnAceptar");
+            }
+            Process servidor = Servidor(recibidos);
+            try
+            {
+                using (FrmAC018ActualizarDependencia actualizar = new FrmAC018ActualizarDependencia())
+                {
+                    actualizar.Show();
+                    ComboBox dependencias = (ComboBox)Datos.Campo(actualizar, "cmbDependencias");
+                    dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6");
+                    Datos.Clic(actualizar, "btnEnviarPaquete");
+                }
+            }
+            finally
+            {
+                servidor.Kill();
+            }
+            string zip = Directory.GetFiles(recibidos, "AC_*.zip").Single();
+            string nombre = Path.GetFileName(zip);
+            Ionic.Zip.ZipFile.Read(zip).ExtractAll(recibidos);
+            string xml = File.ReadAllText(Path.Combine(recibidos, nombre.Replace(".zip", ".xml")));
+            Assert.Contains("<COD1_ART>T22A</COD1_ART>", xml);
+            Assert.DoesNotContain("T22B", xml);
+            Assert.Equal("1", Datos.Valor("AC", "SELECT Envio_Recep FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
+            Assert.Equal("2", Datos.Valor("DP", "SELECT Envio_Recep FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
+            // Enviado el paquete, lo pendiente se vacía.
+            Assert.Equal(0, AC_General.tablaArticulos.Rows.Count);
+        }
+    }
+}
