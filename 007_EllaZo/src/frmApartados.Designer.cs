@@ -562,6 +562,7 @@ namespace EllaZo
             this.dgvArticulos.Location = new System.Drawing.Point(9, 148);
             this.dgvArticulos.Name = "dgvArticulos";
             this.dgvArticulos.RowHeadersWidth = 51;
+            this.dgvArticulos.RowTemplate.Height = 26;
             this.dgvArticulos.Size = new System.Drawing.Size(934, 253);
             this.dgvArticulos.TabIndex = 2;
             this.dgvArticulos.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellClick);
