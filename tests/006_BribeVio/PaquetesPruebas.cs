@@ -82,5 +82,60 @@ namespace BribeVio.Tests
             // Enviado el paquete, lo pendiente se vacía.
             Assert.Equal(0, AC_General.tablaArticulos.Rows.Count);
         }
+        [Fact]
+        public void RecibirTransacciones_PideALaDependenciaYLeeSuPaquete()
+        {
+            Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 1);
+            Datos.Sesion();
+            string paquetes = Carpeta("t22paq"), recibidos = Carpeta("t22srv");
+            Datos.Ejecuta("AC", "UPDATE tblac_config SET Ruta_Paquetes = '" + paquetes + "', Cnx_WebService = '" + Url + "'");
+            if (Datos.Valor("DP", "SELECT COUNT(*) FROM tbldp_disparador") == "0")
+                Datos.Ejecuta("DP", "INSERT INTO tbldp_disparador () VALUES ()");
+            System.Collections.Generic.List<string> mensajes = Datos.Mensajes();
+            using (FrmAC026RecibirTransacciones recibir = new FrmAC026RecibirTransacciones())
+            {
+                recibir.Show();
+                ComboBox dependencias = (ComboBox)Datos.Campo(recibir, "cmbDependencias");
+                dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6");
+                ((CheckBox)Datos.Campo(recibir, "chkIncluirMovimientos")).Checked = true;
+                Datos.Clic(recibir, "btnRecibirPaquete");
+            }
+            string hoy = DateTime.Now.ToString("yyyy-MM-dd");
+            Assert.Equal(hoy + "_" + hoy + "_1", Datos.Valor("DP", "SELECT Envio_Archivo FROM tbldp_disparador"));
+
+            // El paquete que la dependencia (011) sube y registra en tblac_paquetes con Envio_Recep 2.
+            string nombre = "T6_T22_20260101_000000";
+            File.WriteAllText(Path.Combine(paquetes, nombre + ".xml"), "<?xml version='1.0' encoding='UTF-8'?><Estructura_del_Paquete_de_Transacciones>" +
+                "<Nota_de_Venta /><Nota_de_Venta /><Factura /></Estructura_del_Paquete_de_Transacciones>");
+            using (Ionic.Zip.ZipFile zip = new Ionic.Zip.ZipFile())
+            {
+                zip.AddFile(Path.Combine(paquetes, nombre + ".xml"), "");
+                zip.Save(Path.Combine(recibidos, nombre + ".zip"));
+            }
+            File.Delete(Path.Combine(paquetes, nombre + ".xml"));
+            Datos.Ejecuta("AC", "DELETE FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + ".zip'",
+                "INSERT INTO tblac_paquetes (Nombre_Paquete, Fecha, Conexion, Envio_Recep, Sucursal, Fecha_Crea, Carga, Tam_Bytes, Fecha_Procesa) VALUES ('" + nombre + ".zip', '20260101', 'DSN=DP', 2, 'T6', '20260101', 1, 0, '19000101')");
+            Process servidor = Servidor(recibidos);
+            try
+            {
+                using (FrmAC039SeleccionArchivos seleccion = new FrmAC039SeleccionArchivos())
+                {
+                    seleccion.Show();
+                    DataGridView lista = (DataGridView)Datos.Campo(seleccion, "dgvPaquetes");
+                    lista.ClearSelection();
+                    foreach (DataGridViewRow fila in lista.Rows)
+                        fila.Selected = fila.Cells["Nombre_Paquete"].Value.ToString() == nombre + ".zip";
+                    Datos.Clic(seleccion, "btnLeer");
+                    System.Data.DataTable contenido = (System.Data.DataTable)((DataGridView)Datos.Campo(seleccion, "dgvContenido")).DataSource;
+                    Assert.Equal("2", contenido.Select("Transacción = 'Nota_de_Venta'")[0]["Cantidad"].ToString());
+                }
+            }
+            finally
+            {
+                servidor.Kill();
+            }
+            Assert.True(File.Exists(Path.Combine(paquetes, nombre + ".xml")));
+            Assert.Equal(hoy, Convert.ToDateTime(Datos.Valor("AC", "SELECT Fecha_Procesa FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + ".zip'")).ToString("yyyy-MM-dd"));
+        }
     }
 }
