@@ -62,9 +62,9 @@ CREATE TABLE tblAC_PlantillaMenus (
   Nombre_Opcion VARCHAR(100),
   EsRama_De INT
 );
--- Un perfil y un usuario administrador con todas las opciones de la pantalla principal (sin ellos no se entra).
-INSERT INTO tblac_perfiles (Id_Perfil, Descripcion_Perfil) VALUES (1, 'ADMINISTRADOR');
-INSERT INTO tblac_usuarios (Id_Usuario, Perfil_Usuario, Nombre_Usuario, Passw_Usuario, FechaAlta_Usuario, Estatus_Usuario) VALUES ('ADMIN', 1, 'ADMINISTRADOR', 'admin', '2026-01-01', 1);
+-- El perfil 0 (administrador, el que AC_Guardar copia a las dependencias) y un usuario administrador con todas las opciones de la pantalla principal (sin ellos no se entra).
+INSERT INTO tblac_perfiles (Id_Perfil, Descripcion_Perfil) VALUES (0, 'ADMINISTRADOR');
+INSERT INTO tblac_usuarios (Id_Usuario, Perfil_Usuario, Nombre_Usuario, Passw_Usuario, FechaAlta_Usuario, Estatus_Usuario) VALUES ('ADMIN', 0, 'ADMINISTRADOR', 'admin', '2026-01-01', 1);
 INSERT INTO tblac_menus (Id_Usuario, Orden_Menu, Id_Opcion) VALUES ('ADMIN', 1, 'btnAccederADependencia'), ('ADMIN', 2, 'btnConsultarDependencia'),
   ('ADMIN', 3, 'btnMonitorDeCajas'), ('ADMIN', 4, 'btnActualizarDependencia'), ('ADMIN', 5, 'btnRecibirTransacciones'),
   ('ADMIN', 6, 'btnConfigurar'), ('ADMIN', 7, 'btnAyuda'), ('ADMIN', 8, 'btnSalir');

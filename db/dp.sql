@@ -38,3 +38,12 @@ CREATE TABLE tbldp_paquetes (
   Envio_Recep INT NOT NULL DEFAULT 0,
   Sucursal VARCHAR(10)
 );
+-- Usuarios administradores que la AC (006) copia a cada dependencia.
+CREATE TABLE tblDP_Usuarios (
+  Id_Usuario VARCHAR(20) NOT NULL PRIMARY KEY,
+  Nombre_Usuario VARCHAR(100),
+  Passw_Usuario VARCHAR(50),
+  Fecha_AltaUsuario DATETIME,
+  Estatus_Usuario INT NOT NULL DEFAULT 1,
+  Perfil_Usuario INT
+);

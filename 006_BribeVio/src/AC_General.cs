@@ -175,14 +175,29 @@ namespace BribeVio
             arbol.ExpandAll();
         }
 
+        /// <summary>
+        /// Opciones del menú de la AC: los botones de la pantalla principal (Name = Id_Opcion, Tag = Orden_Menu).
+        /// </summary>
         public static void llenadoMenus(TreeView arbol)
         {
-            throw new NotImplementedException("AC_General.llenadoMenus");
+            string[,] opciones = { { "btnAccederADependencia", "Acceder a dependencia" }, { "btnConsultarDependencia", "Consultar dependencia" },
+                { "btnMonitorDeCajas", "Monitor de cajas" }, { "btnActualizarDependencia", "Actualizar dependencia" },
+                { "btnRecibirTransacciones", "Recibir transacciones" }, { "btnConfigurar", "Configurar" }, { "btnAyuda", "Ayuda" }, { "btnSalir", "Salir" } };
+            arbol.Nodes.Clear();
+            arbol.CheckBoxes = true;
+            for (int i = 0; i < opciones.GetLength(0); i++)
+                arbol.Nodes.Add(opciones[i, 0], opciones[i, 1]).Tag = i + 1;
         }
 
+        /// <summary>
+        /// El árbol de opciones con palomeadas las que tiene el perfil (columna Id_Opcion).
+        /// </summary>
         public static void llenadoMenusPerfilesExistentes(DataTable idOpciones, TreeView arbol)
         {
-            throw new NotImplementedException("AC_General.llenadoMenusPerfilesExistentes");
+            llenadoMenus(arbol);
+            foreach (DataRow opcion in idOpciones.Rows)
+                foreach (TreeNode nodo in arbol.Nodes.Find(opcion["Id_Opcion"].ToString(), false))
+                    nodo.Checked = true;
         }
 
         /// <summary>
