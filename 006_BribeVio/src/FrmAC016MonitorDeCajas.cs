@@ -96,7 +96,8 @@ namespace BribeVio
 
         private void FrmAC016MonitorDeCajas_FormClosing(object sender, FormClosingEventArgs e)
         {
-            
+            // Esc and the window's close box stop the refresh too, not only Salir.
+            lee.Enabled = false;
         }
 
         private void dgvCajas_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
@@ -189,7 +190,9 @@ namespace BribeVio
         private void OnTimerTick(Object sender, EventArgs e)
         {
 
-            // The grid is cleared before each refill.
+            // The grid is cleared before each refill. Under Mono removing the grid's rows does not
+            // delete them from the bound table, so the table is emptied first.
+            tablaDatos.Clear();
             ControlesNetGeneral.LimpiaGridView(dgvCajas);
             if (radDependencia.Checked)
             {

@@ -129,8 +129,8 @@ namespace BribeVio
             credito = EvsaNor.ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT SUM(TOT_DOC) AS credito FROM tblGralVentas WHERE FEC_REG = '" + fecha + "' AND CAJA_DOC = " + codigoCaja + " AND CAJA_TUR = " + Convert.ToInt32(turno) + " AND CREDITO =1", conexion1);
 
             // The national total adds IMP_CAR charges to IMP_MBA, while the foreign total below
-            // uses IMP_MBA only.
-            MN = EvsaNor.ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT SUM(IMP_MBA + IMP_CAR) AS nacional FROM tblAuxCaja WHERE FEC_DOC = '" + fecha + "' AND COD_CAJ = " + codigoCaja + " AND TUR_CAJ = " + Convert.ToInt32(turno) + " AND IMP_EXT = 0", conexion1);
+            // uses IMP_MBA only. Withdrawals (RCAJ) are not income: they are subtracted below, as in FrmAC016.
+            MN = EvsaNor.ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT SUM(IMP_MBA + IMP_CAR) AS nacional FROM tblAuxCaja WHERE FEC_DOC = '" + fecha + "' AND COD_CAJ = " + codigoCaja + " AND TUR_CAJ = " + Convert.ToInt32(turno) + " AND IMP_EXT = 0 AND COD_CON <> 'RCAJ'", conexion1);
 
             ME = EvsaNor.ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT SUM(IMP_MBA) AS extranjera FROM tblAuxCaja WHERE FEC_DOC = '" + fecha + "' AND COD_CAJ = " + codigoCaja + " AND TUR_CAJ = " + Convert.ToInt32(turno) + " AND IMP_EXT <> 0", conexion1);
 

@@ -1,0 +1,173 @@
+using System;
+using System.Data;
+using System.Data.Common;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace BribeVio.Tests
+{
+    // Parte 3 de la AC: consultas de una dependencia (existencias, saldos de clientes y de proveedores) y los
+    // monitores de cajas, contra las bases de dependencia (DSN Dependencia1 y Dependencia2) con filas propias T6.
+    public class ConsultasMonitorPruebas
+    {
+        static DbConnection Dependencia(string dsn)
+        {
+            DbConnection conexion = DbProviderFactories.GetFactory("System.Data.Odbc").CreateConnection();
+            conexion.ConnectionString = "DSN=" + dsn;
+            return conexion;
+        }
+
+        static void Llama(object forma, string metodo, params object[] argumentos)
+        {
+            forma.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(forma, argumentos);
+        }
+
+        /// <summary>Marca el grupo 961 del árbol, consulta y regresa la rejilla como tabla.</summary>
+        static DataTable Consulta(Form forma, string arbol, string rejilla)
+        {
+            ((TreeView)Datos.Campo(forma, arbol)).Nodes["961"].Checked = true;
+            Datos.Clic(forma, "btnConsultar");
+            return (DataTable)((DataGridView)Datos.Campo(forma, rejilla)).DataSource;
+        }
+
+        static string Celda(DataTable tabla, string codigo, string columna)
+        {
+            return tabla.Select("Código = '" + codigo + "'")[0][columna].ToString();
+        }
+
+        [Fact]
+        public void ConsultarExistencias_DeLasAgrupacionesMarcadasYAlDia()
+        {
+            Datos.Ejecuta("Dependencia1", "DELETE FROM tblAgrupacionArt WHERE COD_GPO = 961", "DELETE FROM tblGpoArticulos WHERE COD_GPO = 961",
+                "DELETE FROM tblCatArticulos WHERE COD1_ART LIKE 'T6ART%'", "INSERT INTO tblAgrupacionArt VALUES (961, 'GRUPO T6')",
+                "INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, EXI_ACT) VALUES ('T6ART1', 'ARTICULO T6 UNO', 12), ('T6ART2', 'ARTICULO T6 DOS', 3)",
+                "INSERT INTO tblGpoArticulos VALUES ('T6ART1', 961, 1), ('T6ART2', 961, 2)");
+            using (FrmAC013ConsultarExistencias existencias = new FrmAC013ConsultarExistencias(Dependencia("Dependencia1")))
+            {
+                existencias.Show();
+                DataTable tabla = Consulta(existencias, "trvAgrupacionesExistencias", "dgvExistencias");
+                Assert.Equal("12.0000", Celda(tabla, "T6ART1", "Existencia"));
+                Assert.Equal("ARTICULO T6 DOS", Celda(tabla, "T6ART2", "Descripción"));
+                Datos.Ejecuta("Dependencia1", "UPDATE tblCatArticulos SET EXI_ACT = 5 WHERE COD1_ART = 'T6ART1'");
+                Datos.Clic(existencias, "btnConsultar");
+                Assert.Equal("5.0000", Celda((DataTable)((DataGridView)Datos.Campo(existencias, "dgvExistencias")).DataSource, "T6ART1", "Existencia"));
+            }
+        }
+
+        [Fact]
+        public void ConsultarSaldoDeClientes_DeLasAgrupacionesMarcadas()
+        {
+            Datos.Ejecuta("Dependencia1", "DELETE FROM tblAgrupacionCte WHERE COD_GPO = 961", "DELETE FROM tblGpoClientes WHERE COD_GPO = 961",
+                "DELETE FROM tblCatClientes WHERE COD_CLI LIKE 'T6CLI%'", "INSERT INTO tblAgrupacionCte VALUES (961, 'CLIENTES T6')",
+                "INSERT INTO tblCatClientes (COD_CLI, NOM_CLI, SAL_CLI) VALUES ('T6CLI1', 'CLIENTE T6', 1500.25)",
+                "INSERT INTO tblGpoClientes VALUES ('T6CLI1', 961, 1)");
+            using (FrmAC014ConsultarSaldoDeClientes saldos = new FrmAC014ConsultarSaldoDeClientes(Dependencia("Dependencia1")))
+            {
+                saldos.Show();
+                DataTable tabla = Consulta(saldos, "trvAgrupacionesSaldoClientes", "dgvSaldoClientes");
+                Assert.Equal("1500.2500", Celda(tabla, "T6CLI1", "Saldo"));
+                Assert.Equal("CLIENTE T6", Celda(tabla, "T6CLI1", "Nombre"));
+            }
+        }
+
+        [Fact]
+        public void ConsultarSaldoDeProveedores_YOrdenarPorSaldo()
+        {
+            Datos.Ejecuta("Dependencia2", "DELETE FROM tblGpoProveedor WHERE COD_GPO = 961", "DELETE FROM tblGpoAgrProveedor WHERE COD_GPO = 961",
+                "DELETE FROM tblCatProveedor WHERE COD_PROV LIKE 'T6PRV%'", "INSERT INTO tblGpoProveedor VALUES (961, 'PROVEEDORES T6')",
+                "INSERT INTO tblCatProveedor (COD_PROV, NOM_PROV, SAL_PROV) VALUES ('T6PRV1', 'PROVEEDOR A', 900), ('T6PRV2', 'PROVEEDOR B', 40)",
+                "INSERT INTO tblGpoAgrProveedor VALUES ('T6PRV1', 961, 1), ('T6PRV2', 961, 1)");
+            using (FrmAC015ConsultarSaldoDeProveedores saldos = new FrmAC015ConsultarSaldoDeProveedores(Dependencia("Dependencia2")))
+            {
+                saldos.Show();
+                DataTable tabla = Consulta(saldos, "trvAgrupacionesSaldoProveedores", "dgvSaldoProveedores");
+                Assert.Equal("900.0000", Celda(tabla, "T6PRV1", "Saldo"));
+                Assert.True(((GroupBox)Datos.Campo(saldos, "gpbOrdenar")).Enabled);
+                ((RadioButton)Datos.Campo(saldos, "radPorSaldo")).Checked = true;
+                DataGridView rejilla = (DataGridView)Datos.Campo(saldos, "dgvSaldoProveedores");
+                Assert.Equal("T6PRV2", rejilla.Rows[0].Cells["Código"].Value.ToString());
+            }
+        }
+
+        /// <summary>La dependencia T6M (SUCURSAL T6M, DSN Dependencia2) con la caja 961 de hoy: 500 de venta y 120 de retiro.</summary>
+        static void Cajas()
+        {
+            Datos.Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = 'T6M'", "INSERT INTO tblac_dependencias VALUES ('T6M', 'Dependencia2', 'DP', 0)");
+            Datos.Ejecuta("Empresa", "DELETE FROM tblSucursales WHERE COD_SUCU = 'T6M'", "INSERT INTO tblSucursales VALUES ('T6M', 'SUCURSAL T6M', 0)");
+            Datos.Ejecuta("Dependencia2", "DELETE FROM tblCajas WHERE COD_CAJ = 961", "DELETE FROM tblAuxCaja WHERE COD_CAJ = 961",
+                "DELETE FROM tblGralVentas WHERE CAJA_DOC = 961", "DELETE FROM tblUsuarios WHERE COD_USU = 'T6CAJ'", "DELETE FROM tblEmpresa WHERE COD_EMPRESA = 961",
+                "INSERT INTO tblEmpresa (COD_EMPRESA, NOM_EMP, NOM_COM) VALUES (961, 'EMPRESA T6', 'TIENDA T6')",
+                "INSERT INTO tblUsuarios (COD_USU, NOM_USU) VALUES ('T6CAJ', 'CAJERO T6')",
+                "INSERT INTO tblCajas (COD_CAJ, DES_CAJ, TUR_CAJ, USU_ACT, ULTIMA_NV) VALUES (961, 'CAJA T6', 1, 'T6CAJ', 'T6NV2')",
+                "INSERT INTO tblAuxCaja (COD_CAJ, COD_CON, FEC_DOC, TUR_CAJ, IMP_MBA, COD_FRP) VALUES (961, 'VTA', CURDATE(), 1, 500, 1), (961, 'RCAJ', CURDATE(), 1, 120, NULL)",
+                "INSERT INTO tblGralVentas (REF_DOC, FEC_REG, CAJA_DOC, CAJA_TUR, TOT_DOC, CREDITO) VALUES ('T6NV1', CURDATE(), 961, 1, 300, 0), ('T6NV2', CURDATE(), 961, 1, 200, 1)");
+            Datos.Sesion();
+        }
+
+        [Fact]
+        public void MonitorDeCajas_ImporteDeCadaCajaYSeRefresca()
+        {
+            Cajas();
+            using (FrmAC016MonitorDeCajas monitor = new FrmAC016MonitorDeCajas())
+            {
+                monitor.Show();
+                ComboBox dependencias = (ComboBox)Datos.Campo(monitor, "cmbDependencia");
+                dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6M");
+                Datos.Clic(monitor, "btnAceptar");
+                Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
+                Assert.Equal("380.00", FrmAC016MonitorDeCajas.tablaDatos.Select("Caja = 'CAJA T6'")[0]["Importe en Caja"].ToString());
+                Assert.Equal("CAJERO T6", FrmAC016MonitorDeCajas.tablaDatos.Select("Caja = 'CAJA T6'")[0]["Cajero"].ToString());
+                Datos.Ejecuta("Dependencia2", "INSERT INTO tblAuxCaja (COD_CAJ, COD_CON, FEC_DOC, TUR_CAJ, IMP_MBA, COD_FRP) VALUES (961, 'VTA', CURDATE(), 1, 20, 1)");
+                Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
+                Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
+                // Cada vuelta del reloj vuelve a llenar la rejilla: la caja sigue en un solo renglón, con el importe nuevo.
+                Assert.Equal("400.00", Assert.Single(FrmAC016MonitorDeCajas.tablaDatos.Select("Caja = 'CAJA T6'"))["Importe en Caja"].ToString());
+                monitor.Close();
+                Assert.False(((Timer)Datos.Campo(monitor, "lee")).Enabled);
+            }
+        }
+
+        [Fact]
+        public void MonitorCaja_DobleClicAbreLaCajaConIngresosRetirosYSaldo()
+        {
+            Cajas();
+            using (FrmAC016MonitorDeCajas monitor = new FrmAC016MonitorDeCajas())
+            {
+                monitor.Show();
+                ComboBox dependencias = (ComboBox)Datos.Campo(monitor, "cmbDependencia");
+                dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6M");
+                Datos.Clic(monitor, "btnAceptar");
+                Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
+                DataGridView cajas = (DataGridView)Datos.Campo(monitor, "dgvCajas");
+                DataGridViewRow renglon = cajas.Rows.Cast<DataGridViewRow>().First(r => r.Cells["Caja"].Value.ToString() == "CAJA T6");
+                cajas.CurrentCell = renglon.Cells["Caja"];
+                Llama(monitor, "dgvCajas_CellDoubleClick", cajas, new DataGridViewCellEventArgs(0, renglon.Index));
+                FrmAC017MonitorCaja caja = Application.OpenForms.OfType<FrmAC017MonitorCaja>().Single();
+                try
+                {
+                    Assert.Equal(961, (int)Datos.Campo(caja, "codigoCaja"));
+                    Llama(caja, "OnTimerTick", null, EventArgs.Empty);
+                    Assert.Equal("CAJERO T6", ((Label)Datos.Campo(caja, "lblNombreDelCajero")).Text);
+                    Assert.Equal("T6NV2", ((Label)Datos.Campo(caja, "lblFolio")).Text);
+                    Assert.Equal("500.00", ((TextBox)Datos.Campo(caja, "txtVentasDelTurno")).Text);
+                    Assert.Equal("200.00", ((TextBox)Datos.Campo(caja, "txtCredito")).Text);
+                    Assert.Equal("500.00", ((TextBox)Datos.Campo(caja, "txtMonedaNacional")).Text);
+                    Assert.Equal("120.00", ((TextBox)Datos.Campo(caja, "txtRetirosDeCaja")).Text);
+                    // El saldo de la caja es el mismo que da el monitor de todas: ingresos menos retiros.
+                    Assert.Equal("380.00", ((TextBox)Datos.Campo(caja, "txtImporteEnCaja")).Text);
+                    Datos.Ejecuta("Dependencia2", "INSERT INTO tblAuxCaja (COD_CAJ, COD_CON, FEC_DOC, TUR_CAJ, IMP_MBA, COD_FRP) VALUES (961, 'RCAJ', CURDATE(), 1, 80, NULL)");
+                    Llama(caja, "OnTimerTick", null, EventArgs.Empty);
+                    Assert.Equal("200.00", ((TextBox)Datos.Campo(caja, "txtRetirosDeCaja")).Text);
+                    Assert.Equal("300.00", ((TextBox)Datos.Campo(caja, "txtImporteEnCaja")).Text);
+                }
+                finally
+                {
+                    caja.Close();
+                }
+                monitor.Close();
+            }
+        }
+    }
+}
