@@ -76,8 +76,8 @@ namespace EllaZo
                 {
                     txtPlazo.Text = "0";
                 }
-                cnn.Close();
                 DialogResult continuar = MessageBox.Show("El Estatus del usuario es: " + PS_Conexiones.Conexiones.DevuelveValorConSentencia(cnn, "SELECT DES_STS FROM tblEstatusCli WHERE COD_STS=" + iCodEstatus) + "\nSolamente es posible realizar pagos a sus apartados. ¿Desea Continuar?", "Apartado", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                cnn.Close();
                 if (continuar == DialogResult.Yes)
                 {
                     frmBusquedaAbono busqueda = new frmBusquedaAbono();
