@@ -96,7 +96,9 @@ namespace BribeVio.Tests
         {
             Datos.Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = 'T6M'", "INSERT INTO tblac_dependencias VALUES ('T6M', 'Dependencia2', 'DP', 0)");
             Datos.Ejecuta("Empresa", "DELETE FROM tblSucursales WHERE COD_SUCU = 'T6M'", "INSERT INTO tblSucursales VALUES ('T6M', 'SUCURSAL T6M', 0)");
-            Datos.Ejecuta("Dependencia2", "DELETE FROM tblCajas WHERE COD_CAJ = 961", "DELETE FROM tblAuxCaja WHERE COD_CAJ = 961",
+            // La dependencia también se nombra en su propia base (el monitor de todas lee ahí el nombre).
+            Datos.Ejecuta("Dependencia2", "DELETE FROM tblSucursales WHERE COD_SUCU = 'T6M'", "INSERT INTO tblSucursales VALUES ('T6M', 'SUCURSAL T6M', 0)",
+                "DELETE FROM tblCajas WHERE COD_CAJ = 961", "DELETE FROM tblAuxCaja WHERE COD_CAJ = 961",
                 "DELETE FROM tblGralVentas WHERE CAJA_DOC = 961", "DELETE FROM tblUsuarios WHERE COD_USU = 'T6CAJ'", "DELETE FROM tblEmpresa WHERE COD_EMPRESA = 961",
                 "INSERT INTO tblEmpresa (COD_EMPRESA, NOM_EMP, NOM_COM) VALUES (961, 'EMPRESA T6', 'TIENDA T6')",
                 "INSERT INTO tblUsuarios (COD_USU, NOM_USU) VALUES ('T6CAJ', 'CAJERO T6')",
