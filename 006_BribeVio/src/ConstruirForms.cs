@@ -640,9 +640,8 @@ namespace BribeVio
             chkCancelaSAT.Checked = Convert.ToBoolean(tablaDeDatos.Rows[0]["FE_CANCELASAT"]);
 
             DataTable tabla;
-            // Today's date is sent as a two-digit-year "yy-MM-dd" string. The comparison therefore
-            // depends on how the server interprets that literal.
-            tabla = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_CAMP, NOM_CAMP FROM tblCampRedondeo WHERE FEC_INI >= '" + DateTime.Today.ToString("yy-MM-dd") + "' AND FEC_FIN <= '" + DateTime.Today.ToString("yy-MM-dd") + "' ORDER BY NOM_CAMP", conexion);
+            // Only the campaigns in force today (started and not yet ended) are offered.
+            tabla = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_CAMP, NOM_CAMP FROM tblCampRedondeo WHERE FEC_INI <= '" + DateTime.Today.ToString("yyyy-MM-dd") + "' AND FEC_FIN >= '" + DateTime.Today.ToString("yyyy-MM-dd") + "' ORDER BY NOM_CAMP", conexion);
             // With no matching campaign the combo is left unfilled here. The configured campaign
             // below may still fill it.
             if (tabla.Rows.Count != 0)
@@ -1520,7 +1519,24 @@ namespace BribeVio
 
         public static void CargaFrmOCyTraspasos(DbConnection conexion)
         {
-
+            //Tipo del almacén de la dependencia y el usuario de la AC que entra (su perfil es el tipo de usuario)
+            FrmAC036OCyTraspasos.TipoAlm = ComponentesNetGeneral.BuscaRegistroConVariasCondiciones("SELECT COD_TIP FROM tblCatAlmacenes WHERE COD_SUCU = '" + FrmAC036OCyTraspasos.IdSucursalDep.Replace("'", "''") + "'", conexion);
+            DbCommand comando = AC_General.conexionGlobal.CreateCommand();
+            comando.CommandText = "SELECT Passw_Usuario, Perfil_Usuario FROM tblac_usuarios WHERE Id_Usuario = ?";
+            DbParameter parametro = comando.CreateParameter();
+            parametro.Value = FrmAC036OCyTraspasos.UsuarioUser;
+            comando.Parameters.Add(parametro);
+            DataTable usuario = new DataTable();
+            AC_General.conexionGlobal.Open();
+            try { usuario.Load(comando.ExecuteReader()); }
+            finally { AC_General.conexionGlobal.Close(); }
+            if (usuario.Rows.Count > 0)
+            {
+                FrmAC036OCyTraspasos.UsuarioPassword = usuario.Rows[0]["Passw_Usuario"].ToString();
+                FrmAC036OCyTraspasos.IdUsuario = usuario.Rows[0]["Perfil_Usuario"].ToString();
+            }
+            FrmAC036OCyTraspasos ocyTraspasos = new FrmAC036OCyTraspasos(conexion);
+            ocyTraspasos.ShowDialog();
         }
     }
 }
