@@ -708,7 +708,7 @@ namespace TordaVo
 
 					if (array2[2] == "(+)")
 					{
-						this.GuardaListaIntercambiables(array2[0], this.dgvIngredientes.Rows[this.dgvIngredientes.CurrentRow.Index].Cells[0].Value.ToString(), array2[3], array2[5], array2[6]);
+						this.GuardaListaIntercambiables(array2[0], array2[1], array2[3], array2[5], array2[6]);
 					}
 				}
 			}
@@ -1030,7 +1030,7 @@ namespace TordaVo
 
 		private System.Windows.Forms.Button cmdDefinirListas;
 
-		private DataGridView dgvSelecciones;
+		private clsDataGrid dgvSelecciones;
 
 		private Timer timerMoveOnce;
 
@@ -1086,7 +1086,7 @@ namespace TordaVo
             this.txtCodigo = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
             this.txtDescripcion = new System.Windows.Forms.TextBox();
-            this.dgvSelecciones = new System.Windows.Forms.DataGridView();
+            this.dgvSelecciones = new TordaVo.clsDataGrid();
             this.COD_ING = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dataGridViewTextBoxColumn1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dataGridViewTextBoxColumn2 = new System.Windows.Forms.DataGridViewTextBoxColumn();
