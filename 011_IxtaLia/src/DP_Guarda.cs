@@ -100,7 +100,7 @@ namespace IxtaLia
             {
                 for (int i = 0; i < AuxCaja.Rows.Count; i++)
                 {
-                    DP_Guarda.GuardaCambios1("UPDATE tblAuxCaja SET ENVIADO = 1 WHERE COD_CAJ='" + AuxCaja.Rows[i]["COD_CAJ"].ToString() + "'");
+                    DP_Guarda.GuardaCambios1("UPDATE tblAuxCaja SET ENVIADO = 1 WHERE COD_CAJ='" + AuxCaja.Rows[i]["COD_CAJ"].ToString() + "' AND REF_DOC='" + AuxCaja.Rows[i]["REF_DOC"].ToString() + "'");
                 }
             }
             if (DP_Consulta.consulta("SELECT Enviar_CXC FROM tbldp_config") == "1")

@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Odbc;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace IxtaLia.Tests
+{
+    /// <summary>Filas propias de las pruebas (claves DP11-*, caja 911) y el sustituto de transferencia en el puerto 8741.</summary>
+    static class Datos
+    {
+        public const string Url = "http://127.0.0.1:8741/RobotWS/Service.asmx";
+        public static readonly string Carpeta = Path.Combine(Path.GetTempPath(), "t011paquetes");
+        public static readonly string Recibidos = Path.Combine(Path.GetTempPath(), "t011recibidos");
+
+        public static void Ejecuta(string dsn, params string[] sentencias)
+        {
+            using (OdbcConnection cn = new OdbcConnection("DSN=" + dsn))
+            {
+                cn.Open();
+                foreach (string s in sentencias)
+                    using (OdbcCommand cmd = new OdbcCommand(s, cn)) cmd.ExecuteNonQuery();
+            }
+        }
+
+        public static string Valor(string dsn, string sentencia)
+        {
+            using (OdbcConnection cn = new OdbcConnection("DSN=" + dsn))
+            {
+                cn.Open();
+                using (OdbcCommand cmd = new OdbcCommand(sentencia, cn)) return Convert.ToString(cmd.ExecuteScalar());
+            }
+        }
+
+        /// <summary>Como la deja el inicio (empresa 1) con la configuración de la dependencia dada y las transacciones de datos.sql sin enviar.</summary>
+        public static void Escenario(int enviar, string webService)
+        {
+            if (System.Configuration.ConfigurationManager.AppSettings["Delfin"] == null)
+                System.Configuration.ConfigurationManager.AppSettings.Set("Delfin", "DSN=Delfin");
+            if (Directory.Exists(Carpeta)) Directory.Delete(Carpeta, true);
+            Directory.CreateDirectory(Carpeta);
+            Ejecuta("DP", "DELETE FROM tbldp_config", "INSERT INTO tbldp_config (Enviar_NVE, Enviar_FAC, Enviar_PED, Enviar_CAJ, Enviar_CXC, Enviar_ALM, Enviar_DEV, Cnx_Administrador, Cnx_BDLocal, Ruta_Paquetes, Cnx_WebService, Almacen_AC) VALUES (" +
+                string.Join(", ", new[] { enviar, enviar, enviar, enviar, enviar, enviar, enviar }) + ", 'AC', 'Empresa', '" + Carpeta + "', '" + webService + "', '')",
+                "DELETE FROM tbldp_disparador", "INSERT INTO tbldp_disparador (EventoPV) VALUES (0)",
+                "DELETE FROM tbldp_paquetes WHERE Sucursal = '01'");
+            Ejecuta("AC", "DELETE FROM tblac_paquetes WHERE Sucursal = '01'");
+            string sql = File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "datos.sql"));
+            foreach (string s in sql.Split(';'))
+            {
+                string sentencia = string.Join("\n", Array.FindAll(s.Split('\n'), l => !l.TrimStart().StartsWith("--"))).Trim();
+                if (sentencia.Length > 0) Ejecuta("Empresa", sentencia);
+            }
+            DP_General.ConectaBD("1");
+        }
+
+        /// <summary>Arranca el sustituto de transferencia (bin/ServidorTransferencia.exe) en 8741 con su carpeta; se detiene con Detiene.</summary>
+        public static Process Servidor()
+        {
+            if (Directory.Exists(Recibidos)) Directory.Delete(Recibidos, true);
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "ServidorTransferencia.exe");
+            Process p = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 8741 \"" + Recibidos + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            p.StandardOutput.ReadLine();
+            return p;
+        }
+
+        public static void Detiene(Process p)
+        {
+            if (!p.HasExited) p.Kill();
+            p.WaitForExit();
+        }
+
+        public static object Campo(object o, string nombre)
+        {
+            return o.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
+        }
+
+        static List<string> textos = new List<string>();
+        static System.Windows.Forms.Timer cierra;
+
+        /// <summary>Desde aquí cierra cada mensaje (MessageBox) que aparezca y guarda su texto.</summary>
+        public static List<string> Mensajes()
+        {
+            textos.Clear();
+            if (cierra != null)
+                return textos;
+            cierra = new System.Windows.Forms.Timer { Interval = 100 };
+            cierra.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f.Visible && f.GetType().Name.Contains("MessageBox"))
+                    {
+                        FieldInfo msg = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        textos.Add(msg != null ? (string)msg.GetValue(f) : f.Text);
+                        f.Close();
+                        return;
+                    }
+                }
+            };
+            cierra.Start();
+            return textos;
+        }
+    }
+}

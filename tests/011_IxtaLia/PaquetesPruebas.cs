@@ -1,0 +1,111 @@
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using Ionic.Zip;
+using Xunit;
+
+namespace IxtaLia.Tests
+{
+    public class PaquetesPruebas
+    {
+        static XmlDocument Abre(string zip)
+        {
+            using (ZipFile z = ZipFile.Read(zip))
+            using (MemoryStream m = new MemoryStream())
+            {
+                z.Entries.Single().Extract(m);
+                m.Position = 0;
+                XmlDocument d = new XmlDocument();
+                d.Load(m);
+                return d;
+            }
+        }
+
+        static string Enviado(string tabla, string llave, string valor)
+        {
+            return Datos.Valor("Empresa", "SELECT ENVIADO FROM " + tabla + " WHERE " + llave + " = '" + valor + "'");
+        }
+
+        /// <summary>El botón Enviar paquete de la pantalla principal: arma el zip, lo sube al servicio, marca lo enviado y registra el paquete en la DP y en la AC.</summary>
+        [Fact]
+        public void EnviarPaquete_ArmaSubeYMarcaLoEnviado()
+        {
+            Process servidor = Datos.Servidor();
+            try
+            {
+                Datos.Escenario(1, Datos.Url);
+                var mensajes = Datos.Mensajes();
+                FrmDC002PrincipalDependencia principal = new FrmDC002PrincipalDependencia();
+                principal.Show();
+                ((Button)Datos.Campo(principal, "btnEnviar")).PerformClick();
+                principal.Close();
+                Assert.Empty(mensajes);
+                string zip = Directory.GetFiles(Datos.Carpeta, "01_*.zip").Single();
+                Assert.Empty(Directory.GetFiles(Datos.Carpeta, "*.xml"));
+                string nombre = Path.GetFileName(zip);
+                Assert.Equal(File.ReadAllBytes(zip), File.ReadAllBytes(Path.Combine(Datos.Recibidos, nombre)));
+                XmlDocument d = Abre(zip);
+                Assert.NotNull(d.SelectSingleNode("//Nota_de_Venta[Datos_Generales_NV/folioNV='DP11-NV1']/Partidas_NV[articulo='ART1']"));
+                Assert.NotNull(d.SelectSingleNode("//Nota_de_Venta[Datos_Generales_NV/folioNV='DP11-NV1']/Respuestas_NV[RESP_CLI='SI']"));
+                Assert.NotNull(d.SelectSingleNode("//Facturas[Datos_Generales_Factura/foliofact='DP11-F1']"));
+                Assert.NotNull(d.SelectSingleNode("//Devolucion_Cliente"));
+                Assert.Equal("empresa", d.SelectSingleNode("//DatosVersion/basedatosGB").InnerText);
+                Assert.Equal("1", Datos.Valor("DP", "SELECT Envio_Recep FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
+                Assert.Equal("DSN=DP", Datos.Valor("AC", "SELECT Conexion FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
+                Assert.Equal("1", Enviado("tblGralVentas", "REF_DOC", "DP11-NV1"));
+                Assert.Equal("1", Enviado("tblFacturasEnc", "FOLIO_FAC", "DP11-F1"));
+                Assert.Equal("1", Enviado("tblEncPedidos", "FOL_PED", "DP11-P1"));
+                Assert.Equal("1", Enviado("tblEncCargosAbonos", "FOL_DOC", "DP11-C1"));
+                Assert.Equal("1", Enviado("tblGralAlmacen", "REF_MOV", "DP11-A1"));
+                Assert.Equal("1", Enviado("tblEncDevolucion", "FOL_DEV", "DP11-D1"));
+            }
+            finally
+            {
+                Datos.Detiene(servidor);
+            }
+        }
+
+        /// <summary>Sin servicio: el paquete queda en -1 con su mensaje (paso 2, la subida) y nada se marca como enviado.</summary>
+        [Fact]
+        public void Crear_SinServicio_MarcaElPaqueteConError()
+        {
+            Datos.Escenario(1, "http://127.0.0.1:8749/RobotWS/Service.asmx");
+            var mensajes = Datos.Mensajes();
+            DP_CreaXML.crear();
+            string nombre = Path.GetFileName(Directory.GetFiles(Datos.Carpeta, "01_*.zip").Single());
+            Assert.StartsWith("2 -- ", Assert.Single(mensajes));
+            Assert.Equal("-1", Datos.Valor("DP", "SELECT Envio_Recep FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
+            Assert.Equal("0", Datos.Valor("AC", "SELECT COUNT(*) FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
+            Assert.Equal("0", Enviado("tblGralVentas", "REF_DOC", "DP11-NV1"));
+        }
+
+        /// <summary>Reenvío por fechas: solo entra lo del rango, y los movimientos de la misma caja fuera del rango siguen sin enviar.</summary>
+        [Fact]
+        public void Reenviar_SoloElRangoDeFechas()
+        {
+            Process servidor = Datos.Servidor();
+            try
+            {
+                Datos.Escenario(1, Datos.Url);
+                var mensajes = Datos.Mensajes();
+                DP_CreaXML.crear1("20261201", "20261202", "0 AND 0");
+                Assert.Empty(mensajes);
+                string zip = Directory.GetFiles(Datos.Carpeta, "01_*.zip").Single();
+                string nombre = Path.GetFileName(zip);
+                Assert.True(File.Exists(Path.Combine(Datos.Recibidos, nombre)));
+                XmlDocument d = Abre(zip);
+                Assert.NotNull(d.SelectSingleNode("//Operaciones_de_caja[folio='DP11-NV1']"));
+                Assert.Null(d.SelectSingleNode("//Operaciones_de_caja[folio='DP11-NV9']"));
+                Assert.Equal("1", Datos.Valor("DP", "SELECT Envio_Recep FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
+                Assert.Equal("1", Enviado("tblAuxCaja", "REF_DOC", "DP11-NV1"));
+                Assert.Equal("0", Enviado("tblAuxCaja", "REF_DOC", "DP11-NV9"));
+            }
+            finally
+            {
+                Datos.Detiene(servidor);
+            }
+        }
+    }
+}
