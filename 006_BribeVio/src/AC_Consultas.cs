@@ -113,7 +113,8 @@ namespace BribeVio
                             {
                                 if (hijo.Checked)
                                 {
-                                    sentencia = sentencia + "COD_AGR = '" + Convert.ToInt32(hijo.Name) + "'";
+                                    // Each child repeats its group, since AND binds tighter than OR.
+                                    sentencia = sentencia + "COD_GPO = '" + Convert.ToInt32(padre.Name) + "' AND COD_AGR = '" + Convert.ToInt32(hijo.Name) + "'";
                                     count--;
                                     if (count != 0)
                                     {

@@ -57,6 +57,29 @@ namespace BribeVio.Tests
         }
 
         [Fact]
+        public void ConsultarExistencias_LasAgrupacionesMarcadasSonSoloDeSuGrupo()
+        {
+            // El grupo 962 con sus agrupaciones 1 y 2 marcadas; la agrupación 2 del grupo 963 no se marcó.
+            Datos.Ejecuta("Dependencia1", "DELETE FROM tblAgrupacionArt WHERE COD_GPO IN (962, 963)", "DELETE FROM tblCatAgrupacionArt WHERE COD_GPO IN (962, 963)",
+                "DELETE FROM tblGpoArticulos WHERE COD_GPO IN (962, 963)", "DELETE FROM tblCatArticulos WHERE COD1_ART LIKE 'T6AGR%'",
+                "INSERT INTO tblAgrupacionArt VALUES (962, 'GRUPO T6 A'), (963, 'GRUPO T6 B')",
+                "INSERT INTO tblCatAgrupacionArt VALUES (962, 1, 'UNO'), (962, 2, 'DOS'), (963, 2, 'OTRO DOS')",
+                "INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, EXI_ACT) VALUES ('T6AGR1', 'A UNO', 1), ('T6AGR2', 'A DOS', 2), ('T6AGR3', 'B DOS', 3)",
+                "INSERT INTO tblGpoArticulos VALUES ('T6AGR1', 962, 1), ('T6AGR2', 962, 2), ('T6AGR3', 963, 2)");
+            using (FrmAC013ConsultarExistencias existencias = new FrmAC013ConsultarExistencias(Dependencia("Dependencia1")))
+            {
+                existencias.Show();
+                TreeNode grupo = ((TreeView)Datos.Campo(existencias, "trvAgrupacionesExistencias")).Nodes["962"];
+                grupo.Checked = true;
+                grupo.Nodes["1"].Checked = true;
+                grupo.Nodes["2"].Checked = true;
+                Datos.Clic(existencias, "btnConsultar");
+                DataTable tabla = (DataTable)((DataGridView)Datos.Campo(existencias, "dgvExistencias")).DataSource;
+                Assert.Equal(new[] { "T6AGR1", "T6AGR2" }, tabla.Rows.Cast<DataRow>().Select(r => r["Código"].ToString()).OrderBy(c => c));
+            }
+        }
+
+        [Fact]
         public void ConsultarSaldoDeClientes_DeLasAgrupacionesMarcadas()
         {
             Datos.Ejecuta("Dependencia1", "DELETE FROM tblAgrupacionCte WHERE COD_GPO = 961", "DELETE FROM tblGpoClientes WHERE COD_GPO = 961",
