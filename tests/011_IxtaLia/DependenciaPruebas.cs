@@ -1,0 +1,41 @@
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace IxtaLia.Tests
+{
+    public class DependenciaPruebas
+    {
+        /// <summary>Estatus en la AC de la pantalla principal: la sucursal principal (01) en tblac_dependencias, 0 habilitada.</summary>
+        [Fact]
+        public void EstatusEnLaAC()
+        {
+            Datos.Escenario(1, Datos.Url);
+            var mensajes = Datos.Mensajes();
+            FrmDC002PrincipalDependencia principal = new FrmDC002PrincipalDependencia();
+            principal.Show();
+            Button estatus = (Button)Datos.Campo(principal, "btnEstatus");
+            Datos.Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = '01'", "INSERT INTO tblac_dependencias (Id_Sucursal, Conexion, Conexion_DP, Estatus) VALUES ('01', 'Empresa', 'DP', 0)");
+            estatus.PerformClick();
+            Datos.Ejecuta("AC", "UPDATE tblac_dependencias SET Estatus = 1 WHERE Id_Sucursal = '01'");
+            estatus.PerformClick();
+            Datos.Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = '01'");
+            principal.Close();
+            Assert.Equal(new[] { "La dependencia 01 está habilitada en la administración central.", "La dependencia 01 está bloqueada en la administración central." }, mensajes.ToArray());
+        }
+
+        /// <summary>Ayudantes del lector de paquetes: fecha a yyyyMMdd y copia de un archivo a una carpeta nueva.</summary>
+        [Fact]
+        public void AyudantesDelLector()
+        {
+            Assert.Equal("20231225", DP_LeeXML.CambioDeFecha("25/12/2023"));
+            Assert.Equal("18000101", DP_LeeXML.CambioDeFecha(""));
+            string origen = Path.Combine(Path.GetTempPath(), "t011origen"), destino = Path.Combine(Path.GetTempPath(), "t011destino");
+            if (Directory.Exists(destino)) Directory.Delete(destino, true);
+            Directory.CreateDirectory(origen);
+            File.WriteAllText(Path.Combine(origen, "p.zip"), "paquete");
+            DP_LeeXML.MoverArchivos(origen, destino, "p.zip");
+            Assert.Equal("paquete", File.ReadAllText(Path.Combine(destino, "p.zip")));
+        }
+    }
+}
