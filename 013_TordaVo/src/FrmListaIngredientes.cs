@@ -129,7 +129,7 @@ namespace TordaVo
 
         private void EliminaLista()
         {
-            FrmMessageBox frmMessageBox = new FrmMessageBox("¿Está seguro que desea eliminar", "la lista " + this.txtNombre.Text + "?");
+            FrmMessageBox frmMessageBox = new FrmMessageBox("¿Está seguro que desea eliminar", "la lista?");
             frmMessageBox.ShowDialog();
             if (frmMessageBox.bMessageResponse)
             {
