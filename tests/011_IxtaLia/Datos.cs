@@ -16,6 +16,8 @@ namespace IxtaLia.Tests
         public static readonly string Carpeta = Path.Combine(Path.GetTempPath(), "t011paquetes");
         public static readonly string Recibidos = Path.Combine(Path.GetTempPath(), "t011recibidos");
 
+        static bool registro;
+
         public static void Ejecuta(string dsn, params string[] sentencias)
         {
             using (OdbcConnection cn = new OdbcConnection("DSN=" + dsn))
@@ -54,6 +56,13 @@ namespace IxtaLia.Tests
                 if (sentencia.Length > 0) Ejecuta("Empresa", sentencia);
             }
             DP_General.ConectaBD("1");
+            if (!registro)
+            {
+                // Los DSN en el registro de Mono, de donde la configuración los lista.
+                string raiz = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "..", "..", ".."));
+                Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(raiz, "db", "registro_odbc.sh") + "\"") { UseShellExecute = false }).WaitForExit();
+                registro = true;
+            }
         }
 
         /// <summary>Arranca el sustituto de transferencia (bin/ServidorTransferencia.exe) en 8741 con su carpeta; se detiene con Detiene.</summary>
