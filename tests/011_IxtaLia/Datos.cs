@@ -17,6 +17,8 @@ namespace IxtaLia.Tests
         public static readonly string Recibidos = Path.Combine(Path.GetTempPath(), "t011recibidos");
 
         static bool registro;
+        /// <summary>La sucursal principal (tblSucursales.ES_PRINCIPAL), que da nombre a los paquetes.</summary>
+        public static string Sucursal;
 
         public static void Ejecuta(string dsn, params string[] sentencias)
         {
@@ -46,15 +48,16 @@ namespace IxtaLia.Tests
             Directory.CreateDirectory(Carpeta);
             Ejecuta("DP", "DELETE FROM tbldp_config", "INSERT INTO tbldp_config (Enviar_NVE, Enviar_FAC, Enviar_PED, Enviar_CAJ, Enviar_CXC, Enviar_ALM, Enviar_DEV, Cnx_Administrador, Cnx_BDLocal, Ruta_Paquetes, Cnx_WebService, Almacen_AC) VALUES (" +
                 string.Join(", ", new[] { enviar, enviar, enviar, enviar, enviar, enviar, enviar }) + ", 'AC', 'Empresa', '" + Carpeta + "', '" + webService + "', '')",
-                "DELETE FROM tbldp_disparador", "INSERT INTO tbldp_disparador (EventoPV) VALUES (0)",
-                "DELETE FROM tbldp_paquetes WHERE Sucursal = '01'");
-            Ejecuta("AC", "DELETE FROM tblac_paquetes WHERE Sucursal = '01'");
+                "DELETE FROM tbldp_disparador", "INSERT INTO tbldp_disparador (EventoPV) VALUES (0)");
             string sql = File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "datos.sql"));
             foreach (string s in sql.Split(';'))
             {
                 string sentencia = string.Join("\n", Array.FindAll(s.Split('\n'), l => !l.TrimStart().StartsWith("--"))).Trim();
                 if (sentencia.Length > 0) Ejecuta("Empresa", sentencia);
             }
+            Sucursal = Valor("Empresa", "SELECT COD_SUCU FROM tblSucursales WHERE ES_PRINCIPAL <> 0");
+            Ejecuta("DP", "DELETE FROM tbldp_paquetes WHERE Sucursal = '" + Sucursal + "'");
+            Ejecuta("AC", "DELETE FROM tblac_paquetes WHERE Sucursal = '" + Sucursal + "'");
             DP_General.ConectaBD("1");
             if (!registro)
             {

@@ -6,7 +6,7 @@ namespace IxtaLia.Tests
 {
     public class DependenciaPruebas
     {
-        /// <summary>Estatus en la AC de la pantalla principal: la sucursal principal (01) en tblac_dependencias, 0 habilitada.</summary>
+        /// <summary>Estatus en la AC de la pantalla principal: la sucursal principal en tblac_dependencias, 0 habilitada.</summary>
         [Fact]
         public void EstatusEnLaAC()
         {
@@ -15,13 +15,13 @@ namespace IxtaLia.Tests
             FrmDC002PrincipalDependencia principal = new FrmDC002PrincipalDependencia();
             principal.Show();
             Button estatus = (Button)Datos.Campo(principal, "btnEstatus");
-            Datos.Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = '01'", "INSERT INTO tblac_dependencias (Id_Sucursal, Conexion, Conexion_DP, Estatus) VALUES ('01', 'Empresa', 'DP', 0)");
+            Datos.Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = '" + Datos.Sucursal + "'", "INSERT INTO tblac_dependencias (Id_Sucursal, Conexion, Conexion_DP, Estatus) VALUES ('" + Datos.Sucursal + "', 'Empresa', 'DP', 0)");
             estatus.PerformClick();
-            Datos.Ejecuta("AC", "UPDATE tblac_dependencias SET Estatus = 1 WHERE Id_Sucursal = '01'");
+            Datos.Ejecuta("AC", "UPDATE tblac_dependencias SET Estatus = 1 WHERE Id_Sucursal = '" + Datos.Sucursal + "'");
             estatus.PerformClick();
-            Datos.Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = '01'");
+            Datos.Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = '" + Datos.Sucursal + "'");
             principal.Close();
-            Assert.Equal(new[] { "La dependencia 01 está habilitada en la administración central.", "La dependencia 01 está bloqueada en la administración central." }, mensajes.ToArray());
+            Assert.Equal(new[] { "La dependencia " + Datos.Sucursal + " está habilitada en la administración central.", "La dependencia " + Datos.Sucursal + " está bloqueada en la administración central." }, mensajes.ToArray());
         }
 
         /// <summary>Ayudantes del lector de paquetes: fecha a yyyyMMdd y copia de un archivo a una carpeta nueva.</summary>

@@ -42,7 +42,7 @@ namespace IxtaLia.Tests
                 ((Button)Datos.Campo(principal, "btnEnviar")).PerformClick();
                 principal.Close();
                 Assert.Empty(mensajes);
-                string zip = Directory.GetFiles(Datos.Carpeta, "01_*.zip").Single();
+                string zip = Directory.GetFiles(Datos.Carpeta, Datos.Sucursal + "_*.zip").Single();
                 Assert.Empty(Directory.GetFiles(Datos.Carpeta, "*.xml"));
                 string nombre = Path.GetFileName(zip);
                 Assert.Equal(File.ReadAllBytes(zip), File.ReadAllBytes(Path.Combine(Datos.Recibidos, nombre)));
@@ -74,7 +74,7 @@ namespace IxtaLia.Tests
             Datos.Escenario(1, "http://127.0.0.1:8749/RobotWS/Service.asmx");
             var mensajes = Datos.Mensajes();
             DP_CreaXML.crear();
-            string nombre = Path.GetFileName(Directory.GetFiles(Datos.Carpeta, "01_*.zip").Single());
+            string nombre = Path.GetFileName(Directory.GetFiles(Datos.Carpeta, Datos.Sucursal + "_*.zip").Single());
             Assert.StartsWith("2 -- ", Assert.Single(mensajes));
             Assert.Equal("-1", Datos.Valor("DP", "SELECT Envio_Recep FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
             Assert.Equal("0", Datos.Valor("AC", "SELECT COUNT(*) FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
@@ -92,7 +92,7 @@ namespace IxtaLia.Tests
                 var mensajes = Datos.Mensajes();
                 DP_CreaXML.crear1("20261201", "20261202", "0 AND 0");
                 Assert.Empty(mensajes);
-                string zip = Directory.GetFiles(Datos.Carpeta, "01_*.zip").Single();
+                string zip = Directory.GetFiles(Datos.Carpeta, Datos.Sucursal + "_*.zip").Single();
                 string nombre = Path.GetFileName(zip);
                 Assert.True(File.Exists(Path.Combine(Datos.Recibidos, nombre)));
                 XmlDocument d = Abre(zip);
