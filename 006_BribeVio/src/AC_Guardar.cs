@@ -820,12 +820,12 @@ namespace BribeVio
                 "COD_PAIS, TEL1_CLI, TEL2_CLI, FAX_CLI, RFC_CLI, MAIL_CLI, GPO_CLI, LIM_CRE, PLA_CRE, FEC_ING, FEC_UVEN, " +
                 "FEC_UPAG, POR_DES, COD_STS, SAL_CLI, COD_RUTA, COD_LISTA, CURP_CLI, NOM_CLI, NUM_EXT, NUM_INT, " +
                 "ARCHIVO, CONTACTO1, CONTACTO2, CONTACTO3, CONTACTO4, FEC_LCRE, PUESTO1, PUESTO2, PUESTO3, PUESTO4, MAIL_CFD, " +
-                "METODO_PAGO, CUENTA_PAGO, FEC_LCRE, DP_CLI, RIF_CFDI, ID_CTAPAGO) VALUES ( '" + codigo + "', '" + nombre + "', '" + calle + "', '" + colonia + "', '" + cp + "', " +
+                "METODO_PAGO, CUENTA_PAGO, DP_CLI, RIF_CFDI, ID_CTAPAGO) VALUES ( '" + codigo + "', '" + nombre + "', '" + calle + "', '" + colonia + "', '" + cp + "', " +
                 "'" + cd + "', '" + edo + "', '" + pais + "', '" + tel1 + "', '" + tel2 + "', '" + tel3 + "', " +
                 "'" + rfc + "', '" + mail + "', '" + gpo + "', " + Convert.ToDouble(limiteCredito) + ", " + Convert.ToInt32(plazoPago) + ", " +
                 "'" + auxiliarIngreso + "', '" + auxiliarFechaUltimaVenta + "', '" + auxiliarUltimoPago + "', " + Convert.ToDouble(porcentajeDesc) + ", " + Convert.ToInt32(estatus) + ", " +
                 "" + Convert.ToDouble(saldoActual) + ", '" + ruta + "', " + Convert.ToInt32(listaPrecios) + ", '" + curp + "', '" + nombreC + "', '" + numext + "', '" + numint + ""
-                + "', '','','','','', '" + auxiliarIngreso + "', '', '', '', '', '', 0, '', '" + auxiliarIngreso + "', '', '', 0)";
+                + "', '','','','','', '" + auxiliarIngreso + "', '', '', '', '', '', 0, '', '', '', 0)";
                 cmdComando.CommandText = strComando;
                 conexion.Open();
                 cmdComando.ExecuteReader();

@@ -873,7 +873,8 @@ namespace BribeVio
             // 
             // dtpFechaIngreso
             // 
-            this.dtpFechaIngreso.CustomFormat = "";
+            // Mono lee el texto de la fecha con este formato exacto; vacío no lo puede leer.
+            this.dtpFechaIngreso.CustomFormat = "dd/MM/yyyy";
             this.dtpFechaIngreso.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.dtpFechaIngreso.Location = new System.Drawing.Point(502, 23);
             this.dtpFechaIngreso.Name = "dtpFechaIngreso";

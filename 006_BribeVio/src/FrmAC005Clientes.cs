@@ -210,33 +210,33 @@ namespace BribeVio
 
         private void cmbCiudad_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // The combo index is used as a row number in a fresh query, which assumes an item is
-            // selected and the combo items match these rows one to one.
-            DataTable consulta = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_CID, DES_CID FROM tblCiudad", conexion);
+            // The combo index is used as a row number in a fresh query, in the loader's order, which
+            // assumes an item is selected.
+            DataTable consulta = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_CID, DES_CID FROM tblCiudad ORDER BY DES_CID ASC", conexion);
             ciudad = consulta.Rows[cmbCiudad.SelectedIndex]["COD_CID"].ToString();
         }
 
         private void cmbEstado_SelectedIndexChanged(object sender, EventArgs e)
         {
-            DataTable consulta = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_EST, DES_EST FROM tblEstado", conexion);
+            DataTable consulta = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_EST, DES_EST FROM tblEstado ORDER BY DES_EST ASC", conexion);
             estado = consulta.Rows[cmbEstado.SelectedIndex]["COD_EST"].ToString();
         }
 
         private void cmbPais_SelectedIndexChanged(object sender, EventArgs e)
         {
-            DataTable consulta = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_PAIS, DES_PAIS FROM tblPAIS", conexion);
+            DataTable consulta = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_PAIS, DES_PAIS FROM tblPAIS ORDER BY DES_PAIS ASC", conexion);
             pais = consulta.Rows[cmbPais.SelectedIndex]["COD_PAIS"].ToString();
         }
 
         private void cmbListadePrecios_SelectedIndexChanged(object sender, EventArgs e)
         {
-            DataTable consulta = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_LISTA, DES_LISTA FROM tblListasPrecios", conexion);
+            DataTable consulta = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_LISTA, DES_LISTA FROM tblListasPrecios ORDER BY DES_LISTA ASC", conexion);
             listaPrecios = consulta.Rows[cmbListadePrecios.SelectedIndex]["COD_LISTA"].ToString();
         }
 
         private void cmbRuta_SelectedIndexChanged(object sender, EventArgs e)
         {
-            DataTable consulta = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_RUTA, DES_RUTA FROM tblRutas", conexion);
+            DataTable consulta = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_RUTA, DES_RUTA FROM tblRutas ORDER BY DES_RUTA ASC", conexion);
             ruta = consulta.Rows[cmbRuta.SelectedIndex]["COD_RUTA"].ToString();
         }
 
