@@ -52,15 +52,17 @@ namespace IxtaLia
             string cadenaDP = ComponentesNetGeneral.CuentaRegistrosOLE("SELECT CONX_DP FROM tblEmpresas WHERE NUM_EMP = " + Convert.ToInt32(idEmpresa), conexionD);
             conexionGlobal = CreaConexion(cadenaDP);
             conexionPrueba = CreaConexion(cadenaDP);
-            conexionGlobal1 = ConexiondeLecturaBD();
+            ConexiondeLecturaBD();
         }
 
         /// <summary>
-        /// BD local del punto de venta: "DSN=" + tbldp_config.Cnx_BDLocal ("DSN=" solo cuando no está configurada).
+        /// BD local del punto de venta: "DSN=" + tbldp_config.Cnx_BDLocal ("DSN=" solo cuando no está configurada);
+        /// también queda en conexionGlobal1, así cada armado usa la BD local configurada en ese momento.
         /// </summary>
         public static DbConnection ConexiondeLecturaBD()
         {
-            return CreaConexion("DSN=" + DP_Consulta.consulta("SELECT Cnx_BDLocal FROM tbldp_config"));
+            conexionGlobal1 = CreaConexion("DSN=" + DP_Consulta.consulta("SELECT Cnx_BDLocal FROM tbldp_config"));
+            return conexionGlobal1;
         }
 
         /// <summary>

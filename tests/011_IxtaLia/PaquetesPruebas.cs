@@ -81,7 +81,7 @@ namespace IxtaLia.Tests
             Assert.Equal("0", Enviado("tblGralVentas", "REF_DOC", "DP11-NV1"));
         }
 
-        /// <summary>Reenvío por fechas: solo entra lo del rango, y los movimientos de la misma caja fuera del rango siguen sin enviar.</summary>
+        /// <summary>Reenvío por fechas: solo entra lo del rango, y los movimientos de la misma caja fuera del rango siguen sin enviar (BD local configurada después de abrir).</summary>
         [Fact]
         public void Reenviar_SoloElRangoDeFechas()
         {
@@ -89,6 +89,10 @@ namespace IxtaLia.Tests
             try
             {
                 Datos.Escenario(1, Datos.Url);
+                // La BD local se configura con el programa ya abierto: el reenvío debe usarla.
+                Datos.Ejecuta("DP", "UPDATE tbldp_config SET Cnx_BDLocal = ''");
+                DP_General.ConectaBD("1");
+                Datos.Ejecuta("DP", "UPDATE tbldp_config SET Cnx_BDLocal = 'Empresa'");
                 var mensajes = Datos.Mensajes();
                 DP_CreaXML.crear1("20261201", "20261202", "0 AND 0");
                 Assert.Empty(mensajes);
