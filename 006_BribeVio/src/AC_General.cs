@@ -138,19 +138,75 @@ namespace BribeVio
             throw new NotImplementedException("AC_General.ValidaTipoConcepto");
         }
 
+        /// <summary>
+        /// Usuario de la dependencia: código y contraseña capturados, la contraseña igual a su confirmación y
+        /// no usada por otro usuario vigente (en el punto de venta el usuario entra con su contraseña).
+        /// </summary>
         public static bool ValidarUsuarioPassword(string codigo, string contrasena1, string contrasena2, DbConnection conexion)
         {
-            throw new NotImplementedException("AC_General.ValidarUsuarioPassword");
+            if (codigo == "" || contrasena1 == "" || contrasena2 == "")
+            {
+                MessageBox.Show("Falta capturar algún campo");
+                return false;
+            }
+            if (contrasena1 != contrasena2)
+            {
+                MessageBox.Show("Existe diferencia en las contraseñas");
+                return false;
+            }
+            DataTable otros = Consulta(conexion, "SELECT COD_USU FROM tblUsuarios WHERE PASS1_USU = ? AND COD_USU <> ? AND ESTATUS <> 9", contrasena1, codigo);
+            if (otros.Rows.Count != 0)
+            {
+                MessageBox.Show("La contraseña ya está asignada a otro usuario", "Usuario", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return false;
+            }
+            return true;
         }
 
+        /// <summary>
+        /// A un usuario nuevo o que cambió de perfil le cambia los menús (de cada módulo de tblPlantillaMenus)
+        /// por los de la plantilla de su perfil, cada módulo en su tabla de menús.
+        /// </summary>
         public static void CopiaMenu(bool nuevo, bool perfilCambiado, string codigo, string tipoUsuario, DbConnection conexion)
         {
-            throw new NotImplementedException("AC_General.CopiaMenu");
+            if (!nuevo && !perfilCambiado)
+                return;
+            string[,] tablas = { { "10", "tblMenusPV" }, { "11", "tblMenusFF" }, { "20", "tblMenusCP" }, { "30", "tblMenusGT" }, { "40", "tblMenusVR" }, { "50", "tblMenusED" }, { "60", "tblMenusCA" } };
+            DataTable plantilla = Consulta(conexion, "SELECT MODULO_EDICION, ORDEN_MENU, NOMBRE_OPCION FROM tblPlantillaMenus WHERE COD_PERFIL = ? ORDER BY MODULO_EDICION, ORDEN_MENU", Convert.ToInt32(tipoUsuario));
+            DataTable modulos = Consulta(conexion, "SELECT DISTINCT MODULO_EDICION FROM tblPlantillaMenus");
+            for (int i = 0; i < tablas.GetLength(0); i++)
+            {
+                if (modulos.Select("MODULO_EDICION = " + tablas[i, 0]).Length == 0)
+                    continue;
+                Consulta(conexion, "DELETE FROM " + tablas[i, 1] + " WHERE COD_USUARIO = ?", codigo);
+                foreach (DataRow opcion in plantilla.Select("MODULO_EDICION = " + tablas[i, 0]))
+                    Consulta(conexion, "INSERT INTO " + tablas[i, 1] + " (COD_USUARIO, ORDEN_MENU, NOMBRE_OPCION) VALUES (?, ?, ?)", codigo, opcion["ORDEN_MENU"], opcion["NOMBRE_OPCION"]);
+            }
         }
 
+        private static DataTable Consulta(DbConnection conexion, string sentencia, params object[] valores)
+        {
+            DbCommand comando = conexion.CreateCommand();
+            comando.CommandText = sentencia;
+            foreach (object valor in valores)
+            {
+                DbParameter parametro = comando.CreateParameter();
+                parametro.Value = valor;
+                comando.Parameters.Add(parametro);
+            }
+            DataTable tabla = new DataTable();
+            conexion.Open();
+            try { tabla.Load(comando.ExecuteReader()); }
+            finally { conexion.Close(); }
+            return tabla;
+        }
+
+        /// <summary>
+        /// El árbol de agrupaciones de artículos de OC y traspasos, de la base que se indica (central o dependencia).
+        /// </summary>
         public static void ArbolActualizacionOCT(TreeView arbol, string sentenciaGrupos, string sentenciaHijos, DbConnection conexion)
         {
-            throw new NotImplementedException("AC_General.ArbolActualizacionOCT");
+            ArbolConsultas(arbol, sentenciaGrupos, sentenciaHijos, "DES_GPO", "COD_GPO", "DES_AGR", "COD_AGR", conexion);
         }
 
         /// <summary>
