@@ -9,11 +9,50 @@ namespace TordaVo
     /// formas vuelven a asignar el valor con formato dentro del aviso; como en .NET, solo se avisa si cambia.
     /// Al hacer clic, Mono avisa SelectionChanged antes de mover la celda actual (CurrentRow, que leen las
     /// formas); como en .NET, el aviso se da ya con la celda actual nueva.
-    /// Mono no ajusta la altura de los renglones (AutoSizeRowsMode) a la letra y no pinta el texto que no cabe; se ajusta aquí.
+    /// Mono también avisa CellValueChanged al agregar un renglón con sus valores (Rows.Add); .NET no.
+    /// Mono crea el BindingContext de la forma la primera vez que se leen los Items de una celda combo y entonces
+    /// vuelve a enlazar todas las rejillas, llevando la celda actual al primer renglón; se crea al mostrarse.
+    /// Mono no ajusta la altura de los renglones agregados (AutoSizeRowsMode) a la letra y no pinta el texto que no cabe; se ajusta aquí.
     /// </summary>
     public class clsDataGrid : DataGridView
     {
         private readonly Dictionary<DataGridViewCell, object> valoresAvisados = new Dictionary<DataGridViewCell, object>();
+
+        private bool boolAgregando;
+
+        protected override void OnHandleCreated(System.EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            BindingContext contexto = this.BindingContext;
+        }
+
+        protected override DataGridViewRowCollection CreateRowsInstance()
+        {
+            return new Renglones(this);
+        }
+
+        private class Renglones : DataGridViewRowCollection
+        {
+            private readonly clsDataGrid grid;
+
+            public Renglones(clsDataGrid grid) : base(grid)
+            {
+                this.grid = grid;
+            }
+
+            public override int Add(params object[] values)
+            {
+                this.grid.boolAgregando = true;
+                try
+                {
+                    return base.Add(values);
+                }
+                finally
+                {
+                    this.grid.boolAgregando = false;
+                }
+            }
+        }
 
         protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
         {
@@ -21,6 +60,12 @@ namespace TordaVo
             {
                 DataGridViewCell celda = this.Rows[e.RowIndex].Cells[e.ColumnIndex];
                 object valor;
+                if (this.boolAgregando)
+                {
+                    this.valoresAvisados[celda] = celda.Value;
+                    this.AjustaAltura(e.RowIndex);
+                    return;
+                }
                 if (this.valoresAvisados.TryGetValue(celda, out valor) && object.Equals(valor, celda.Value))
                 {
                     return;
@@ -28,13 +73,17 @@ namespace TordaVo
                 this.valoresAvisados[celda] = celda.Value;
             }
             base.OnCellValueChanged(e);
-            if (e.RowIndex >= 0 && e.RowIndex < this.Rows.Count && this.AutoSizeRowsMode != DataGridViewAutoSizeRowsMode.None)
+        }
+
+        private void AjustaAltura(int renglon)
+        {
+            if (renglon >= 0 && renglon < this.Rows.Count && this.AutoSizeRowsMode != DataGridViewAutoSizeRowsMode.None)
             {
-                this.AutoResizeRow(e.RowIndex);
+                this.AutoResizeRow(renglon);
                 System.Drawing.Font letra = this.RowsDefaultCellStyle.Font ?? this.DefaultCellStyle.Font ?? this.Font;
-                if (this.Rows[e.RowIndex].Height < letra.Height + 6)
+                if (this.Rows[renglon].Height < letra.Height + 6)
                 {
-                    this.Rows[e.RowIndex].Height = letra.Height + 6;
+                    this.Rows[renglon].Height = letra.Height + 6;
                 }
             }
         }

@@ -1,0 +1,121 @@
+using System.Linq;
+using System.Data;
+using System.Windows.Forms;
+using Xunit;
+
+namespace TordaVo.Tests
+{
+    [Collection("TordaVo")]
+    public class EditorPruebas
+    {
+        private static FrmModificadores AbrePaquete(string strCodigo)
+        {
+            FrmModificadores frm = new FrmModificadores();
+            frm.Show();
+            TextBox txtCodigo = (TextBox)Datos.Campo(frm, "txtCodigo");
+            txtCodigo.Text = strCodigo;
+            Datos.Llama(frm, "txtCodigo_KeyDown", txtCodigo, new KeyEventArgs(Keys.Enter));
+            Application.DoEvents();
+            return frm;
+        }
+
+        /// <summary>
+        /// Mueve la celda actual como un clic (en Mono, asignar CurrentCell a una forma sin foco no la mueve).
+        /// </summary>
+        private static void Celda(DataGridView grid, int columna, int renglon)
+        {
+            typeof(DataGridView).GetMethod("SetCurrentCellAddressCore", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(grid, new object[] { columna, renglon, true, false, false });
+        }
+
+        private static int Renglon(FrmModificadores frm, string strNombre)
+        {
+            foreach (DataGridViewRow r in frm.dgvIngredientes.Rows)
+            {
+                if (r.Cells[1].Value.ToString() == strNombre) return r.Index;
+            }
+            return -1;
+        }
+
+        [Fact]
+        public void AbreEditor_ListasYPaqueteConSusModificadores()
+        {
+            Datos.Semilla();
+            FrmModificadores frm = AbrePaquete("T13-HAMB");
+            Assert.Contains("ADEREZOS", ((DataGridViewComboBoxColumn)Datos.Campo(frm, "Lista")).Items.Cast<object>().Select(o => o.ToString()));
+            Assert.Equal("HAMBURGUESA", ((TextBox)Datos.Campo(frm, "txtDescripcion")).Text);
+            Assert.Equal(5, frm.dgvIngredientes.Rows.Count);
+            DataGridViewRow queso = frm.dgvIngredientes.Rows[Renglon(frm, "QUESO")];
+            Assert.Equal("Opcional", queso.Cells[2].Value);
+            Assert.Equal("5.0000", queso.Cells[3].Value);
+            DataGridViewRow aderezo = frm.dgvIngredientes.Rows[Renglon(frm, "ADEREZOS")];
+            Assert.Equal("Seleccionable", aderezo.Cells[2].Value);
+            Assert.Equal("ADEREZOS", aderezo.Cells[5].Value);
+            Assert.Equal("2", aderezo.Cells[6].Value);
+            Assert.Equal("Ninguno", frm.dgvIngredientes.Rows[Renglon(frm, "PAN")].Cells[2].Value);
+            frm.Close();
+        }
+
+        [Fact]
+        public void Guardar_EscribeLosModificadoresSinLosNinguno()
+        {
+            Datos.Semilla();
+            FrmModificadores frm = AbrePaquete("T13-HAMB");
+            frm.dgvIngredientes.Rows[Renglon(frm, "QUESO")].Cells[3].Value = "7.5";
+            Datos.Llama(frm, "GuardaModificadoresActuales");
+            Assert.Equal("7.5000", Datos.Valor("SELECT COSTO_ADI FROM tblModificadores WHERE COD_PAQ='T13-HAMB' AND COD_ART='T13-QUESO'"));
+            Assert.Equal("913", Datos.Valor("SELECT LISTA FROM tblModificadores WHERE COD_PAQ='T13-HAMB' AND COD_ART='T13-ADEREZO'"));
+            Assert.Equal("4", Datos.Valor("SELECT COUNT(*) FROM tblModificadores WHERE COD_PAQ='T13-HAMB'"));
+            Assert.Equal(0, frm.dgvIngredientes.Rows.Count);
+            frm.Close();
+        }
+
+        [Fact]
+        public void IntercambiableAgregado_SeGuardaBajoSuComponenteAunqueElRenglonActualSeaOtro()
+        {
+            Datos.Semilla();
+            FrmModificadores frm = AbrePaquete("T13-HAMB");
+            Celda(frm.dgvIngredientes, 4, Renglon(frm, "CARNE"));
+            frm.dgvIngredientes.CurrentCell.Value = "T13-MOSTAZA";
+            DataGridView dgvSelecciones = (DataGridView)Datos.Campo(frm, "dgvSelecciones");
+            Assert.Equal(2, dgvSelecciones.Rows.Count);
+            Assert.Equal("MOSTAZA", dgvSelecciones.Rows[1].Cells[1].Value);
+            Celda(frm.dgvIngredientes, 1, Renglon(frm, "QUESO"));
+            Datos.Llama(frm, "GuardaModificadoresActuales");
+            Assert.Equal("T13-CARNE", Datos.Valor("SELECT COD_ART FROM tblIntercambiables WHERE COD_PAQ='T13-HAMB' AND COD_INT='T13-MOSTAZA'"));
+            Assert.Equal("POR", Datos.Valor("SELECT COD_UND FROM tblIntercambiables WHERE COD_PAQ='T13-HAMB' AND COD_INT='T13-MOSTAZA'"));
+            frm.Close();
+        }
+
+        [Fact]
+        public void QuitarIntercambiable_BorraSoloEse()
+        {
+            Datos.Semilla();
+            Assert.True(clsBLL.SetIntercambiablesLista("T13-HAMB", "T13-CARNE", "T13-QUESO", "2", "REB"));
+            Assert.True(clsBLL.DelIntercambiablesLista("T13-HAMB", "T13-CARNE", "T13-POLLO"));
+            DataTable lista = clsBLL.GetIntercambiablesLista("T13-HAMB", "T13-CARNE");
+            Assert.Single(lista.Rows);
+            Assert.Equal("T13-QUESO", lista.Rows[0][0]);
+            Assert.Equal("QUESO", lista.Rows[0][1]);
+        }
+
+        [Fact]
+        public void ListaSeleccionable_SeDefineReemplazaYElimina()
+        {
+            Datos.Semilla();
+            DataTable ingredientes = new DataTable();
+            ingredientes.Columns.Add("COD_ART");
+            ingredientes.Rows.Add("T13-CATSUP");
+            Assert.True(clsBLL.SetIngredientesAgregadosLista("914", "SALSAS", ingredientes));
+            Assert.True(int.Parse(clsBLL.GetIngredienteMaxCodLista()) >= 915);
+            ingredientes.Rows[0][0] = "T13-MOSTAZA";
+            Assert.True(clsBLL.SetIngredientesAgregadosLista("914", "SALSAS DOS", ingredientes));
+            Assert.Equal("SALSAS DOS", clsBLL.GetListaSeleccionableNombre("914").Rows[0][0]);
+            DataTable lista = clsBLL.GetIngredientesParaAgregarLista("914");
+            Assert.Single(lista.Rows);
+            Assert.Equal("MOSTAZA", lista.Rows[0][1]);
+            Assert.True(clsBLL.DelListaIngredientes("914"));
+            Assert.Equal(0, clsBLL.GetListaSeleccionableNombre("914").Rows.Count);
+        }
+    }
+}
