@@ -1,4 +1,6 @@
+using System;
 using System.Diagnostics;
+using System.Reflection;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -105,6 +107,37 @@ namespace IxtaLia.Tests
                 Assert.Equal("1", Datos.Valor("DP", "SELECT Envio_Recep FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
                 Assert.Equal("1", Enviado("tblAuxCaja", "REF_DOC", "DP11-NV1"));
                 Assert.Equal("0", Enviado("tblAuxCaja", "REF_DOC", "DP11-NV9"));
+            }
+            finally
+            {
+                Datos.Detiene(servidor);
+            }
+        }
+
+        /// <summary>El disparador por tiempo de la pantalla principal: a los 10 minutos no envía; cumplidos los 30, arma y sube el paquete.</summary>
+        [Fact]
+        public void DisparadorPorTiempo_EnviaAlCumplirse()
+        {
+            Process servidor = Datos.Servidor();
+            try
+            {
+                Datos.Escenario(1, Datos.Url);
+                Datos.Ejecuta("DP", "UPDATE tbldp_disparador SET PorTiempo = 30");
+                var mensajes = Datos.Mensajes();
+                FrmDC002PrincipalDependencia principal = new FrmDC002PrincipalDependencia();
+                principal.Show();
+                FieldInfo ultimo = typeof(FrmDC002PrincipalDependencia).GetField("ultimoEnvio", BindingFlags.NonPublic | BindingFlags.Instance);
+                MethodInfo tick = typeof(FrmDC002PrincipalDependencia).GetMethod("tmrDisparador_Tick", BindingFlags.NonPublic | BindingFlags.Instance);
+                ultimo.SetValue(principal, DateTime.Now.AddMinutes(-10));
+                tick.Invoke(principal, new object[] { null, EventArgs.Empty });
+                Assert.Empty(Directory.GetFiles(Datos.Carpeta, "*.zip"));
+                ultimo.SetValue(principal, DateTime.Now.AddMinutes(-31));
+                tick.Invoke(principal, new object[] { null, EventArgs.Empty });
+                principal.Close();
+                Assert.Empty(mensajes);
+                string nombre = Path.GetFileName(Directory.GetFiles(Datos.Carpeta, Datos.Sucursal + "_*.zip").Single());
+                Assert.True(File.Exists(Path.Combine(Datos.Recibidos, nombre)));
+                Assert.Equal("1", Enviado("tblGralVentas", "REF_DOC", "DP11-NV1"));
             }
             finally
             {
