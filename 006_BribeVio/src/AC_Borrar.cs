@@ -357,8 +357,8 @@ namespace BribeVio
             }
         }
         /// <summary>
-        /// When vendedores is true this deletes a seller, otherwise a seller type; codigoTV is not
-        /// read.
+        /// When vendedores is true this deletes a seller, otherwise the seller type codigoTV; tipo is
+        /// not read.
         /// </summary>
         public static void EliminaVendedores(bool vendedores, String codigo, String tipo, String codigoTV, DbConnection conexion)
          {
@@ -475,7 +475,7 @@ namespace BribeVio
             {
                 DataTable dtTipVen;
                 // A type still assigned to any seller cannot be deleted.
-                string consulta = "SELECT COD_TIP FROM tblVendedores WHERE COD_TIP = " + Convert.ToInt32(tipo);
+                string consulta = "SELECT COD_TIP FROM tblVendedores WHERE COD_TIP = " + Convert.ToInt32(codigoTV);
                 dtTipVen = EvsaNor.ComponentesNetGeneral.ObtieneDatosParaDataTable(consulta, conexion);
                 if (dtTipVen.Rows.Count != 0)
                 {
@@ -486,14 +486,14 @@ namespace BribeVio
                 else
                 {
                     dtTipVen = EvsaNor.ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_TIP FROM tblTipoVendedor WHERE COD_TIP = " +
-                                    Convert.ToInt32(tipo), conexion);
+                                    Convert.ToInt32(codigoTV), conexion);
                     if (dtTipVen.Rows.Count != 0)
                     {
                         DialogResult respuesta = MessageBox.Show("¿Deseas borrar registro?", "Catálogos",
                             MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                         if (respuesta == DialogResult.Yes)
                         {
-                            sqlBorra = "DELETE FROM tblTipoVendedor WHERE COD_TIP = " + Convert.ToInt32(tipo);
+                            sqlBorra = "DELETE FROM tblTipoVendedor WHERE COD_TIP = " + Convert.ToInt32(codigoTV);
                             comando.CommandText = sqlBorra;
                             conexion.Open();
                             comando.ExecuteReader();

@@ -1257,7 +1257,7 @@ namespace BribeVio
                         {
                             estatusAnterior = true;
                         }
-                        dsVendedoresConfirmar = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT VEN_CAJA FROM tblVentaEnEspera WHERE VEN_CAJ = '" + codigo + "'", conexion);
+                        dsVendedoresConfirmar = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT VEN_CAJ FROM tblVentaEnEspera WHERE VEN_CAJ = '" + codigo + "'", conexion);
                         if (dsVendedoresConfirmar.Rows.Count != 0)
                         {
                             estatusAnterior = true;

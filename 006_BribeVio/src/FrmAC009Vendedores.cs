@@ -65,7 +65,7 @@ namespace BribeVio
                     break;
                 // Unlike btnGrabar_Click, F10 saves without checking that the required fields are
                 // filled.
-                case Keys.F10: AC_Guardar.GuardaFrmAC009Vendedores(vendedores, cmbUsuario.ValueMember, txtCodigo.Text, txtContrasena.Text, txtNombre.Text, txtDireccion.Text, txtTelefono1.Text, cmbRuta.ValueMember.ToString(), cmbTipoVendedor.ValueMember.ToString(), estatus, cmbVehiculo.ValueMember.ToString(), txtComision.Text, txtCodigoTV.Text, txtDescripcionTV.Text, conexion); AC_Limpiar.LimpiarFrmAC009Vendedores(vendedores, txtCodigo, txtContrasena, txtNombre, txtDireccion, txtTelefono1, cmbRuta, cmbUsuario, cmbTipoVendedor, cmbEstatus, cmbVehiculo, txtComision, txtCodigoTV, txtDescripcionTV, conexion); break;
+                case Keys.F10: AC_Guardar.GuardaFrmAC009Vendedores(vendedores, cmbUsuario.ValueMember, txtCodigo.Text, txtContrasena.Text, txtNombre.Text, txtDireccion.Text, txtTelefono1.Text, cmbRuta.ValueMember.ToString(), cmbTipoVendedor.ValueMember.ToString(), estatus, cmbVehiculo.ValueMember.ToString(), txtComision.Text, txtCodigoTV.Text, txtDescripcionTV.Text, conexion); AC_Limpiar.LimpiarFrmAC009Vendedores(vendedores, txtCodigo, txtContrasena, txtNombre, txtDireccion, txtTelefono1, cmbRuta, cmbTipoVendedor, cmbEstatus, cmbVehiculo, cmbUsuario, txtComision, txtCodigoTV, txtDescripcionTV, conexion); break;
             }
         }
 
@@ -149,7 +149,7 @@ namespace BribeVio
                 // non-empty.
                 if (txtCodigo.Text != "" && txtContrasena.Text != "" && txtNombre.Text != "" & txtDireccion.Text != "" && txtComision.Text != "")
                 {
-                    AC_Guardar.GuardaFrmAC009Vendedores(vendedores, cmbTipoVendedor.ValueMember, txtCodigo.Text, txtContrasena.Text, txtNombre.Text, txtDireccion.Text, txtTelefono1.Text, cmbRuta.ValueMember.ToString(), cmbTipoVendedor.ValueMember.ToString(), estatus, cmbVehiculo.ValueMember.ToString(), txtComision.Text, txtCodigoTV.Text, txtDescripcionTV.Text, conexion);
+                    AC_Guardar.GuardaFrmAC009Vendedores(vendedores, cmbUsuario.ValueMember, txtCodigo.Text, txtContrasena.Text, txtNombre.Text, txtDireccion.Text, txtTelefono1.Text, cmbRuta.ValueMember.ToString(), cmbTipoVendedor.ValueMember.ToString(), estatus, cmbVehiculo.ValueMember.ToString(), txtComision.Text, txtCodigoTV.Text, txtDescripcionTV.Text, conexion);
                     AC_Limpiar.LimpiarFrmAC009Vendedores(vendedores, txtCodigo, txtContrasena, txtNombre, txtDireccion, txtTelefono1, cmbRuta, cmbTipoVendedor, cmbEstatus, cmbVehiculo, cmbUsuario, txtComision, txtCodigoTV, txtDescripcionTV, conexion);
                 }
                 else
@@ -161,7 +161,7 @@ namespace BribeVio
                 // comes from loading or searching, not typing.
                 if (txtCodigoTV.Text != "" && txtDescripcionTV.Text != "")
                 {
-                    AC_Guardar.GuardaFrmAC009Vendedores(vendedores, cmbTipoVendedor.ValueMember, txtCodigo.Text, txtContrasena.Text, txtNombre.Text, txtDireccion.Text, txtTelefono1.Text, cmbRuta.ValueMember.ToString(), cmbTipoVendedor.ValueMember.ToString(), estatus, cmbVehiculo.ValueMember.ToString(), txtComision.Text, txtCodigoTV.Text, txtDescripcionTV.Text, conexion);
+                    AC_Guardar.GuardaFrmAC009Vendedores(vendedores, cmbUsuario.ValueMember, txtCodigo.Text, txtContrasena.Text, txtNombre.Text, txtDireccion.Text, txtTelefono1.Text, cmbRuta.ValueMember.ToString(), cmbTipoVendedor.ValueMember.ToString(), estatus, cmbVehiculo.ValueMember.ToString(), txtComision.Text, txtCodigoTV.Text, txtDescripcionTV.Text, conexion);
                     AC_Limpiar.LimpiarFrmAC009Vendedores(vendedores, txtCodigo, txtContrasena, txtNombre, txtDireccion, txtTelefono1, cmbRuta, cmbTipoVendedor, cmbEstatus, cmbVehiculo, cmbUsuario, txtComision, txtCodigoTV, txtDescripcionTV, conexion);
                 }
                 else
