@@ -8,9 +8,10 @@ namespace IxtaLia
 {
     /// <summary>
     /// Pantalla principal de la dependencia (falta en el primer commit; escrita desde sus llamadas): arma y sube el
-    /// paquete de transacciones pendientes cuando lo pide el disparador (tbldp_disparador) o el botón, reenvía
-    /// un rango de fechas, consulta el estatus de la sucursal en la AC y abre la configuración. Mientras la
-    /// configuración está abierta (_shouldStop) el disparador no corre.
+    /// paquete de transacciones pendientes cuando lo pide el disparador (tbldp_disparador) o el botón, reenvía el
+    /// rango de fechas que pide la AC (tbldp_disparador.Envio_Archivo, escrito por FrmAC026RecibirTransacciones),
+    /// consulta el estatus de la sucursal en la AC y abre la configuración. Mientras la configuración está abierta
+    /// (_shouldStop) el disparador no corre.
     /// </summary>
     public partial class FrmDC002PrincipalDependencia : Form
     {
@@ -19,9 +20,7 @@ namespace IxtaLia
         private DateTime ultimoEnvio = DateTime.Now;
         private string ultimoMinuto = "";
 
-        private Button btnEnviar, btnReenviar, btnEstatus, btnConfiguracion, btnSalir;
-        private DateTimePicker dtpDesde, dtpHasta;
-        private ComboBox cmbMovimientos;
+        private Button btnEnviar, btnEstatus, btnConfiguracion, btnSalir;
         private DataGridView dgvPaquetes;
         private Label lblDisparador;
         private Timer tmrDisparador;
@@ -29,23 +28,15 @@ namespace IxtaLia
         public FrmDC002PrincipalDependencia()
         {
             Text = "Dependencia";
-            ClientSize = new Size(760, 470);
+            ClientSize = new Size(760, 436);
             StartPosition = FormStartPosition.CenterScreen;
             btnEnviar = Boton("Enviar paquete", 12, 12, btnEnviar_Click);
             btnEstatus = Boton("Estatus en la AC", 180, 12, btnEstatus_Click);
             btnConfiguracion = Boton("Configuración", 348, 12, btnConfiguracion_Click);
             btnSalir = Boton("Salir", 590, 12, btnSalir_Click);
-            Label lblDesde = new Label { Text = "Reenviar del", Location = new Point(12, 62), AutoSize = true };
-            dtpDesde = new DateTimePicker { Format = DateTimePickerFormat.Short, Location = new Point(100, 58), Width = 120 };
-            Label lblHasta = new Label { Text = "al", Location = new Point(228, 62), AutoSize = true };
-            dtpHasta = new DateTimePicker { Format = DateTimePickerFormat.Short, Location = new Point(250, 58), Width = 120 };
-            cmbMovimientos = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(380, 58), Width = 130 };
-            cmbMovimientos.Items.AddRange(new object[] { "Todos", "No enviados", "Enviados" });
-            cmbMovimientos.SelectedIndex = 0;
-            btnReenviar = Boton("Reenviar", 590, 54, btnReenviar_Click);
-            lblDisparador = new Label { Location = new Point(12, 96), Size = new Size(736, 20) };
-            dgvPaquetes = new DataGridView { Location = new Point(12, 120), Size = new Size(736, 338), ReadOnly = true, AllowUserToAddRows = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
-            Controls.AddRange(new Control[] { lblDesde, dtpDesde, lblHasta, dtpHasta, cmbMovimientos, lblDisparador, dgvPaquetes });
+            lblDisparador = new Label { Location = new Point(12, 62), Size = new Size(736, 20) };
+            dgvPaquetes = new DataGridView { Location = new Point(12, 86), Size = new Size(736, 338), ReadOnly = true, AllowUserToAddRows = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+            Controls.AddRange(new Control[] { lblDisparador, dgvPaquetes });
             tmrDisparador = new Timer { Interval = 60000 };
             tmrDisparador.Tick += tmrDisparador_Tick;
             Load += FrmDC002PrincipalDependencia_Load;
@@ -86,12 +77,21 @@ namespace IxtaLia
         }
 
         /// <summary>
-        /// Revisa el disparador una vez por minuto: cada N minutos, diario a la hora o el día de la semana a la hora.
+        /// Revisa una vez por minuto la solicitud de la AC y el disparador: cada N minutos, diario a la hora o el día de
+        /// la semana a la hora.
         /// </summary>
         void tmrDisparador_Tick(object sender, EventArgs e)
         {
             if (_shouldStop)
                 return;
+            // Solicitud de la AC: "<del>_<al>_<1 con los ya enviados, 0 sin ellos>" (fechas yyyy-MM-dd); se atiende una vez.
+            string solicitud = DP_Consulta.consulta("SELECT Envio_Archivo FROM tbldp_disparador");
+            if (solicitud != "")
+            {
+                string[] partes = solicitud.Split('_');
+                ComponentesNetGeneral.FunicionEjecucion("UPDATE tbldp_disparador SET Envio_Archivo = ''", DP_General.conexionGlobal);
+                Reenvia(partes[0], partes[1], partes[2] == "1" ? "0 AND 1" : "0 AND 0");
+            }
             DateTime ahora = DateTime.Now;
             string minuto = ahora.ToString("HH:mm");
             DP_Consulta.Disparador("SELECT EventoPV, PorTiempo, PorDia, PorSemana, EnLinea FROM tbldp_disparador");
@@ -137,13 +137,13 @@ namespace IxtaLia
         /// <summary>
         /// Rearma y sube el paquete de las fechas dadas; los movimientos son el rango de ENVIADO que se incluye.
         /// </summary>
-        void btnReenviar_Click(object sender, EventArgs e)
+        void Reenvia(string del, string al, string movimientos)
         {
-            string[] movimientos = { "0 AND 1", "0 AND 0", "1 AND 1" };
+            tmrDisparador.Stop();
             Cursor = Cursors.WaitCursor;
             try
             {
-                DP_CreaXML.crear1(dtpDesde.Value.ToString("yyyyMMdd"), dtpHasta.Value.ToString("yyyyMMdd"), movimientos[cmbMovimientos.SelectedIndex]);
+                DP_CreaXML.crear1(del, al, movimientos);
             }
             catch (Exception ex)
             {
@@ -151,6 +151,7 @@ namespace IxtaLia
             }
             Cursor = Cursors.Default;
             LlenaPaquetes();
+            tmrDisparador.Start();
         }
 
         /// <summary>

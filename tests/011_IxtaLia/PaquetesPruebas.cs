@@ -83,9 +83,10 @@ namespace IxtaLia.Tests
             Assert.Equal("0", Enviado("tblGralVentas", "REF_DOC", "DP11-NV1"));
         }
 
-        /// <summary>Reenvío por fechas: solo entra lo del rango, y los movimientos de la misma caja fuera del rango siguen sin enviar (BD local configurada después de abrir).</summary>
+        /// <summary>Reenvío del rango de fechas que pide la AC (Envio_Archivo): solo entra lo del rango, y los movimientos de la misma
+        /// caja fuera del rango siguen sin enviar (BD local configurada después de abrir).</summary>
         [Fact]
-        public void Reenviar_SoloElRangoDeFechas()
+        public void SolicitudDeLaAC_ReenviaSoloElRango()
         {
             Process servidor = Datos.Servidor();
             try
@@ -94,10 +95,14 @@ namespace IxtaLia.Tests
                 // La BD local se configura con el programa ya abierto: el reenvío debe usarla.
                 Datos.Ejecuta("DP", "UPDATE tbldp_config SET Cnx_BDLocal = ''");
                 DP_General.ConectaBD("1");
-                Datos.Ejecuta("DP", "UPDATE tbldp_config SET Cnx_BDLocal = 'Empresa'");
+                Datos.Ejecuta("DP", "UPDATE tbldp_config SET Cnx_BDLocal = 'Empresa'", "UPDATE tbldp_disparador SET Envio_Archivo = '2026-12-01_2026-12-02_0'");
                 var mensajes = Datos.Mensajes();
-                DP_CreaXML.crear1("20261201", "20261202", "0 AND 0");
+                FrmDC002PrincipalDependencia principal = new FrmDC002PrincipalDependencia();
+                principal.Show();
+                typeof(FrmDC002PrincipalDependencia).GetMethod("tmrDisparador_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(principal, new object[] { null, EventArgs.Empty });
+                principal.Close();
                 Assert.Empty(mensajes);
+                Assert.Equal("", Datos.Valor("DP", "SELECT Envio_Archivo FROM tbldp_disparador"));
                 string zip = Directory.GetFiles(Datos.Carpeta, Datos.Sucursal + "_*.zip").Single();
                 string nombre = Path.GetFileName(zip);
                 Assert.True(File.Exists(Path.Combine(Datos.Recibidos, nombre)));
