@@ -28,6 +28,7 @@ namespace BribeVio
         public FrmAC002PrincipalAC(string usuario)
         {
             this.usuario = usuario;
+            FrmAC036OCyTraspasos.UsuarioUser = usuario;
             InitializeComponent();
             lblUsuario.Text = "Usuario: " + usuario;
         }

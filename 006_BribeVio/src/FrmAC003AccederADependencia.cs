@@ -24,6 +24,7 @@ namespace BribeVio
         private Button btnVendedores;
         private Button btnFolios;
         private Button btnImpuestos;
+        private Button btnOCyTraspasos;
         private Button btnSalir;
 
         public FrmAC003AccederADependencia()
@@ -103,6 +104,17 @@ namespace BribeVio
             if (HayDependencia()) ConstruirForms.ConstruyeFrmImpuestos(ConexionDependencia());
         }
 
+        /// <summary>
+        /// Órdenes de compra y traspasos (FrmAC036) con la dependencia elegida.
+        /// </summary>
+        private void btnOCyTraspasos_Click(object sender, EventArgs e)
+        {
+            if (!HayDependencia()) return;
+            FrmAC036OCyTraspasos.Dependencia = cmbDependencia.Text;
+            FrmAC036OCyTraspasos.IdSucursalDep = AC_General.TablaDependenciaOCyTC.Rows[cmbDependencia.SelectedIndex]["COD_SUCU"].ToString();
+            ConstruirForms.CargaFrmOCyTraspasos(ConexionDependencia());
+        }
+
         private void btnSalir_Click(object sender, EventArgs e)
         {
             Close();
@@ -155,6 +167,7 @@ namespace BribeVio
             this.btnVendedores = Boton("btnVendedores", "Vendedores", 2, 1, new EventHandler(this.btnVendedores_Click));
             this.btnFolios = Boton("btnFolios", "Folios", 3, 0, new EventHandler(this.btnFolios_Click));
             this.btnImpuestos = Boton("btnImpuestos", "Impuestos", 3, 1, new EventHandler(this.btnImpuestos_Click));
+            this.btnOCyTraspasos = Boton("btnOCyTraspasos", "OC y traspasos", 4, 0, new EventHandler(this.btnOCyTraspasos_Click));
             this.btnSalir = Boton("btnSalir", "Salir", 4, 1, new EventHandler(this.btnSalir_Click));
             this.CancelButton = this.btnSalir;
             this.ClientSize = new Size(460, 430);

@@ -1314,10 +1314,12 @@ namespace BribeVio
                     }
                 }
 
-                GuardaCambios("UPDATE tblOComEnc SET IMP_OCOM =" + OCOM_IMP_OCOM + ", DES_OCOM =" + OCOM_DES_OCOM + ", IVA_OCOM =" + OCOM_IVA_OCOM + " WHERE FOL_OCOM ='" + OCOM_FOL_OCOM + "'", conexionOrigen);
+                OCOM_SUB_OCOM = OCOM_IMP_OCOM - OCOM_DES_OCOM;
+                OCOM_TOT_OCOM = OCOM_SUB_OCOM + OCOM_IVA_OCOM;
+                GuardaCambios("UPDATE tblOComEnc SET IMP_OCOM =" + OCOM_IMP_OCOM + ", DES_OCOM =" + OCOM_DES_OCOM + ", SUB_OCOM =" + OCOM_SUB_OCOM + ", IVA_OCOM =" + OCOM_IVA_OCOM + ", TOT_OCOM =" + OCOM_TOT_OCOM + " WHERE FOL_OCOM ='" + OCOM_FOL_OCOM + "'", conexionOrigen);
                 if (chkDestino.Checked == true || radDependencia.Checked == true)
                 {
-                    GuardaCambios("UPDATE tblOComEnc SET IMP_OCOM =" + OCOM_IMP_OCOM + ", DES_OCOM =" + OCOM_DES_OCOM + ", IVA_OCOM =" + OCOM_IVA_OCOM + " WHERE FOL_OCOM ='" + OCOM_FOL_OCOM + "'", ConexionProcesarDestino);
+                    GuardaCambios("UPDATE tblOComEnc SET IMP_OCOM =" + OCOM_IMP_OCOM + ", DES_OCOM =" + OCOM_DES_OCOM + ", SUB_OCOM =" + OCOM_SUB_OCOM + ", IVA_OCOM =" + OCOM_IVA_OCOM + ", TOT_OCOM =" + OCOM_TOT_OCOM + " WHERE FOL_OCOM ='" + OCOM_FOL_OCOM + "'", ConexionProcesarDestino);
                 }
                 return true;
             }
@@ -2462,6 +2464,7 @@ namespace BribeVio
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Traspaso de Almacen";
             this.Load += new System.EventHandler(this.FrmAC036OCyTraspasos_Load);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Frm_KeyDown);
             this.gpbOrigen.ResumeLayout(false);
             this.gpbOrigen.PerformLayout();
             this.gpbCriterio.ResumeLayout(false);

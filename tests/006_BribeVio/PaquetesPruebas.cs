@@ -36,7 +36,7 @@ namespace BribeVio.Tests
                 "DELETE FROM tblGpoArticulos WHERE COD1_ART IN ('T22A', 'T22B')", "DELETE FROM tblCatArticulos WHERE COD1_ART IN ('T22A', 'T22B')",
                 "INSERT INTO tblAgrupacionArt (COD_GPO, DES_GPO) VALUES (922, 'GRUPO T22')",
                 "INSERT INTO tblCatAgrupacionArt (COD_GPO, COD_AGR, DES_AGR) VALUES (922, 9221, 'ABARROTES T22'), (922, 9222, 'LIMPIEZA T22')",
-                "INSERT INTO tblCatArticulos (COD1_ART, DES1_ART) VALUES ('T22A', 'ARROZ T22'), ('T22B', 'FRIJOL T22')",
+                "INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, COD_IMP, IMP2_ART) VALUES ('T22A', 'ARROZ T22', 922, 923), ('T22B', 'FRIJOL T22', 922, 923)",
                 "INSERT INTO tblGpoArticulos (COD1_ART, COD_GPO, COD_AGR) VALUES ('T22A', 922, 9221), ('T22B', 922, 9222)");
         }
 
@@ -136,6 +136,79 @@ namespace BribeVio.Tests
             }
             Assert.True(File.Exists(Path.Combine(paquetes, nombre + ".xml")));
             Assert.Equal(hoy, Convert.ToDateTime(Datos.Valor("AC", "SELECT Fecha_Procesa FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + ".zip'")).ToString("yyyy-MM-dd"));
+        }
+        [Fact]
+        public void OrdenDeCompra_PorMaximoConSubtotalYTotal()
+        {
+            Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
+            Datos.Sesion();
+            Articulos();
+            Datos.Ejecuta("Empresa", "DELETE FROM tblCatAlmacenes WHERE COD_ALM IN ('T22ALM', 'T22DEP')",
+                "INSERT INTO tblCatAlmacenes (COD_ALM, COD_SUCU, DES_ALM, COD_TIP) VALUES ('T22ALM', '01', 'ALMACEN T22', 1), ('T22DEP', 'T6', 'ALMACEN T6', 1)",
+                "DELETE FROM tblImpuestos WHERE COD_IMP IN (922, 923)",
+                "INSERT INTO tblImpuestos (COD_IMP, DES_IMP, POR_IMP, GRAVA_IMP) VALUES (922, 'IVA T22', 16, 0), (923, 'EXENTO T22', 0, 0)",
+                "DELETE FROM tblUndCosPreArt WHERE COD1_ART IN ('T22A', 'T22B')",
+                "INSERT INTO tblUndCosPreArt (COD1_ART, COD_UND, EQV_UND, COS_UCO, COS_PRO) VALUES ('T22A', 'PZA', 1, 9, 9), ('T22B', 'PZA', 1, 11, 11)",
+                "DELETE FROM tblExiPorAlmacen WHERE COD1_ART IN ('T22A', 'T22B')",
+                "INSERT INTO tblExiPorAlmacen (COD1_ART, COD_ALM, EXI_ALM, MAX_ART, REO_ART, MIN_ART) VALUES ('T22A', 'T22ALM', 2, 10, 4, 3), ('T22B', 'T22ALM', 12, 10, 4, 3)",
+                "DELETE FROM tblCatProveedor WHERE COD_PROV = 'T22P'", "INSERT INTO tblCatProveedor (COD_PROV, NOM_PROV, TIM_ENTREGA) VALUES ('T22P', 'PROVEEDOR T22', 3)",
+                "DELETE FROM tblArtiProveedor WHERE COD1_ART IN ('T22A', 'T22B')",
+                "INSERT INTO tblArtiProveedor (COD1_ART, COD_PROV, COS_PROV, COD_MON, DIAS_ENTR) VALUES ('T22A', 'T22P', 10, 1, 2)",
+                "DELETE FROM tblOComEnc WHERE COD_PROV = 'T22P'", "DELETE FROM tblOCOMRen WHERE COD1_ART IN ('T22A', 'T22B')",
+                "INSERT INTO tblConceptos (COD_CON, DES_CON, FOL_CON) SELECT 'OCOM', 'ORDEN DE COMPRA', 'OC000001' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblConceptos WHERE COD_CON = 'OCOM')",
+                "INSERT INTO tblTipoConcepto (COD_TIP, FOL_TIP) SELECT 'OCOM', 'GO000001' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblTipoConcepto WHERE COD_TIP = 'OCOM')");
+            System.Collections.Generic.List<string> mensajes = Datos.Mensajes();
+            // Dentro de las ventanas modales lo hace el usuario: elige orden de compra, el almacén y el proveedor,
+            // procesa, acepta los artículos y cierra la ventana.
+            // (Un temporizador no vuelve a dispararse mientras corre su propio Tick: uno por ventana.)
+            bool procesado = false;
+            Timer acepta = new Timer { Interval = 100 };
+            acepta.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f is FrmAC037Tablas && f.Visible)
+                    {
+                        Datos.Clic(f, "btnAceptar");
+                        return;
+                    }
+                }
+            };
+            acepta.Start();
+            Timer usuario = new Timer { Interval = 100 };
+            usuario.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f is FrmAC036OCyTraspasos && f.Visible && !procesado)
+                    {
+                        procesado = true;
+                        ((RadioButton)Datos.Campo(f, "radOrdenCompra")).PerformClick();
+                        ComboBox almacen = (ComboBox)Datos.Campo(f, "cmbAlmacen");
+                        almacen.SelectedIndex = almacen.Items.IndexOf("ALMACEN T22");
+                        ((TextBox)Datos.Campo(f, "txtProveedor")).Text = "T22P";
+                        Datos.Clic(f, "btnProcesar");
+                        f.Close();
+                        return;
+                    }
+                }
+            };
+            usuario.Start();
+            using (FrmAC003AccederADependencia acceder = new FrmAC003AccederADependencia())
+            {
+                acceder.Show();
+                ComboBox dependencias = (ComboBox)Datos.Campo(acceder, "cmbDependencia");
+                dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6");
+                Datos.Clic(acceder, "btnOCyTraspasos");
+            }
+            usuario.Stop();
+            acepta.Stop();
+            Assert.Contains("Movimiento Reaizado", mensajes);
+            string folio = Datos.Valor("Empresa", "SELECT FOL_OCOM FROM tblOCOMRen WHERE COD1_ART = 'T22A'");
+            Assert.Equal("8.0000", Datos.Valor("Empresa", "SELECT CAN_ART FROM tblOCOMRen WHERE COD1_ART = 'T22A'"));
+            Assert.Equal("", Datos.Valor("Empresa", "SELECT FOL_OCOM FROM tblOCOMRen WHERE COD1_ART = 'T22B'"));
+            // Encabezado: importe 8 x 10, IVA 16 %, subtotal y total.
+            Assert.Equal("80.0000|12.8000|80.0000|92.8000", Datos.Valor("Empresa", "SELECT CONCAT(IMP_OCOM, '|', IVA_OCOM, '|', SUB_OCOM, '|', TOT_OCOM) FROM tblOComEnc WHERE FOL_OCOM = '" + folio + "'"));
         }
     }
 }
