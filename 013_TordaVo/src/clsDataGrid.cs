@@ -12,6 +12,8 @@ namespace TordaVo
     /// Mono también avisa CellValueChanged al agregar un renglón con sus valores (Rows.Add); .NET no.
     /// Mono crea el BindingContext de la forma la primera vez que se leen los Items de una celda combo y entonces
     /// vuelve a enlazar todas las rejillas, llevando la celda actual al primer renglón; se crea al mostrarse.
+    /// Mono deja pendiente el Leave del control anterior hasta que EndEdit enfoca la rejilla; si ese Leave vacía la
+    /// rejilla (FrmModificadores recarga el paquete), EndEdit falla al final por la celda actual nula: la edición ya quedó.
     /// Mono no ajusta la altura de los renglones agregados (AutoSizeRowsMode) a la letra y no pinta el texto que no cabe; se ajusta aquí.
     /// </summary>
     public class clsDataGrid : DataGridView
@@ -19,6 +21,18 @@ namespace TordaVo
         private readonly Dictionary<DataGridViewCell, object> valoresAvisados = new Dictionary<DataGridViewCell, object>();
 
         private bool boolAgregando;
+
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            try
+            {
+                return base.ProcessDialogKey(keyData);
+            }
+            catch (System.NullReferenceException) when (this.CurrentCell == null)
+            {
+                return true;
+            }
+        }
 
         protected override void OnHandleCreated(System.EventArgs e)
         {
