@@ -107,7 +107,7 @@ namespace IxtaLia
             {
                 for (int i = 0; i < Cargosabono.Rows.Count; i++)
                 {
-                    DP_Guarda.GuardaCambios1("UPDATE tblEncCargosAbonos SET ENVIADO = 1 WHERE FOL_DOC='" + Cargosabono.Rows[i]["FOL_DOC"].ToString() + "'");
+                    DP_Guarda.GuardaCambios1("UPDATE tblEncCargosAbonos SET ENVIADO = 1 WHERE FOL_DOC='" + Cargosabono.Rows[i]["FOL_DOC"].ToString() + "' AND COD_CON='" + Cargosabono.Rows[i]["COD_CON"].ToString() + "'");
                 }
             }
             if (DP_Consulta.consulta("SELECT Enviar_ALM FROM tbldp_config") == "1")

@@ -84,7 +84,7 @@ namespace IxtaLia.Tests
         }
 
         /// <summary>Reenvío del rango de fechas que pide la AC (Envio_Archivo): solo entra lo del rango, y los movimientos de la misma
-        /// caja fuera del rango siguen sin enviar (BD local configurada después de abrir).</summary>
+        /// caja o el cargo del mismo folio fuera del rango siguen sin enviar (BD local configurada después de abrir).</summary>
         [Fact]
         public void SolicitudDeLaAC_ReenviaSoloElRango()
         {
@@ -112,6 +112,8 @@ namespace IxtaLia.Tests
                 Assert.Equal("1", Datos.Valor("DP", "SELECT Envio_Recep FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
                 Assert.Equal("1", Enviado("tblAuxCaja", "REF_DOC", "DP11-NV1"));
                 Assert.Equal("0", Enviado("tblAuxCaja", "REF_DOC", "DP11-NV9"));
+                Assert.Equal("1", Datos.Valor("Empresa", "SELECT ENVIADO FROM tblEncCargosAbonos WHERE FOL_DOC = 'DP11-C1' AND COD_CON = 'ABO'"));
+                Assert.Equal("0", Datos.Valor("Empresa", "SELECT ENVIADO FROM tblEncCargosAbonos WHERE FOL_DOC = 'DP11-C1' AND COD_CON = 'CAR'"));
             }
             finally
             {

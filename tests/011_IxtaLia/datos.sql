@@ -1,5 +1,6 @@
 -- Transacciones de una dependencia para 011 IxtaLia (claves DP11-*, caja 911): las borra y las vuelve a
--- poner sin enviar (ENVIADO = 0), con fecha de registro 2026-12-01 salvo el movimiento de caja DP11-NV9 (2026-12-20).
+-- poner sin enviar (ENVIADO = 0), con fecha de registro 2026-12-01 salvo el movimiento de caja DP11-NV9 y el cargo
+-- DP11-C1 de concepto CAR (mismo folio que el abono DP11-C1), del 2026-12-20.
 DELETE FROM tblGralVentas WHERE REF_DOC LIKE 'DP11-%';
 DELETE FROM tblRenVentas WHERE REF_DOC LIKE 'DP11-%';
 DELETE FROM tblAuxCaja WHERE REF_DOC LIKE 'DP11-%';
@@ -31,7 +32,8 @@ INSERT INTO tblFEDescripciones (FOLIO, COD_ART, NUM_MOV, DESC_ART) VALUES ('DP11
 INSERT INTO tblEncPedidos (FOL_PED, FEC_PED, HORA_DOC, COD_CLI, COD_ALM, TOT_PED, STS_PED, COD_SUCU, ENVIADO) VALUES ('DP11-P1', '2026-12-01', '11:00:00', 'C1', 'A1', 58, 1, '01', 0);
 INSERT INTO tblRenPedidos (FOL_PED, COD1_ART, CAN_CAR, COD_UND, PRE_ART) VALUES ('DP11-P1', 'ART1', 1, 'PZA', 50);
 INSERT INTO tblEncCargosAbonos (FOL_DOC, FOL_GRL, COD_CON, COD_CLI, FEC_DOC, FEC_REG, HORA_DOC, IMP_DOC, SAL_DOC, COD_CAJ, COD_SUCU, ENVIADO)
-  VALUES ('DP11-C1', 'G3', 'ABO', 'C1', '2026-12-01', '2026-12-01', '12:00:00', 50, 0, 911, '01', 0);
+  VALUES ('DP11-C1', 'G3', 'ABO', 'C1', '2026-12-01', '2026-12-01', '12:00:00', 50, 0, 911, '01', 0),
+         ('DP11-C1', 'G8', 'CAR', 'C1', '2026-12-20', '2026-12-20', '09:00:00', 80, 80, 911, '01', 0);
 INSERT INTO tblRenCargosAbonos (FOL_DOC, FOL_REF, FOL_GRL, COD_CON, IMP_DOC, SAL_DOC, TOT_DOC) VALUES ('DP11-C1', 'DP11-NV1', 'G3', 'ABO', 50, 0, 116);
 INSERT INTO tblGralAlmacen (REF_MOV, FOL_GRL, COD_ALM, COD_CON, FEC_MOV, FEC_REG, HORA_MOV, NUM_REN, SUM_CAN, SUC_REF, ENVIADO) VALUES ('DP11-A1', 'G4', 'A1', 'ENT', '2026-12-01', '2026-12-01', '13:00:00', 1, 5, '01', 0);
 INSERT INTO tblRenAlmacen (REF_MOV, COD_ALM, COD1_ART, CAN_REN, COD_UND) VALUES ('DP11-A1', 'A1', 'ART1', 5, 'PZA');
