@@ -128,14 +128,52 @@ namespace BribeVio
 
         //Trabajos de las partes siguientes de la AC (folios, usuarios de la dependencia, perfiles,
         //paquetes y traspasos): se escriben con la pantalla que los usa.
+        /// <summary>
+        /// El folio debe terminar en su parte numérica y su prefijo no lo puede usar otro folio: el de otro tipo
+        /// (tblTipoConcepto) ni el de otro concepto o serie de facturas (tblConceptos, tipo 9). codigo es el propio:
+        /// un tipo cuando general, un concepto o serie si no (o con tipo 9).
+        /// </summary>
         public static bool RevisaPrefijo(DbConnection conexion, string folio, int tipo, string codigo, bool general)
         {
-            throw new NotImplementedException("AC_General.RevisaPrefijo");
+            folio = (folio ?? "").Trim();
+            if (folio.Length == 0 || !char.IsDigit(folio[folio.Length - 1]))
+            {
+                MessageBox.Show("El folio " + folio + " debe terminar en número", "Información", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return false;
+            }
+            DataTable otros = Consulta(conexion, "SELECT COD_TIP, FOL_TIP FROM tblTipoConcepto WHERE COD_TIP <> ?", general ? codigo : "");
+            otros.Merge(Consulta(conexion, "SELECT COD_CON AS COD_TIP, FOL_CON AS FOL_TIP FROM tblConceptos WHERE COD_CON <> ?", general && tipo != 9 ? "" : codigo));
+            foreach (DataRow otro in otros.Rows)
+            {
+                if (otro[1].ToString().Trim().Length > 0 && Prefijo(otro[1].ToString()) == Prefijo(folio))
+                {
+                    MessageBox.Show("El prefijo " + Prefijo(folio) + " ya lo usa " + otro[0], "Información", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return false;
+                }
+            }
+            return true;
         }
 
+        /// <summary>
+        /// Los conceptos fijos deben quedar en su tipo: modo 0, IEFE y RCAJ son de caja (tipo 2) y NVEN de ventas (1);
+        /// modo 1, el ingreso IEFE va con el concepto IEFE y el retiro REFE con RCAJ.
+        /// </summary>
         public static bool ValidaTipoConcepto(string codigo, string tipo, int modo)
         {
-            throw new NotImplementedException("AC_General.ValidaTipoConcepto");
+            codigo = (codigo ?? "").Trim().ToUpper();
+            if (modo == 0)
+            {
+                if (codigo == "IEFE" || codigo == "RCAJ")
+                    return tipo == "2";
+                if (codigo == "NVEN")
+                    return tipo == "1";
+                return true;
+            }
+            if (codigo == "IEFE")
+                return tipo == "IEFE";
+            if (codigo == "REFE")
+                return tipo == "RCAJ";
+            return true;
         }
 
         /// <summary>
