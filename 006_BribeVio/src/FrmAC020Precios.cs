@@ -37,7 +37,7 @@ namespace BribeVio
                 if (var == DialogResult.Yes)
                 {
                     // The old package is dropped now, and a new one is built only by Aceptar.
-                    AC_General.tablaPrecios = null;
+                    AC_General.tablaPrecios = new DataTable();
 
                     ConstruirForms.cargaFrmPrecios(chkPreciosDeCatalogo, chkListasDePrecios, chkOfertas, chkRestriccionesDeVenta);
                 }

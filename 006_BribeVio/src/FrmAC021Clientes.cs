@@ -35,7 +35,7 @@ namespace BribeVio
 
                 if (resp == DialogResult.Yes)
                 {
-                    AC_General.tablaClientes1 = null;
+                    AC_General.tablaClientes1 = new DataTable();
                     ConstruirForms.cargaFrmClientes(trvAgrupacionesClientes, chkContactos, chkDatosDeCredito, chkEstatus, chkListaDePrecios, chkRuta);
                 }
                 else

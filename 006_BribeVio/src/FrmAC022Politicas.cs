@@ -76,8 +76,8 @@ namespace BribeVio
                 {
                     // The earlier selection is dropped before the boxes are loaded. If the dialog
                     // then closes without Aceptar, both tables stay null.
-                    AC_General.tablaPoliticas1 = null;
-                    AC_General.tablaPoliticas2 = null;
+                    AC_General.tablaPoliticas1 = new DataTable();
+                    AC_General.tablaPoliticas2 = new DataTable();
                     ConstruirForms.cargaFrmPoliticas(chkPuntos, chkConfiguracionDeTicket, chkAutorizaciones, chkUnidades, chkFormasDePago, chkServicios,
                                                      chkPerfilesDeUsuarios, chkGruposDePlatillos, chkPlatillosPorGrupo, chkAreasDeMesas,
                                                      chkNotasEnLaOrden, chkMotivosDeCancelacion);

@@ -35,7 +35,7 @@ namespace BribeVio
                 DialogResult confirmar = MessageBox.Show("Ya cuenta con un paquete existente para proveedores, ¿Desea reemplazarlo?", "AC", System.Windows.Forms.MessageBoxButtons.YesNo);
                 if (confirmar == DialogResult.Yes)
                 {
-                    AC_General.tablaProveedores = null;
+                    AC_General.tablaProveedores = new DataTable();
                     ConstruirForms.cargaFrmProveedores(trvAgrupacionesProveedores, chkDescuentos, chkContactos);
                 }
                 else
