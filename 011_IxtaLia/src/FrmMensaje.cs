@@ -62,7 +62,8 @@ namespace IxtaLia
             }
             lblEtapas.Text = texto;
             prbAvance.Value = Math.Min(Math.Max(valor, 0), 6);
-            //El armado sigue en el mismo hilo: se pinta ya para que se vea la etapa
+            //El armado sigue en el mismo hilo: se deja mostrar y pintar ya para que se vea la etapa
+            Application.DoEvents();
             Refresh();
         }
     }
