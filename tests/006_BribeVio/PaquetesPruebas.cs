@@ -137,8 +137,9 @@ namespace BribeVio.Tests
             Assert.True(File.Exists(Path.Combine(paquetes, nombre + ".xml")));
             Assert.Equal(hoy, Convert.ToDateTime(Datos.Valor("AC", "SELECT Fecha_Procesa FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + ".zip'")).ToString("yyyy-MM-dd"));
         }
-        [Fact]
-        public void OrdenDeCompra_PorMaximoConSubtotalYTotal()
+        // Almacén T22ALM de la matriz (01) y T22ALM de la dependencia T6 (la misma base Empresa), artículos con
+        // su nivel de inventario, proveedor y los conceptos de folio de órdenes y traspasos.
+        static void Inventario(string existencias)
         {
             Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
             Datos.Sesion();
@@ -150,23 +151,37 @@ namespace BribeVio.Tests
                 "DELETE FROM tblUndCosPreArt WHERE COD1_ART IN ('T22A', 'T22B')",
                 "INSERT INTO tblUndCosPreArt (COD1_ART, COD_UND, EQV_UND, COS_UCO, COS_PRO) VALUES ('T22A', 'PZA', 1, 9, 9), ('T22B', 'PZA', 1, 11, 11)",
                 "DELETE FROM tblExiPorAlmacen WHERE COD1_ART IN ('T22A', 'T22B')",
-                "INSERT INTO tblExiPorAlmacen (COD1_ART, COD_ALM, EXI_ALM, MAX_ART, REO_ART, MIN_ART) VALUES ('T22A', 'T22ALM', 2, 10, 4, 3), ('T22B', 'T22ALM', 12, 10, 4, 3)",
+                "INSERT INTO tblExiPorAlmacen (COD1_ART, COD_ALM, EXI_ALM, MAX_ART, REO_ART, MIN_ART) VALUES " + existencias,
                 "DELETE FROM tblCatProveedor WHERE COD_PROV = 'T22P'", "INSERT INTO tblCatProveedor (COD_PROV, NOM_PROV, TIM_ENTREGA) VALUES ('T22P', 'PROVEEDOR T22', 3)",
                 "DELETE FROM tblArtiProveedor WHERE COD1_ART IN ('T22A', 'T22B')",
                 "INSERT INTO tblArtiProveedor (COD1_ART, COD_PROV, COS_PROV, COD_MON, DIAS_ENTR) VALUES ('T22A', 'T22P', 10, 1, 2)",
                 "DELETE FROM tblOComEnc WHERE COD_PROV = 'T22P'", "DELETE FROM tblOCOMRen WHERE COD1_ART IN ('T22A', 'T22B')",
-                "INSERT INTO tblConceptos (COD_CON, DES_CON, FOL_CON) SELECT 'OCOM', 'ORDEN DE COMPRA', 'OC000001' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblConceptos WHERE COD_CON = 'OCOM')",
-                "INSERT INTO tblTipoConcepto (COD_TIP, FOL_TIP) SELECT 'OCOM', 'GO000001' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblTipoConcepto WHERE COD_TIP = 'OCOM')");
-            System.Collections.Generic.List<string> mensajes = Datos.Mensajes();
-            // Dentro de las ventanas modales lo hace el usuario: elige orden de compra, el almacén y el proveedor,
-            // procesa, acepta los artículos y cierra la ventana.
-            // (Un temporizador no vuelve a dispararse mientras corre su propio Tick: uno por ventana.)
+                "DELETE FROM tblRenAlmacen WHERE COD1_ART IN ('T22A', 'T22B')", "DELETE FROM tblGralAlmacen WHERE COD_ALM IN ('T22ALM', 'T22DEP')",
+                "DELETE FROM tblCostos WHERE COD1_ART IN ('T22A', 'T22B')");
+            foreach (string concepto in new[] { "OCOM", "TALM", "RMER" })
+                Datos.Ejecuta("Empresa", "INSERT INTO tblConceptos (COD_CON, FOL_CON) SELECT '" + concepto + "', '" + concepto + "0001' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblConceptos WHERE COD_CON = '" + concepto + "')");
+            foreach (string tipo in new[] { "OCOM", "SALM", "EALM" })
+                Datos.Ejecuta("Empresa", "INSERT INTO tblTipoConcepto (COD_TIP, FOL_TIP) SELECT '" + tipo + "', '" + tipo + "0001' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblTipoConcepto WHERE COD_TIP = '" + tipo + "')");
+        }
+
+        /// <summary>
+        /// Lo que hace el usuario desde Acceder a dependencia (SUCURSAL T6, botón OC y traspasos): dentro de FrmAC036
+        /// hace sus pasos y procesa, continúa y acepta en FrmAC038/FrmAC037, y cierra. (Un temporizador no vuelve a
+        /// dispararse mientras corre su propio Tick: uno para FrmAC036 y otro para las ventanas que abre.)
+        /// </summary>
+        static void OCyTraspasos(Action<FrmAC036OCyTraspasos> pasos)
+        {
             bool procesado = false;
             Timer acepta = new Timer { Interval = 100 };
             acepta.Tick += delegate
             {
                 foreach (Form f in Application.OpenForms)
                 {
+                    if (f is FrmAC038TablasDesiguales && f.Visible)
+                    {
+                        Datos.Clic(f, "btnContinuar");
+                        return;
+                    }
                     if (f is FrmAC037Tablas && f.Visible)
                     {
                         Datos.Clic(f, "btnAceptar");
@@ -174,7 +189,6 @@ namespace BribeVio.Tests
                     }
                 }
             };
-            acepta.Start();
             Timer usuario = new Timer { Interval = 100 };
             usuario.Tick += delegate
             {
@@ -183,16 +197,16 @@ namespace BribeVio.Tests
                     if (f is FrmAC036OCyTraspasos && f.Visible && !procesado)
                     {
                         procesado = true;
-                        ((RadioButton)Datos.Campo(f, "radOrdenCompra")).PerformClick();
+                        pasos((FrmAC036OCyTraspasos)f);
                         ComboBox almacen = (ComboBox)Datos.Campo(f, "cmbAlmacen");
                         almacen.SelectedIndex = almacen.Items.IndexOf("ALMACEN T22");
-                        ((TextBox)Datos.Campo(f, "txtProveedor")).Text = "T22P";
                         Datos.Clic(f, "btnProcesar");
                         f.Close();
                         return;
                     }
                 }
             };
+            acepta.Start();
             usuario.Start();
             using (FrmAC003AccederADependencia acceder = new FrmAC003AccederADependencia())
             {
@@ -203,12 +217,42 @@ namespace BribeVio.Tests
             }
             usuario.Stop();
             acepta.Stop();
+        }
+
+        [Fact]
+        public void OrdenDeCompra_PorMaximoConSubtotalYTotal()
+        {
+            Inventario("('T22A', 'T22ALM', 2, 10, 4, 3), ('T22B', 'T22ALM', 12, 10, 4, 3)");
+            System.Collections.Generic.List<string> mensajes = Datos.Mensajes();
+            OCyTraspasos(delegate (FrmAC036OCyTraspasos f)
+            {
+                ((RadioButton)Datos.Campo(f, "radOrdenCompra")).PerformClick();
+                ((TextBox)Datos.Campo(f, "txtProveedor")).Text = "T22P";
+            });
             Assert.Contains("Movimiento Reaizado", mensajes);
             string folio = Datos.Valor("Empresa", "SELECT FOL_OCOM FROM tblOCOMRen WHERE COD1_ART = 'T22A'");
             Assert.Equal("8.0000", Datos.Valor("Empresa", "SELECT CAN_ART FROM tblOCOMRen WHERE COD1_ART = 'T22A'"));
             Assert.Equal("", Datos.Valor("Empresa", "SELECT FOL_OCOM FROM tblOCOMRen WHERE COD1_ART = 'T22B'"));
             // Encabezado: importe 8 x 10, IVA 16 %, subtotal y total.
             Assert.Equal("80.0000|12.8000|80.0000|92.8000", Datos.Valor("Empresa", "SELECT CONCAT(IMP_OCOM, '|', IVA_OCOM, '|', SUB_OCOM, '|', TOT_OCOM) FROM tblOComEnc WHERE FOL_OCOM = '" + folio + "'"));
+        }
+
+        [Fact]
+        public void Traspaso_DeLaMatrizAlAlmacenDeLaDependenciaHastaSuMaximo()
+        {
+            Inventario("('T22A', 'T22ALM', 10, 10, 4, 3), ('T22B', 'T22ALM', 12, 10, 4, 3), ('T22A', 'T22DEP', 1, 6, 2, 1), ('T22B', 'T22DEP', 6, 6, 2, 1)");
+            System.Collections.Generic.List<string> mensajes = Datos.Mensajes();
+            OCyTraspasos(delegate (FrmAC036OCyTraspasos f)
+            {
+                ((RadioButton)Datos.Campo(f, "radTraspasoAlmacen")).PerformClick();
+            });
+            Assert.Contains("Movimiento Reaizado", mensajes);
+            // T22A sube de 1 a su máximo 6 y sale de la matriz; T22B ya está en su máximo.
+            Assert.Equal("5.0000", Datos.Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART = 'T22A' AND COD_ALM = 'T22ALM'"));
+            Assert.Equal("6.0000", Datos.Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART = 'T22A' AND COD_ALM = 'T22DEP'"));
+            Assert.Equal("12.0000", Datos.Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART = 'T22B' AND COD_ALM = 'T22ALM'"));
+            Assert.Equal("2", Datos.Valor("Empresa", "SELECT COUNT(*) FROM tblRenAlmacen WHERE COD1_ART = 'T22A' AND CAN_REN = 5"));
+            Assert.Equal("-5.0000|5.0000", Datos.Valor("Empresa", "SELECT GROUP_CONCAT(CAN_COS ORDER BY CAN_COS SEPARATOR '|') FROM tblCostos WHERE COD1_ART = 'T22A'"));
         }
     }
 }
