@@ -1,0 +1,402 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace BribeVio.Tests
+{
+    // Un trabajo de la parte 2 de la AC por prueba (usuarios, perfiles, dependencias y los catálogos de una
+    // dependencia), por las pantallas contra las dos dependencias Sucursal1/DPSucursal1 y Sucursal2/DPSucursal2.
+    // Claves propias: T20*, dependencias D1 y D2.
+    public class Parte2Pruebas : IDisposable
+    {
+        readonly List<string> mensajes = new List<string>();
+        readonly Timer responde;
+        readonly Timer suyo;
+
+        /// <summary>Contesta cada mensaje con Sí (o Aceptar) y guarda su texto; el cerrador de Datos se detiene mientras tanto.</summary>
+        public Parte2Pruebas()
+        {
+            suyo = (Timer)typeof(Datos).GetField("cierra", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            if (suyo != null)
+                suyo.Stop();
+            responde = new Timer { Interval = 50 };
+            responde.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (!f.Visible || !f.GetType().Name.Contains("MessageBox"))
+                        continue;
+                    FieldInfo texto = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    mensajes.Add(texto != null ? (string)texto.GetValue(f) : f.Text);
+                    List<Button> botones = f.Controls.OfType<Button>().ToList();
+                    Button boton = botones.FirstOrDefault(b => b.DialogResult == DialogResult.Yes || b.Text == "Yes" || b.Text == "Sí")
+                        ?? botones.FirstOrDefault(b => b.DialogResult == DialogResult.OK || b.Text == "OK");
+                    if (boton != null)
+                        boton.PerformClick();
+                    else
+                        f.Close();
+                    return;
+                }
+            };
+            responde.Start();
+            Datos.Sesion();
+        }
+
+        public void Dispose()
+        {
+            responde.Stop();
+            responde.Dispose();
+            if (suyo != null)
+                suyo.Start();
+        }
+
+        static DbConnection Dependencia(string dsn)
+        {
+            return AC_General.CreaConexion("DSN=" + dsn);
+        }
+
+        static void Invoca(object forma, string metodo)
+        {
+            forma.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(forma, new object[] { null, EventArgs.Empty });
+        }
+
+        static T C<T>(object forma, string campo)
+        {
+            return (T)Datos.Campo(forma, campo);
+        }
+
+        static void Elige(ComboBox combo, string texto)
+        {
+            combo.SelectedIndex = combo.Items.IndexOf(texto);
+        }
+
+        /// <summary>Los catálogos de las dos dependencias (bases propias de estas pruebas).</summary>
+        static void Catalogos()
+        {
+            string hoy = DateTime.Today.ToString("yyyy-MM-dd");
+            foreach (string dsn in new[] { "Sucursal1", "Sucursal2" })
+                Datos.Ejecuta(dsn,
+                    "DELETE FROM tblCiudad", "INSERT INTO tblCiudad VALUES (1,'ZACATECAS'),(2,'AGUASCALIENTES')",
+                    "DELETE FROM tblEstado", "INSERT INTO tblEstado VALUES (1,'ZACATECAS'),(2,'AGUASCALIENTES')",
+                    "DELETE FROM tblPais", "INSERT INTO tblPais VALUES (1,'MEXICO')",
+                    "DELETE FROM tblListasPrecios", "INSERT INTO tblListasPrecios VALUES (1,'PUBLICO'),(2,'MAYOREO')",
+                    "DELETE FROM tblRutas", "INSERT INTO tblRutas VALUES ('R1','RUTA NORTE'),('R2','RUTA CENTRO')",
+                    "DELETE FROM tblEstatusCli", "INSERT INTO tblEstatusCli (COD_STS, DES_STS) VALUES (1,'ACTIVO'),(2,'SUSPENDIDO')",
+                    "DELETE FROM tblformaspago", "INSERT INTO tblformaspago (COD_FRP, DES_FRP) VALUES ('EFE','EFECTIVO')",
+                    "DELETE FROM tblCatAgrupacionCte", "INSERT INTO tblCatAgrupacionCte VALUES (1,1,'MOSTRADOR')",
+                    "DELETE FROM tblTiposAlmacen", "INSERT INTO tblTiposAlmacen VALUES (1,'GENERAL'),(2,'MERMAS')",
+                    "DELETE FROM tblSucursales", "INSERT INTO tblSucursales (COD_SUCU, DES_SUCU, ES_PRINCIPAL) VALUES ('S1','SUCURSAL PROPIA',1)",
+                    "DELETE FROM tblMonedas", "INSERT INTO tblMonedas (COD_MON, DES_MON, TIP_CAM, ABREVIA) VALUES (1,'PESOS',1,'MXN')", "DELETE FROM tblDenominaciones",
+                    "DELETE FROM tblPerfiles", "INSERT INTO tblPerfiles VALUES (1,'CAJERO'),(2,'GERENTE')",
+                    "DELETE FROM tblPlantillaMenus", "INSERT INTO tblPlantillaMenus VALUES (0,10,1,'Ventas'),(2,10,1,'Ventas'),(2,10,2,'Reportes')",
+                    "DELETE FROM tblTipoImpuesto", "INSERT INTO tblTipoImpuesto VALUES (1,'IVA','002'),(2,'IEPS','003')",
+                    "DELETE FROM tblImpuestos", "INSERT INTO tblImpuestos (COD_IMP, DES_IMP, POR_IMP, TIPO_IMP) VALUES (1,'IVA 16',16,1)",
+                    "DELETE FROM tblTipoVendedor", "INSERT INTO tblTipoVendedor VALUES (1,'MOSTRADOR'),(2,'RUTA')",
+                    "DELETE FROM tblCamiones", "INSERT INTO tblCamiones VALUES ('C1','CAMION UNO')", "DELETE FROM tblVendedores",
+                    "DELETE FROM tblTipoConcepto", "INSERT INTO tblTipoConcepto (COD_TIP, DES_TIP, FOL_TIP, FOL_EXTRA) VALUES ('NVEN','NOTAS DE VENTA','NV00001','NV00001'),('OCAJ','OTROS DE CAJA','OC00001','OC00001'),('CCLI','CARGOS A CLIENTES','CC00001','CC00001')",
+                    "DELETE FROM tblConceptos", "INSERT INTO tblConceptos (COD_CON, DES_CON, TIP_MOV, FOL_CON, FOL_EXTRA) VALUES ('IEFE','INGRESO EN EFECTIVO','OCAJ','IE00001','IE00001'),('RCAJ','RETIRO DE CAJA','OCAJ','RC00001','RC00001'),('FA','FACTURAS','FACT','FA00001','FA00001')",
+                    "DELETE FROM tblConceptoIE", "DELETE FROM tblCatClientes", "DELETE FROM tblGpoClientes", "DELETE FROM tblCatAlmacenes", "DELETE FROM tblUsuarios", "DELETE FROM tblMenusPV",
+                    "DELETE FROM tblParametrosGenerales", "INSERT INTO tblParametrosGenerales (COD_SUCU) VALUES ('" + dsn + "')",
+                    "DELETE FROM tblEmpresa", "INSERT INTO tblEmpresa (COD_EMPRESA, NOM_EMP, NOM_COM) VALUES (1, 'EMPRESA " + dsn + "', 'COMERCIAL')",
+                    "DELETE FROM tblParamPropinas", "INSERT INTO tblParamPropinas VALUES (0,0,0)",
+                    "DELETE FROM tblCampRedondeo", "INSERT INTO tblCampRedondeo VALUES (7,'REDONDEO VIGENTE', DATE_SUB('" + hoy + "', INTERVAL 10 DAY), DATE_ADD('" + hoy + "', INTERVAL 10 DAY))");
+        }
+
+        /// <summary>Solo las dos dependencias de estas pruebas (la copia de administradores recorre todas).</summary>
+        static void Dependencias()
+        {
+            Datos.Ejecuta("AC", "DELETE FROM tblac_dependencias", "INSERT INTO tblac_dependencias VALUES ('D1','Sucursal1','DPSucursal1',0),('D2','Sucursal2','DPSucursal2',0)");
+            Datos.Ejecuta("Empresa", "DELETE FROM tblSucursales WHERE COD_SUCU IN ('D1','D2')", "INSERT INTO tblSucursales VALUES ('D1','DEPENDENCIA UNO',0),('D2','DEPENDENCIA DOS',0)");
+        }
+
+        [Fact]
+        public void Usuarios_ElAdministradorSeCopiaACadaDependenciaYSeBorraDeTodas()
+        {
+            Catalogos();
+            Dependencias();
+            Datos.Ejecuta("AC", "DELETE FROM tblac_usuarios WHERE Id_Usuario = 'T20A'", "DELETE FROM tblac_menus WHERE Id_Usuario = 'T20A'");
+            Datos.Ejecuta("DPSucursal1", "DELETE FROM tblDP_Usuarios");
+            Datos.Ejecuta("DPSucursal2", "DELETE FROM tblDP_Usuarios");
+            using (FrmAC028Usuarios usuarios = new FrmAC028Usuarios())
+            {
+                usuarios.Show();
+                C<TextBox>(usuarios, "txtUsuario").Text = "T20A";
+                Elige(C<ComboBox>(usuarios, "cmbPerfil"), "ADMINISTRADOR");
+                C<TextBox>(usuarios, "txtContrasena").Text = "t20";
+                C<TextBox>(usuarios, "txtRepetirContrasena").Text = "t20";
+                Datos.Clic(usuarios, "btnGrabar");
+                C<TextBox>(usuarios, "txtNombre").Text = "ADMIN T20";
+                Datos.Clic(usuarios, "btnGrabar");
+                Assert.Equal(new[] { "Falta capturar algún campo", "Grabado con éxito" }, mensajes);
+                Assert.Equal("0", Datos.Valor("AC", "SELECT Perfil_Usuario FROM tblac_usuarios WHERE Id_Usuario = 'T20A'"));
+                foreach (string dsn in new[] { "Sucursal1", "Sucursal2" })
+                {
+                    Assert.Equal("ADMIN T20", Datos.Valor(dsn, "SELECT NOM_USU FROM tblUsuarios WHERE COD_USU = 'T20A' AND ESTATUS = 0"));
+                    Assert.Equal("Ventas", Datos.Valor(dsn, "SELECT NOMBRE_OPCION FROM tblMenusPV WHERE COD_USUARIO = 'T20A'"));
+                }
+                Assert.Equal("t20", Datos.Valor("DPSucursal2", "SELECT Passw_Usuario FROM tblDP_Usuarios WHERE Id_Usuario = 'T20A'"));
+                Datos.Clic(usuarios, "btnBorrar");
+            }
+            Assert.Equal("0", Datos.Valor("AC", "SELECT COUNT(*) FROM tblac_usuarios WHERE Id_Usuario = 'T20A'"));
+            Assert.Equal("0", Datos.Valor("Sucursal1", "SELECT COUNT(*) FROM tblUsuarios WHERE COD_USU = 'T20A'"));
+            Assert.Equal("0", Datos.Valor("DPSucursal1", "SELECT COUNT(*) FROM tblDP_Usuarios WHERE Id_Usuario = 'T20A'"));
+        }
+
+        [Fact]
+        public void Perfiles_GuardaElPerfilConSusOpciones()
+        {
+            Datos.Ejecuta("AC", "DELETE FROM tblAC_PlantillaMenus WHERE Id_Perfil IN (SELECT Id_Perfil FROM tblac_perfiles WHERE Descripcion_Perfil = 'T20 PERFIL')",
+                "DELETE FROM tblac_perfiles WHERE Descripcion_Perfil = 'T20 PERFIL'");
+            using (FrmAC029PerfilDeUsuario perfiles = new FrmAC029PerfilDeUsuario())
+            {
+                perfiles.Show();
+                Datos.Clic(perfiles, "btnGrabar");
+                C<TextBox>(perfiles, "txtPerfil").Text = "T20 PERFIL";
+                Invoca(perfiles, "txtPerfil_Leave");
+                TreeView arbol = C<TreeView>(perfiles, "trvMenus");
+                arbol.Nodes["btnConfigurar"].Checked = true;
+                arbol.Nodes["btnSalir"].Checked = true;
+                Datos.Clic(perfiles, "btnGrabar");
+            }
+            Assert.Equal(new[] { "Falta capturar algún campo", "Grabado con éxito" }, mensajes);
+            string id = Datos.Valor("AC", "SELECT Id_Perfil FROM tblac_perfiles WHERE Descripcion_Perfil = 'T20 PERFIL'");
+            Assert.Equal("btnConfigurar,btnSalir", Datos.Valor("AC", "SELECT GROUP_CONCAT(Id_Opcion ORDER BY Orden_Menu) FROM tblAC_PlantillaMenus WHERE Id_Perfil = " + id));
+            Datos.Ejecuta("AC", "DELETE FROM tblAC_PlantillaMenus WHERE Id_Perfil = " + id, "DELETE FROM tblac_perfiles WHERE Id_Perfil = " + id);
+        }
+
+        [Fact]
+        public void Dependencias_RegistraElParDeDsnYNoRepiteConexiones()
+        {
+            Dependencias();
+            Datos.Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = 'D2'");
+            string raiz = Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "..", "..", "..");
+            Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(raiz, "db", "registro_odbc.sh") + "\"") { UseShellExecute = false }).WaitForExit();
+            using (FrmAC030Dependencia dependencia = new FrmAC030Dependencia())
+            {
+                dependencia.Show();
+                Elige(C<ComboBox>(dependencia, "cmbSucursal"), "DEPENDENCIA DOS");
+                Datos.Clic(dependencia, "btnGrabar");
+                Elige(C<ComboBox>(dependencia, "cmbConexion"), "Sucursal1");
+                Elige(C<ComboBox>(dependencia, "cmbConexionDP"), "DPSucursal2");
+                C<CheckBox>(dependencia, "chkEstatus").Checked = true;
+                Datos.Clic(dependencia, "btnGrabar");
+                Elige(C<ComboBox>(dependencia, "cmbConexion"), "Sucursal2");
+                Datos.Clic(dependencia, "btnGrabar");
+                Elige(C<ComboBox>(dependencia, "cmbSucursal"), "DEPENDENCIA UNO");
+                Assert.Equal("DPSucursal1", C<ComboBox>(dependencia, "cmbConexionDP").Text);
+            }
+            Assert.Equal(new[] { "Se necesita que los campos sean seleccionados", "La conexión ya está siendo usada por otra dependencia", "Grabado con éxito" }, mensajes);
+            Assert.Equal("Sucursal2 DPSucursal2 1", Datos.Valor("AC", "SELECT CONCAT_WS(' ', Conexion, Conexion_DP, Estatus) FROM tblac_dependencias WHERE Id_Sucursal = 'D2'"));
+            Assert.Equal("Sucursal1", Datos.Valor("AC", "SELECT Conexion FROM tblac_dependencias WHERE Id_Sucursal = 'D1'"));
+        }
+
+        [Fact]
+        public void ParametrosDeEmpresa_GuardaEnLaDependenciaElegidaYOfreceLaCampanaVigente()
+        {
+            Catalogos();
+            using (FrmAC004ParametrosDeEmpresa parametros = new FrmAC004ParametrosDeEmpresa(Dependencia("Sucursal1")))
+            {
+                parametros.Show();
+                Assert.Equal("EMPRESA Sucursal1", C<Label>(parametros, "lblNombre").Text);
+                Assert.Contains("REDONDEO VIGENTE", C<ComboBox>(parametros, "cmbCampanaRedondeo").Items.Cast<string>());
+                C<CheckBox>(parametros, "chkLimite").Checked = true;
+                Datos.Clic(parametros, "btnGrabar");
+                C<TextBox>(parametros, "txtNumeroRenglon").Text = "25";
+                C<CheckBox>(parametros, "chkConfiguraFE").Checked = true;
+                Datos.Clic(parametros, "btnGrabar");
+            }
+            Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
+            Assert.Equal("25 1", Datos.Valor("Sucursal1", "SELECT CONCAT_WS(' ', LIM_RENVTA, CFD_FACT) FROM tblParametrosGenerales"));
+            Assert.Equal("0", Datos.Valor("Sucursal2", "SELECT LIM_RENVTA FROM tblParametrosGenerales"));
+        }
+
+        [Fact]
+        public void Clientes_NuevoClienteSeGrabaConElCodigoElegidoYSeBorra()
+        {
+            Catalogos();
+            using (FrmAC005Clientes clientes = new FrmAC005Clientes(Dependencia("Sucursal2")))
+            {
+                clientes.Show();
+                C<TextBox>(clientes, "txtCodigo").Text = "T20C";
+                C<TextBox>(clientes, "txtNombre").Text = "ABARROTES T20";
+                C<TextBox>(clientes, "txtRazonSocial").Text = "JUAN PEREZ";
+                C<TextBox>(clientes, "txtCalleNumero").Text = "JUAREZ 10";
+                C<TextBox>(clientes, "txtColonia").Text = "CENTRO";
+                C<TextBox>(clientes, "txtCURP").Text = "PELJ800101HZSRPN09";
+                Datos.Clic(clientes, "btnGrabar");
+                C<TextBox>(clientes, "txtRFC").Text = "PELJ800101AB1";
+                Elige(C<ComboBox>(clientes, "cmbCiudad"), "ZACATECAS");
+                C<TextBox>(clientes, "txtPlazoPago").Text = "30";
+                Datos.Clic(clientes, "btnGrabar");
+                Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
+                Assert.Equal("ABARROTES T20 1 R2 30", Datos.Valor("Sucursal2", "SELECT CONCAT_WS(' ', NOM_COM, COD_CID, COD_RUTA, PLA_CRE) FROM tblCatClientes WHERE COD_CLI = 'T20C' AND FEC_LCRE IS NOT NULL"));
+                Assert.Equal("1", Datos.Valor("Sucursal2", "SELECT COD_AGR FROM tblGpoClientes WHERE COD_CLI = 'T20C'"));
+                Assert.Equal("0", Datos.Valor("Sucursal1", "SELECT COUNT(*) FROM tblCatClientes"));
+                C<TextBox>(clientes, "txtCodigo").Text = "T20C";
+                Datos.Clic(clientes, "btnBorrar");
+            }
+            Assert.Equal("0", Datos.Valor("Sucursal2", "SELECT COUNT(*) FROM tblCatClientes WHERE COD_CLI = 'T20C'"));
+        }
+
+        [Fact]
+        public void Almacenes_GuardaElTipoElegido()
+        {
+            Catalogos();
+            using (FrmAC006Almacenes almacenes = new FrmAC006Almacenes(Dependencia("Sucursal1")))
+            {
+                almacenes.Show();
+                C<TextBox>(almacenes, "txtCodigo").Text = "T20";
+                Datos.Clic(almacenes, "btnGrabar");
+                C<TextBox>(almacenes, "txtDescripcion").Text = "MERMAS T20";
+                Elige(C<ComboBox>(almacenes, "cmbTipoAlmacen"), "MERMAS");
+                Datos.Clic(almacenes, "btnGrabar");
+            }
+            Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
+            Assert.Equal("MERMAS T20 2 S1", Datos.Valor("Sucursal1", "SELECT CONCAT_WS(' ', DES_ALM, COD_TIP, COD_SUCU) FROM tblCatAlmacenes WHERE COD_ALM = 'T20'"));
+        }
+
+        [Fact]
+        public void Monedas_GuardaLaMonedaYSusDenominaciones()
+        {
+            Catalogos();
+            using (FrmAC007Monedas monedas = new FrmAC007Monedas(Dependencia("Sucursal1")))
+            {
+                monedas.Show();
+                Assert.Equal("2", C<TextBox>(monedas, "txtCodigo").Text);
+                C<TextBox>(monedas, "txtDescripcion").Text = "DOLARES";
+                C<TextBox>(monedas, "txtTipoCambio").Text = "18.5";
+                Datos.Clic(monedas, "btnGrabar");
+                C<TextBox>(monedas, "txtAbreviacion").Text = "USD";
+                DataGridView denominaciones = C<DataGridView>(monedas, "dgvDenominaciones");
+                denominaciones.Rows[0].Cells[0].Value = "20";
+                denominaciones.Rows[0].Cells[1].Value = "100";
+                Datos.Clic(monedas, "btnGrabar");
+            }
+            Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
+            Assert.Equal("DOLARES 18.5000 USD", Datos.Valor("Sucursal1", "SELECT CONCAT_WS(' ', DES_MON, TIP_CAM, ABREVIA) FROM tblMonedas WHERE COD_MON = 2"));
+            Assert.Equal("20.0000,100.0000", Datos.Valor("Sucursal1", "SELECT GROUP_CONCAT(DEN_MON ORDER BY DEN_MON) FROM tblDenominaciones WHERE COD_MON = 2"));
+        }
+
+        [Fact]
+        public void UsuariosDeLaDependencia_GuardaConLosMenusDeSuPerfilYSeCancela()
+        {
+            Catalogos();
+            using (FrmAC008Usuarios usuarios = new FrmAC008Usuarios(Dependencia("Sucursal2")))
+            {
+                usuarios.Show();
+                C<TextBox>(usuarios, "txtCodigo").Text = "T20U";
+                C<TextBox>(usuarios, "txtNombre").Text = "CAJERA T20";
+                C<TextBox>(usuarios, "txtContrasena1").Text = "2020";
+                C<TextBox>(usuarios, "txtContrasena2").Text = "2021";
+                Elige(C<ComboBox>(usuarios, "cmbTipoUsuario"), "GERENTE");
+                C<TextBox>(usuarios, "txtMaxDescuento").Text = "10";
+                C<TextBox>(usuarios, "txtComision").Text = "2";
+                Datos.Clic(usuarios, "btnGrabar");
+                C<TextBox>(usuarios, "txtContrasena2").Text = "2020";
+                Datos.Clic(usuarios, "btnGrabar");
+                Assert.Equal("2 CAJERA T20 10.0000", Datos.Valor("Sucursal2", "SELECT CONCAT_WS(' ', TIP_USU, NOM_USU, MAX_DES) FROM tblUsuarios WHERE COD_USU = 'T20U'"));
+                Assert.Equal("Ventas,Reportes", Datos.Valor("Sucursal2", "SELECT GROUP_CONCAT(NOMBRE_OPCION ORDER BY ORDEN_MENU) FROM tblMenusPV WHERE COD_USUARIO = 'T20U'"));
+                C<TextBox>(usuarios, "txtCodigo").Text = "T20U";
+                Datos.Clic(usuarios, "btnBorrar");
+            }
+            Assert.Equal(new[] { "Existe diferencia en las contraseñas", "Guardado con éxito", "¿Deseas cancelar al usuario?" }, mensajes);
+            Assert.Equal("9", Datos.Valor("Sucursal2", "SELECT ESTATUS FROM tblUsuarios WHERE COD_USU = 'T20U'"));
+        }
+
+        [Fact]
+        public void Impuestos_GuardaElTipoYElFactorElegidos()
+        {
+            Catalogos();
+            using (FrmAC011Impuestos impuestos = new FrmAC011Impuestos(Dependencia("Sucursal1")))
+            {
+                impuestos.Show();
+                Assert.Equal("2", C<TextBox>(impuestos, "txtCodigo").Text);
+                Datos.Clic(impuestos, "btnGrabar");
+                C<TextBox>(impuestos, "txtDescripcion").Text = "IEPS 8";
+                Elige(C<ComboBox>(impuestos, "cmbTipo"), "IEPS");
+                Elige(C<ComboBox>(impuestos, "cmbFactor"), "Tasa");
+                C<TextBox>(impuestos, "txtPorcentaje").Text = "8";
+                Datos.Clic(impuestos, "btnGrabar");
+            }
+            Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
+            Assert.Equal("IEPS 8 8.0000 2 0 003", Datos.Valor("Sucursal1", "SELECT CONCAT_WS(' ', DES_IMP, POR_IMP, TIPO_IMP, EN_IMPORTE, CLAVE_CFDI) FROM tblImpuestos WHERE COD_IMP = 2"));
+        }
+
+        [Fact]
+        public void Vendedores_SeCancelaElVendedorYSeBorraElTipoDeLaPestanaDeTipos()
+        {
+            Catalogos();
+            using (FrmAC009Vendedores vendedores = new FrmAC009Vendedores(Dependencia("Sucursal2")))
+            {
+                vendedores.Show();
+                C<TextBox>(vendedores, "txtCodigo").Text = "T20V";
+                C<TextBox>(vendedores, "txtContrasena").Text = "777";
+                C<TextBox>(vendedores, "txtNombre").Text = "VENDEDOR T20";
+                C<TextBox>(vendedores, "txtDireccion").Text = "CALLE 5";
+                Datos.Clic(vendedores, "btnGrabar");
+                Assert.Equal("VENDEDOR T20 1 1", Datos.Valor("Sucursal2", "SELECT CONCAT_WS(' ', NOM_VEN, COD_STS, COD_TIP) FROM tblVendedores WHERE COD_VEN = 'T20V'"));
+                // Cancelar al vendedor revisa sus ventas en espera (VEN_CAJ).
+                C<TextBox>(vendedores, "txtCodigo").Text = "T20V";
+                C<TextBox>(vendedores, "txtContrasena").Text = "777";
+                C<TextBox>(vendedores, "txtNombre").Text = "VENDEDOR T20";
+                C<TextBox>(vendedores, "txtDireccion").Text = "CALLE 5";
+                C<TextBox>(vendedores, "txtComision").Text = "0";
+                Elige(C<ComboBox>(vendedores, "cmbEstatus"), "CANCELADO");
+                Datos.Clic(vendedores, "btnGrabar");
+                Assert.Equal("2", Datos.Valor("Sucursal2", "SELECT COD_STS FROM tblVendedores WHERE COD_VEN = 'T20V'"));
+                C<TabControl>(vendedores, "tbcVendedores").SelectedIndex = 1;
+                C<TextBox>(vendedores, "txtDescripcionTV").Text = "TIPO T20";
+                Datos.Clic(vendedores, "btnGrabar");
+                Assert.Equal("3", Datos.Valor("Sucursal2", "SELECT COD_TIP FROM tblTipoVendedor WHERE DES_TIP = 'TIPO T20'"));
+                C<TextBox>(vendedores, "txtCodigoTV").Text = "3";
+                Datos.Clic(vendedores, "btnBorrar");
+            }
+            Assert.Equal(new[] { "Grabado con éxito", "Registro ya existe... ¿Grabar cambios?", "Grabado con éxito", "Grabado con éxito", "¿Deseas borrar registro?" }, mensajes);
+            Assert.Equal("MOSTRADOR,RUTA", Datos.Valor("Sucursal2", "SELECT GROUP_CONCAT(DES_TIP ORDER BY COD_TIP) FROM tblTipoVendedor"));
+        }
+
+        [Fact]
+        public void Folios_ConceptoIngresoYSerieDeFacturasConPrefijoPropio()
+        {
+            Catalogos();
+            using (FrmAC010Folios folios = new FrmAC010Folios(Dependencia("Sucursal1")))
+            {
+                folios.Show();
+                TabControl pestanas = C<TabControl>(folios, "tbcFolios");
+                pestanas.SelectedTab = C<TabPage>(folios, "tbpConceptos");
+                C<TextBox>(folios, "txtCodigoConceptos").Text = "T20D";
+                C<TextBox>(folios, "txtDescripcionConceptos").Text = "DEVOLUCION T20";
+                C<TextBox>(folios, "txtFolioConceptos").Text = "IE00009";
+                C<TextBox>(folios, "txtFolioExtraConceptos").Text = "IE00009";
+                Datos.Clic(folios, "btnGrabar");
+                C<TextBox>(folios, "txtCodigoConceptos").Text = "T20C";
+                C<TextBox>(folios, "txtDescripcionConceptos").Text = "CARGO T20";
+                C<TextBox>(folios, "txtFolioConceptos").Text = "TC00001";
+                C<TextBox>(folios, "txtFolioExtraConceptos").Text = "TC00001";
+                Elige(C<ComboBox>(folios, "cmbTipoMovimientoConceptos"), "CARGOS A CLIENTES");
+                Datos.Clic(folios, "btnGrabar");
+                pestanas.SelectedTab = C<TabPage>(folios, "tbpIngresosRetiros");
+                C<TextBox>(folios, "txtCodigoIR").Text = "T20I";
+                C<TextBox>(folios, "txtDescripcionIR").Text = "FONDO T20";
+                Datos.Clic(folios, "btnGrabar");
+                pestanas.SelectedTab = C<TabPage>(folios, "tbpSeriesFactura");
+                C<TextBox>(folios, "txtcodigoSF").Text = "T2";
+                C<TextBox>(folios, "txtDescripcionSeriesFacturas").Text = "SERIE T20";
+                C<TextBox>(folios, "txtFolioSerieFactura").Text = "FT00001";
+                C<TextBox>(folios, "txtFolioExtraSeriesFacturas").Text = "FT00001";
+                Datos.Clic(folios, "btnGrabar");
+            }
+            Assert.Equal(new[] { "El prefijo IE ya lo usa IEFE", "Grabado con éxito", "Grabado con éxito", "Grabado con éxito" }, mensajes);
+            Assert.Equal("CCLI TC00001", Datos.Valor("Sucursal1", "SELECT CONCAT_WS(' ', TIP_MOV, FOL_CON) FROM tblConceptos WHERE COD_CON = 'T20C'"));
+            Assert.Equal("IEFE", Datos.Valor("Sucursal1", "SELECT COD_CON FROM tblConceptoIE WHERE COD_CIE = 'T20I'"));
+            Assert.Equal("FACT FT00001", Datos.Valor("Sucursal1", "SELECT CONCAT_WS(' ', TIP_MOV, FOL_EXTRA) FROM tblConceptos WHERE COD_CON = 'T2'"));
+            Assert.Equal("0", Datos.Valor("Sucursal1", "SELECT COUNT(*) FROM tblConceptos WHERE COD_CON = 'T20D'"));
+        }
+    }
+}
