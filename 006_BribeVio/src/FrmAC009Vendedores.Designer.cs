@@ -220,6 +220,9 @@ namespace BribeVio
             this.cmbEstatus.Size = new System.Drawing.Size(218, 28);
             this.cmbEstatus.TabIndex = 15;
             this.cmbEstatus.SelectedIndexChanged += new System.EventHandler(this.cmbEstatus_SelectedIndexChanged);
+            this.cmbRuta.SelectedIndexChanged += new System.EventHandler(this.cmbCatalogo_SelectedIndexChanged);
+            this.cmbTipoVendedor.SelectedIndexChanged += new System.EventHandler(this.cmbCatalogo_SelectedIndexChanged);
+            this.cmbVehiculo.SelectedIndexChanged += new System.EventHandler(this.cmbCatalogo_SelectedIndexChanged);
             // 
             // label1
             // 

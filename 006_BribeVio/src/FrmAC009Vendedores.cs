@@ -170,6 +170,32 @@ namespace BribeVio
         }
 
         /// <summary>
+        /// The code of the chosen route, type or vehicle is kept in the combo's ValueMember, which
+        /// the save reads.
+        /// </summary>
+        private void cmbCatalogo_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            ComboBox combo = (ComboBox)sender;
+            DbCommand comando = conexion.CreateCommand();
+            comando.CommandText = combo == cmbRuta ? "SELECT COD_RUTA FROM tblRutas WHERE DES_RUTA = ?" :
+                combo == cmbTipoVendedor ? "SELECT COD_TIP FROM tblTipoVendedor WHERE DES_TIP = ?" : "SELECT NUM_CAM FROM tblCamiones WHERE DES_CAM = ?";
+            DbParameter descripcion = comando.CreateParameter();
+            descripcion.Value = combo.Text;
+            comando.Parameters.Add(descripcion);
+            conexion.Open();
+            try
+            {
+                object codigo = comando.ExecuteScalar();
+                if (codigo != null)
+                    combo.ValueMember = codigo.ToString();
+            }
+            finally
+            {
+                conexion.Close();
+            }
+        }
+
+        /// <summary>
         /// Any selection other than "ACTIVO" (i.e. "CANCELADO") is stored as "2".
         /// </summary>
         private void cmbEstatus_SelectedIndexChanged(object sender, EventArgs e)

@@ -382,6 +382,7 @@ namespace BribeVio
             this.cmbTipoMovimientoConceptos.Size = new System.Drawing.Size(295, 28);
             this.cmbTipoMovimientoConceptos.TabIndex = 9;
             this.cmbTipoMovimientoConceptos.SelectedIndexChanged += new System.EventHandler(this.cmbTipoMovimientoConceptos_SelectedIndexChanged);
+            this.cmbConceptoIR.SelectedIndexChanged += new System.EventHandler(this.cmbConceptoIR_SelectedIndexChanged);
             // 
             // lblTipoMovimientoConceptos
             // 

@@ -399,6 +399,30 @@ namespace BribeVio
             ValidaCombo();
         }
 
+        /// <summary>
+        /// The code of the chosen income/withdrawal concept is kept in ValueMember, which the save
+        /// reads.
+        /// </summary>
+        private void cmbConceptoIR_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            DbCommand comando = conexion.CreateCommand();
+            comando.CommandText = "SELECT COD_CON FROM tblConceptos WHERE DES_CON = ? AND (COD_CON = 'IEFE' OR COD_CON = 'RCAJ')";
+            DbParameter descripcion = comando.CreateParameter();
+            descripcion.Value = cmbConceptoIR.Text;
+            comando.Parameters.Add(descripcion);
+            conexion.Open();
+            try
+            {
+                object codigo = comando.ExecuteScalar();
+                if (codigo != null)
+                    cmbConceptoIR.ValueMember = codigo.ToString();
+            }
+            finally
+            {
+                conexion.Close();
+            }
+        }
+
         #region FUNCIONES & PROCEDIMIENTOS
 
         /// <summary>

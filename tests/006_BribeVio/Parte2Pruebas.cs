@@ -339,8 +339,10 @@ namespace BribeVio.Tests
                 C<TextBox>(vendedores, "txtContrasena").Text = "777";
                 C<TextBox>(vendedores, "txtNombre").Text = "VENDEDOR T20";
                 C<TextBox>(vendedores, "txtDireccion").Text = "CALLE 5";
+                Elige(C<ComboBox>(vendedores, "cmbRuta"), "RUTA NORTE");
+                Elige(C<ComboBox>(vendedores, "cmbTipoVendedor"), "RUTA");
                 Datos.Clic(vendedores, "btnGrabar");
-                Assert.Equal("VENDEDOR T20 1 1", Datos.Valor("Sucursal2", "SELECT CONCAT_WS(' ', NOM_VEN, COD_STS, COD_TIP) FROM tblVendedores WHERE COD_VEN = 'T20V'"));
+                Assert.Equal("VENDEDOR T20 1 2 R1", Datos.Valor("Sucursal2", "SELECT CONCAT_WS(' ', NOM_VEN, COD_STS, COD_TIP, COD_RUTA) FROM tblVendedores WHERE COD_VEN = 'T20V'"));
                 // Cancelar al vendedor revisa sus ventas en espera (VEN_CAJ).
                 C<TextBox>(vendedores, "txtCodigo").Text = "T20V";
                 C<TextBox>(vendedores, "txtContrasena").Text = "777";
@@ -383,7 +385,8 @@ namespace BribeVio.Tests
                 Datos.Clic(folios, "btnGrabar");
                 pestanas.SelectedTab = C<TabPage>(folios, "tbpIngresosRetiros");
                 C<TextBox>(folios, "txtCodigoIR").Text = "T20I";
-                C<TextBox>(folios, "txtDescripcionIR").Text = "FONDO T20";
+                C<TextBox>(folios, "txtDescripcionIR").Text = "RETIRO T20";
+                Elige(C<ComboBox>(folios, "cmbConceptoIR"), "RETIRO DE CAJA");
                 Datos.Clic(folios, "btnGrabar");
                 pestanas.SelectedTab = C<TabPage>(folios, "tbpSeriesFactura");
                 C<TextBox>(folios, "txtcodigoSF").Text = "T2";
@@ -394,7 +397,7 @@ namespace BribeVio.Tests
             }
             Assert.Equal(new[] { "El prefijo IE ya lo usa IEFE", "Grabado con éxito", "Grabado con éxito", "Grabado con éxito" }, mensajes);
             Assert.Equal("CCLI TC00001", Datos.Valor("Sucursal1", "SELECT CONCAT_WS(' ', TIP_MOV, FOL_CON) FROM tblConceptos WHERE COD_CON = 'T20C'"));
-            Assert.Equal("IEFE", Datos.Valor("Sucursal1", "SELECT COD_CON FROM tblConceptoIE WHERE COD_CIE = 'T20I'"));
+            Assert.Equal("RCAJ", Datos.Valor("Sucursal1", "SELECT COD_CON FROM tblConceptoIE WHERE COD_CIE = 'T20I'"));
             Assert.Equal("FACT FT00001", Datos.Valor("Sucursal1", "SELECT CONCAT_WS(' ', TIP_MOV, FOL_EXTRA) FROM tblConceptos WHERE COD_CON = 'T2'"));
             Assert.Equal("0", Datos.Valor("Sucursal1", "SELECT COUNT(*) FROM tblConceptos WHERE COD_CON = 'T20D'"));
         }
