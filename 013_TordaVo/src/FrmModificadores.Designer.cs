@@ -150,6 +150,7 @@ namespace TordaVo
 					    else
 					    {
 						    this.dtEsModificador = null;
+						    this.HabilitaCeldasGridIngredientes(row);
 						    return;
 					    }
 

@@ -71,6 +71,23 @@ namespace TordaVo.Tests
         }
 
         [Fact]
+        public void CambiarDosVecesElTipo_HabilitaLasCeldasDelUltimo()
+        {
+            Datos.Semilla();
+            FrmModificadores frm = AbrePaquete("T13-HAMB");
+            int queso = Renglon(frm, "QUESO");
+            Celda(frm.dgvIngredientes, 2, queso);
+            frm.dgvIngredientes.Rows[queso].Cells[2].Value = "Intercambiable";
+            Assert.False(frm.dgvIngredientes.Rows[queso].Cells[4].ReadOnly);
+            frm.dgvIngredientes.Rows[queso].Cells[2].Value = "Seleccionable";
+            Assert.False(frm.dgvIngredientes.Rows[queso].Cells[5].ReadOnly);
+            Assert.True(frm.dgvIngredientes.Rows[queso].Cells[4].ReadOnly);
+            frm.dgvIngredientes.Rows[queso].Cells[2].Value = "Ninguno";
+            Assert.True(frm.dgvIngredientes.Rows[queso].Cells[3].ReadOnly);
+            frm.Close();
+        }
+
+        [Fact]
         public void IntercambiableAgregado_SeGuardaBajoSuComponenteAunqueElRenglonActualSeaOtro()
         {
             Datos.Semilla();
