@@ -22,12 +22,7 @@ namespace Pacific
             using (DbConnection delfin = Crea(conexionDelfinEmpresas, Proveedor(conexionDelfinEmpresas)))
             {
                 delfin.Open();
-                DbCommand comando = delfin.CreateCommand();
-                comando.CommandText = "SELECT CONEXION, MOTORDEDATOS FROM tblEmpresas WHERE NUM_EMP = ?";
-                DbParameter parametro = comando.CreateParameter();
-                parametro.Value = companyId;
-                comando.Parameters.Add(parametro);
-                using (DbDataReader lector = comando.ExecuteReader())
+                using (DbDataReader lector = Comando(delfin, "SELECT CONEXION, MOTORDEDATOS FROM tblEmpresas WHERE NUM_EMP = ?", companyId).ExecuteReader())
                 {
                     if (lector.Read())
                     {
@@ -63,9 +58,7 @@ namespace Pacific
 
         public DbDataReader ExecuteReader(string sentencia, DbConnection conexion)
         {
-            DbCommand comando = conexion.CreateCommand();
-            comando.CommandText = sentencia;
-            return comando.ExecuteReader();
+            return Comando(conexion, sentencia).ExecuteReader();
         }
 
         /// <summary>
@@ -76,9 +69,7 @@ namespace Pacific
             using (DbConnection conexion = CreateDBConnection())
             {
                 conexion.Open();
-                DbCommand comando = conexion.CreateCommand();
-                comando.CommandText = sentencia;
-                comando.ExecuteNonQuery();
+                Comando(conexion, sentencia).ExecuteNonQuery();
             }
         }
 
@@ -87,22 +78,22 @@ namespace Pacific
             using (DbConnection conexion = CreateDBConnection())
             {
                 conexion.Open();
-                DbCommand comando = conexion.CreateCommand();
-                comando.CommandText = sentencia;
-                foreach (object valor in valores)
-                {
-                    DbParameter parametro = comando.CreateParameter();
-                    parametro.Value = valor ?? DBNull.Value;
-                    comando.Parameters.Add(parametro);
-                }
                 DataTable tabla = new DataTable();
-                using (DbDataReader lector = comando.ExecuteReader())
+                using (DbDataReader lector = Comando(conexion, sentencia, valores).ExecuteReader())
                     tabla.Load(lector);
                 return tabla;
             }
         }
 
         internal void Ejecuta(DbConnection conexion, string sentencia, params object[] valores)
+        {
+            Comando(conexion, sentencia, valores).ExecuteNonQuery();
+        }
+
+        /// <summary>
+        /// La sentencia con sus valores como parámetros "?", en ese orden.
+        /// </summary>
+        internal static DbCommand Comando(DbConnection conexion, string sentencia, params object[] valores)
         {
             DbCommand comando = conexion.CreateCommand();
             comando.CommandText = sentencia;
@@ -112,7 +103,7 @@ namespace Pacific
                 parametro.Value = valor ?? DBNull.Value;
                 comando.Parameters.Add(parametro);
             }
-            comando.ExecuteNonQuery();
+            return comando;
         }
     }
 }

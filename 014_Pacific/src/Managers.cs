@@ -96,15 +96,7 @@ namespace Pacific
 
         private void Existencia(DbConnection conexion, string codigo, string almacen, decimal cantidad)
         {
-            DbCommand comando = conexion.CreateCommand();
-            comando.CommandText = "SELECT COUNT(*) FROM tblExiPorAlmacen WHERE COD1_ART = ? AND COD_ALM = ?";
-            foreach (object valor in new object[] { codigo, almacen })
-            {
-                DbParameter parametro = comando.CreateParameter();
-                parametro.Value = valor;
-                comando.Parameters.Add(parametro);
-            }
-            if (Convert.ToInt32(comando.ExecuteScalar()) == 0)
+            if (Convert.ToInt32(DataBase.Comando(conexion, "SELECT COUNT(*) FROM tblExiPorAlmacen WHERE COD1_ART = ? AND COD_ALM = ?", codigo, almacen).ExecuteScalar()) == 0)
                 database.Ejecuta(conexion, "INSERT INTO tblExiPorAlmacen (COD1_ART, COD_ALM, EXI_ALM) VALUES (?, ?, ?)", codigo, almacen, cantidad);
             else
                 database.Ejecuta(conexion, "UPDATE tblExiPorAlmacen SET EXI_ALM = EXI_ALM + ? WHERE COD1_ART = ? AND COD_ALM = ?", cantidad, codigo, almacen);
