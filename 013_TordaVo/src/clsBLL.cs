@@ -519,13 +519,11 @@ namespace TordaVo
 
                             foreach (DataRow renglon in dtblComponentes.Rows)
                             {
+                                strModificable = "0";
                                 DataTable dtblModificable2 = ExecuteSearchQuery("SELECT COD1_PAQ FROM tblEncPaquetes WHERE COD1_PAQ = '" + EscaparSql(Convert.ToString(renglon["COD1_ART"])) + "' AND REC_MODIF <> 0"); //Verificamos sí es modificable
 
                                 if (dtblModificable2.Rows.Count > 0)
                                 {
-                                    // strModificable is not reset inside this loop. Once one
-                                    // component sets it to "1", the components after it are
-                                    // written with "1" as well.
                                     strModificable = "1";
                                 }
 

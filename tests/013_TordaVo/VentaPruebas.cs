@@ -148,6 +148,23 @@ namespace TordaVo.Tests
         }
 
         [Fact]
+        public void IngredienteQueEsPaquete_CadaComponenteConSuPropioModificable()
+        {
+            Datos.Semilla();
+            Datos.Ejecuta("INSERT INTO tblEncPaquetes (COD1_PAQ, DES1_PAQ, REC_BASE, REC_MODIF) VALUES ('T13-DOBLE','DOBLE',0,0)",
+                "INSERT INTO tblRenPaquetes (COD1_PAQ, COD1_ART, CAN_ART, COD_UND) VALUES ('T13-DOBLE','T13-COMBO',1,'PZA'), ('T13-DOBLE','T13-REF',2,'PZA')");
+            string carpeta = Datos.Carpeta();
+            clsBLL.RenglonXmlInsertar("T13-PAQ", "1", "T13-DOBLE", "OPCIONAL", "0", "1", "1", "PZA", carpeta);
+            XmlNodeList renglones = Renglones(carpeta);
+            Assert.Equal(3, renglones.Count);
+            Assert.Equal("T13-COMBO", renglones[1].Attributes["INGREDIENTE"].Value);
+            Assert.Equal("1", renglones[1].Attributes["MODIFICABLE"].Value);
+            Assert.Equal("T13-REF", renglones[2].Attributes["INGREDIENTE"].Value);
+            Assert.Equal("0", renglones[2].Attributes["MODIFICABLE"].Value);
+            Assert.Equal("2.0000", renglones[2].Attributes["CANT_ING"].Value);
+        }
+
+        [Fact]
         public void Clasificacion_DeArticulosYPaquetes()
         {
             Datos.Semilla();
