@@ -49,7 +49,7 @@ namespace ADODB
             foreach (Field f in lista)
                 if (string.Equals(f.Name, Name, StringComparison.OrdinalIgnoreCase))
                     throw new COMException("Object is already in collection. Cannot append.", unchecked((int)0x800A0D27));
-            lista.Add(new Field(rstDueño, lista.Count, Name, Type, DefinedSize));
+            lista.Add(new Field(rstDueño, lista.Count, Name, Type));
         }
     }
 
@@ -58,18 +58,16 @@ namespace ADODB
         private readonly Recordset rstDueño;
         private readonly int iOrdinal;
 
-        internal Field(Recordset rst, int ordinal, string nombre, DataTypeEnum tipo, int tamaño)
+        internal Field(Recordset rst, int ordinal, string nombre, DataTypeEnum tipo)
         {
             rstDueño = rst;
             iOrdinal = ordinal;
             Name = nombre;
             Type = tipo;
-            DefinedSize = tamaño;
         }
 
         public string Name { get; private set; }
         public DataTypeEnum Type { get; private set; }
-        public int DefinedSize { get; private set; }
 
         public object Value
         {

@@ -72,10 +72,7 @@ namespace ADODB
                         int iEscala = 0;
                         if (esquema != null && esquema.Columns.Contains("NumericScale") && !(esquema.Rows[i]["NumericScale"] is DBNull))
                             iEscala = Convert.ToInt32(esquema.Rows[i]["NumericScale"]);
-                        int iTamaño = 0;
-                        if (esquema != null && esquema.Columns.Contains("ColumnSize") && !(esquema.Rows[i]["ColumnSize"] is DBNull))
-                            iTamaño = Convert.ToInt32(esquema.Rows[i]["ColumnSize"]);
-                        Fields.lista.Add(new Field(this, i, lector.GetName(i), TipoAdo(lector.GetFieldType(i), iEscala), iTamaño));
+                        Fields.lista.Add(new Field(this, i, lector.GetName(i), TipoAdo(lector.GetFieldType(i), iEscala)));
                     }
                     while (lector.Read())
                     {
