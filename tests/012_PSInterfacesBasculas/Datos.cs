@@ -20,13 +20,13 @@ namespace PSInterfacesBasculas.Tests
         }
 
         /// <summary>
-        /// Usuario T012U (clave t012). Agrupación 912 con subgrupos 9121 (T012A pesado a 12.50, T012LARGO por pieza
+        /// Usuarios T012U (clave t012) y T012N (TIP_USU 2). Agrupación 912 con subgrupos 9121 (T012A pesado a 12.50, T012LARGO por pieza
         /// a 3, T012S servicio), 9122 (T12 sin precio) y 9129 (T012TA, el subgrupo que TA_AGR puede ocultar).
         /// </summary>
         public static void Preparar()
         {
             Ejecuta(
-                "DELETE FROM tblUsuarios WHERE COD_USU = 'T012U'",
+                "DELETE FROM tblUsuarios WHERE COD_USU IN ('T012U', 'T012N')",
                 "DELETE FROM tblAgrupacionArt WHERE COD_GPO = 912",
                 "DELETE FROM tblCatAgrupacionArt WHERE COD_GPO = 912",
                 "DELETE FROM tblGpoArticulos WHERE COD_GPO = 912",
@@ -34,7 +34,7 @@ namespace PSInterfacesBasculas.Tests
                 "DELETE FROM tblPrecios WHERE COD1_ART LIKE 'T012%' OR COD1_ART = 'T12'",
                 "DELETE FROM tblUndCosPreArt WHERE COD1_ART LIKE 'T012%' OR COD1_ART = 'T12'",
                 "DELETE FROM tblCatUnidades WHERE COD_UND IN ('T12KG', 'T12PZ')",
-                "INSERT INTO tblUsuarios (COD_USU, PASS1_USU, TIP_USU) VALUES ('T012U', 't012', 1)",
+                "INSERT INTO tblUsuarios (COD_USU, PASS1_USU, TIP_USU) VALUES ('T012U', 't012', 1), ('T012N', 't012', 2)",
                 "INSERT INTO tblAgrupacionArt (COD_GPO, DES_GPO) VALUES (912, 'BASCULA T12')",
                 "INSERT INTO tblCatAgrupacionArt (COD_GPO, COD_AGR, DES_AGR) VALUES (912, 9121, 'CARNES T12'), (912, 9122, 'QUESOS T12'), (912, 9129, 'TIEMPO AIRE T12')",
                 "INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, ES_SERVICIO) VALUES ('T012A', 'JAMON T12', 0), ('T012LARGO', 'SALCHICHA T12', 0), ('T012S', 'REBANADO T12', 1), ('T12', 'QUESO T12', 0), ('T012TA', 'RECARGA T12', 0)",

@@ -77,9 +77,11 @@ namespace PSInterfacesBasculas.Tests
         }
 
         [Fact]
-        public void RechazaContrasenaMala()
+        public void RechazaContrasenaMalaYUsuarioSinAcceso()
         {
             Assert.Equal(new[] { "Contraseña incorrecta" }, IniciarSesion("T012U", "otra"));
+            Assert.False(Globales.bIngresar);
+            Assert.Equal(new[] { "El usuario no tiene acceso a la aplicación" }, IniciarSesion("T012N", "t012"));
             Assert.False(Globales.bIngresar);
         }
 

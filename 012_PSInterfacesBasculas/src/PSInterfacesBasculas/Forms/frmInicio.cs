@@ -27,7 +27,6 @@ namespace PSInterfacesBasculas.Forms
         internal System.Windows.Forms.Label lblEmpresa;
         public bool bEntrar;
         public System.Data.DataTable tablaDeDatos = new System.Data.DataTable();
-        public string idEmpresa = "";
         #endregion
 
         public frmInicio()
@@ -173,7 +172,7 @@ namespace PSInterfacesBasculas.Forms
         {
             Globales.InicializarVariables();
             System.Data.Common.DbConnection oConn = Conexiones.Conexion(System.Configuration.ConfigurationManager.AppSettings["Delfin"]);
-            string sCadenaConexion = Conexiones.DevuelveValorConSentencia(oConn, "SELECT CONEXION FROM tblEmpresas WHERE NUM_EMP=" + IdEmpresa + ";");
+            string sCadenaConexion = Convert.ToString(Consulta(oConn, "SELECT CONEXION FROM tblEmpresas WHERE NUM_EMP = ?", Convert.ToInt32(IdEmpresa)).ExecuteScalar());
             oConn.Close();
 
             Globales.bytManejadorBD = Conexiones.DevuelveManejadorBaseDeDatos(sCadenaConexion);
@@ -198,8 +197,7 @@ namespace PSInterfacesBasculas.Forms
             if (resultado)
             {
                 System.Data.Common.DbConnection miConexion = Conexiones.Conexion(sCadenaConexion);
-                string sSqlConsulta = "SELECT COD_USU FROM tblUsuarios WHERE COD_USU='" + sUsuario.Replace("'", "''") + "' AND TIP_USU < 2";
-                System.Data.Common.DbDataReader dr = Conexiones.DevuelveDataReader(miConexion, sSqlConsulta);
+                System.Data.Common.DbDataReader dr = Consulta(miConexion, "SELECT COD_USU FROM tblUsuarios WHERE COD_USU = ? AND TIP_USU < 2", sUsuario).ExecuteReader();
                 if (dr.HasRows == false)
                 {
                     MessageBox.Show("El usuario no tiene acceso a la aplicación");
@@ -208,6 +206,19 @@ namespace PSInterfacesBasculas.Forms
                 miConexion.Close();
             }
             return resultado;
+        }
+
+        /// <summary>
+        /// La sentencia con su único valor como parámetro.
+        /// </summary>
+        private static System.Data.Common.DbCommand Consulta(System.Data.Common.DbConnection oConn, string sSentencia, object valor)
+        {
+            System.Data.Common.DbCommand cmd = oConn.CreateCommand();
+            cmd.CommandText = sSentencia;
+            System.Data.Common.DbParameter parametro = cmd.CreateParameter();
+            parametro.Value = valor;
+            cmd.Parameters.Add(parametro);
+            return cmd;
         }
 
         private void ValidarIngreso()
@@ -232,8 +243,7 @@ namespace PSInterfacesBasculas.Forms
                 return;
             }
 
-            idEmpresa = tablaDeDatos.Rows[cmbEmpresas.SelectedIndex]["NUM_EMP"].ToString();
-            DatosConexion(idEmpresa);
+            DatosConexion(tablaDeDatos.Rows[cmbEmpresas.SelectedIndex]["NUM_EMP"].ToString());
             if (ValidarUsuarioYContrasena(txtUsuario.Text, txtContrasena.Text, Globales.sCadenaDeConexionBD))
             {
                 Globales.bIngresar = true;
