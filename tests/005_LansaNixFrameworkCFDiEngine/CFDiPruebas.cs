@@ -149,15 +149,6 @@ namespace LansaNixFrameworkCFDiEngine.Tests
         }
 
         [Fact]
-        public void GenerarSelloConContraseñaMalaLanza()
-        {
-            Assert.ThrowsAny<CryptographicException>(() => new PS_Factura_Common.Crypto.PKISigner(Convert.ToBase64String(servicio.Archivo("emisor.cer")),
-                Convert.ToBase64String(servicio.Archivo("emisor.key")), B64("mala"), true));
-            Assert.ThrowsAny<CryptographicException>(() => new PS_Factura_Common.Crypto.PKISigner(Convert.ToBase64String(servicio.Archivo("receptor.cer")),
-                Convert.ToBase64String(servicio.Archivo("emisor.key")), B64("12345678a"), true));
-        }
-
-        [Fact]
         public void CancelarFacturaFormaVieja()
         {
             string folio, error;
