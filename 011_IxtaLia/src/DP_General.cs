@@ -2,7 +2,6 @@ using System;
 using System.Configuration;
 using System.Data.Common;
 using System.Windows.Forms;
-using EvsaNor;
 
 namespace IxtaLia
 {
@@ -49,7 +48,14 @@ namespace IxtaLia
         {
             idEmpresa = empresa;
             conexionD = CreaConexion(ConfigurationManager.AppSettings["Delfin"]);
-            string cadenaDP = ComponentesNetGeneral.CuentaRegistrosOLE("SELECT CONX_DP FROM tblEmpresas WHERE NUM_EMP = " + Convert.ToInt32(idEmpresa), conexionD);
+            DbCommand comando = conexionD.CreateCommand();
+            comando.CommandText = "SELECT CONX_DP FROM tblEmpresas WHERE NUM_EMP = ?";
+            DbParameter numero = comando.CreateParameter();
+            numero.Value = Convert.ToInt32(idEmpresa);
+            comando.Parameters.Add(numero);
+            conexionD.Open();
+            string cadenaDP = Convert.ToString(comando.ExecuteScalar());
+            conexionD.Close();
             conexionGlobal = CreaConexion(cadenaDP);
             conexionPrueba = CreaConexion(cadenaDP);
             ConexiondeLecturaBD();
