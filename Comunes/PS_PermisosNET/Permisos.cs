@@ -17,28 +17,16 @@ namespace PS_PermisosNET
         /// </summary>
         public bool ValidarUsuarioContrasena(string sCadenaConexion, int iNumeroPassword, string sUsuario, string sPassword, bool bMostrarMensajes)
         {
-            DbProviderFactory fabrica;
-            if (sCadenaConexion.StartsWith("DSN="))
-                fabrica = DbProviderFactories.GetFactory("System.Data.Odbc");
-            else if (sCadenaConexion.StartsWith("Provider=Microsoft.Jet.OLEDB"))
-                fabrica = DbProviderFactories.GetFactory("System.Data.OleDb");
-            else
-                fabrica = DbProviderFactories.GetFactory("System.Data.SqlClient");
-
             DataTable tblUsuario = new DataTable();
-            using (DbConnection conexion = fabrica.CreateConnection())
+            using (DbConnection conexion = PS_Folios.Conexion.Abre(sCadenaConexion))
             {
-                conexion.ConnectionString = sCadenaConexion;
-                conexion.Open();
                 DbCommand comando = conexion.CreateCommand();
                 comando.CommandText = "SELECT PASS" + iNumeroPassword + "_USU FROM tblUsuarios WHERE COD_USU = " + (comando is System.Data.Odbc.OdbcCommand ? "?" : "@usuario");
                 DbParameter parametro = comando.CreateParameter();
                 parametro.ParameterName = "@usuario";
                 parametro.Value = sUsuario;
                 comando.Parameters.Add(parametro);
-                DbDataAdapter adaptador = fabrica.CreateDataAdapter();
-                adaptador.SelectCommand = comando;
-                adaptador.Fill(tblUsuario);
+                using (DbDataReader lector = comando.ExecuteReader()) tblUsuario.Load(lector);
             }
 
             if (tblUsuario.Rows.Count == 0)
