@@ -1,6 +1,6 @@
 -- Datos del ejemplo y de las pruebas de 007 EllaZo (apartados): claves T07 (caja 907, impuesto 907).
--- Los catálogos comunes (moneda 1, formas de pago, estatus, conceptos y tipos de folio) solo se
--- agregan si faltan.
+-- Los folios de apartado (APAR) y de abono a apartado (ABAP) vuelven al primero, y los catálogos
+-- comunes (moneda 1, formas de pago, estatus, otros conceptos y tipos de folio) solo se agregan si faltan.
 DELETE FROM tblApartadosRen WHERE REF_DOC IN (SELECT REF_DOC FROM tblApartadosEnc WHERE COD_CLI LIKE 'T07%');
 DELETE FROM tblApartadosEnc WHERE COD_CLI LIKE 'T07%';
 DELETE FROM tblRenCargosAbonos WHERE COD_CLI LIKE 'T07%';
@@ -19,13 +19,16 @@ DELETE FROM tblGpoArticulos WHERE COD1_ART LIKE 'T07%';
 DELETE FROM tblExiPorAlmacen WHERE COD1_ART LIKE 'T07%';
 DELETE FROM tblCatAlmacenes WHERE COD_ALM LIKE 'T07%';
 DELETE FROM tblImpuestos WHERE COD_IMP = 907;
+DELETE FROM tblConceptos WHERE COD_CON IN ('APAR', 'ABAP');
+DELETE FROM tblTipoConcepto WHERE COD_TIP = 'APAR';
 
 INSERT IGNORE INTO tblMonedas (COD_MON, TIP_CAM) VALUES (1, 1);
 INSERT IGNORE INTO tblFormasPago (COD_FRP, DES_FRP, COD_PAG) VALUES (1, 'EFECTIVO', 1), (2, 'TARJETA', 2);
 INSERT IGNORE INTO tblEstatusCli (COD_STS, DES_STS) VALUES (1, 'ACTIVO'), (3, 'BLOQUEADO'), (4, 'CANCELADO');
 INSERT IGNORE INTO tblStatusDoc (COD_STS, DES_STS) VALUES (4, 'CANCELADO'), (9, 'ABIERTO'), (10, 'SALDADO');
+INSERT INTO tblConceptos (COD_CON, DES_CON, TIP_MOV, FOL_CON, AP_ABONO) VALUES
+  ('APAR', 'APARTADO', 'APAR', 'AP000001', 0), ('ABAP', 'ABONO A APARTADO', 'ACLI', 'AB000001', 1);
 INSERT IGNORE INTO tblConceptos (COD_CON, DES_CON, TIP_MOV, FOL_CON, AP_ABONO) VALUES
-  ('APAR', 'APARTADO', 'APAR', 'AP000001', 0), ('ABAP', 'ABONO A APARTADO', 'ACLI', 'AB000001', 1),
   ('TALM', 'TRASPASO', 'SALM', 'TA000001', 0), ('RMER', 'RECEPCION DE MERCANCIA', 'EALM', 'RM000001', 0);
 INSERT IGNORE INTO tblTipoConcepto (COD_TIP, FOL_TIP) VALUES ('APAR', 'GA000001'), ('ACLI', 'GC000001'), ('OCAJ', 'OC000001'), ('SALM', 'GS000001'), ('EALM', 'GE000001');
 

@@ -1,0 +1,208 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace EllaZo.Tests
+{
+    public class ApartadosPruebas
+    {
+        public ApartadosPruebas()
+        {
+            Datos.Preparar();
+        }
+
+        static DataGridView Rejilla(Form forma)
+        {
+            return Datos.Control<DataGridView>(forma, "dgvArticulos");
+        }
+
+        static string Celda(Form forma, int renglon, string columna)
+        {
+            return System.Convert.ToString(Rejilla(forma).Rows[renglon].Cells[columna].Value);
+        }
+
+        static string Texto(Form forma, string control)
+        {
+            return Datos.Control<Control>(forma, control).Text;
+        }
+
+        /// <summary>Captura el código en txtCodigo y da Enter, como la cajera.</summary>
+        static List<string> Captura(frmApartados forma, string sCodigo, string sCantidad = "1.0000")
+        {
+            Datos.Control<TextBox>(forma, "txtCantidad").Text = sCantidad;
+            Datos.Control<TextBox>(forma, "txtCodigo").Text = sCodigo;
+            return Datos.ConDialogos(() => Datos.Tecla(forma, "txtCodigo_KeyDown", Keys.Return));
+        }
+
+        static void Elige(Form forma, int renglon)
+        {
+            Rejilla(forma).CurrentCell = Rejilla(forma).Rows[renglon].Cells[0];
+        }
+
+        [Fact]
+        public void AbreLaVentanaDelClienteConElSiguienteFolioDeApartado()
+        {
+            frmApartados forma = Datos.Forma();
+            Assert.Equal("AP000001", Texto(forma, "txtFolio"));
+            Assert.Equal("CLIENTA APARTADOS T07", Texto(forma, "txtNombreC"));
+            Assert.Equal("VENDEDORA T07", Texto(forma, "txtNombreV"));
+            Assert.Equal("30", Texto(forma, "txtPlazo"));
+            Assert.Equal("NUEVO", Texto(forma, "lblEstatus"));
+            Assert.StartsWith("[Caja 907 CAJA APARTADOS T07", forma.Text);
+            Assert.Equal("AP000001", Datos.Valor("SELECT FOL_CON FROM tblConceptos WHERE COD_CON='APAR'"));
+            forma.Close();
+        }
+
+        [Fact]
+        public void ClienteBloqueadoSoloPuedeAbonarYVeSuEstatus()
+        {
+            bool abrioBusqueda = false;
+            List<string> mensajes = Datos.ConDialogos(() => Datos.Forma("T07C2").Close(), f =>
+            {
+                abrioBusqueda |= f is frmBusquedaAbono;
+                f.Close();
+            });
+            Assert.Contains(mensajes, m => m.Contains("BLOQUEADO") && m.Contains("Solamente es posible realizar pagos"));
+            Assert.True(abrioBusqueda);
+        }
+
+        [Fact]
+        public void LaBusquedaF7DejaElArticuloElegidoEnElApartado()
+        {
+            frmApartados forma = Datos.Forma();
+            Datos.Control<TextBox>(forma, "txtCodigo").Text = "PLANCHA";
+            Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F7), f =>
+            {
+                DataGridView dgv = Datos.Control<DataGridView>(f, "dgvBusqueda");
+                dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].Value.ToString() == "T07A2").Cells[0];
+                Datos.Tecla(f, "dgvBusqueda_KeyDown", Keys.Return);
+            });
+            Assert.Equal("PLANCHA T07", Celda(forma, 0, "C1"));
+            forma.Close();
+        }
+
+        [Fact]
+        public void AgregaElArticuloConSuPrecioYTotales()
+        {
+            frmApartados forma = Datos.Forma();
+            Captura(forma, "T07A1");
+            Captura(forma, "T07A2", "2.0000");
+            Assert.Equal(2, Rejilla(forma).Rows.Count);
+            Assert.Equal("LICUADORA T07", Celda(forma, 0, "C1"));
+            Assert.Equal("580.0000", Celda(forma, 0, "c3"));
+            Assert.Equal("580.00", Celda(forma, 1, "c5"));
+            Assert.Equal("1,000.00", Texto(forma, "txtSubT"));
+            Assert.Equal("160.00", Texto(forma, "txtImp"));
+            Assert.Equal("1,160.00", Texto(forma, "txtTotal"));
+            forma.Close();
+        }
+
+        [Fact]
+        public void RechazaArticulosQueNoSePuedenApartar()
+        {
+            frmApartados forma = Datos.Forma();
+            Captura(forma, "T07A1");
+            Assert.Contains("El artículo no existe", Captura(forma, "T07NADA"));
+            Assert.Contains("No se permite apartar segmentables/segmentos", Captura(forma, "T07SEG"));
+            Assert.Contains("El artículo es del grupo de tiempo aire", Captura(forma, "T07TA"));
+            Assert.Contains("El artículo es de tipo CADUCIDAD", Captura(forma, "T07CAD"));
+            Assert.Contains("El artículo no pertenece a la misma empresa", Captura(forma, "T07EMP"));
+            Assert.Equal(1, Rejilla(forma).Rows.Count);
+            forma.Close();
+        }
+
+        [Fact]
+        public void BorraUnRenglonConAutorizacionYRecalculaLosDemas()
+        {
+            frmApartados forma = Datos.Forma();
+            Captura(forma, "T07A1");
+            Captura(forma, "T07A2");
+            Elige(forma, 0);
+            Datos.ConDialogos(() => Datos.Invoca(forma, "btnBorrar_Click", null, null), Datos.Responde("T07S", "mala", ""));
+            Assert.Equal(2, Rejilla(forma).Rows.Count);
+            Datos.ConDialogos(() => Datos.Invoca(forma, "btnBorrar_Click", null, null), Datos.Responde("T07S", "super7", ""));
+            Assert.Equal(1, Rejilla(forma).Rows.Count);
+            Assert.Equal("PLANCHA T07", Celda(forma, 0, "C1"));
+            Assert.Equal("290.00", Texto(forma, "txtTotal"));
+            forma.Close();
+        }
+
+        [Fact]
+        public void CambiaElPrecioYAplicaUnDescuentoConAutorizacion()
+        {
+            frmApartados forma = Datos.Forma();
+            Captura(forma, "T07A1");
+            Captura(forma, "T07A2");
+            Elige(forma, 0);
+            Datos.ConDialogos(() => Datos.Invoca(forma, "btnCambiarPrecio_Click", null, null), Datos.Responde("T07S", "super7", "464"));
+            Assert.Equal("464.0000", Celda(forma, 0, "c3"));
+            Assert.Equal("400.0000", Celda(forma, 0, "PCIO_VEN"));
+            Elige(forma, 1);
+            Datos.ConDialogos(() => Datos.Invoca(forma, "btnDescuento_Click", null, null), Datos.Responde("T07S", "super7", "10"));
+            Assert.Equal("261.0000", Celda(forma, 1, "c3"));
+            Assert.Equal("D", Rejilla(forma).Rows[1].HeaderCell.Value);
+            Assert.Equal("10", Celda(forma, 1, "cTotFactura"));
+            Assert.Equal("725.00", Texto(forma, "txtTotal"));
+            forma.Close();
+        }
+
+        [Fact]
+        public void UnPrecioMenorQueElCostoDaElMensaje904YNoCambia()
+        {
+            frmApartados forma = Datos.Forma();
+            Captura(forma, "T07A1");
+            List<string> mensajes = Datos.ConDialogos(() => Datos.Invoca(forma, "btnCambiarPrecio_Click", null, null), Datos.Responde("T07S", "super7", "200"));
+            Assert.Contains(mensajes, m => m.Contains("menor que el costo"));
+            Assert.Equal("580.0000", Celda(forma, 0, "c3"));
+            forma.Close();
+        }
+
+        [Fact]
+        public void GrabaElApartadoConEngancheCajaYTraspaso()
+        {
+            frmApartados forma = Datos.Forma();
+            Captura(forma, "T07A1");
+            Captura(forma, "T07A2");
+            Datos.Invoca(forma, "button5_Click", null, null);
+            Assert.True(Datos.Control<TextBox>(forma, "txtNotas").Visible);
+            Datos.Control<TextBox>(forma, "txtNotas").Text = "Entrega en tienda";
+            List<string> mensajes = Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), f =>
+            {
+                if (f.Controls.Find("txtRecibido", true).Length > 0)
+                {
+                    Datos.Control<TextBox>(f, "txtRecibido").Text = "250";
+                    ((Button)f.AcceptButton).PerformClick();
+                }
+                else
+                    Datos.Responde("", "", "200")(f);
+            });
+            Assert.Contains("Apartado y abono realizado", mensajes);
+            Assert.Equal("870.0000|200.0000|670.0000|9|Entrega en tienda", Datos.Valor("SELECT CONCAT_WS('|', TOT_DOC, TOT_PAG, SAL_DOC, STS_DOC, NOTA) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
+            Assert.Equal("2", Datos.Valor("SELECT COUNT(*) FROM tblApartadosRen WHERE REF_DOC='AP000001'"));
+            Assert.Equal("AB000001|200.0000", Datos.Valor("SELECT CONCAT_WS('|', E.FOL_DOC, R.IMP_DOC) FROM tblEncCargosAbonos E JOIN tblRenCargosAbonos R ON R.NUM_MOV=E.NUM_MOV WHERE R.FOL_REF='AP000001'"));
+            Assert.Equal("1|200.0000|50.0000", Datos.Valor("SELECT CONCAT_WS('|', COD_FRP, IMP_MBA, IMP_CAM) FROM tblAuxCaja WHERE COD_CAJ=907 AND REF_DOC='AB000001'"));
+            Assert.Equal("9.0000|1.0000", Datos.Valor("SELECT CONCAT_WS('|', M.EXI_ALM, A.EXI_ALM) FROM tblExiPorAlmacen M JOIN tblExiPorAlmacen A ON A.COD1_ART=M.COD1_ART WHERE M.COD1_ART='T07A1' AND M.COD_ALM='T07MER' AND A.COD_ALM='T07APA'"));
+            Assert.Equal("2", Datos.Valor("SELECT COUNT(*) FROM tblGralAlmacen WHERE REF_ADI='AP000001'"));
+            Assert.True(File.Exists(Path.Combine(Datos.Ruta, "Temp", "Apartado_AP000001.txt")));
+            Assert.Equal("AP000002", Texto(forma, "txtFolio"));
+            forma.Close();
+        }
+
+        [Fact]
+        public void ActualizaLasNotasDeUnApartadoAbierto()
+        {
+            frmApartados forma = Datos.Forma();
+            Captura(forma, "T07A1");
+            Datos.ConDialogos(() => Datos.Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
+            Datos.Control<TextBox>(forma, "txtFolio").Text = "AP000001";
+            Datos.ConDialogos(() => Datos.Tecla(forma, "txtFolio_KeyDown", Keys.Return));
+            Assert.Equal("ABIERTO", Texto(forma, "lblEstatus"));
+            Datos.Control<TextBox>(forma, "txtNotas").Text = "Llamar antes";
+            Datos.Invoca(forma, "btnGrabar_Click", null, null);
+            Assert.Equal("Llamar antes", Datos.Valor("SELECT NOTA FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
+            forma.Close();
+        }
+    }
+}
