@@ -362,13 +362,13 @@ namespace EllaZo
                         if (cCantidadDelArticulo > 1)
                         {
                             dtDatos2 = Conexiones.DevuelveDataTable(conexionDB, "SELECT PRE_ART,PRE_IVA,CAN_VOL FROM tblPrecVolum WHERE COD1_ART='" + EscaparTexto(sCodigoPrincipal) + "' AND COD_UND='" + EscaparTexto(sUnidadSalida) + "' ORDER BY CAN_VOL DESC;");
-                            if (dtDatos2.Rows.Count > 0 && cCantidadDelArticulo >= System.Convert.ToDecimal(dtDatos2.Rows[0]["CAN_VOL"].ToString()))
+                            if (dtDatos2.Rows.Count > 0 && cCantidadDelArticulo >= System.Convert.ToDecimal(dtDatos2.Rows[dtDatos2.Rows.Count - 1]["CAN_VOL"].ToString()))
                             {
-                                cPrecioPorCantidad = System.Convert.ToDecimal(dtDatos2.Rows[0]["PRE_ART"].ToString()) * cTipoDeCambioArticulo;
-                                cPrecioConImpPorCantidad = System.Convert.ToDecimal(dtDatos2.Rows[0]["PRE_IVA"].ToString()) * cTipoDeCambioArticulo;
+                                cPrecioPorCantidad = System.Convert.ToDecimal(dtDatos2.Rows[dtDatos2.Rows.Count - 1]["PRE_ART"].ToString()) * cTipoDeCambioArticulo;
+                                cPrecioConImpPorCantidad = System.Convert.ToDecimal(dtDatos2.Rows[dtDatos2.Rows.Count - 1]["PRE_IVA"].ToString()) * cTipoDeCambioArticulo;
                                 for (int iCont = 0; iCont < dtDatos2.Rows.Count; iCont++)
                                 {
-                                    if (cCantidadDelArticulo >= System.Convert.ToDecimal(dtDatos2.Rows[0]["CAN_VOL"].ToString()) && cPrecioConImpPorCantidad > (System.Convert.ToDecimal(dtDatos2.Rows[iCont]["PRE_ART"].ToString()) * cTipoDeCambioArticulo))
+                                    if (cCantidadDelArticulo >= System.Convert.ToDecimal(dtDatos2.Rows[iCont]["CAN_VOL"].ToString()) && cPrecioConImpPorCantidad > (System.Convert.ToDecimal(dtDatos2.Rows[iCont]["PRE_IVA"].ToString()) * cTipoDeCambioArticulo))
                                     {
                                         cPrecioPorCantidad = System.Convert.ToDecimal(dtDatos2.Rows[iCont]["PRE_ART"].ToString()) * cTipoDeCambioArticulo;
                                         cPrecioConImpPorCantidad = System.Convert.ToDecimal(dtDatos2.Rows[iCont]["PRE_IVA"].ToString()) * cTipoDeCambioArticulo;

@@ -97,11 +97,14 @@ namespace EllaZo
                 }
                 iVeces += 1;
 
-                // A new folio pair is requested after every round, including the successful one.
-                // GeneraFolio and RegresaFolioGrl are called with false here, and with true only
-                // after a successful insert.
+                // A new folio pair is requested after every failed round; after a successful one the
+                // folios stay those the header was written with. GeneraFolio and RegresaFolioGrl are
+                // called with false here, and with true only after a successful insert.
+                if (bCiclo == false)
+                {
                 sFolioDoc = objFolios.GeneraFolio(false, "APAR", Apartado.sCadenaConexion, 1, false);
                 sFolioGral = objFolios.RegresaFolioGrl(false, "APAR", Apartado.sCadenaConexion);
+                }
 
                 // After 30 rounds, the method stops and reports failure through bFolioViejo.
                 if (iVeces == 30)

@@ -386,7 +386,7 @@ namespace EllaZo
                             {
                                 decimal precioIva = DevuelvePrecios.PrecioConImpuestos();
                                 precio = Convert.ToDecimal(precioIva.ToString("#,##0.0000")) * Convert.ToDecimal(Cantidad);
-                                precio = precio - DevuelvePrecios.ImpuestoEnImporte();
+                                precio = precio - DevuelvePrecios.ImpuestoEnImporte() * Convert.ToDecimal(Cantidad);
 
                                 // --- Aplica subtotal
                                 if (!DevuelvePrecios.Impuesto1Gravable() || DevuelvePrecios.PorcentajeImpuesto2() == 0)
@@ -773,9 +773,9 @@ namespace EllaZo
                             decimal tTotDoc = Convert.ToDecimal(txtTotal.Text), impuestoAdicional = 0, subtotal = 0, tCosTot = 0;
                             for (int i = 0; i < dgvArticulos.Rows.Count; i++)
                             {
-                                subtotal = Convert.ToDecimal(dgvArticulos.Rows[i].Cells["c7"].Value.ToString()) * Convert.ToDecimal(dgvArticulos.Rows[i].Cells["c3"].Value.ToString());
+                                subtotal = Convert.ToDecimal(dgvArticulos.Rows[i].Cells["c7"].Value.ToString()) * Convert.ToDecimal(dgvArticulos.Rows[i].Cells["c2"].Value.ToString());
                                 tCosTot += subtotal;
-                                subtotal = Convert.ToDecimal(dgvArticulos.Rows[i].Cells["IMPTO_INT"].Value.ToString()) * Convert.ToDecimal(dgvArticulos.Rows[i].Cells["c3"].Value.ToString());
+                                subtotal = Convert.ToDecimal(dgvArticulos.Rows[i].Cells["IMPTO_INT"].Value.ToString());
                                 impuestoAdicional += subtotal;
                             }
                             if (graba.GuardaEncAbono(txtFolio.Text, tFechaAct, Apartado.sCodCliente, Convert.ToDecimal(txtSubT.Text), Convert.ToDecimal(txtImp.Text), Convert.ToDecimal(txtTotal.Text), tTotDoc, 9, Convert.ToInt16(txtPlazo.Text), objFolios.RegresaFolioGrl(false, "APAR", Apartado.sCadenaConexion), txtNotas.Text, Apartado.sCodUsuario, tFechaUC, tFechaAct, tCosTot, impuestoAdicional))
@@ -847,9 +847,9 @@ namespace EllaZo
                         decimal tTotDoc = Convert.ToDecimal(txtTotal.Text), impuestoAdicional = 0, subtotal = 0, tCosTot = 0;
                         for (int i = 0; i < dgvArticulos.Rows.Count; i++)
                         {
-                            subtotal = Convert.ToDecimal(dgvArticulos.Rows[i].Cells["c7"].Value.ToString()) * Convert.ToDecimal(dgvArticulos.Rows[i].Cells["c3"].Value.ToString());
+                            subtotal = Convert.ToDecimal(dgvArticulos.Rows[i].Cells["c7"].Value.ToString()) * Convert.ToDecimal(dgvArticulos.Rows[i].Cells["c2"].Value.ToString());
                             tCosTot += subtotal;
-                            subtotal = Convert.ToDecimal(dgvArticulos.Rows[i].Cells["IMPTO_INT"].Value.ToString()) * Convert.ToDecimal(dgvArticulos.Rows[i].Cells["c3"].Value.ToString());
+                            subtotal = Convert.ToDecimal(dgvArticulos.Rows[i].Cells["IMPTO_INT"].Value.ToString());
                             impuestoAdicional += subtotal;
                         }
                         if (graba.GuardaEncAbono(txtFolio.Text, tFechaAct, Apartado.sCodCliente, Convert.ToDecimal(txtSubT.Text), Convert.ToDecimal(txtImp.Text), Convert.ToDecimal(txtTotal.Text), tTotDoc, 9, Convert.ToInt16(txtPlazo.Text), objFolios.RegresaFolioGrl(false, "APAR", Apartado.sCadenaConexion), txtNotas.Text, Apartado.sCodUsuario, tFechaUC, tFechaAct, tCosTot, impuestoAdicional))
@@ -1719,7 +1719,7 @@ namespace EllaZo
             PS_FormasVB.PSProyectos tipoPantalla = PS_FormasVB.PSProyectos.PS_PuntoDeVenta;
 
             // --- Determina si se requiere autorización del usuario
-            if (Convert.ToInt16(PS_ArchivosTexto.ArchivosTexto.LeerArchivoINI("AUTORIZACION", "CAMBIO_DE_PRECIO", Apartado.sRutaApp + "\\Delfin.ini")) == 1 || PS_ArchivosTexto.ArchivosTexto.LeerArchivoINI("AUTORIZACION", "CAMBIO_DE_PRECIO", Apartado.sRutaApp + "\\Delfin.ini") == "(error)")
+            if (PS_ArchivosTexto.ArchivosTexto.LeerArchivoINI("AUTORIZACION", "CAMBIO_DE_PRECIO", Apartado.sRutaApp + "\\Delfin.ini") == "(error)" || Convert.ToInt16(PS_ArchivosTexto.ArchivosTexto.LeerArchivoINI("AUTORIZACION", "CAMBIO_DE_PRECIO", Apartado.sRutaApp + "\\Delfin.ini")) == 1)
             {
                 autoriza.MostrarPasswordAutorizacion(Apartado.sCadenaConexion, false, tipoPantalla, PS_FormasVB.PSOpcionesDeAutorizacion.PS_AutorizarCambioDePrecio);
                 Autorizado = autoriza.AutorizacionExitosa;

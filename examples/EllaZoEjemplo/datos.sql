@@ -1,7 +1,7 @@
 -- Datos del ejemplo y de las pruebas de 007 EllaZo (apartados): claves T07 (caja 907, impuesto 907).
 -- Los folios de apartado (APAR) y de abono a apartado (ABAP) vuelven al primero, y los catálogos
 -- comunes (moneda 1, formas de pago, estatus, otros conceptos y tipos de folio) solo se agregan si faltan.
-DELETE FROM tblApartadosRen WHERE REF_DOC IN (SELECT REF_DOC FROM tblApartadosEnc WHERE COD_CLI LIKE 'T07%');
+DELETE FROM tblApartadosRen WHERE COD1_ART LIKE 'T07%';
 DELETE FROM tblApartadosEnc WHERE COD_CLI LIKE 'T07%';
 DELETE FROM tblRenCargosAbonos WHERE COD_CLI LIKE 'T07%';
 DELETE FROM tblEncCargosAbonos WHERE COD_CLI LIKE 'T07%';
@@ -16,6 +16,7 @@ DELETE FROM tblUsuarios WHERE COD_USU LIKE 'T07%';
 DELETE FROM tblCatArticulos WHERE COD1_ART LIKE 'T07%';
 DELETE FROM tblUndCosPreArt WHERE COD1_ART LIKE 'T07%';
 DELETE FROM tblGpoArticulos WHERE COD1_ART LIKE 'T07%';
+DELETE FROM tblPrecVolum WHERE COD1_ART LIKE 'T07%';
 DELETE FROM tblExiPorAlmacen WHERE COD1_ART LIKE 'T07%';
 DELETE FROM tblCatAlmacenes WHERE COD_ALM LIKE 'T07%';
 DELETE FROM tblImpuestos WHERE COD_IMP = 907;
@@ -44,12 +45,16 @@ INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, COD_IMP, IMP2_ART, COD_MON, PTO
   ('T07SEG', 'TELA SEGMENTABLE T07', 907, 0, 1, 30, 2, 1, 0, 0),
   ('T07TA', 'TIEMPO AIRE T07', 907, 0, 1, 30, 0, 1, 0, 0),
   ('T07CAD', 'LECHE CADUCIDAD T07', 907, 0, 1, 30, 0, 1, 1, 0),
-  ('T07EMP', 'ARTICULO OTRA EMPRESA T07', 907, 0, 1, 30, 0, 2, 0, 0);
+  ('T07EMP', 'ARTICULO OTRA EMPRESA T07', 907, 0, 1, 30, 0, 2, 0, 0),
+  ('T07IE', 'BEBIDA CON CUOTA T07', 907, 0, 1, 30, 0, 1, 0, 10);
 INSERT INTO tblUndCosPreArt (COD1_ART, COD_UND, EQV_UND, COD_BARRAS, PRE_UND, PRE_IVA, COS_PRO, COS_UCO, COS_REP, IMPTO_IMP) VALUES
   ('T07A1', 'PZA', 1, '7500000000071', 500, 580, 300, 300, 300, 0),
   ('T07A2', 'PZA', 1, '7500000000072', 250, 290, 150, 150, 150, 0),
   ('T07TA', 'PZA', 1, NULL, 100, 116, 90, 90, 90, 0),
-  ('T07EMP', 'PZA', 1, NULL, 100, 116, 90, 90, 90, 0);
+  ('T07EMP', 'PZA', 1, NULL, 100, 116, 90, 90, 90, 0),
+  ('T07IE', 'PZA', 1, NULL, 105, 121, 50, 50, 50, 5);
+-- Precio por volumen de la plancha: desde 5 piezas y desde 10.
+INSERT INTO tblPrecVolum (COD1_ART, COD_UND, PRE_ART, PRE_IVA, CAN_VOL) VALUES ('T07A2', 'PZA', 220, 255.2, 5), ('T07A2', 'PZA', 200, 232, 10);
 INSERT INTO tblGpoArticulos (COD1_ART, COD_AGR) VALUES ('T07TA', 0);
 INSERT INTO tblCatAlmacenes (COD_ALM, AP_ALM, COD_SUCU) VALUES ('T07MER', 0, '01'), ('T07APA', 1, '01');
 INSERT INTO tblExiPorAlmacen (COD1_ART, COD_ALM, EXI_ALM) VALUES ('T07A1', 'T07MER', 10), ('T07A1', 'T07APA', 0), ('T07A2', 'T07MER', 10), ('T07A2', 'T07APA', 0);

@@ -204,5 +204,57 @@ namespace EllaZo.Tests
             Assert.Equal("Llamar antes", Datos.Valor("SELECT NOTA FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
             forma.Close();
         }
+
+        [Fact]
+        public void ElPrecioPorVolumenTomaElEscalonQueAlcanzaLaCantidad()
+        {
+            frmApartados forma = Datos.Forma();
+            Captura(forma, "T07A2", "6.0000");
+            Assert.Equal("255.2000", Celda(forma, 0, "c3"));
+            Captura(forma, "T07A2", "12.0000");
+            Assert.Equal("232.0000", Celda(forma, 1, "c3"));
+            forma.Close();
+        }
+
+        [Fact]
+        public void ElImpuestoPorImporteCuentaUnaVezPorPiezaEnSubtotalYEncabezado()
+        {
+            frmApartados forma = Datos.Forma();
+            Captura(forma, "T07IE", "2.0000");
+            Assert.Equal("200.00", Texto(forma, "txtSubT"));
+            Assert.Equal("242.00", Texto(forma, "txtTotal"));
+            Datos.ConDialogos(() => Datos.Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
+            Assert.Equal("200.0000|10.0000", Datos.Valor("SELECT CONCAT_WS('|', SUB_DOC, IMPTO_IMPTOT) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
+            forma.Close();
+        }
+
+        [Fact]
+        public void SinLaClaveCambioDePrecioEnDelfinIniPideAutorizacion()
+        {
+            Datos.Preparar("VALIDA_PCIO=1\r\n");
+            frmApartados forma = Datos.Forma();
+            Captura(forma, "T07A1");
+            bool pidio = false;
+            Datos.ConDialogos(() => Datos.Invoca(forma, "btnCambiarPrecio_Click", null, null), f =>
+            {
+                pidio |= f.Controls.Find("txtUsuario", true).Length > 0;
+                Datos.Responde("T07S", "super7", "464")(f);
+            });
+            Assert.True(pidio);
+            Assert.Equal("464.0000", Celda(forma, 0, "c3"));
+            forma.Close();
+        }
+
+        [Fact]
+        public void LosRenglonesQuedanConElFolioQueSeGraboEnElEncabezado()
+        {
+            frmApartados forma = Datos.Forma();
+            Captura(forma, "T07A1");
+            Datos.Control<TextBox>(forma, "txtFolio").Text = "AP000005";
+            Datos.ConDialogos(() => Datos.Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
+            Assert.Equal("1", Datos.Valor("SELECT COUNT(*) FROM tblApartadosEnc WHERE REF_DOC='AP000005'"));
+            Assert.Equal("1", Datos.Valor("SELECT COUNT(*) FROM tblApartadosRen WHERE REF_DOC='AP000005'"));
+            forma.Close();
+        }
     }
 }
