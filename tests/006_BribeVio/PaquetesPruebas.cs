@@ -137,15 +137,18 @@ namespace BribeVio.Tests
             Assert.True(File.Exists(Path.Combine(paquetes, nombre + ".xml")));
             Assert.Equal(hoy, Convert.ToDateTime(Datos.Valor("AC", "SELECT Fecha_Procesa FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + ".zip'")).ToString("yyyy-MM-dd"));
         }
-        // Almacén T22ALM de la matriz (01) y T22ALM de la dependencia T6 (la misma base Empresa), artículos con
+        // Almacén T22ALM de la matriz y T22DEP de la dependencia T6 (la misma base Empresa), artículos con
         // su nivel de inventario, proveedor y los conceptos de folio de órdenes y traspasos.
         static void Inventario(string existencias)
         {
             Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
             Datos.Sesion();
             Articulos();
-            Datos.Ejecuta("Empresa", "DELETE FROM tblCatAlmacenes WHERE COD_ALM IN ('T22ALM', 'T22DEP')",
-                "INSERT INTO tblCatAlmacenes (COD_ALM, COD_SUCU, DES_ALM, COD_TIP) VALUES ('T22ALM', '01', 'ALMACEN T22', 1), ('T22DEP', 'T6', 'ALMACEN T6', 1)",
+            Datos.Ejecuta("Empresa", "INSERT INTO tblSucursales (COD_SUCU, DES_SUCU, ES_PRINCIPAL) SELECT 'T22M', 'MATRIZ T22', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblSucursales WHERE ES_PRINCIPAL <> 0)",
+                "INSERT INTO tblMonedas (COD_MON, TIP_CAM) SELECT 1, 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblMonedas WHERE COD_MON = 1)",
+                "DELETE FROM tblCatAlmacenes WHERE COD_ALM IN ('T22ALM', 'T22DEP')",
+                "INSERT INTO tblCatAlmacenes (COD_ALM, COD_SUCU, DES_ALM, COD_TIP) SELECT 'T22ALM', COD_SUCU, 'ALMACEN T22', 1 FROM tblSucursales WHERE ES_PRINCIPAL <> 0 LIMIT 1",
+                "INSERT INTO tblCatAlmacenes (COD_ALM, COD_SUCU, DES_ALM, COD_TIP) VALUES ('T22DEP', 'T6', 'ALMACEN T6', 1)",
                 "DELETE FROM tblImpuestos WHERE COD_IMP IN (922, 923)",
                 "INSERT INTO tblImpuestos (COD_IMP, DES_IMP, POR_IMP, GRAVA_IMP) VALUES (922, 'IVA T22', 16, 0), (923, 'EXENTO T22', 0, 0)",
                 "DELETE FROM tblUndCosPreArt WHERE COD1_ART IN ('T22A', 'T22B')",
