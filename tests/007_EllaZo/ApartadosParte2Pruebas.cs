@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace EllaZo.Tests
+{
+    /// <summary>Buscar, abonar, liquidar, cancelar e imprimir apartados hechos con la misma forma.</summary>
+    public class ApartadosParte2Pruebas
+    {
+        public ApartadosParte2Pruebas()
+        {
+            Datos.Preparar();
+        }
+
+        static string Texto(Form forma, string control)
+        {
+            return Datos.Control<Control>(forma, control).Text;
+        }
+
+        static string Celda(Form forma, int renglon, string columna)
+        {
+            return System.Convert.ToString(Datos.Control<DataGridView>(forma, "dgvArticulos").Rows[renglon].Cells[columna].Value);
+        }
+
+        /// <summary>Contesta la captura de pago con lo recibido y las demás ventanas con autorización T07S y el importe.</summary>
+        static Action<Form> Paga(string sImporte, string sRecibido)
+        {
+            return f =>
+            {
+                if (f.Controls.Find("txtRecibido", true).Length > 0)
+                {
+                    Datos.Control<TextBox>(f, "txtRecibido").Text = sRecibido;
+                    ((Button)f.AcceptButton).PerformClick();
+                }
+                else
+                    Datos.Responde("T07S", "super7", sImporte)(f);
+            };
+        }
+
+        /// <summary>Apartado AP000001 de la licuadora (580) y la plancha con 10 % de descuento (261), enganche de 200.</summary>
+        static frmApartados Apartado()
+        {
+            frmApartados forma = Datos.Forma();
+            foreach (string codigo in new[] { "T07A1", "T07A2" })
+            {
+                Datos.Control<TextBox>(forma, "txtCodigo").Text = codigo;
+                Datos.ConDialogos(() => Datos.Tecla(forma, "txtCodigo_KeyDown", Keys.Return));
+            }
+            Datos.ConDialogos(() => Datos.Invoca(forma, "btnDescuento_Click", null, null), Paga("10", ""));
+            Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Paga("200", "200"));
+            return forma;
+        }
+
+        /// <summary>F4 y se elige el folio en la búsqueda de apartados del cliente.</summary>
+        static void Busca(frmApartados forma, string sFolio)
+        {
+            Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F4), f =>
+            {
+                DataGridView dgv = Datos.Control<DataGridView>(f, "dgvApartados");
+                dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().First(r => r.Cells["Folio"].Value.ToString() == sFolio).Cells[0];
+                Datos.Invoca(f, "Elige");
+            });
+        }
+
+        [Fact]
+        public void MuestraUnApartadoConSusPreciosYDescuentosGuardados()
+        {
+            frmApartados forma = Apartado();
+            Busca(forma, "AP000001");
+            Assert.Equal("ABIERTO", Texto(forma, "lblEstatus"));
+            Assert.Equal("580.0000", Celda(forma, 0, "c3"));
+            Assert.Equal("261.0000", Celda(forma, 1, "c3"));
+            Assert.Equal("841.00", Texto(forma, "txtTotal"));
+            Assert.Equal("$ 200.00", Texto(forma, "lblPR"));
+            Assert.Equal("$ 641.00", Texto(forma, "lblS"));
+            forma.Close();
+        }
+
+        [Fact]
+        public void UnAbonoQueNoEsElUltimoBajaElSaldoYEntraACaja()
+        {
+            frmApartados forma = Apartado();
+            Busca(forma, "AP000001");
+            List<string> mensajes = Datos.ConDialogos(() => Datos.Invoca(forma, "btnAbonar_Click", null, null), Paga("300", "300"));
+            Assert.Contains("Abono realizado", mensajes);
+            Assert.Equal("500.0000|341.0000|9", Datos.Valor("SELECT CONCAT_WS('|', TOT_PAG, SAL_DOC, STS_DOC) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
+            Assert.Equal("2", Datos.Valor("SELECT COUNT(*) FROM tblRenCargosAbonos WHERE FOL_REF='AP000001' AND CON_GRL='ACLI'"));
+            Assert.Equal("500.0000", Datos.Valor("SELECT SUM(IMP_MBA) FROM tblAuxCaja WHERE COD_CAJ=907"));
+            Assert.True(File.Exists(Path.Combine(Datos.Ruta, "Temp", "Abono_AP000001.txt")));
+            forma.Close();
+        }
+
+        [Fact]
+        public void ElUltimoAbonoGeneraLaNotaDeVentaDesdeElAlmacenDeApartados()
+        {
+            frmApartados forma = Apartado();
+            Busca(forma, "AP000001");
+            List<string> mensajes = Datos.ConDialogos(() => Datos.Invoca(forma, "btnAbonar_Click", null, null), Paga("641", "700"));
+            Assert.Contains("Cuenta saldada", mensajes);
+            string sNota = Datos.Valor("SELECT FOLIO_NVEN FROM tblApartadosEnc WHERE REF_DOC='AP000001' AND STS_DOC=10");
+            Assert.NotEqual("", sNota);
+            Assert.Equal("841.0000", Datos.Valor("SELECT TOT_DOC FROM tblGralVentas WHERE REF_DOC='" + sNota + "'"));
+            Assert.Equal("2", Datos.Valor("SELECT COUNT(*) FROM tblRenVentas WHERE REF_DOC='" + sNota + "' AND COD_ALM='T07APA'"));
+            Assert.Equal("0.0000", Datos.Valor("SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T07A1' AND COD_ALM='T07APA'"));
+            Assert.Equal("2", Datos.Valor("SELECT COUNT(*) FROM tblEncCargosAbonos WHERE FOL_DOC='" + sNota + "'"));
+            Assert.True(File.Exists(Path.Combine(Datos.Ruta, "Temp", "Ticket_" + sNota + ".txt")));
+            forma.Close();
+        }
+
+        [Fact]
+        public void CancelarDejaElPagoComoAnticipoYRegresaLaMercancia()
+        {
+            frmApartados forma = Apartado();
+            Busca(forma, "AP000001");
+            List<string> mensajes = Datos.ConDialogos(() => Datos.Invoca(forma, "btnCancelar_Click", null, null), Paga("", ""));
+            Assert.Contains("Apartado Cancelado", mensajes);
+            Assert.Equal("4", Datos.Valor("SELECT STS_DOC FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
+            Assert.Equal("2", Datos.Valor("SELECT COD_STS FROM tblEncCargosAbonos WHERE FOL_DOC='AB000001'"));
+            Assert.Equal("200.0000|3", Datos.Valor("SELECT CONCAT_WS('|', IMP_DOC, COD_STS) FROM tblEncCargosAbonos WHERE COD_CLI='T07C1' AND COD_CON='ANTI'"));
+            Assert.Equal("10.0000|0.0000", Datos.Valor("SELECT CONCAT_WS('|', M.EXI_ALM, A.EXI_ALM) FROM tblExiPorAlmacen M JOIN tblExiPorAlmacen A ON A.COD1_ART=M.COD1_ART WHERE M.COD1_ART='T07A1' AND M.COD_ALM='T07MER' AND A.COD_ALM='T07APA'"));
+            forma.Close();
+        }
+
+        [Fact]
+        public void ImprimeElTicketOLaVistaPreliminarSegunLaCaja()
+        {
+            frmApartados forma = Apartado();
+            Busca(forma, "AP000001");
+            Datos.Invoca(forma, "btnImprime_Click", null, null);
+            Assert.Contains("ESTATUS  ABIERTO", File.ReadAllText(Path.Combine(Datos.Ruta, "Temp", "ApartadoR_AP000001.txt")));
+            Datos.Ejecuta("UPDATE tblCajas SET IMP_APTICKET=0 WHERE COD_CAJ=907");
+            string reporte = null;
+            Datos.ConDialogos(() => Datos.Invoca(forma, "btnImprime_Click", null, null), f =>
+            {
+                if (f is frmPreliminar) reporte = Datos.Control<TextBox>(f, "txtReporte").Text;
+                f.Close();
+            });
+            Assert.Contains("APARTADO AP000001", reporte);
+            Assert.Contains("COMERCIAL EJEMPLO", reporte);
+            forma.Close();
+        }
+    }
+}
