@@ -222,21 +222,46 @@ namespace BribeVio
             }
         }
 
-        private static DataTable Consulta(DbConnection conexion, string sentencia, params object[] valores)
+        /// <summary>
+        /// La sentencia con un parámetro (?) por cada valor, para Consulta, Valor y Ejecuta.
+        /// </summary>
+        private static DbCommand Comando(DbConnection conexion, string sentencia, object[] valores)
         {
             DbCommand comando = conexion.CreateCommand();
             comando.CommandText = sentencia;
             foreach (object valor in valores)
             {
                 DbParameter parametro = comando.CreateParameter();
-                parametro.Value = valor;
+                parametro.Value = valor ?? DBNull.Value;
                 comando.Parameters.Add(parametro);
             }
+            return comando;
+        }
+
+        public static DataTable Consulta(DbConnection conexion, string sentencia, params object[] valores)
+        {
             DataTable tabla = new DataTable();
             conexion.Open();
-            try { tabla.Load(comando.ExecuteReader()); }
+            try { tabla.Load(Comando(conexion, sentencia, valores).ExecuteReader()); }
             finally { conexion.Close(); }
             return tabla;
+        }
+
+        /// <summary>
+        /// La primera columna del primer renglón (null si no hay renglones).
+        /// </summary>
+        public static object Valor(DbConnection conexion, string sentencia, params object[] valores)
+        {
+            conexion.Open();
+            try { return Comando(conexion, sentencia, valores).ExecuteScalar(); }
+            finally { conexion.Close(); }
+        }
+
+        public static void Ejecuta(DbConnection conexion, string sentencia, params object[] valores)
+        {
+            conexion.Open();
+            try { Comando(conexion, sentencia, valores).ExecuteNonQuery(); }
+            finally { conexion.Close(); }
         }
 
         /// <summary>

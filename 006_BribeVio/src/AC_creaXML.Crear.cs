@@ -24,7 +24,7 @@ namespace BribeVio
             ruta = ComponentesNetGeneral.BuscaRegistroConVariasCondiciones("SELECT Ruta_Paquetes FROM tblac_config", AC_General.conexionGlobal);
             Directory.CreateDirectory(ruta);
             //La dependencia destino sale de su conexión DP
-            id = Consulta(AC_General.conexionGlobal, "SELECT Id_Sucursal FROM tblac_dependencias WHERE Conexion_Dp = ?", nombreconexion);
+            id = Convert.ToString(AC_General.Valor(AC_General.conexionGlobal, "SELECT Id_Sucursal FROM tblac_dependencias WHERE Conexion_Dp = ?", nombreconexion));
             nombreEmpresa = ComponentesNetGeneral.BuscaRegistroConVariasCondiciones("SELECT NOM_EMP FROM tblEmpresa", AC_General.conexionPV);
             //"AC_<sucursal>_<yyyyMMdd_HHmmss>"
             DateTime fechaActual = DateTime.Now;
@@ -125,7 +125,7 @@ namespace BribeVio
             File.Delete(rutaArchivo);
 
             string fecha = fechaActual.ToString("yyyyMMdd");
-            Ejecuta(AC_General.conexionGlobal, "INSERT INTO tblac_paquetes(Nombre_Paquete, Fecha, Conexion, Envio_Recep, Sucursal, Fecha_Crea, Carga, Tam_Bytes, Fecha_Procesa) VALUES (?, ?, ?, 0, ?, ?, 0, ?, '19000101')",
+            AC_General.Ejecuta(AC_General.conexionGlobal, "INSERT INTO tblac_paquetes(Nombre_Paquete, Fecha, Conexion, Envio_Recep, Sucursal, Fecha_Crea, Carga, Tam_Bytes, Fecha_Procesa) VALUES (?, ?, ?, 0, ?, ?, 0, ?, '19000101')",
                 NombrePaquete + ".zip", fecha, conexiondependencia, id, fecha, (int)new FileInfo(Path.Combine(ruta, NombrePaquete + ".zip")).Length);
             int paso = 0;
             try
@@ -137,13 +137,13 @@ namespace BribeVio
                 obtiene.UploadFile(transferencia.ReadBinaryFile(ruta, NombrePaquete + ".zip"), NombrePaquete + ".zip");
                 paso = 3;
                 //La dependencia lo recibe (Envio_Recep 2, como los paquetes que la AC recibe de ella)
-                Ejecuta(conexion, "INSERT INTO tbldp_paquetes(Nombre_Paquete, Fecha, Conexion, Envio_Recep, Sucursal) VALUES (?, ?, ?, 2, ?)", NombrePaquete + ".zip", fecha, url, id);
+                AC_General.Ejecuta(conexion, "INSERT INTO tbldp_paquetes(Nombre_Paquete, Fecha, Conexion, Envio_Recep, Sucursal) VALUES (?, ?, ?, 2, ?)", NombrePaquete + ".zip", fecha, url, id);
                 paso = 4;
-                Ejecuta(AC_General.conexionGlobal, "UPDATE tblac_paquetes SET Envio_Recep = 1 WHERE Nombre_Paquete = ?", NombrePaquete + ".zip");
+                AC_General.Ejecuta(AC_General.conexionGlobal, "UPDATE tblac_paquetes SET Envio_Recep = 1 WHERE Nombre_Paquete = ?", NombrePaquete + ".zip");
             }
             catch (Exception ex)
             {
-                Ejecuta(AC_General.conexionGlobal, "UPDATE tblac_paquetes SET Envio_Recep = -1 WHERE Nombre_Paquete = ?", NombrePaquete + ".zip");
+                AC_General.Ejecuta(AC_General.conexionGlobal, "UPDATE tblac_paquetes SET Envio_Recep = -1 WHERE Nombre_Paquete = ?", NombrePaquete + ".zip");
                 MessageBox.Show(paso + " -- " + System.Environment.NewLine + ex.Message + "-----" + ex.InnerException);
             }
         }
@@ -183,32 +183,6 @@ namespace BribeVio
             return lista;
         }
 
-        static DbCommand Comando(DbConnection conexion, string sentencia, object[] valores)
-        {
-            DbCommand comando = conexion.CreateCommand();
-            comando.CommandText = sentencia;
-            foreach (object valor in valores)
-            {
-                DbParameter parametro = comando.CreateParameter();
-                parametro.Value = valor ?? DBNull.Value;
-                comando.Parameters.Add(parametro);
-            }
-            return comando;
-        }
-
-        static void Ejecuta(DbConnection conexion, string sentencia, params object[] valores)
-        {
-            conexion.Open();
-            try { Comando(conexion, sentencia, valores).ExecuteNonQuery(); }
-            finally { conexion.Close(); }
-        }
-
-        static string Consulta(DbConnection conexion, string sentencia, params object[] valores)
-        {
-            conexion.Open();
-            try { return Convert.ToString(Comando(conexion, sentencia, valores).ExecuteScalar()); }
-            finally { conexion.Close(); }
-        }
         #endregion
     }
 }

@@ -1521,15 +1521,7 @@ namespace BribeVio
         {
             //Tipo del almacén de la dependencia y el usuario de la AC que entra (su perfil es el tipo de usuario)
             FrmAC036OCyTraspasos.TipoAlm = ComponentesNetGeneral.BuscaRegistroConVariasCondiciones("SELECT COD_TIP FROM tblCatAlmacenes WHERE COD_SUCU = '" + FrmAC036OCyTraspasos.IdSucursalDep.Replace("'", "''") + "'", conexion);
-            DbCommand comando = AC_General.conexionGlobal.CreateCommand();
-            comando.CommandText = "SELECT Passw_Usuario, Perfil_Usuario FROM tblac_usuarios WHERE Id_Usuario = ?";
-            DbParameter parametro = comando.CreateParameter();
-            parametro.Value = FrmAC036OCyTraspasos.UsuarioUser;
-            comando.Parameters.Add(parametro);
-            DataTable usuario = new DataTable();
-            AC_General.conexionGlobal.Open();
-            try { usuario.Load(comando.ExecuteReader()); }
-            finally { AC_General.conexionGlobal.Close(); }
+            DataTable usuario = AC_General.Consulta(AC_General.conexionGlobal, "SELECT Passw_Usuario, Perfil_Usuario FROM tblac_usuarios WHERE Id_Usuario = ?", FrmAC036OCyTraspasos.UsuarioUser);
             if (usuario.Rows.Count > 0)
             {
                 FrmAC036OCyTraspasos.UsuarioPassword = usuario.Rows[0]["Passw_Usuario"].ToString();

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.Common;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -60,21 +59,7 @@ namespace BribeVio
         /// </summary>
         public static bool ValidaUsuario(string usuario, string contrasena)
         {
-            DbCommand comando = AC_General.conexionGlobal.CreateCommand();
-            comando.CommandText = "SELECT Passw_Usuario, Estatus_Usuario FROM tblac_usuarios WHERE Id_Usuario = ?";
-            DbParameter parametro = comando.CreateParameter();
-            parametro.Value = usuario;
-            comando.Parameters.Add(parametro);
-            DataTable tabla = new DataTable();
-            AC_General.conexionGlobal.Open();
-            try
-            {
-                tabla.Load(comando.ExecuteReader());
-            }
-            finally
-            {
-                AC_General.conexionGlobal.Close();
-            }
+            DataTable tabla = AC_General.Consulta(AC_General.conexionGlobal, "SELECT Passw_Usuario, Estatus_Usuario FROM tblac_usuarios WHERE Id_Usuario = ?", usuario);
             if (tabla.Rows.Count == 0)
             {
                 MessageBox.Show("El usuario no existe", "AC", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

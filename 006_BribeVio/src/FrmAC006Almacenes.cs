@@ -34,7 +34,7 @@ namespace BribeVio
 
         private void Despliega()
         {
-            int existe = FrmACDisenio.Cuenta(conexion, "SELECT COUNT(*) FROM tblCatAlmacenes WHERE COD_ALM = ?", txtCodigo.Text);
+            int existe = Convert.ToInt32(AC_General.Valor(conexion, "SELECT COUNT(*) FROM tblCatAlmacenes WHERE COD_ALM = ?", txtCodigo.Text));
             AC_DespliegaDatos.DespliegaFrmAC006Almacenes(existe, txtCodigo, txtDescripcion, cmbTipoAlmacen, cmbSucursal, chkSinExistencia, txtInvMax, chkApartados,
                 chkInvCiclico, txtDias, txtCantidad, txtSinMov, conexion);
         }

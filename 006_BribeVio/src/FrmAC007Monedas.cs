@@ -31,7 +31,7 @@ namespace BribeVio
 
         private int Existe()
         {
-            return FrmACDisenio.Cuenta(conexion, "SELECT COUNT(*) FROM tblMonedas WHERE COD_MON = ?", txtCodigo.Text);
+            return Convert.ToInt32(AC_General.Valor(conexion, "SELECT COUNT(*) FROM tblMonedas WHERE COD_MON = ?", txtCodigo.Text));
         }
 
         private void txtCodigo_Leave(object sender, EventArgs e)

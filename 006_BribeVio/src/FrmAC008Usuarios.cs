@@ -33,7 +33,7 @@ namespace BribeVio
 
         private void txtCodigo_Leave(object sender, EventArgs e)
         {
-            int existe = FrmACDisenio.Cuenta(conexion, "SELECT COUNT(*) FROM tblUsuarios WHERE COD_USU = ?", txtCodigo.Text);
+            int existe = Convert.ToInt32(AC_General.Valor(conexion, "SELECT COUNT(*) FROM tblUsuarios WHERE COD_USU = ?", txtCodigo.Text));
             AC_DespliegaDatos.DespliegaFrmAC008Usuarios(existe, txtCodigo, txtContrasena1, txtContrasena2, txtNombre, txtMaxDescuento, txtComision, cmbTipoUsuario, conexion);
         }
 

@@ -176,23 +176,10 @@ namespace BribeVio
         private void cmbCatalogo_SelectedIndexChanged(object sender, EventArgs e)
         {
             ComboBox combo = (ComboBox)sender;
-            DbCommand comando = conexion.CreateCommand();
-            comando.CommandText = combo == cmbRuta ? "SELECT COD_RUTA FROM tblRutas WHERE DES_RUTA = ?" :
-                combo == cmbTipoVendedor ? "SELECT COD_TIP FROM tblTipoVendedor WHERE DES_TIP = ?" : "SELECT NUM_CAM FROM tblCamiones WHERE DES_CAM = ?";
-            DbParameter descripcion = comando.CreateParameter();
-            descripcion.Value = combo.Text;
-            comando.Parameters.Add(descripcion);
-            conexion.Open();
-            try
-            {
-                object codigo = comando.ExecuteScalar();
-                if (codigo != null)
-                    combo.ValueMember = codigo.ToString();
-            }
-            finally
-            {
-                conexion.Close();
-            }
+            object codigo = AC_General.Valor(conexion, combo == cmbRuta ? "SELECT COD_RUTA FROM tblRutas WHERE DES_RUTA = ?" :
+                combo == cmbTipoVendedor ? "SELECT COD_TIP FROM tblTipoVendedor WHERE DES_TIP = ?" : "SELECT NUM_CAM FROM tblCamiones WHERE DES_CAM = ?", combo.Text);
+            if (codigo != null)
+                combo.ValueMember = codigo.ToString();
         }
 
         /// <summary>

@@ -405,22 +405,9 @@ namespace BribeVio
         /// </summary>
         private void cmbConceptoIR_SelectedIndexChanged(object sender, EventArgs e)
         {
-            DbCommand comando = conexion.CreateCommand();
-            comando.CommandText = "SELECT COD_CON FROM tblConceptos WHERE DES_CON = ? AND (COD_CON = 'IEFE' OR COD_CON = 'RCAJ')";
-            DbParameter descripcion = comando.CreateParameter();
-            descripcion.Value = cmbConceptoIR.Text;
-            comando.Parameters.Add(descripcion);
-            conexion.Open();
-            try
-            {
-                object codigo = comando.ExecuteScalar();
-                if (codigo != null)
-                    cmbConceptoIR.ValueMember = codigo.ToString();
-            }
-            finally
-            {
-                conexion.Close();
-            }
+            object codigo = AC_General.Valor(conexion, "SELECT COD_CON FROM tblConceptos WHERE DES_CON = ? AND (COD_CON = 'IEFE' OR COD_CON = 'RCAJ')", cmbConceptoIR.Text);
+            if (codigo != null)
+                cmbConceptoIR.ValueMember = codigo.ToString();
         }
 
         #region FUNCIONES & PROCEDIMIENTOS

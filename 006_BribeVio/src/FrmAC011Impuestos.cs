@@ -34,7 +34,7 @@ namespace BribeVio
 
         private void txtCodigo_Leave(object sender, EventArgs e)
         {
-            int existe = FrmACDisenio.Cuenta(conexion, "SELECT COUNT(*) FROM tblImpuestos WHERE COD_IMP = ?", txtCodigo.Text);
+            int existe = Convert.ToInt32(AC_General.Valor(conexion, "SELECT COUNT(*) FROM tblImpuestos WHERE COD_IMP = ?", txtCodigo.Text));
             AC_DespliegaDatos.DespliegaFrmAC011Impuestos(existe, txtCodigo, txtDescripcion, txtPorcentaje, chkGravable, chkIntegrarSubTotal, cmbTipo, cmbFactor, conexion);
         }
 

@@ -93,17 +93,7 @@ namespace BribeVio
 
         private void Procesado(string paquete, int tamano)
         {
-            System.Data.Common.DbCommand comando = AC_General.conexionGlobal.CreateCommand();
-            comando.CommandText = "UPDATE tblac_paquetes SET Fecha_Procesa = ?, Tam_Bytes = ?, Carga = 0 WHERE Nombre_Paquete = ?";
-            foreach (object valor in new object[] { DateTime.Now.ToString("yyyyMMdd"), tamano, paquete })
-            {
-                System.Data.Common.DbParameter parametro = comando.CreateParameter();
-                parametro.Value = valor;
-                comando.Parameters.Add(parametro);
-            }
-            AC_General.conexionGlobal.Open();
-            try { comando.ExecuteNonQuery(); }
-            finally { AC_General.conexionGlobal.Close(); }
+            AC_General.Ejecuta(AC_General.conexionGlobal, "UPDATE tblac_paquetes SET Fecha_Procesa = ?, Tam_Bytes = ?, Carga = 0 WHERE Nombre_Paquete = ?", DateTime.Now.ToString("yyyyMMdd"), tamano, paquete);
         }
     }
 }

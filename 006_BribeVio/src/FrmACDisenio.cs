@@ -1,5 +1,4 @@
 using System;
-using System.Data.Common;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -32,24 +31,6 @@ namespace BribeVio
                 control.Text = "";
             padre.Controls.Add(control);
             return control;
-        }
-
-        /// <summary>
-        /// Cuántos renglones cumplen la sentencia (SELECT COUNT(*) ... con ? por cada valor).
-        /// </summary>
-        public static int Cuenta(DbConnection conexion, string sentencia, params object[] valores)
-        {
-            DbCommand comando = conexion.CreateCommand();
-            comando.CommandText = sentencia;
-            foreach (object valor in valores)
-            {
-                DbParameter parametro = comando.CreateParameter();
-                parametro.Value = valor;
-                comando.Parameters.Add(parametro);
-            }
-            conexion.Open();
-            try { return Convert.ToInt32(comando.ExecuteScalar()); }
-            finally { conexion.Close(); }
         }
 
         public static Button Boton(Control padre, string nombre, string texto, int x, int y, EventHandler clic)
