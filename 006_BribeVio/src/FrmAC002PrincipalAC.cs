@@ -79,29 +79,12 @@ namespace BribeVio
 
         private void mnuManual_Click(object sender, EventArgs e)
         {
-            AbreAyuda(this, Path.Combine(Application.StartupPath, "Ayuda", "AC_ManualUsuario.chm"), null);
+            Help.ShowHelp(this, Path.Combine(Application.StartupPath, "Ayuda", "AC_ManualUsuario.chm"));
         }
 
         private void mnuLicencia_Click(object sender, EventArgs e)
         {
             ConstruirForms.ConstruyeFrmSolicitaLicencia();
-        }
-
-        /// <summary>
-        /// Abre el archivo de ayuda si existe (en el tema dado); si no, lo avisa.
-        /// </summary>
-        public static bool AbreAyuda(Control padre, string archivo, string tema)
-        {
-            if (!File.Exists(archivo))
-            {
-                MessageBox.Show("No se encontró el archivo de ayuda:\n" + archivo, "AC", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                return false;
-            }
-            if (tema == null)
-                Help.ShowHelp(padre, archivo);
-            else
-                Help.ShowHelp(padre, archivo, tema);
-            return true;
         }
 
         private void btnSalir_Click(object sender, EventArgs e)

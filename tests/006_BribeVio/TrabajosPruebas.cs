@@ -189,14 +189,5 @@ namespace BribeVio.Tests
                 File.Delete(archivo);
             }
         }
-
-        [Fact]
-        public void Ayuda_ArchivoQueFaltaDaUnMensaje()
-        {
-            List<string> mensajes = Datos.Mensajes();
-            string archivo = Path.Combine(Path.GetTempPath(), "t006", "Ayuda", "AC_ManualUsuario.chm");
-            Assert.False(FrmAC002PrincipalAC.AbreAyuda(null, archivo, null));
-            Assert.StartsWith("No se encontró el archivo de ayuda", mensajes[0]);
-        }
     }
 }
