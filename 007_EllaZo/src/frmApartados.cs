@@ -1646,6 +1646,7 @@ namespace EllaZo
                 }
                 else
                 {
+                    frmBusquedaAbono.FolioNota = txtFolio.Text;
                     DespliegaAbono(txtFolio.Text);
                 }
             }

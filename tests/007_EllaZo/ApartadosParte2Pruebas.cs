@@ -142,5 +142,18 @@ namespace EllaZo.Tests
             Assert.Contains("COMERCIAL EJEMPLO", reporte);
             forma.Close();
         }
+
+        [Fact]
+        public void GrabarUnApartadoAbiertoPorSuFolioNoLoDuplica()
+        {
+            frmApartados forma = Apartado();
+            Datos.Ejecuta("UPDATE tblApartadosEnc SET STS_DOC=4 WHERE REF_DOC='AP000001'");
+            Datos.Control<TextBox>(forma, "txtFolio").Text = "AP000001";
+            Datos.ConDialogos(() => Datos.Tecla(forma, "txtFolio_KeyDown", Keys.Return));
+            Assert.Equal("CANCELADO", Texto(forma, "lblEstatus"));
+            Datos.ConDialogos(() => Datos.Invoca(forma, "btnGrabar_Click", null, null), f => { f.DialogResult = DialogResult.No; });
+            Assert.Equal("1", Datos.Valor("SELECT COUNT(*) FROM tblApartadosEnc WHERE COD_CLI='T07C1'"));
+            forma.Close();
+        }
     }
 }
