@@ -1,8 +1,6 @@
 using System;
 using System.Data;
-using System.Data.Common;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -12,18 +10,6 @@ namespace BribeVio.Tests
     // monitores de cajas, contra las bases de dependencia (DSN Dependencia1 y Dependencia2) con filas propias T6.
     public class ConsultasMonitorPruebas
     {
-        static DbConnection Dependencia(string dsn)
-        {
-            DbConnection conexion = DbProviderFactories.GetFactory("System.Data.Odbc").CreateConnection();
-            conexion.ConnectionString = "DSN=" + dsn;
-            return conexion;
-        }
-
-        static void Llama(object forma, string metodo, params object[] argumentos)
-        {
-            forma.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(forma, argumentos);
-        }
-
         /// <summary>Marca el grupo 961 del árbol, consulta y regresa la rejilla como tabla.</summary>
         static DataTable Consulta(Form forma, string arbol, string rejilla)
         {
@@ -44,7 +30,7 @@ namespace BribeVio.Tests
                 "DELETE FROM tblCatArticulos WHERE COD1_ART LIKE 'T6ART%'", "INSERT INTO tblAgrupacionArt VALUES (961, 'GRUPO T6')",
                 "INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, EXI_ACT) VALUES ('T6ART1', 'ARTICULO T6 UNO', 12), ('T6ART2', 'ARTICULO T6 DOS', 3)",
                 "INSERT INTO tblGpoArticulos VALUES ('T6ART1', 961, 1), ('T6ART2', 961, 2)");
-            using (FrmAC013ConsultarExistencias existencias = new FrmAC013ConsultarExistencias(Dependencia("Dependencia1")))
+            using (FrmAC013ConsultarExistencias existencias = new FrmAC013ConsultarExistencias(Datos.Conexion("Dependencia1")))
             {
                 existencias.Show();
                 DataTable tabla = Consulta(existencias, "trvAgrupacionesExistencias", "dgvExistencias");
@@ -66,7 +52,7 @@ namespace BribeVio.Tests
                 "INSERT INTO tblCatAgrupacionArt VALUES (962, 1, 'UNO'), (962, 2, 'DOS'), (963, 2, 'OTRO DOS')",
                 "INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, EXI_ACT) VALUES ('T6AGR1', 'A UNO', 1), ('T6AGR2', 'A DOS', 2), ('T6AGR3', 'B DOS', 3)",
                 "INSERT INTO tblGpoArticulos VALUES ('T6AGR1', 962, 1), ('T6AGR2', 962, 2), ('T6AGR3', 963, 2)");
-            using (FrmAC013ConsultarExistencias existencias = new FrmAC013ConsultarExistencias(Dependencia("Dependencia1")))
+            using (FrmAC013ConsultarExistencias existencias = new FrmAC013ConsultarExistencias(Datos.Conexion("Dependencia1")))
             {
                 existencias.Show();
                 TreeNode grupo = ((TreeView)Datos.Campo(existencias, "trvAgrupacionesExistencias")).Nodes["962"];
@@ -86,7 +72,7 @@ namespace BribeVio.Tests
                 "DELETE FROM tblCatClientes WHERE COD_CLI LIKE 'T6CLI%'", "INSERT INTO tblAgrupacionCte VALUES (961, 'CLIENTES T6')",
                 "INSERT INTO tblCatClientes (COD_CLI, NOM_CLI, SAL_CLI) VALUES ('T6CLI1', 'CLIENTE T6', 1500.25)",
                 "INSERT INTO tblGpoClientes VALUES ('T6CLI1', 961, 1)");
-            using (FrmAC014ConsultarSaldoDeClientes saldos = new FrmAC014ConsultarSaldoDeClientes(Dependencia("Dependencia1")))
+            using (FrmAC014ConsultarSaldoDeClientes saldos = new FrmAC014ConsultarSaldoDeClientes(Datos.Conexion("Dependencia1")))
             {
                 saldos.Show();
                 DataTable tabla = Consulta(saldos, "trvAgrupacionesSaldoClientes", "dgvSaldoClientes");
@@ -102,7 +88,7 @@ namespace BribeVio.Tests
                 "DELETE FROM tblCatProveedor WHERE COD_PROV LIKE 'T6PRV%'", "INSERT INTO tblGpoProveedor VALUES (961, 'PROVEEDORES T6')",
                 "INSERT INTO tblCatProveedor (COD_PROV, NOM_PROV, SAL_PROV) VALUES ('T6PRV1', 'PROVEEDOR A', 900), ('T6PRV2', 'PROVEEDOR B', 40)",
                 "INSERT INTO tblGpoAgrProveedor VALUES ('T6PRV1', 961, 1), ('T6PRV2', 961, 1)");
-            using (FrmAC015ConsultarSaldoDeProveedores saldos = new FrmAC015ConsultarSaldoDeProveedores(Dependencia("Dependencia2")))
+            using (FrmAC015ConsultarSaldoDeProveedores saldos = new FrmAC015ConsultarSaldoDeProveedores(Datos.Conexion("Dependencia2")))
             {
                 saldos.Show();
                 DataTable tabla = Consulta(saldos, "trvAgrupacionesSaldoProveedores", "dgvSaldoProveedores");
@@ -141,12 +127,12 @@ namespace BribeVio.Tests
                 ComboBox dependencias = (ComboBox)Datos.Campo(monitor, "cmbDependencia");
                 dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6M");
                 Datos.Clic(monitor, "btnAceptar");
-                Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
+                Datos.Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
                 Assert.Equal("380.00", FrmAC016MonitorDeCajas.tablaDatos.Select("Caja = 'CAJA T6'")[0]["Importe en Caja"].ToString());
                 Assert.Equal("CAJERO T6", FrmAC016MonitorDeCajas.tablaDatos.Select("Caja = 'CAJA T6'")[0]["Cajero"].ToString());
                 Datos.Ejecuta("Dependencia2", "INSERT INTO tblAuxCaja (COD_CAJ, COD_CON, FEC_DOC, TUR_CAJ, IMP_MBA, COD_FRP) VALUES (961, 'VTA', CURDATE(), 1, 20, 1)");
-                Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
-                Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
+                Datos.Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
+                Datos.Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
                 // Cada vuelta del reloj vuelve a llenar la rejilla: la caja sigue en un solo renglón, con el importe nuevo.
                 Assert.Equal("400.00", Assert.Single(FrmAC016MonitorDeCajas.tablaDatos.Select("Caja = 'CAJA T6'"))["Importe en Caja"].ToString());
                 monitor.Close();
@@ -164,16 +150,16 @@ namespace BribeVio.Tests
                 ComboBox dependencias = (ComboBox)Datos.Campo(monitor, "cmbDependencia");
                 dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6M");
                 Datos.Clic(monitor, "btnAceptar");
-                Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
+                Datos.Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
                 DataGridView cajas = (DataGridView)Datos.Campo(monitor, "dgvCajas");
                 DataGridViewRow renglon = cajas.Rows.Cast<DataGridViewRow>().First(r => r.Cells["Caja"].Value.ToString() == "CAJA T6");
                 cajas.CurrentCell = renglon.Cells["Caja"];
-                Llama(monitor, "dgvCajas_CellDoubleClick", cajas, new DataGridViewCellEventArgs(0, renglon.Index));
+                Datos.Llama(monitor, "dgvCajas_CellDoubleClick", cajas, new DataGridViewCellEventArgs(0, renglon.Index));
                 FrmAC017MonitorCaja caja = Application.OpenForms.OfType<FrmAC017MonitorCaja>().Single();
                 try
                 {
                     Assert.Equal(961, (int)Datos.Campo(caja, "codigoCaja"));
-                    Llama(caja, "OnTimerTick", null, EventArgs.Empty);
+                    Datos.Llama(caja, "OnTimerTick", null, EventArgs.Empty);
                     Assert.Equal("CAJERO T6", ((Label)Datos.Campo(caja, "lblNombreDelCajero")).Text);
                     Assert.Equal("T6NV2", ((Label)Datos.Campo(caja, "lblFolio")).Text);
                     Assert.Equal("500.00", ((TextBox)Datos.Campo(caja, "txtVentasDelTurno")).Text);
@@ -183,7 +169,7 @@ namespace BribeVio.Tests
                     // El saldo de la caja es el mismo que da el monitor de todas: ingresos menos retiros.
                     Assert.Equal("380.00", ((TextBox)Datos.Campo(caja, "txtImporteEnCaja")).Text);
                     Datos.Ejecuta("Dependencia2", "INSERT INTO tblAuxCaja (COD_CAJ, COD_CON, FEC_DOC, TUR_CAJ, IMP_MBA, COD_FRP) VALUES (961, 'RCAJ', CURDATE(), 1, 80, NULL)");
-                    Llama(caja, "OnTimerTick", null, EventArgs.Empty);
+                    Datos.Llama(caja, "OnTimerTick", null, EventArgs.Empty);
                     Assert.Equal("200.00", ((TextBox)Datos.Campo(caja, "txtRetirosDeCaja")).Text);
                     Assert.Equal("300.00", ((TextBox)Datos.Campo(caja, "txtImporteEnCaja")).Text);
                 }

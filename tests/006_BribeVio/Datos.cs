@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Common;
 using System.Data.Odbc;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -60,6 +63,27 @@ namespace BribeVio.Tests
             Ejecuta("DP", "DELETE FROM tblDP_Config", "INSERT INTO tblDP_Config () VALUES ()");
         }
 
+        /// <summary>La conexión a una base por su DSN, como la arma el programa.</summary>
+        public static DbConnection Conexion(string dsn)
+        {
+            return AC_General.CreaConexion("DSN=" + dsn);
+        }
+
+        /// <summary>El sustituto del servicio de transferencia (bin/ServidorTransferencia.exe) en el puerto dado, ya escuchando.</summary>
+        public static Process Servidor(string puerto, string carpeta)
+        {
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "..", "..", "..", "bin", "ServidorTransferencia.exe");
+            Process servidor = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + puerto + " \"" + carpeta + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            servidor.StandardOutput.ReadLine();
+            return servidor;
+        }
+
+        /// <summary>Llama un método privado de la forma (un manejador de eventos).</summary>
+        public static void Llama(object forma, string metodo, params object[] argumentos)
+        {
+            forma.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(forma, argumentos);
+        }
+
         public static object Campo(object o, string nombre)
         {
             return o.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
@@ -73,13 +97,13 @@ namespace BribeVio.Tests
         static List<string> textos = new List<string>();
         static Timer cierra;
 
-        /// <summary>Desde aquí cierra cada mensaje (MessageBox) que aparezca y guarda su texto en la lista (una sola para todas las pruebas).</summary>
+        /// <summary>Desde aquí contesta cada mensaje (MessageBox) con Sí (o Aceptar) y guarda su texto en la lista (una sola para todas las pruebas).</summary>
         public static List<string> Mensajes()
         {
             textos.Clear();
             if (cierra != null)
                 return textos;
-            cierra = new Timer { Interval = 100 };
+            cierra = new Timer { Interval = 50 };
             cierra.Tick += delegate
             {
                 foreach (Form f in Application.OpenForms)
@@ -88,7 +112,13 @@ namespace BribeVio.Tests
                     {
                         FieldInfo msg = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                         textos.Add(msg != null ? (string)msg.GetValue(f) : f.Text);
-                        f.Close();
+                        List<Button> botones = f.Controls.OfType<Button>().ToList();
+                        Button boton = botones.FirstOrDefault(b => b.DialogResult == DialogResult.Yes || b.Text == "Yes" || b.Text == "Sí")
+                            ?? botones.FirstOrDefault(b => b.DialogResult == DialogResult.OK || b.Text == "OK");
+                        if (boton != null)
+                            boton.PerformClick();
+                        else
+                            f.Close();
                         return;
                     }
                 }

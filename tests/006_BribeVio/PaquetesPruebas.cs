@@ -13,14 +13,6 @@ namespace BribeVio.Tests
     {
         const string Url = "http://127.0.0.1:8797/RobotWS/AC_Service.asmx";
 
-        static Process Servidor(string carpeta)
-        {
-            string exe = Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "..", "..", "..", "bin", "ServidorTransferencia.exe");
-            Process servidor = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 8797 \"" + carpeta + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            servidor.StandardOutput.ReadLine();
-            return servidor;
-        }
-
         static string Carpeta(string nombre)
         {
             string carpeta = Path.Combine(Path.GetTempPath(), nombre);
@@ -56,7 +48,7 @@ namespace BribeVio.Tests
                 grupo.Nodes["9221"].Checked = true;
                 Datos.Clic(articulos, "btnAceptar");
             }
-            Process servidor = Servidor(recibidos);
+            Process servidor = Datos.Servidor("8797", recibidos);
             try
             {
                 using (FrmAC018ActualizarDependencia actualizar = new FrmAC018ActualizarDependencia())
@@ -115,7 +107,7 @@ namespace BribeVio.Tests
             File.Delete(Path.Combine(paquetes, nombre + ".xml"));
             Datos.Ejecuta("AC", "DELETE FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + ".zip'",
                 "INSERT INTO tblac_paquetes (Nombre_Paquete, Fecha, Conexion, Envio_Recep, Sucursal, Fecha_Crea, Carga, Tam_Bytes, Fecha_Procesa) VALUES ('" + nombre + ".zip', '20260101', 'DSN=DP', 2, 'T6', '20260101', 1, 0, '19000101')");
-            Process servidor = Servidor(recibidos);
+            Process servidor = Datos.Servidor("8797", recibidos);
             try
             {
                 using (FrmAC039SeleccionArchivos seleccion = new FrmAC039SeleccionArchivos())

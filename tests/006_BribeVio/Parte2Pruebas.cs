@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Common;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -13,57 +11,13 @@ namespace BribeVio.Tests
     // Un trabajo de la parte 2 de la AC por prueba (usuarios, perfiles, dependencias y los catálogos de una
     // dependencia), por las pantallas contra las dos dependencias Sucursal1/DPSucursal1 y Sucursal2/DPSucursal2.
     // Claves propias: T20*, dependencias D1 y D2.
-    public class Parte2Pruebas : IDisposable
+    public class Parte2Pruebas
     {
-        readonly List<string> mensajes = new List<string>();
-        readonly Timer responde;
-        readonly Timer suyo;
+        readonly List<string> mensajes = Datos.Mensajes();
 
-        /// <summary>Contesta cada mensaje con Sí (o Aceptar) y guarda su texto; el cerrador de Datos se detiene mientras tanto.</summary>
         public Parte2Pruebas()
         {
-            suyo = (Timer)typeof(Datos).GetField("cierra", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            if (suyo != null)
-                suyo.Stop();
-            responde = new Timer { Interval = 50 };
-            responde.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (!f.Visible || !f.GetType().Name.Contains("MessageBox"))
-                        continue;
-                    FieldInfo texto = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    mensajes.Add(texto != null ? (string)texto.GetValue(f) : f.Text);
-                    List<Button> botones = f.Controls.OfType<Button>().ToList();
-                    Button boton = botones.FirstOrDefault(b => b.DialogResult == DialogResult.Yes || b.Text == "Yes" || b.Text == "Sí")
-                        ?? botones.FirstOrDefault(b => b.DialogResult == DialogResult.OK || b.Text == "OK");
-                    if (boton != null)
-                        boton.PerformClick();
-                    else
-                        f.Close();
-                    return;
-                }
-            };
-            responde.Start();
             Datos.Sesion();
-        }
-
-        public void Dispose()
-        {
-            responde.Stop();
-            responde.Dispose();
-            if (suyo != null)
-                suyo.Start();
-        }
-
-        static DbConnection Dependencia(string dsn)
-        {
-            return AC_General.CreaConexion("DSN=" + dsn);
-        }
-
-        static void Invoca(object forma, string metodo)
-        {
-            forma.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(forma, new object[] { null, EventArgs.Empty });
         }
 
         static T C<T>(object forma, string campo)
@@ -158,7 +112,7 @@ namespace BribeVio.Tests
                 perfiles.Show();
                 Datos.Clic(perfiles, "btnGrabar");
                 C<TextBox>(perfiles, "txtPerfil").Text = "T20 PERFIL";
-                Invoca(perfiles, "txtPerfil_Leave");
+                Datos.Llama(perfiles, "txtPerfil_Leave", null, EventArgs.Empty);
                 TreeView arbol = C<TreeView>(perfiles, "trvMenus");
                 arbol.Nodes["btnConfigurar"].Checked = true;
                 arbol.Nodes["btnSalir"].Checked = true;
@@ -200,7 +154,7 @@ namespace BribeVio.Tests
         public void ParametrosDeEmpresa_GuardaEnLaDependenciaElegidaYOfreceLaCampanaVigente()
         {
             Catalogos();
-            using (FrmAC004ParametrosDeEmpresa parametros = new FrmAC004ParametrosDeEmpresa(Dependencia("Sucursal1")))
+            using (FrmAC004ParametrosDeEmpresa parametros = new FrmAC004ParametrosDeEmpresa(Datos.Conexion("Sucursal1")))
             {
                 parametros.Show();
                 Assert.Equal("EMPRESA Sucursal1", C<Label>(parametros, "lblNombre").Text);
@@ -220,7 +174,7 @@ namespace BribeVio.Tests
         public void Clientes_NuevoClienteSeGrabaConElCodigoElegidoYSeBorra()
         {
             Catalogos();
-            using (FrmAC005Clientes clientes = new FrmAC005Clientes(Dependencia("Sucursal2")))
+            using (FrmAC005Clientes clientes = new FrmAC005Clientes(Datos.Conexion("Sucursal2")))
             {
                 clientes.Show();
                 C<TextBox>(clientes, "txtCodigo").Text = "T20C";
@@ -248,7 +202,7 @@ namespace BribeVio.Tests
         public void Almacenes_GuardaElTipoElegido()
         {
             Catalogos();
-            using (FrmAC006Almacenes almacenes = new FrmAC006Almacenes(Dependencia("Sucursal1")))
+            using (FrmAC006Almacenes almacenes = new FrmAC006Almacenes(Datos.Conexion("Sucursal1")))
             {
                 almacenes.Show();
                 C<TextBox>(almacenes, "txtCodigo").Text = "T20";
@@ -265,7 +219,7 @@ namespace BribeVio.Tests
         public void Monedas_GuardaLaMonedaYSusDenominaciones()
         {
             Catalogos();
-            using (FrmAC007Monedas monedas = new FrmAC007Monedas(Dependencia("Sucursal1")))
+            using (FrmAC007Monedas monedas = new FrmAC007Monedas(Datos.Conexion("Sucursal1")))
             {
                 monedas.Show();
                 Assert.Equal("2", C<TextBox>(monedas, "txtCodigo").Text);
@@ -287,7 +241,7 @@ namespace BribeVio.Tests
         public void UsuariosDeLaDependencia_GuardaConLosMenusDeSuPerfilYSeCancela()
         {
             Catalogos();
-            using (FrmAC008Usuarios usuarios = new FrmAC008Usuarios(Dependencia("Sucursal2")))
+            using (FrmAC008Usuarios usuarios = new FrmAC008Usuarios(Datos.Conexion("Sucursal2")))
             {
                 usuarios.Show();
                 C<TextBox>(usuarios, "txtCodigo").Text = "T20U";
@@ -313,7 +267,7 @@ namespace BribeVio.Tests
         public void Impuestos_GuardaElTipoYElFactorElegidos()
         {
             Catalogos();
-            using (FrmAC011Impuestos impuestos = new FrmAC011Impuestos(Dependencia("Sucursal1")))
+            using (FrmAC011Impuestos impuestos = new FrmAC011Impuestos(Datos.Conexion("Sucursal1")))
             {
                 impuestos.Show();
                 Assert.Equal("2", C<TextBox>(impuestos, "txtCodigo").Text);
@@ -332,7 +286,7 @@ namespace BribeVio.Tests
         public void Vendedores_SeCancelaElVendedorYSeBorraElTipoDeLaPestanaDeTipos()
         {
             Catalogos();
-            using (FrmAC009Vendedores vendedores = new FrmAC009Vendedores(Dependencia("Sucursal2")))
+            using (FrmAC009Vendedores vendedores = new FrmAC009Vendedores(Datos.Conexion("Sucursal2")))
             {
                 vendedores.Show();
                 C<TextBox>(vendedores, "txtCodigo").Text = "T20V";
@@ -367,7 +321,7 @@ namespace BribeVio.Tests
         public void Folios_ConceptoIngresoYSerieDeFacturasConPrefijoPropio()
         {
             Catalogos();
-            using (FrmAC010Folios folios = new FrmAC010Folios(Dependencia("Sucursal1")))
+            using (FrmAC010Folios folios = new FrmAC010Folios(Datos.Conexion("Sucursal1")))
             {
                 folios.Show();
                 TabControl pestanas = C<TabControl>(folios, "tbcFolios");

@@ -90,16 +90,14 @@ namespace BribeVio.Tests
             Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
             Datos.Sesion();
             List<string> mensajes = Datos.Mensajes();
-            string exe = Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "..", "..", "..", "bin", "ServidorTransferencia.exe");
             using (FrmAC027ConfiguracionAC configuracion = new FrmAC027ConfiguracionAC(1))
             {
                 configuracion.Show();
                 Assert.Equal("http://127.0.0.1:8796/RobotWS/AC_Service.asmx", ((TextBox)Datos.Campo(configuracion, "txtWebService")).Text);
                 Datos.Clic(configuracion, "btnComprobarServicio");
-                Process servidor = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 8796 \"" + Path.GetTempPath() + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+                Process servidor = Datos.Servidor("8796", Path.GetTempPath());
                 try
                 {
-                    servidor.StandardOutput.ReadLine();
                     Datos.Clic(configuracion, "btnComprobarServicio");
                 }
                 finally
