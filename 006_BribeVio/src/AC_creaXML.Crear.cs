@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using EvsaNor;
@@ -61,41 +63,41 @@ namespace BribeVio
             if (Servicios_22)
                 Seccion("Servicios", "SELECT * FROM tblservicios");
 
-            //Clientes, proveedores y artículos de las agrupaciones marcadas
-            string clientes = Codigos(AgrupacionesClientes);
-            if (clientes != "")
+            //Clientes, proveedores y artículos de las agrupaciones marcadas (un parámetro por código)
+            object[] clientes = Codigos(AgrupacionesClientes);
+            if (clientes.Length != 0)
             {
-                XmlElement opciones = Seccion("Clientes", "SELECT * FROM tblCatClientes WHERE COD_CLI IN (" + clientes + ")");
+                XmlElement opciones = Seccion("Clientes", "SELECT * FROM tblCatClientes WHERE COD_CLI IN " + Marcas(clientes), clientes);
                 opciones.SetAttribute("ListaPrecios", ListaPrecios_21 ? "1" : "0");
                 opciones.SetAttribute("Ruta", Ruta_21 ? "1" : "0");
                 opciones.SetAttribute("DatosCredito", DatosCreditos_21 ? "1" : "0");
                 opciones.SetAttribute("Estatus", Estatus_21 ? "1" : "0");
                 opciones.SetAttribute("Contactos", Contactos_21 ? "1" : "0");
-                Seccion("Grupo_Agrupaciones_Cliente", "SELECT * FROM tblGpoClientes WHERE COD_CLI IN (" + clientes + ")");
+                Seccion("Grupo_Agrupaciones_Cliente", "SELECT * FROM tblGpoClientes WHERE COD_CLI IN " + Marcas(clientes), clientes);
             }
-            string proveedores = Codigos(AgrupacionesProveedores);
-            if (proveedores != "")
+            object[] proveedores = Codigos(AgrupacionesProveedores);
+            if (proveedores.Length != 0)
             {
-                XmlElement opciones = Seccion("Proveedores", "SELECT * FROM tblCatProveedor WHERE COD_PROV IN (" + proveedores + ")");
+                XmlElement opciones = Seccion("Proveedores", "SELECT * FROM tblCatProveedor WHERE COD_PROV IN " + Marcas(proveedores), proveedores);
                 opciones.SetAttribute("Descuentos", Descuentos_24 ? "1" : "0");
                 opciones.SetAttribute("Contactos", Contactos_24 ? "1" : "0");
-                Seccion("Grupo_Agrupaciones_Proveedor", "SELECT * FROM tblGpoAgrProveedor WHERE COD_PROV IN (" + proveedores + ")");
+                Seccion("Grupo_Agrupaciones_Proveedor", "SELECT * FROM tblGpoAgrProveedor WHERE COD_PROV IN " + Marcas(proveedores), proveedores);
             }
-            string articulos = Codigos(AgrupacionesArticulos);
-            if (articulos != "")
+            object[] articulos = Codigos(AgrupacionesArticulos);
+            if (articulos.Length != 0)
             {
-                Seccion("Articulos", "SELECT * FROM tblCatArticulos WHERE COD1_ART IN (" + articulos + ")");
-                XmlElement unidades = Seccion("Unidades_Articulo", "SELECT * FROM tblUndCosPreArt WHERE COD1_ART IN (" + articulos + ")" + (UnidadBase_23 ? " AND EQV_UND = 1" : ""));
+                Seccion("Articulos", "SELECT * FROM tblCatArticulos WHERE COD1_ART IN " + Marcas(articulos), articulos);
+                XmlElement unidades = Seccion("Unidades_Articulo", "SELECT * FROM tblUndCosPreArt WHERE COD1_ART IN " + Marcas(articulos) + (UnidadBase_23 ? " AND EQV_UND = 1" : ""), articulos);
                 unidades.SetAttribute("CostoPromedio", CostoPromedio_23 ? "1" : "0");
                 unidades.SetAttribute("CostoReposicion", CostoDeReposicion_23 ? "1" : "0");
                 unidades.SetAttribute("CostoUltimaCompra", CostoUltimaCompra_23 ? "1" : "0");
-                Seccion("Grupo_Agrupaciones_Articulo", "SELECT * FROM tblGpoArticulos WHERE COD1_ART IN (" + articulos + ")");
+                Seccion("Grupo_Agrupaciones_Articulo", "SELECT * FROM tblGpoArticulos WHERE COD1_ART IN " + Marcas(articulos), articulos);
                 if (ProveedorXArticulo_23)
-                    Seccion("Proveedor_por_Articulo", "SELECT * FROM tblArtiProveedor WHERE COD1_ART IN (" + articulos + ")");
+                    Seccion("Proveedor_por_Articulo", "SELECT * FROM tblArtiProveedor WHERE COD1_ART IN " + Marcas(articulos), articulos);
                 if (NivelesInventario_23)
-                    Seccion("Niveles_de_Inventario", "SELECT * FROM tblExiPorAlmacen WHERE COD1_ART IN (" + articulos + ")");
+                    Seccion("Niveles_de_Inventario", "SELECT * FROM tblExiPorAlmacen WHERE COD1_ART IN " + Marcas(articulos), articulos);
                 if (Paquetes_23)
-                    Seccion("Paquetes", "SELECT * FROM tblEncPaquetes WHERE COD1_PAQ IN (" + articulos + ")");
+                    Seccion("Paquetes", "SELECT * FROM tblEncPaquetes WHERE COD1_PAQ IN " + Marcas(articulos), articulos);
             }
 
             //Formatos de documentos: sus archivos van dentro del zip
@@ -152,9 +154,9 @@ namespace BribeVio
         /// Agrega a la raíz una sección con un elemento "Registro" por renglón de la consulta al punto de venta
         /// central y un elemento por columna.
         /// </summary>
-        static XmlElement Seccion(string nombreSeccion, string sentencia)
+        static XmlElement Seccion(string nombreSeccion, string sentencia, params object[] valores)
         {
-            DataTable tabla = ComponentesNetGeneral.ObtieneDatosParaDataTable(sentencia, AC_General.conexionPV);
+            DataTable tabla = AC_General.Consulta(AC_General.conexionPV, sentencia, valores);
             XmlElement seccion = doc.CreateElement(nombreSeccion);
             doc.DocumentElement.AppendChild(seccion);
             foreach (DataRow fila in tabla.Rows)
@@ -173,14 +175,19 @@ namespace BribeVio
             return seccion;
         }
 
-        //Códigos de la tabla de agrupaciones como lista para IN ('a', 'b')
-        static string Codigos(DataTable tabla)
+        //Códigos de la tabla de agrupaciones, los valores de IN (?, ?)
+        static object[] Codigos(DataTable tabla)
         {
-            string lista = "";
+            List<object> lista = new List<object>();
             if (tabla != null)
                 foreach (DataRow fila in tabla.Rows)
-                    lista += (lista == "" ? "'" : ", '") + fila["codigo"].ToString().Replace("'", "''") + "'";
-            return lista;
+                    lista.Add(fila["codigo"].ToString());
+            return lista.ToArray();
+        }
+
+        static string Marcas(object[] codigos)
+        {
+            return "(" + string.Join(", ", Enumerable.Repeat("?", codigos.Length)) + ")";
         }
 
         #endregion
