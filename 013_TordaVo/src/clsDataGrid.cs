@@ -7,8 +7,6 @@ namespace TordaVo
     /// DataGridView de las formas de modificadores.
     /// Mono avisa CellValueChanged aunque se asigne un valor igual (otra instancia de la misma cadena), y las
     /// formas vuelven a asignar el valor con formato dentro del aviso; como en .NET, solo se avisa si cambia.
-    /// Al hacer clic, Mono avisa SelectionChanged antes de mover la celda actual (CurrentRow, que leen las
-    /// formas); como en .NET, el aviso se da ya con la celda actual nueva.
     /// Mono también avisa CellValueChanged al agregar un renglón con sus valores (Rows.Add); .NET no.
     /// Mono crea el BindingContext de la forma la primera vez que se leen los Items de una celda combo y entonces
     /// vuelve a enlazar todas las rejillas, llevando la celda actual al primer renglón; se crea al mostrarse.
@@ -99,28 +97,6 @@ namespace TordaVo
                 {
                     this.Rows[renglon].Height = letra.Height + 6;
                 }
-            }
-        }
-
-        private bool boolSeleccionPendiente;
-
-        protected override void OnSelectionChanged(System.EventArgs e)
-        {
-            if (this.CurrentCell != null && this.SelectedCells.Count > 0 && !this.CurrentCell.Selected)
-            {
-                this.boolSeleccionPendiente = true;
-                return;
-            }
-            base.OnSelectionChanged(e);
-        }
-
-        protected override void OnCurrentCellChanged(System.EventArgs e)
-        {
-            base.OnCurrentCellChanged(e);
-            if (this.boolSeleccionPendiente)
-            {
-                this.boolSeleccionPendiente = false;
-                base.OnSelectionChanged(System.EventArgs.Empty);
             }
         }
 
