@@ -256,5 +256,22 @@ namespace EllaZo.Tests
             Assert.Equal("1", Datos.Valor("SELECT COUNT(*) FROM tblApartadosRen WHERE REF_DOC='AP000005'"));
             forma.Close();
         }
+
+        [Fact]
+        public void ElPrecioTomaLaOfertaElDescuentoDelClienteYSuLista()
+        {
+            frmApartados forma = Datos.Forma();
+            Captura(forma, "T07OF");
+            Assert.Equal("232.0000", Celda(forma, 0, "c3"));
+            forma.Close();
+            forma = Datos.Forma("T07C3");
+            Captura(forma, "T07A2");
+            Assert.Equal("261.0000", Celda(forma, 0, "c3"));
+            forma.Close();
+            forma = Datos.Forma("T07C4");
+            Captura(forma, "T07A2");
+            Assert.Equal("278.4000", Celda(forma, 0, "c3"));
+            forma.Close();
+        }
     }
 }
