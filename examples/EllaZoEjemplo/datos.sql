@@ -70,6 +70,7 @@ INSERT INTO tblOfertas (CVE_OFR, OFR_ACT, FOR_OFR, FEC_INI, FEC_FIN, HORA_INI, H
 INSERT INTO tblOfertasUni (CVE_OFR, COD_UND, CANT_LIM) VALUES ('T07OFR', 'PZA', 0);
 -- Precio por volumen de la plancha: desde 5 piezas y desde 10.
 INSERT INTO tblPrecVolum (COD1_ART, COD_UND, PRE_ART, PRE_IVA, CAN_VOL) VALUES ('T07A2', 'PZA', 220, 255.2, 5), ('T07A2', 'PZA', 200, 232, 10);
-INSERT INTO tblGpoArticulos (COD1_ART, COD_AGR) VALUES ('T07TA', 0);
+-- El tiempo aire es el grupo de artículos TA_AGR de los parámetros generales.
+INSERT INTO tblGpoArticulos (COD1_ART, COD_AGR) SELECT 'T07TA', TA_AGR FROM tblParametrosGenerales LIMIT 1;
 INSERT INTO tblCatAlmacenes (COD_ALM, AP_ALM, COD_SUCU) VALUES ('T07MER', 0, '01'), ('T07APA', 1, '01');
 INSERT INTO tblExiPorAlmacen (COD1_ART, COD_ALM, EXI_ALM) VALUES ('T07A1', 'T07MER', 10), ('T07A1', 'T07APA', 0), ('T07A2', 'T07MER', 10), ('T07A2', 'T07APA', 0);

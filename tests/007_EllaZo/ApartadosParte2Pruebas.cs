@@ -139,7 +139,7 @@ namespace EllaZo.Tests
                 f.Close();
             });
             Assert.Contains("APARTADO AP000001", reporte);
-            Assert.Contains("COMERCIAL EJEMPLO", reporte);
+            Assert.Contains("CLIENTA APARTADOS T07", reporte);
             forma.Close();
         }
 
