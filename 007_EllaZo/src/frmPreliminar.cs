@@ -21,6 +21,7 @@ namespace EllaZo
             ClientSize = new Size(520, 520);
             txtReporte = new TextBox { Name = "txtReporte", Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill, Font = new Font(FontFamily.GenericMonospace, 9) };
             Controls.Add(txtReporte);
+            Shown += delegate { txtReporte.Select(0, 0); };
         }
 
         public void Report(DbConnection cnn, short iEmpresa, string sCliente, DataGridView dgvArticulos, string sNotas, string sTotal, string sPlazo, string sFolio, string sSaldo, string sPagado)
