@@ -94,14 +94,7 @@ namespace BribeVio
 
         private Button Boton(string nombre, string texto, int renglon, int columna, EventHandler clic)
         {
-            Button boton = new Button();
-            boton.Name = nombre;
-            boton.Text = texto;
-            boton.Size = new Size(220, 70);
-            boton.Location = new Point(30 + columna * 240, 60 + renglon * 90);
-            boton.Click += clic;
-            Controls.Add(boton);
-            return boton;
+            return FrmACDisenio.Boton(this, nombre, texto, 30 + columna * 240, 60 + renglon * 90, clic, 220, 70);
         }
 
         private void InitializeComponent()

@@ -49,9 +49,7 @@ namespace BribeVio
         /// </summary>
         private DbConnection ConexionDependencia()
         {
-            DbConnection conexion = DbProviderFactories.GetFactory("System.Data.Odbc").CreateConnection();
-            conexion.ConnectionString = "DSN=" + cmbBaseDatos.Text;
-            return conexion;
+            return AC_General.CreaConexion("DSN=" + cmbBaseDatos.Text);
         }
 
         private bool HayDependencia()
@@ -122,14 +120,7 @@ namespace BribeVio
 
         private Button Boton(string nombre, string texto, int renglon, int columna, EventHandler clic)
         {
-            Button boton = new Button();
-            boton.Name = nombre;
-            boton.Text = texto;
-            boton.Size = new Size(200, 50);
-            boton.Location = new Point(20 + columna * 220, 100 + renglon * 65);
-            boton.Click += clic;
-            Controls.Add(boton);
-            return boton;
+            return FrmACDisenio.Boton(this, nombre, texto, 20 + columna * 220, 100 + renglon * 65, clic, 200, 50);
         }
 
         private void InitializeComponent()

@@ -41,9 +41,7 @@ namespace BribeVio
                 return null;
             }
             DataTable dependencias = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT Conexion FROM tblac_Dependencias", AC_General.conexionGlobal);
-            DbConnection conexion = DbProviderFactories.GetFactory("System.Data.Odbc").CreateConnection();
-            conexion.ConnectionString = "DSN=" + dependencias.Rows[cmbDependencia.SelectedIndex]["Conexion"];
-            return conexion;
+            return AC_General.CreaConexion("DSN=" + dependencias.Rows[cmbDependencia.SelectedIndex]["Conexion"]);
         }
 
         private void btnExistencias_Click(object sender, EventArgs e)
@@ -71,14 +69,7 @@ namespace BribeVio
 
         private Button Boton(string nombre, string texto, int renglon, EventHandler clic)
         {
-            Button boton = new Button();
-            boton.Name = nombre;
-            boton.Text = texto;
-            boton.Size = new Size(300, 45);
-            boton.Location = new Point(70, 65 + renglon * 55);
-            boton.Click += clic;
-            Controls.Add(boton);
-            return boton;
+            return FrmACDisenio.Boton(this, nombre, texto, 70, 65 + renglon * 55, clic, 300, 45);
         }
 
         private void InitializeComponent()

@@ -109,16 +109,10 @@ namespace BribeVio
 
         private Button Boton(string nombre, string texto, int x, EventHandler clic)
         {
-            Button boton = new Button();
+            Button boton = FrmACDisenio.Boton(this, nombre, texto, x, 488, clic, 120, 60);
             boton.BackColor = Color.Azure;
             boton.BackgroundImage = Properties.Resources.boton;
-            boton.Location = new Point(x, 488);
-            boton.Name = nombre;
-            boton.Size = new Size(120, 60);
-            boton.Text = texto;
             boton.UseVisualStyleBackColor = false;
-            boton.Click += clic;
-            this.Controls.Add(boton);
             return boton;
         }
 

@@ -40,14 +40,8 @@ namespace BribeVio
 
         private Button Boton(string nombre, string texto, int columna, int valor)
         {
-            Button boton = new Button();
-            boton.Name = nombre;
-            boton.Text = texto;
+            Button boton = FrmACDisenio.Boton(this, nombre, texto, 15 + columna * 110, 70, new EventHandler(this.Elige), 100, 35);
             boton.Tag = valor;
-            boton.Size = new Size(100, 35);
-            boton.Location = new Point(15 + columna * 110, 70);
-            boton.Click += new EventHandler(this.Elige);
-            Controls.Add(boton);
             return boton;
         }
 

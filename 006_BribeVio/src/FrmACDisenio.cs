@@ -6,7 +6,7 @@ namespace BribeVio
 {
     /// <summary>
     /// Acomodo de los controles de las pantallas que faltan en el primer commit (FrmAC004, 006, 007, 008,
-    /// 011, 028, 029, 030): una etiqueta y su control por renglón, y la fila de botones de abajo.
+    /// 011, 028, 029, 030): una etiqueta y su control por renglón, y los botones (también los de las demás).
     /// </summary>
     static class FrmACDisenio
     {
@@ -33,13 +33,13 @@ namespace BribeVio
             return control;
         }
 
-        public static Button Boton(Control padre, string nombre, string texto, int x, int y, EventHandler clic)
+        public static Button Boton(Control padre, string nombre, string texto, int x, int y, EventHandler clic, int ancho = 90, int alto = 35)
         {
             Button boton = new Button();
             boton.Name = nombre;
             boton.Text = texto;
             boton.Location = new Point(x, y);
-            boton.Size = new Size(90, 35);
+            boton.Size = new Size(ancho, alto);
             boton.Click += clic;
             padre.Controls.Add(boton);
             return boton;
