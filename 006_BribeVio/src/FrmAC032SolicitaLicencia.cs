@@ -12,7 +12,6 @@ namespace BribeVio
     /// </summary>
     public class FrmAC032SolicitaLicencia : Form
     {
-        private Label lblEmpresa, lblContacto, lblTelefono, lblCorreo;
         private TextBox txtEmpresa, txtContacto, txtTelefono, txtCorreo;
         private Button btnSolicitar, btnSalir;
 
@@ -45,44 +44,17 @@ namespace BribeVio
             Close();
         }
 
-        private TextBox Campo(ref Label etiqueta, string texto, string nombre, int renglon)
-        {
-            etiqueta = new Label();
-            etiqueta.Text = texto;
-            etiqueta.Location = new Point(20, 23 + renglon * 35);
-            etiqueta.Size = new Size(90, 20);
-            TextBox caja = new TextBox();
-            caja.Name = nombre;
-            caja.Location = new Point(115, 20 + renglon * 35);
-            caja.Size = new Size(260, 20);
-            Controls.Add(etiqueta);
-            Controls.Add(caja);
-            return caja;
-        }
-
         private void InitializeComponent()
         {
             this.SuspendLayout();
-            this.txtEmpresa = Campo(ref lblEmpresa, "Empresa:", "txtEmpresa", 0);
-            this.txtContacto = Campo(ref lblContacto, "Contacto:", "txtContacto", 1);
-            this.txtTelefono = Campo(ref lblTelefono, "Teléfono:", "txtTelefono", 2);
-            this.txtCorreo = Campo(ref lblCorreo, "Correo:", "txtCorreo", 3);
-            this.btnSolicitar = new Button();
-            this.btnSolicitar.Name = "btnSolicitar";
-            this.btnSolicitar.Text = "Solicitar";
-            this.btnSolicitar.Location = new Point(115, 165);
-            this.btnSolicitar.Size = new Size(120, 30);
-            this.btnSolicitar.Click += new EventHandler(this.btnSolicitar_Click);
-            this.btnSalir = new Button();
-            this.btnSalir.Name = "btnSalir";
-            this.btnSalir.Text = "Salir";
-            this.btnSalir.Location = new Point(255, 165);
-            this.btnSalir.Size = new Size(120, 30);
-            this.btnSalir.Click += new EventHandler(this.btnSalir_Click);
-            this.Controls.Add(this.btnSolicitar);
-            this.Controls.Add(this.btnSalir);
+            this.txtEmpresa = FrmACDisenio.Campo<TextBox>(this, "txtEmpresa", "Empresa:", 20, 20, 260);
+            this.txtContacto = FrmACDisenio.Campo<TextBox>(this, "txtContacto", "Contacto:", 20, 55, 260);
+            this.txtTelefono = FrmACDisenio.Campo<TextBox>(this, "txtTelefono", "Teléfono:", 20, 90, 260);
+            this.txtCorreo = FrmACDisenio.Campo<TextBox>(this, "txtCorreo", "Correo:", 20, 125, 260);
+            this.btnSolicitar = FrmACDisenio.Boton(this, "btnSolicitar", "Solicitar", 175, 165, new EventHandler(this.btnSolicitar_Click), 120, 30);
+            this.btnSalir = FrmACDisenio.Boton(this, "btnSalir", "Salir", 315, 165, new EventHandler(this.btnSalir_Click), 120, 30);
             this.CancelButton = this.btnSalir;
-            this.ClientSize = new Size(400, 215);
+            this.ClientSize = new Size(455, 215);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.Name = "FrmAC032SolicitaLicencia";
             this.StartPosition = FormStartPosition.CenterScreen;
