@@ -11,14 +11,12 @@ namespace BribeVio
     /// </summary>
     public class FrmAC037Tablas : Form
     {
-        private DataTable articulos;
         private DataGridView dgvArticulos = new DataGridView();
         private Button btnAceptar = new Button();
         private Button btnCancelar = new Button();
 
         public FrmAC037Tablas(DataTable articulos)
         {
-            this.articulos = articulos;
             Text = "Artículos";
             FrmAC036OCyTraspasos.continuar = false;
             ClientSize = new Size(900, 460);

@@ -12,16 +12,12 @@ namespace BribeVio
     /// </summary>
     public class FrmAC038TablasDesiguales : Form
     {
-        private DataTable origen, dependencia, desiguales;
         private DataGridView dgvOrigen = new DataGridView(), dgvDependencia = new DataGridView(), dgvDesiguales = new DataGridView();
         private Button btnContinuar = new Button();
         private Button btnCancelar = new Button();
 
         public FrmAC038TablasDesiguales(DataTable origen, DataTable dependencia, DataTable desiguales)
         {
-            this.origen = origen;
-            this.dependencia = dependencia;
-            this.desiguales = desiguales;
             Text = "Artículos distintos";
             FrmAC036OCyTraspasos.continuar1 = false;
             ClientSize = new Size(760, 440);
