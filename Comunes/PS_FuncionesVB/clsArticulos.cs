@@ -1,5 +1,3 @@
-using System;
-
 namespace PS_FuncionesVB
 {
     // Biblioteca propia del fabricante (PS_FuncionesVB), escrita desde sus llamadas: solo los miembros
@@ -13,18 +11,13 @@ namespace PS_FuncionesVB
     {
         /// <summary>
         /// Deja en codigoArticulo el código con que se mueve el artículo en el almacén: el principal
-        /// (COD1_ART) cuando llega uno de sus códigos de barras (tblUndCosPreArt.COD_BARRAS).
+        /// (COD1_ART) cuando llega uno de sus códigos de barras; el mismo si no hay ninguno.
         /// </summary>
         public void ArticuloConCaducidadActiva(string cadenaConexion, ref string codigoArticulo)
         {
-            using (System.Data.Common.DbConnection cn = PS_Folios.Conexion.Abre(cadenaConexion))
-            {
-                if (Convert.ToInt32(PS_Folios.Conexion.Valor(cn, "SELECT COUNT(*) FROM tblCatArticulos WHERE COD1_ART = ?", codigoArticulo)) > 0)
-                    return;
-                object principal = PS_Folios.Conexion.Valor(cn, "SELECT COD1_ART FROM tblUndCosPreArt WHERE COD_BARRAS = ?", codigoArticulo);
-                if (principal != null && principal != DBNull.Value)
-                    codigoArticulo = principal.ToString();
-            }
+            string principal = new PS_ValidarArticulo.clsArticulos().CodigoPrincipalDelArticulo(cadenaConexion, codigoArticulo, false, false);
+            if (principal != "")
+                codigoArticulo = principal;
         }
     }
 }
