@@ -16,17 +16,10 @@ namespace PS_FuncionesVB
 
     public partial class clsArticulosClass : _clsArticulos
     {
-        /// <summary>
-        /// Verdadero cuando el artículo cae en la validación pedida: en un traspaso
-        /// (telEnTraspaso_AdicionDetalle), cuando es segmento de un artículo segmentable y debe
-        /// moverse con el código de éste.
-        /// </summary>
+        /// <summary>La validación de PS_ValidarArticulo.clsArticulos (la del traspaso: es segmento).</summary>
         public bool ValidarArticulo(string sCadenaConexion, string sCodigoArticulo, PSValidacionDeArticulo eValidacion, bool bMostrarMensaje, bool bOpcional)
         {
-            if (eValidacion != PSValidacionDeArticulo.telEnTraspaso_AdicionDetalle)
-                return false;
-            using (DbConnection cn = Conexion.Abre(sCadenaConexion))
-                return Convert.ToInt32(Conexion.Valor(cn, "SELECT COUNT(*) FROM tblSegmentables WHERE COD_SEG = ?", sCodigoArticulo)) > 0;
+            return new PS_ValidarArticulo.clsArticulos().ValidarArticulo(sCadenaConexion, sCodigoArticulo, eValidacion, bMostrarMensaje, bOpcional);
         }
 
         /// <summary>

@@ -6,7 +6,8 @@ namespace PS_ValidarArticulo
 {
     /// <summary>
     /// Biblioteca propia del fabricante (PS_ValidarArticulo), escrita desde sus llamadas (007
-    /// DevuelvePrecios): el código principal de un artículo y la validación pedida.
+    /// DevuelvePrecios; 006, 007 y 014 por PS_FuncionesVB): el código principal de un artículo y la
+    /// validación pedida.
     /// </summary>
     public class clsArticulos
     {
@@ -28,13 +29,16 @@ namespace PS_ValidarArticulo
         /// <summary>
         /// Verdadero cuando el artículo cae en la validación pedida. PSEsDeVenta: el artículo es un
         /// servicio (ES_SERVICIO), al que no se aplican listas ni ofertas (ver DevuelvePrecios).
+        /// telEnTraspaso_AdicionDetalle: es segmento de un artículo segmentable (tblSegmentables) y
+        /// debe moverse con el código de éste (014, por PS_FuncionesVB).
         /// </summary>
         public bool ValidarArticulo(string sCadenaConexion, string sCodigo, PSValidacionDeArticulo eValidacion, bool bMostrarMensaje, bool bOpcional)
         {
-            if (eValidacion != PSValidacionDeArticulo.PSEsDeVenta)
-                return false;
+            string sSentencia = eValidacion == PSValidacionDeArticulo.PSEsDeVenta
+                ? "SELECT COUNT(*) FROM tblCatArticulos WHERE COD1_ART = ? AND ES_SERVICIO <> 0"
+                : "SELECT COUNT(*) FROM tblSegmentables WHERE COD_SEG = ?";
             using (DbConnection cn = Conexion.Abre(sCadenaConexion))
-                return Convert.ToInt32(Conexion.Valor(cn, "SELECT COUNT(*) FROM tblCatArticulos WHERE COD1_ART = ? AND ES_SERVICIO <> 0", sCodigo)) > 0;
+                return Convert.ToInt32(Conexion.Valor(cn, sSentencia, sCodigo)) > 0;
         }
     }
 }
