@@ -328,7 +328,7 @@ namespace BribeVio
         }
 
         /// <summary>
-        /// Árbol de grupos (Name = código del grupo) con sus agrupaciones (Name = código de la agrupación); la sentencia de hijos termina en "COD_GPO = ".
+        /// Árbol de grupos (Name = código del grupo) con sus agrupaciones (Name = código de la agrupación); la sentencia de hijos termina en "COD_GPO = " y el código va como parámetro.
         /// </summary>
         public static void ArbolConsultas(TreeView arbol, string sentenciaGrupos, string sentenciaHijos, string desGrupo, string codGrupo, string desAgrupacion, string codAgrupacion, DbConnection conexion)
         {
@@ -338,7 +338,7 @@ namespace BribeVio
             foreach (DataRow grupo in grupos.Rows)
             {
                 TreeNode padre = arbol.Nodes.Add(grupo[codGrupo].ToString(), grupo[desGrupo].ToString());
-                DataTable hijos = ComponentesNetGeneral.ObtieneDatosParaDataTable(sentenciaHijos + "'" + grupo[codGrupo].ToString().Replace("'", "''") + "'", conexion);
+                DataTable hijos = Consulta(conexion, sentenciaHijos + "?", grupo[codGrupo]);
                 foreach (DataRow hijo in hijos.Rows)
                     padre.Nodes.Add(hijo[codAgrupacion].ToString(), hijo[desAgrupacion].ToString());
             }

@@ -1520,7 +1520,7 @@ namespace BribeVio
         public static void CargaFrmOCyTraspasos(DbConnection conexion)
         {
             //Tipo del almacén de la dependencia y el usuario de la AC que entra (su perfil es el tipo de usuario)
-            FrmAC036OCyTraspasos.TipoAlm = ComponentesNetGeneral.BuscaRegistroConVariasCondiciones("SELECT COD_TIP FROM tblCatAlmacenes WHERE COD_SUCU = '" + FrmAC036OCyTraspasos.IdSucursalDep.Replace("'", "''") + "'", conexion);
+            FrmAC036OCyTraspasos.TipoAlm = Convert.ToString(AC_General.Valor(conexion, "SELECT COD_TIP FROM tblCatAlmacenes WHERE COD_SUCU = ?", FrmAC036OCyTraspasos.IdSucursalDep));
             DataTable usuario = AC_General.Consulta(AC_General.conexionGlobal, "SELECT Passw_Usuario, Perfil_Usuario FROM tblac_usuarios WHERE Id_Usuario = ?", FrmAC036OCyTraspasos.UsuarioUser);
             if (usuario.Rows.Count > 0)
             {
