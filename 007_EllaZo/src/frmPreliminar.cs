@@ -27,9 +27,9 @@ namespace EllaZo
         public void Report(DbConnection cnn, short iEmpresa, string sCliente, DataGridView dgvArticulos, string sNotas, string sTotal, string sPlazo, string sFolio, string sSaldo, string sPagado)
         {
             StringBuilder sb = new StringBuilder();
-            sb.AppendLine(PS_Conexiones.Conexiones.DevuelveValorConSentencia(cnn, "SELECT NOM_EMP FROM tblEmpresa WHERE COD_EMPRESA=" + iEmpresa));
+            sb.AppendLine(Consultas.Valor(cnn, "SELECT NOM_EMP FROM tblEmpresa WHERE COD_EMPRESA=?", iEmpresa));
             sb.AppendLine("APARTADO " + sFolio + "   " + DateTime.Now.ToString("dd/MM/yyyy"));
-            sb.AppendLine("Cliente: " + sCliente + " " + PS_Conexiones.Conexiones.DevuelveValorConSentencia(cnn, "SELECT NOM_CLI FROM tblCatClientes WHERE COD_CLI='" + sCliente.Replace("'", "''") + "'"));
+            sb.AppendLine("Cliente: " + sCliente + " " + Consultas.Valor(cnn, "SELECT NOM_CLI FROM tblCatClientes WHERE COD_CLI=?", sCliente));
             sb.AppendLine("Plazo: " + sPlazo + " días");
             sb.AppendLine(new string('-', 60));
             foreach (DataGridViewRow r in dgvArticulos.Rows)
