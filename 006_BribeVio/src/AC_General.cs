@@ -62,7 +62,7 @@ namespace BribeVio
         public static void ConectaBD(string idEmpresa)
         {
             conexionD = CreaConexion(ConfigurationManager.AppSettings["Delfin"]);
-            DataTable empresa = ComponentesNetGeneral.ObtieneDatosParaDataTableDelfin("SELECT CONEXION, CONX_AC FROM tblEmpresas WHERE NUM_EMP = " + Convert.ToInt32(idEmpresa), conexionD);
+            DataTable empresa = Consulta(conexionD, "SELECT CONEXION, CONX_AC FROM tblEmpresas WHERE NUM_EMP = ?", Convert.ToInt32(idEmpresa));
             if (empresa.Rows.Count == 0)
             {
                 MessageBox.Show("La empresa " + idEmpresa + " no existe", "AC", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
