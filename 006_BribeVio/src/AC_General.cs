@@ -216,9 +216,9 @@ namespace BribeVio
             {
                 if (modulos.Select("MODULO_EDICION = " + tablas[i, 0]).Length == 0)
                     continue;
-                Consulta(conexion, "DELETE FROM " + tablas[i, 1] + " WHERE COD_USUARIO = ?", codigo);
+                Ejecuta(conexion, "DELETE FROM " + tablas[i, 1] + " WHERE COD_USUARIO = ?", codigo);
                 foreach (DataRow opcion in plantilla.Select("MODULO_EDICION = " + tablas[i, 0]))
-                    Consulta(conexion, "INSERT INTO " + tablas[i, 1] + " (COD_USUARIO, ORDEN_MENU, NOMBRE_OPCION) VALUES (?, ?, ?)", codigo, opcion["ORDEN_MENU"], opcion["NOMBRE_OPCION"]);
+                    Ejecuta(conexion, "INSERT INTO " + tablas[i, 1] + " (COD_USUARIO, ORDEN_MENU, NOMBRE_OPCION) VALUES (?, ?, ?)", codigo, opcion["ORDEN_MENU"], opcion["NOMBRE_OPCION"]);
             }
         }
 
