@@ -2082,8 +2082,8 @@ namespace EllaZo
             string codigo = this.dgvArticulos.Rows[renglon].Cells["c6"].Value.ToString();
             string unidad = (string)Convert.ToString(this.dgvArticulos.Rows[renglon].Cells["c4"].Value.ToString());
             exento = Convert.ToDecimal(this.dgvArticulos.Rows[renglon].Cells["Exento"].Value.ToString());
-            // --- PCIO_VEN es el guardado, ya con el descuento: se parte del precio antes de él
-            precio = (decimal)Convert.ToDecimal(this.dgvArticulos.Rows[renglon].Cells["PCIO_VEN"].Value.ToString()) * 100 / (100 - cTotFactura);
+            // --- PCIO_VEN es el guardado, ya con el descuento: se parte del precio antes de él (con 100 % queda en 0 de todos modos)
+            precio = (decimal)Convert.ToDecimal(this.dgvArticulos.Rows[renglon].Cells["PCIO_VEN"].Value.ToString()) * 100 / (cTotFactura == 100 ? 100 : 100 - cTotFactura);
 
             PS_PoliticasPrecios.clsPrecios prmEngPre = new PS_PoliticasPrecios.clsPreciosClass();
             bool p_ValidarCosto = PS_ArchivosTexto.ArchivosTexto.LeerArchivoINI("AUTORIZACION", "VALIDA_PCIO", Apartado.sRutaApp + "\\Delfin.ini") == "1";

@@ -80,6 +80,24 @@ namespace EllaZo.Tests
         }
 
         [Fact]
+        public void MuestraUnApartadoConDescuentoDelCienPorCiento()
+        {
+            Datos.Preparar("CAMBIO_DE_PRECIO=1\r\nDESCUENTO=1\r\n");
+            frmApartados forma = Datos.Forma();
+            foreach (string codigo in new[] { "T07A1", "T07A2" })
+            {
+                Datos.Control<TextBox>(forma, "txtCodigo").Text = codigo;
+                Datos.ConDialogos(() => Datos.Tecla(forma, "txtCodigo_KeyDown", Keys.Return));
+            }
+            Datos.ConDialogos(() => Datos.Invoca(forma, "btnDescuento_Click", null, null), Paga("100", ""));
+            Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Paga("200", "200"));
+            Busca(forma, "AP000001");
+            Assert.Equal("0.0000", Celda(forma, 1, "c3"));
+            Assert.Equal("580.00", Texto(forma, "txtTotal"));
+            forma.Close();
+        }
+
+        [Fact]
         public void UnAbonoQueNoEsElUltimoBajaElSaldoYEntraACaja()
         {
             frmApartados forma = Apartado();
