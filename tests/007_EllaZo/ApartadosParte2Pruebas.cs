@@ -15,42 +15,14 @@ namespace EllaZo.Tests
             Datos.Preparar();
         }
 
-        static string Texto(Form forma, string control)
-        {
-            return Datos.Control<Control>(forma, control).Text;
-        }
-
-        static string Celda(Form forma, int renglon, string columna)
-        {
-            return System.Convert.ToString(Datos.Control<DataGridView>(forma, "dgvArticulos").Rows[renglon].Cells[columna].Value);
-        }
-
-        /// <summary>Contesta la captura de pago con lo recibido y las demás ventanas con autorización T07S y el importe.</summary>
-        static Action<Form> Paga(string sImporte, string sRecibido)
-        {
-            return f =>
-            {
-                if (f.Controls.Find("txtRecibido", true).Length > 0)
-                {
-                    Datos.Control<TextBox>(f, "txtRecibido").Text = sRecibido;
-                    ((Button)f.AcceptButton).PerformClick();
-                }
-                else
-                    Datos.Responde("T07S", "super7", sImporte)(f);
-            };
-        }
-
         /// <summary>Apartado AP000001 de la licuadora (580) y la plancha con 10 % de descuento (261), enganche de 200.</summary>
         static frmApartados Apartado()
         {
             frmApartados forma = Datos.Forma();
-            foreach (string codigo in new[] { "T07A1", "T07A2" })
-            {
-                Datos.Control<TextBox>(forma, "txtCodigo").Text = codigo;
-                Datos.ConDialogos(() => Datos.Tecla(forma, "txtCodigo_KeyDown", Keys.Return));
-            }
-            Datos.ConDialogos(() => Datos.Invoca(forma, "btnDescuento_Click", null, null), Paga("10", ""));
-            Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Paga("200", "200"));
+            Datos.Captura(forma, "T07A1");
+            Datos.Captura(forma, "T07A2");
+            Datos.ConDialogos(() => Datos.Invoca(forma, "btnDescuento_Click", null, null), Datos.Paga("10", ""));
+            Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Datos.Paga("200", "200"));
             return forma;
         }
 
@@ -70,12 +42,12 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Apartado();
             Busca(forma, "AP000001");
-            Assert.Equal("ABIERTO", Texto(forma, "lblEstatus"));
-            Assert.Equal("580.0000", Celda(forma, 0, "c3"));
-            Assert.Equal("261.0000", Celda(forma, 1, "c3"));
-            Assert.Equal("841.00", Texto(forma, "txtTotal"));
-            Assert.Equal("$ 200.00", Texto(forma, "lblPR"));
-            Assert.Equal("$ 641.00", Texto(forma, "lblS"));
+            Assert.Equal("ABIERTO", Datos.Texto(forma, "lblEstatus"));
+            Assert.Equal("580.0000", Datos.Celda(forma, 0, "c3"));
+            Assert.Equal("261.0000", Datos.Celda(forma, 1, "c3"));
+            Assert.Equal("841.00", Datos.Texto(forma, "txtTotal"));
+            Assert.Equal("$ 200.00", Datos.Texto(forma, "lblPR"));
+            Assert.Equal("$ 641.00", Datos.Texto(forma, "lblS"));
             forma.Close();
         }
 
@@ -84,16 +56,13 @@ namespace EllaZo.Tests
         {
             Datos.Preparar("CAMBIO_DE_PRECIO=1\r\nDESCUENTO=1\r\n");
             frmApartados forma = Datos.Forma();
-            foreach (string codigo in new[] { "T07A1", "T07A2" })
-            {
-                Datos.Control<TextBox>(forma, "txtCodigo").Text = codigo;
-                Datos.ConDialogos(() => Datos.Tecla(forma, "txtCodigo_KeyDown", Keys.Return));
-            }
-            Datos.ConDialogos(() => Datos.Invoca(forma, "btnDescuento_Click", null, null), Paga("100", ""));
-            Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Paga("200", "200"));
+            Datos.Captura(forma, "T07A1");
+            Datos.Captura(forma, "T07A2");
+            Datos.ConDialogos(() => Datos.Invoca(forma, "btnDescuento_Click", null, null), Datos.Paga("100", ""));
+            Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Datos.Paga("200", "200"));
             Busca(forma, "AP000001");
-            Assert.Equal("0.0000", Celda(forma, 1, "c3"));
-            Assert.Equal("580.00", Texto(forma, "txtTotal"));
+            Assert.Equal("0.0000", Datos.Celda(forma, 1, "c3"));
+            Assert.Equal("580.00", Datos.Texto(forma, "txtTotal"));
             forma.Close();
         }
 
@@ -102,7 +71,7 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Apartado();
             Busca(forma, "AP000001");
-            List<string> mensajes = Datos.ConDialogos(() => Datos.Invoca(forma, "btnAbonar_Click", null, null), Paga("300", "300"));
+            List<string> mensajes = Datos.ConDialogos(() => Datos.Invoca(forma, "btnAbonar_Click", null, null), Datos.Paga("300", "300"));
             Assert.Contains("Abono realizado", mensajes);
             Assert.Equal("500.0000|341.0000|9", Datos.Valor("SELECT CONCAT_WS('|', TOT_PAG, SAL_DOC, STS_DOC) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
             Assert.Equal("2", Datos.Valor("SELECT COUNT(*) FROM tblRenCargosAbonos WHERE FOL_REF='AP000001' AND CON_GRL='ACLI'"));
@@ -116,7 +85,7 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Apartado();
             Busca(forma, "AP000001");
-            List<string> mensajes = Datos.ConDialogos(() => Datos.Invoca(forma, "btnAbonar_Click", null, null), Paga("641", "700"));
+            List<string> mensajes = Datos.ConDialogos(() => Datos.Invoca(forma, "btnAbonar_Click", null, null), Datos.Paga("641", "700"));
             Assert.Contains("Cuenta saldada", mensajes);
             string sNota = Datos.Valor("SELECT FOLIO_NVEN FROM tblApartadosEnc WHERE REF_DOC='AP000001' AND STS_DOC=10");
             Assert.NotEqual("", sNota);
@@ -133,7 +102,7 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Apartado();
             Busca(forma, "AP000001");
-            List<string> mensajes = Datos.ConDialogos(() => Datos.Invoca(forma, "btnCancelar_Click", null, null), Paga("", ""));
+            List<string> mensajes = Datos.ConDialogos(() => Datos.Invoca(forma, "btnCancelar_Click", null, null), Datos.Paga("", ""));
             Assert.Contains("Apartado Cancelado", mensajes);
             Assert.Equal("4", Datos.Valor("SELECT STS_DOC FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
             Assert.Equal("2", Datos.Valor("SELECT COD_STS FROM tblEncCargosAbonos WHERE FOL_DOC='AB000001'"));
@@ -168,7 +137,7 @@ namespace EllaZo.Tests
             Datos.Ejecuta("UPDATE tblApartadosEnc SET STS_DOC=4 WHERE REF_DOC='AP000001'");
             Datos.Control<TextBox>(forma, "txtFolio").Text = "AP000001";
             Datos.ConDialogos(() => Datos.Tecla(forma, "txtFolio_KeyDown", Keys.Return));
-            Assert.Equal("CANCELADO", Texto(forma, "lblEstatus"));
+            Assert.Equal("CANCELADO", Datos.Texto(forma, "lblEstatus"));
             Datos.ConDialogos(() => Datos.Invoca(forma, "btnGrabar_Click", null, null), f => { f.DialogResult = DialogResult.No; });
             Assert.Equal("1", Datos.Valor("SELECT COUNT(*) FROM tblApartadosEnc WHERE COD_CLI='T07C1'"));
             forma.Close();

@@ -18,24 +18,6 @@ namespace EllaZo.Tests
             return Datos.Control<DataGridView>(forma, "dgvArticulos");
         }
 
-        static string Celda(Form forma, int renglon, string columna)
-        {
-            return System.Convert.ToString(Rejilla(forma).Rows[renglon].Cells[columna].Value);
-        }
-
-        static string Texto(Form forma, string control)
-        {
-            return Datos.Control<Control>(forma, control).Text;
-        }
-
-        /// <summary>Captura el código en txtCodigo y da Enter, como la cajera.</summary>
-        static List<string> Captura(frmApartados forma, string sCodigo, string sCantidad = "1.0000")
-        {
-            Datos.Control<TextBox>(forma, "txtCantidad").Text = sCantidad;
-            Datos.Control<TextBox>(forma, "txtCodigo").Text = sCodigo;
-            return Datos.ConDialogos(() => Datos.Tecla(forma, "txtCodigo_KeyDown", Keys.Return));
-        }
-
         static void Elige(Form forma, int renglon)
         {
             Rejilla(forma).CurrentCell = Rejilla(forma).Rows[renglon].Cells[0];
@@ -45,11 +27,11 @@ namespace EllaZo.Tests
         public void AbreLaVentanaDelClienteConElSiguienteFolioDeApartado()
         {
             frmApartados forma = Datos.Forma();
-            Assert.Equal("AP000001", Texto(forma, "txtFolio"));
-            Assert.Equal("CLIENTA APARTADOS T07", Texto(forma, "txtNombreC"));
-            Assert.Equal("VENDEDORA T07", Texto(forma, "txtNombreV"));
-            Assert.Equal("30", Texto(forma, "txtPlazo"));
-            Assert.Equal("NUEVO", Texto(forma, "lblEstatus"));
+            Assert.Equal("AP000001", Datos.Texto(forma, "txtFolio"));
+            Assert.Equal("CLIENTA APARTADOS T07", Datos.Texto(forma, "txtNombreC"));
+            Assert.Equal("VENDEDORA T07", Datos.Texto(forma, "txtNombreV"));
+            Assert.Equal("30", Datos.Texto(forma, "txtPlazo"));
+            Assert.Equal("NUEVO", Datos.Texto(forma, "lblEstatus"));
             Assert.StartsWith("[Caja 907 CAJA APARTADOS T07", forma.Text);
             Assert.Equal("AP000001", Datos.Valor("SELECT FOL_CON FROM tblConceptos WHERE COD_CON='APAR'"));
             forma.Close();
@@ -79,7 +61,7 @@ namespace EllaZo.Tests
                 dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].Value.ToString() == "T07A2").Cells[0];
                 Datos.Tecla(f, "dgvBusqueda_KeyDown", Keys.Return);
             });
-            Assert.Equal("PLANCHA T07", Celda(forma, 0, "C1"));
+            Assert.Equal("PLANCHA T07", Datos.Celda(forma, 0, "C1"));
             forma.Close();
         }
 
@@ -87,15 +69,15 @@ namespace EllaZo.Tests
         public void AgregaElArticuloConSuPrecioYTotales()
         {
             frmApartados forma = Datos.Forma();
-            Captura(forma, "T07A1");
-            Captura(forma, "T07A2", "2.0000");
+            Datos.Captura(forma, "T07A1");
+            Datos.Captura(forma, "T07A2", "2.0000");
             Assert.Equal(2, Rejilla(forma).Rows.Count);
-            Assert.Equal("LICUADORA T07", Celda(forma, 0, "C1"));
-            Assert.Equal("580.0000", Celda(forma, 0, "c3"));
-            Assert.Equal("580.00", Celda(forma, 1, "c5"));
-            Assert.Equal("1,000.00", Texto(forma, "txtSubT"));
-            Assert.Equal("160.00", Texto(forma, "txtImp"));
-            Assert.Equal("1,160.00", Texto(forma, "txtTotal"));
+            Assert.Equal("LICUADORA T07", Datos.Celda(forma, 0, "C1"));
+            Assert.Equal("580.0000", Datos.Celda(forma, 0, "c3"));
+            Assert.Equal("580.00", Datos.Celda(forma, 1, "c5"));
+            Assert.Equal("1,000.00", Datos.Texto(forma, "txtSubT"));
+            Assert.Equal("160.00", Datos.Texto(forma, "txtImp"));
+            Assert.Equal("1,160.00", Datos.Texto(forma, "txtTotal"));
             forma.Close();
         }
 
@@ -103,12 +85,12 @@ namespace EllaZo.Tests
         public void RechazaArticulosQueNoSePuedenApartar()
         {
             frmApartados forma = Datos.Forma();
-            Captura(forma, "T07A1");
-            Assert.Contains("El artículo no existe", Captura(forma, "T07NADA"));
-            Assert.Contains("No se permite apartar segmentables/segmentos", Captura(forma, "T07SEG"));
-            Assert.Contains("El artículo es del grupo de tiempo aire", Captura(forma, "T07TA"));
-            Assert.Contains("El artículo es de tipo CADUCIDAD", Captura(forma, "T07CAD"));
-            Assert.Contains("El artículo no pertenece a la misma empresa", Captura(forma, "T07EMP"));
+            Datos.Captura(forma, "T07A1");
+            Assert.Contains("El artículo no existe", Datos.Captura(forma, "T07NADA"));
+            Assert.Contains("No se permite apartar segmentables/segmentos", Datos.Captura(forma, "T07SEG"));
+            Assert.Contains("El artículo es del grupo de tiempo aire", Datos.Captura(forma, "T07TA"));
+            Assert.Contains("El artículo es de tipo CADUCIDAD", Datos.Captura(forma, "T07CAD"));
+            Assert.Contains("El artículo no pertenece a la misma empresa", Datos.Captura(forma, "T07EMP"));
             Assert.Equal(1, Rejilla(forma).Rows.Count);
             forma.Close();
         }
@@ -117,15 +99,15 @@ namespace EllaZo.Tests
         public void BorraUnRenglonConAutorizacionYRecalculaLosDemas()
         {
             frmApartados forma = Datos.Forma();
-            Captura(forma, "T07A1");
-            Captura(forma, "T07A2");
+            Datos.Captura(forma, "T07A1");
+            Datos.Captura(forma, "T07A2");
             Elige(forma, 0);
             Datos.ConDialogos(() => Datos.Invoca(forma, "btnBorrar_Click", null, null), Datos.Responde("T07S", "mala", ""));
             Assert.Equal(2, Rejilla(forma).Rows.Count);
             Datos.ConDialogos(() => Datos.Invoca(forma, "btnBorrar_Click", null, null), Datos.Responde("T07S", "super7", ""));
             Assert.Equal(1, Rejilla(forma).Rows.Count);
-            Assert.Equal("PLANCHA T07", Celda(forma, 0, "C1"));
-            Assert.Equal("290.00", Texto(forma, "txtTotal"));
+            Assert.Equal("PLANCHA T07", Datos.Celda(forma, 0, "C1"));
+            Assert.Equal("290.00", Datos.Texto(forma, "txtTotal"));
             forma.Close();
         }
 
@@ -133,18 +115,18 @@ namespace EllaZo.Tests
         public void CambiaElPrecioYAplicaUnDescuentoConAutorizacion()
         {
             frmApartados forma = Datos.Forma();
-            Captura(forma, "T07A1");
-            Captura(forma, "T07A2");
+            Datos.Captura(forma, "T07A1");
+            Datos.Captura(forma, "T07A2");
             Elige(forma, 0);
             Datos.ConDialogos(() => Datos.Invoca(forma, "btnCambiarPrecio_Click", null, null), Datos.Responde("T07S", "super7", "464"));
-            Assert.Equal("464.0000", Celda(forma, 0, "c3"));
-            Assert.Equal("400.0000", Celda(forma, 0, "PCIO_VEN"));
+            Assert.Equal("464.0000", Datos.Celda(forma, 0, "c3"));
+            Assert.Equal("400.0000", Datos.Celda(forma, 0, "PCIO_VEN"));
             Elige(forma, 1);
             Datos.ConDialogos(() => Datos.Invoca(forma, "btnDescuento_Click", null, null), Datos.Responde("T07S", "super7", "10"));
-            Assert.Equal("261.0000", Celda(forma, 1, "c3"));
+            Assert.Equal("261.0000", Datos.Celda(forma, 1, "c3"));
             Assert.Equal("D", Rejilla(forma).Rows[1].HeaderCell.Value);
-            Assert.Equal("10", Celda(forma, 1, "cTotFactura"));
-            Assert.Equal("725.00", Texto(forma, "txtTotal"));
+            Assert.Equal("10", Datos.Celda(forma, 1, "cTotFactura"));
+            Assert.Equal("725.00", Datos.Texto(forma, "txtTotal"));
             forma.Close();
         }
 
@@ -152,10 +134,10 @@ namespace EllaZo.Tests
         public void UnPrecioMenorQueElCostoDaElMensaje904YNoCambia()
         {
             frmApartados forma = Datos.Forma();
-            Captura(forma, "T07A1");
+            Datos.Captura(forma, "T07A1");
             List<string> mensajes = Datos.ConDialogos(() => Datos.Invoca(forma, "btnCambiarPrecio_Click", null, null), Datos.Responde("T07S", "super7", "200"));
             Assert.Contains(mensajes, m => m.Contains("menor que el costo"));
-            Assert.Equal("580.0000", Celda(forma, 0, "c3"));
+            Assert.Equal("580.0000", Datos.Celda(forma, 0, "c3"));
             forma.Close();
         }
 
@@ -163,21 +145,12 @@ namespace EllaZo.Tests
         public void GrabaElApartadoConEngancheCajaYTraspaso()
         {
             frmApartados forma = Datos.Forma();
-            Captura(forma, "T07A1");
-            Captura(forma, "T07A2");
+            Datos.Captura(forma, "T07A1");
+            Datos.Captura(forma, "T07A2");
             Datos.Invoca(forma, "button5_Click", null, null);
             Assert.True(Datos.Control<TextBox>(forma, "txtNotas").Visible);
             Datos.Control<TextBox>(forma, "txtNotas").Text = "Entrega en tienda";
-            List<string> mensajes = Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), f =>
-            {
-                if (f.Controls.Find("txtRecibido", true).Length > 0)
-                {
-                    Datos.Control<TextBox>(f, "txtRecibido").Text = "250";
-                    ((Button)f.AcceptButton).PerformClick();
-                }
-                else
-                    Datos.Responde("", "", "200")(f);
-            });
+            List<string> mensajes = Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Datos.Paga("200", "250"));
             Assert.Contains("Apartado y abono realizado", mensajes);
             Assert.Equal("870.0000|200.0000|670.0000|9|Entrega en tienda", Datos.Valor("SELECT CONCAT_WS('|', TOT_DOC, TOT_PAG, SAL_DOC, STS_DOC, NOTA) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
             Assert.Equal("2", Datos.Valor("SELECT COUNT(*) FROM tblApartadosRen WHERE REF_DOC='AP000001'"));
@@ -186,7 +159,7 @@ namespace EllaZo.Tests
             Assert.Equal("9.0000|1.0000", Datos.Valor("SELECT CONCAT_WS('|', M.EXI_ALM, A.EXI_ALM) FROM tblExiPorAlmacen M JOIN tblExiPorAlmacen A ON A.COD1_ART=M.COD1_ART WHERE M.COD1_ART='T07A1' AND M.COD_ALM='T07MER' AND A.COD_ALM='T07APA'"));
             Assert.Equal("2", Datos.Valor("SELECT COUNT(*) FROM tblGralAlmacen WHERE REF_ADI='AP000001'"));
             Assert.True(File.Exists(Path.Combine(Datos.Ruta, "Temp", "Apartado_AP000001.txt")));
-            Assert.Equal("AP000002", Texto(forma, "txtFolio"));
+            Assert.Equal("AP000002", Datos.Texto(forma, "txtFolio"));
             forma.Close();
         }
 
@@ -194,11 +167,11 @@ namespace EllaZo.Tests
         public void ActualizaLasNotasDeUnApartadoAbierto()
         {
             frmApartados forma = Datos.Forma();
-            Captura(forma, "T07A1");
+            Datos.Captura(forma, "T07A1");
             Datos.ConDialogos(() => Datos.Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
             Datos.Control<TextBox>(forma, "txtFolio").Text = "AP000001";
             Datos.ConDialogos(() => Datos.Tecla(forma, "txtFolio_KeyDown", Keys.Return));
-            Assert.Equal("ABIERTO", Texto(forma, "lblEstatus"));
+            Assert.Equal("ABIERTO", Datos.Texto(forma, "lblEstatus"));
             Datos.Control<TextBox>(forma, "txtNotas").Text = "Llamar antes";
             Datos.Invoca(forma, "btnGrabar_Click", null, null);
             Assert.Equal("Llamar antes", Datos.Valor("SELECT NOTA FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
@@ -209,10 +182,10 @@ namespace EllaZo.Tests
         public void ElPrecioPorVolumenTomaElEscalonQueAlcanzaLaCantidad()
         {
             frmApartados forma = Datos.Forma();
-            Captura(forma, "T07A2", "6.0000");
-            Assert.Equal("255.2000", Celda(forma, 0, "c3"));
-            Captura(forma, "T07A2", "12.0000");
-            Assert.Equal("232.0000", Celda(forma, 1, "c3"));
+            Datos.Captura(forma, "T07A2", "6.0000");
+            Assert.Equal("255.2000", Datos.Celda(forma, 0, "c3"));
+            Datos.Captura(forma, "T07A2", "12.0000");
+            Assert.Equal("232.0000", Datos.Celda(forma, 1, "c3"));
             forma.Close();
         }
 
@@ -220,9 +193,9 @@ namespace EllaZo.Tests
         public void ElImpuestoPorImporteCuentaUnaVezPorPiezaEnSubtotalYEncabezado()
         {
             frmApartados forma = Datos.Forma();
-            Captura(forma, "T07IE", "2.0000");
-            Assert.Equal("200.00", Texto(forma, "txtSubT"));
-            Assert.Equal("242.00", Texto(forma, "txtTotal"));
+            Datos.Captura(forma, "T07IE", "2.0000");
+            Assert.Equal("200.00", Datos.Texto(forma, "txtSubT"));
+            Assert.Equal("242.00", Datos.Texto(forma, "txtTotal"));
             Datos.ConDialogos(() => Datos.Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
             Assert.Equal("200.0000|10.0000", Datos.Valor("SELECT CONCAT_WS('|', SUB_DOC, IMPTO_IMPTOT) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
             forma.Close();
@@ -233,7 +206,7 @@ namespace EllaZo.Tests
         {
             Datos.Preparar("VALIDA_PCIO=1\r\n");
             frmApartados forma = Datos.Forma();
-            Captura(forma, "T07A1");
+            Datos.Captura(forma, "T07A1");
             bool pidio = false;
             Datos.ConDialogos(() => Datos.Invoca(forma, "btnCambiarPrecio_Click", null, null), f =>
             {
@@ -241,7 +214,7 @@ namespace EllaZo.Tests
                 Datos.Responde("T07S", "super7", "464")(f);
             });
             Assert.True(pidio);
-            Assert.Equal("464.0000", Celda(forma, 0, "c3"));
+            Assert.Equal("464.0000", Datos.Celda(forma, 0, "c3"));
             forma.Close();
         }
 
@@ -249,7 +222,7 @@ namespace EllaZo.Tests
         public void LosRenglonesQuedanConElFolioQueSeGraboEnElEncabezado()
         {
             frmApartados forma = Datos.Forma();
-            Captura(forma, "T07A1");
+            Datos.Captura(forma, "T07A1");
             Datos.Control<TextBox>(forma, "txtFolio").Text = "AP000005";
             Datos.ConDialogos(() => Datos.Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
             Assert.Equal("1", Datos.Valor("SELECT COUNT(*) FROM tblApartadosEnc WHERE REF_DOC='AP000005'"));
@@ -261,16 +234,16 @@ namespace EllaZo.Tests
         public void ElPrecioTomaLaOfertaElDescuentoDelClienteYSuLista()
         {
             frmApartados forma = Datos.Forma();
-            Captura(forma, "T07OF");
-            Assert.Equal("232.0000", Celda(forma, 0, "c3"));
+            Datos.Captura(forma, "T07OF");
+            Assert.Equal("232.0000", Datos.Celda(forma, 0, "c3"));
             forma.Close();
             forma = Datos.Forma("T07C3");
-            Captura(forma, "T07A2");
-            Assert.Equal("261.0000", Celda(forma, 0, "c3"));
+            Datos.Captura(forma, "T07A2");
+            Assert.Equal("261.0000", Datos.Celda(forma, 0, "c3"));
             forma.Close();
             forma = Datos.Forma("T07C4");
-            Captura(forma, "T07A2");
-            Assert.Equal("278.4000", Celda(forma, 0, "c3"));
+            Datos.Captura(forma, "T07A2");
+            Assert.Equal("278.4000", Datos.Celda(forma, 0, "c3"));
             forma.Close();
         }
     }

@@ -72,6 +72,24 @@ namespace EllaZo.Tests
             return (T)forma.Controls.Find(nombre, true)[0];
         }
 
+        public static string Texto(Form forma, string control)
+        {
+            return Control<Control>(forma, control).Text;
+        }
+
+        public static string Celda(Form forma, int renglon, string columna)
+        {
+            return Convert.ToString(Control<DataGridView>(forma, "dgvArticulos").Rows[renglon].Cells[columna].Value);
+        }
+
+        /// <summary>Captura el código en txtCodigo y da Enter, como la cajera.</summary>
+        public static List<string> Captura(frmApartados forma, string sCodigo, string sCantidad = "1.0000")
+        {
+            Control<TextBox>(forma, "txtCantidad").Text = sCantidad;
+            Control<TextBox>(forma, "txtCodigo").Text = sCodigo;
+            return ConDialogos(() => Tecla(forma, "txtCodigo_KeyDown", Keys.Return));
+        }
+
         /// <summary>Llama un método (también privado, también de una clase base) del objeto.</summary>
         public static object Invoca(object objeto, string metodo, params object[] argumentos)
         {
@@ -125,6 +143,21 @@ namespace EllaZo.Tests
             finally { reloj.Stop(); reloj.Dispose(); }
             if (error != null) throw error;
             return mensajes;
+        }
+
+        /// <summary>Contesta la captura de pago con lo recibido y las demás ventanas con autorización T07S y el importe.</summary>
+        public static Action<Form> Paga(string sImporte, string sRecibido)
+        {
+            return f =>
+            {
+                if (f.Controls.Find("txtRecibido", true).Length > 0)
+                {
+                    Control<TextBox>(f, "txtRecibido").Text = sRecibido;
+                    ((Button)f.AcceptButton).PerformClick();
+                }
+                else
+                    Responde("T07S", "super7", sImporte)(f);
+            };
         }
 
         /// <summary>Contesta la ventana de contraseña con el usuario dado y la de importe con el importe dado.</summary>
