@@ -339,6 +339,7 @@ namespace BribeVio
             // The manual is looked up in the Ayuda folder next to the executable and opened with
             // whatever program is registered for PDF files.
             archivo = Path.Combine(Application.StartupPath, @"Ayuda\PS_PVManual.pdf");
+            if (!File.Exists(archivo)) { MessageBox.Show("No se encontró el manual: " + archivo, "AC"); return; }
             Process.Start(archivo);
         }
         #endregion

@@ -241,8 +241,9 @@ namespace BribeVio
         private void btnAyuda_Click(object sender, EventArgs e)
         {
             // The manual is looked up next to the executable. Process.Start opens it with the
-            // viewer associated with PDF files and throws if the file is missing.
+            // viewer associated with PDF files; a missing file is reported with a message.
             string rutaArchivo = Path.Combine(Application.StartupPath, @"Ayuda\PS_PVManual.pdf");
+            if (!File.Exists(rutaArchivo)) { MessageBox.Show("No se encontró el manual: " + rutaArchivo, "AC"); return; }
             Process.Start(rutaArchivo);
         }
     }

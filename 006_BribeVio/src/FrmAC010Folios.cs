@@ -369,9 +369,10 @@ namespace BribeVio
         {
             string ruta;
             // The manual is looked for in the Ayuda folder next to the executable and opened with
-            // the file type's associated program. Process.Start throws if the file or viewer is
-            // missing.
+            // the file type's associated program. A missing file is reported with a message;
+            // Process.Start throws if the viewer is missing.
             ruta = System.IO.Path.Combine(Application.StartupPath, @"Ayuda\" + "PS_PVManual.pdf");
+            if (!File.Exists(ruta)) { MessageBox.Show("No se encontró el manual: " + ruta, "AC"); return; }
             System.Diagnostics.Process.Start(ruta);
         }
 
