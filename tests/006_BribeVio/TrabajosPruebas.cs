@@ -187,5 +187,15 @@ namespace BribeVio.Tests
                 File.Delete(archivo);
             }
         }
+
+        [Fact]
+        public void Ayuda_SinElManualDaUnMensaje()
+        {
+            // El manual PDF no está en Ayuda: el botón avisa en lugar de tronar.
+            List<string> mensajes = Datos.Mensajes();
+            object forma = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(FrmAC009Vendedores));
+            Datos.Llama(forma, "btnAyuda_Click", null, EventArgs.Empty);
+            Assert.StartsWith("No se encontró el manual", mensajes.Single());
+        }
     }
 }
