@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using PS_CargoClientes;
 using PS_VariablesGlobales;
 using Xunit;
+using static Pruebas.Comun.Dialogos;
 
 namespace PSCargoClientes.Tests
 {
@@ -49,7 +50,7 @@ namespace PSCargoClientes.Tests
         public void LaClaseDeEntradaAbreLaFormaConSusCatalogos()
         {
             List<string> conceptos = null, ciudades = null, nodos = null;
-            DatosCargo.ConDialogos(() => new clsCargoClientes().CargoClientes("DSN=Empresa", "T02U", 3, "S1"), f =>
+            ConDialogos(() => new clsCargoClientes().CargoClientes("DSN=Empresa", "T02U", 3, "S1"), f =>
             {
                 if (!(f is FrmCargoCliente)) return;
                 conceptos = DatosCargo.Control<ComboBox>(f, "cmbConcepto").Items.Cast<object>().Select(o => o.ToString()).ToList();
@@ -73,7 +74,7 @@ namespace PSCargoClientes.Tests
         {
             FrmCargoCliente forma = Forma();
             foreach (string filtro in new[] { "T02 UNO", "T02 TRES" })
-                DatosCargo.ConDialogos(() => DatosCargo.Control<Button>(forma, "btnf6").PerformClick(), f =>
+                ConDialogos(() => DatosCargo.Control<Button>(forma, "btnf6").PerformClick(), f =>
                 {
                     if (!(f is FrmBusqueda)) return;
                     DatosCargo.Control<TextBox>(f, "txtFiltro").Text = filtro;
@@ -108,7 +109,7 @@ namespace PSCargoClientes.Tests
             Elige(forma, "cmbRegion1", "CIUDAD T02");
             DatosCargo.Control<TreeView>(forma, "trwGA").Nodes["9201"].Nodes["2"].Checked = false;
             List<string> listados = null;
-            List<string> mensajes = DatosCargo.ConDialogos(() => DatosCargo.Control<Button>(forma, "btnf10").PerformClick(), f =>
+            List<string> mensajes = ConDialogos(() => DatosCargo.Control<Button>(forma, "btnf10").PerformClick(), f =>
             {
                 if (!(f is FrmVistaPrevia)) return;
                 listados = DatosCargo.Control<DataGridView>(f, "dgvClientes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
@@ -129,7 +130,7 @@ namespace PSCargoClientes.Tests
             Captura(forma);
             foreach (TreeNode n in DatosCargo.Control<TreeView>(forma, "trwGA").Nodes) n.Checked = false;
             listados = null;
-            mensajes = DatosCargo.ConDialogos(() => DatosCargo.Control<Button>(forma, "btnf10").PerformClick(), f =>
+            mensajes = ConDialogos(() => DatosCargo.Control<Button>(forma, "btnf10").PerformClick(), f =>
             {
                 if (!(f is FrmVistaPrevia)) return;
                 listados = DatosCargo.Control<DataGridView>(f, "dgvClientes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
@@ -146,7 +147,7 @@ namespace PSCargoClientes.Tests
             DatosCargo.Control<TextBox>(forma, "txtAlCliente").Text = "T02C1";
             foreach (TreeNode n in DatosCargo.Control<TreeView>(forma, "trwGA").Nodes) n.Checked = false;
             listados = null;
-            DatosCargo.ConDialogos(() => DatosCargo.Control<Button>(forma, "btnf10").PerformClick(), f =>
+            ConDialogos(() => DatosCargo.Control<Button>(forma, "btnf10").PerformClick(), f =>
             {
                 if (!(f is FrmVistaPrevia)) return;
                 listados = DatosCargo.Control<DataGridView>(f, "dgvClientes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
@@ -162,11 +163,11 @@ namespace PSCargoClientes.Tests
         {
             FrmCargoCliente forma = Forma();
             Button f10 = DatosCargo.Control<Button>(forma, "btnf10");
-            Assert.Equal(new[] { "Favor de seleccionar un concepto" }, DatosCargo.ConDialogos(() => f10.PerformClick(), null));
+            Assert.Equal(new[] { "Favor de seleccionar un concepto" }, ConDialogos(() => f10.PerformClick(), null));
             Elige(forma, "cmbConcepto", "CARGO T02 SIN EXTRA");
-            Assert.Equal(new[] { "Revisa foliación extra para los conceptos de cargo a clientes" }, DatosCargo.ConDialogos(() => f10.PerformClick(), null));
+            Assert.Equal(new[] { "Revisa foliación extra para los conceptos de cargo a clientes" }, ConDialogos(() => f10.PerformClick(), null));
             Elige(forma, "cmbConcepto", "CARGO T02");
-            Assert.Equal(new[] { "Favor de introducir el importe para el cargo" }, DatosCargo.ConDialogos(() => f10.PerformClick(), null));
+            Assert.Equal(new[] { "Favor de introducir el importe para el cargo" }, ConDialogos(() => f10.PerformClick(), null));
             Assert.Equal(0L, Convert.ToInt64(DatosCargo.Valor("SELECT COUNT(*) FROM tblEncCargosAbonos WHERE COD_CLI LIKE 'T02C%'")));
             forma.Close();
         }

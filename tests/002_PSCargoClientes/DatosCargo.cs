@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace PSCargoClientes.Tests
 {
-    /// <summary>Filas propias de las pruebas del cargo masivo (claves T02 y 92xx) y ayuda para los diálogos modales.</summary>
+    /// <summary>Filas propias de las pruebas del cargo masivo (claves T02 y 92xx).</summary>
     static class DatosCargo
     {
         public const string Empresa = "DSN=Empresa";
@@ -69,37 +69,6 @@ namespace PSCargoClientes.Tests
         public static object Invoca(object objeto, string metodo, params object[] argumentos)
         {
             return objeto.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(objeto, argumentos);
-        }
-
-        /// <summary>
-        /// Mientras corre la acción, cada diálogo modal que se abre se atiende con responder (que lo llena y
-        /// lo cierra); los textos de las cajas de mensaje quedan en la lista que se devuelve.
-        /// </summary>
-        public static List<string> ConDialogos(Action accion, Action<Form> responder)
-        {
-            List<string> mensajes = new List<string>();
-            Timer reloj = new Timer { Interval = 50 };
-            reloj.Tick += (s, e) =>
-            {
-                List<Form> abiertas = new List<Form>();
-                foreach (Form f in Application.OpenForms) abiertas.Add(f);
-                foreach (Form f in abiertas)
-                {
-                    if (!f.Visible || !f.Modal) continue;
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        FieldInfo texto = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                        mensajes.Add(texto != null ? (string)texto.GetValue(f) : f.Text);
-                        f.Close();
-                    }
-                    else if (responder != null)
-                        responder(f);
-                }
-            };
-            reloj.Start();
-            try { accion(); }
-            finally { reloj.Stop(); reloj.Dispose(); }
-            return mensajes;
         }
     }
 }

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace PSDefinicionImpuestos.Tests
 {
-    /// <summary>Filas propias de las pruebas (claves T010 e impuestos 100-101) y ayuda para los diálogos modales.</summary>
+    /// <summary>Filas propias de las pruebas (claves T010 e impuestos 100-101).</summary>
     static class Datos
     {
         public const string Empresa = "DSN=Empresa";
@@ -56,40 +56,6 @@ namespace PSDefinicionImpuestos.Tests
         public static T Control<T>(Form forma, string nombre) where T : Control
         {
             return (T)forma.Controls.Find(nombre, true)[0];
-        }
-
-        /// <summary>
-        /// Mientras corre la acción, cada diálogo modal que se abre se atiende con responder (que lo llena y
-        /// lo cierra); los textos de las cajas de mensaje quedan en la lista que se devuelve.
-        /// </summary>
-        public static List<string> ConDialogos(Action accion, Action<Form> responder)
-        {
-            List<string> mensajes = new List<string>();
-            Timer reloj = new Timer { Interval = 50 };
-            reloj.Tick += (s, e) =>
-            {
-                foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
-                {
-                    if (!f.Visible || !f.Modal) continue;
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        FieldInfo texto = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                        mensajes.Add(texto != null ? (string)texto.GetValue(f) : f.Text);
-                        f.Close();
-                    }
-                    else if (responder != null)
-                        responder(f);
-                }
-            };
-            reloj.Start();
-            try { accion(); }
-            finally { reloj.Stop(); reloj.Dispose(); }
-            return mensajes;
-        }
-
-        static IEnumerable<Form> Cast(this FormCollection formas)
-        {
-            foreach (Form f in formas) yield return f;
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using AxVIEWPR32Lib;
 using PS_VariablesGlobales;
 using Xunit;
+using static Pruebas.Comun.Dialogos;
 
 namespace PSDefinicionImpuestos.Tests
 {
@@ -24,7 +25,7 @@ namespace PSDefinicionImpuestos.Tests
             login.Show();
             Datos.Control<TextBox>(login, "txtUsuario").Text = usuario;
             Datos.Control<TextBox>(login, "txtContrasena").Text = clave;
-            List<string> mensajes = Datos.ConDialogos(() => Datos.Control<Button>(login, "btnAceptar").PerformClick(), null);
+            List<string> mensajes = ConDialogos(() => Datos.Control<Button>(login, "btnAceptar").PerformClick(), null);
             if (!login.IsDisposed) login.Close();
             return mensajes;
         }
@@ -135,7 +136,7 @@ namespace PSDefinicionImpuestos.Tests
             Datos.Control<Button>(reporte, "btnPáginaSiguiente").PerformClick();
             string archivo = Path.Combine(Application.StartupPath, "TEMP", "prueba_t010.emf");
             File.Delete(archivo);
-            List<string> mensajes = Datos.ConDialogos(() => Datos.Control<Button>(reporte, "btnGuardar").PerformClick(), f =>
+            List<string> mensajes = ConDialogos(() => Datos.Control<Button>(reporte, "btnGuardar").PerformClick(), f =>
             {
                 if (f is FrmCuadroNombre)
                 {
@@ -150,7 +151,7 @@ namespace PSDefinicionImpuestos.Tests
             File.Delete(archivo);
 
             // Cancelar no graba nada.
-            mensajes = Datos.ConDialogos(() => Datos.Control<Button>(reporte, "btnGuardar").PerformClick(), f =>
+            mensajes = ConDialogos(() => Datos.Control<Button>(reporte, "btnGuardar").PerformClick(), f =>
             {
                 if (f is FrmCuadroNombre) Datos.Control<Button>(f, "btnCancelar").PerformClick();
             });

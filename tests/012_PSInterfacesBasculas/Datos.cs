@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace PSInterfacesBasculas.Tests
 {
-    /// <summary>Filas propias de las pruebas (claves T012, agrupación 912) y ayuda para los diálogos modales.</summary>
+    /// <summary>Filas propias de las pruebas (claves T012, agrupación 912).</summary>
     static class Datos
     {
         public static void Ejecuta(params string[] sentencias)
@@ -47,37 +47,6 @@ namespace PSInterfacesBasculas.Tests
         public static T Campo<T>(object objeto, string nombre)
         {
             return (T)objeto.GetType().GetField(nombre, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(objeto);
-        }
-
-        /// <summary>
-        /// Mientras corre la acción, cada diálogo modal que se abre se atiende: a las cajas de mensaje se les
-        /// contesta con respuesta (y su texto queda en la lista que se devuelve); las demás formas, con responder.
-        /// </summary>
-        public static List<string> ConDialogos(Action accion, Action<Form> responder, DialogResult respuesta = DialogResult.OK)
-        {
-            List<string> mensajes = new List<string>();
-            Timer reloj = new Timer { Interval = 50 };
-            reloj.Tick += (s, e) =>
-            {
-                List<Form> formas = new List<Form>();
-                foreach (Form f in Application.OpenForms) formas.Add(f);
-                foreach (Form f in formas)
-                {
-                    if (!f.Visible || !f.Modal) continue;
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        mensajes.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
-                        f.DialogResult = respuesta;
-                        f.Close();
-                    }
-                    else if (responder != null)
-                        responder(f);
-                }
-            };
-            reloj.Start();
-            try { accion(); }
-            finally { reloj.Stop(); reloj.Dispose(); }
-            return mensajes;
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using PSInterfacesBasculas.Forms;
 using PS_VariablesGlobales;
 using Xunit;
+using static Pruebas.Comun.Dialogos;
 
 namespace PSInterfacesBasculas.Tests
 {
@@ -27,7 +28,7 @@ namespace PSInterfacesBasculas.Tests
             Datos.Campo<ComboBox>(login, "cmbEmpresas").Text = "EMPRESA DEMO";
             Datos.Campo<TextBox>(login, "txtUsuario").Text = usuario;
             Datos.Campo<TextBox>(login, "txtContrasena").Text = clave;
-            List<string> mensajes = Datos.ConDialogos(() => Datos.Campo<Button>(login, "btnAceptar").PerformClick(), null);
+            List<string> mensajes = ConDialogos(() => Datos.Campo<Button>(login, "btnAceptar").PerformClick(), null, DialogResult.OK);
             if (!login.IsDisposed) login.Close();
             return mensajes;
         }
@@ -64,7 +65,7 @@ namespace PSInterfacesBasculas.Tests
         {
             Datos.Campo<CheckBox>(forma, "chkTruncar").Checked = truncar;
             Datos.Campo<CheckBox>(forma, "chkExcluir").Checked = excluir;
-            return Datos.ConDialogos(() => Datos.Campo<Button>(forma, "btnGenerar").PerformClick(), null, respuesta);
+            return ConDialogos(() => Datos.Campo<Button>(forma, "btnGenerar").PerformClick(), null, respuesta);
         }
 
         [Fact]
@@ -111,14 +112,14 @@ namespace PSInterfacesBasculas.Tests
             frmGeneradorTrama forma = Generador();
             TextBox txtDel = Datos.Campo<TextBox>(forma, "txtDel");
             txtDel.Text = "JAMON T1";
-            Datos.ConDialogos(() => Datos.Campo<Button>(forma, "btnBuscarDel").PerformClick(), f =>
+            ConDialogos(() => Datos.Campo<Button>(forma, "btnBuscarDel").PerformClick(), f =>
             {
                 DataGridView rejilla = (DataGridView)f.Controls.Find("dgvBusqueda", true)[0];
                 Assert.Equal(1, rejilla.Rows.Count);
                 rejilla.CurrentCell = rejilla.Rows[0].Cells[0];
                 f.GetType().BaseType.GetMethod("dgvBusqueda_CellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(f, new object[] { rejilla, new DataGridViewCellEventArgs(0, 0) });
-            });
+            }, DialogResult.OK);
             Assert.Equal("T012A", txtDel.Text);
             Assert.Equal("T012A", Globales.sCodigoSeleccionado);
             forma.Close();
