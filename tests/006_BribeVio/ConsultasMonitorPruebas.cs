@@ -3,6 +3,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
 
 namespace BribeVio.Tests
 {
@@ -26,7 +27,7 @@ namespace BribeVio.Tests
         [Fact]
         public void ConsultarExistencias_DeLasAgrupacionesMarcadasYAlDia()
         {
-            Datos.Ejecuta("Dependencia1", "DELETE FROM tblAgrupacionArt WHERE COD_GPO = 961", "DELETE FROM tblGpoArticulos WHERE COD_GPO = 961",
+            Ejecuta("Dependencia1", "DELETE FROM tblAgrupacionArt WHERE COD_GPO = 961", "DELETE FROM tblGpoArticulos WHERE COD_GPO = 961",
                 "DELETE FROM tblCatArticulos WHERE COD1_ART LIKE 'T6ART%'", "INSERT INTO tblAgrupacionArt VALUES (961, 'GRUPO T6')",
                 "INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, EXI_ACT) VALUES ('T6ART1', 'ARTICULO T6 UNO', 12), ('T6ART2', 'ARTICULO T6 DOS', 3)",
                 "INSERT INTO tblGpoArticulos VALUES ('T6ART1', 961, 1), ('T6ART2', 961, 2)");
@@ -36,7 +37,7 @@ namespace BribeVio.Tests
                 DataTable tabla = Consulta(existencias, "trvAgrupacionesExistencias", "dgvExistencias");
                 Assert.Equal("12.0000", Celda(tabla, "T6ART1", "Existencia"));
                 Assert.Equal("ARTICULO T6 DOS", Celda(tabla, "T6ART2", "Descripción"));
-                Datos.Ejecuta("Dependencia1", "UPDATE tblCatArticulos SET EXI_ACT = 5 WHERE COD1_ART = 'T6ART1'");
+                Ejecuta("Dependencia1", "UPDATE tblCatArticulos SET EXI_ACT = 5 WHERE COD1_ART = 'T6ART1'");
                 Datos.Clic(existencias, "btnConsultar");
                 Assert.Equal("5.0000", Celda((DataTable)((DataGridView)Datos.Campo(existencias, "dgvExistencias")).DataSource, "T6ART1", "Existencia"));
             }
@@ -46,7 +47,7 @@ namespace BribeVio.Tests
         public void ConsultarExistencias_LasAgrupacionesMarcadasSonSoloDeSuGrupo()
         {
             // El grupo 962 con sus agrupaciones 1 y 2 marcadas; la agrupación 2 del grupo 963 no se marcó.
-            Datos.Ejecuta("Dependencia1", "DELETE FROM tblAgrupacionArt WHERE COD_GPO IN (962, 963)", "DELETE FROM tblCatAgrupacionArt WHERE COD_GPO IN (962, 963)",
+            Ejecuta("Dependencia1", "DELETE FROM tblAgrupacionArt WHERE COD_GPO IN (962, 963)", "DELETE FROM tblCatAgrupacionArt WHERE COD_GPO IN (962, 963)",
                 "DELETE FROM tblGpoArticulos WHERE COD_GPO IN (962, 963)", "DELETE FROM tblCatArticulos WHERE COD1_ART LIKE 'T6AGR%'",
                 "INSERT INTO tblAgrupacionArt VALUES (962, 'GRUPO T6 A'), (963, 'GRUPO T6 B')",
                 "INSERT INTO tblCatAgrupacionArt VALUES (962, 1, 'UNO'), (962, 2, 'DOS'), (963, 2, 'OTRO DOS')",
@@ -68,7 +69,7 @@ namespace BribeVio.Tests
         [Fact]
         public void ConsultarSaldoDeClientes_DeLasAgrupacionesMarcadas()
         {
-            Datos.Ejecuta("Dependencia1", "DELETE FROM tblAgrupacionCte WHERE COD_GPO = 961", "DELETE FROM tblGpoClientes WHERE COD_GPO = 961",
+            Ejecuta("Dependencia1", "DELETE FROM tblAgrupacionCte WHERE COD_GPO = 961", "DELETE FROM tblGpoClientes WHERE COD_GPO = 961",
                 "DELETE FROM tblCatClientes WHERE COD_CLI LIKE 'T6CLI%'", "INSERT INTO tblAgrupacionCte VALUES (961, 'CLIENTES T6')",
                 "INSERT INTO tblCatClientes (COD_CLI, NOM_CLI, SAL_CLI) VALUES ('T6CLI1', 'CLIENTE T6', 1500.25)",
                 "INSERT INTO tblGpoClientes VALUES ('T6CLI1', 961, 1)");
@@ -84,7 +85,7 @@ namespace BribeVio.Tests
         [Fact]
         public void ConsultarSaldoDeProveedores_YOrdenarPorSaldo()
         {
-            Datos.Ejecuta("Dependencia2", "DELETE FROM tblGpoProveedor WHERE COD_GPO = 961", "DELETE FROM tblGpoAgrProveedor WHERE COD_GPO = 961",
+            Ejecuta("Dependencia2", "DELETE FROM tblGpoProveedor WHERE COD_GPO = 961", "DELETE FROM tblGpoAgrProveedor WHERE COD_GPO = 961",
                 "DELETE FROM tblCatProveedor WHERE COD_PROV LIKE 'T6PRV%'", "INSERT INTO tblGpoProveedor VALUES (961, 'PROVEEDORES T6')",
                 "INSERT INTO tblCatProveedor (COD_PROV, NOM_PROV, SAL_PROV) VALUES ('T6PRV1', 'PROVEEDOR A', 900), ('T6PRV2', 'PROVEEDOR B', 40)",
                 "INSERT INTO tblGpoAgrProveedor VALUES ('T6PRV1', 961, 1), ('T6PRV2', 961, 1)");
@@ -103,10 +104,10 @@ namespace BribeVio.Tests
         /// <summary>La dependencia T6M (SUCURSAL T6M, DSN Dependencia2) con la caja 961 de hoy: 500 de venta y 120 de retiro.</summary>
         static void Cajas()
         {
-            Datos.Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = 'T6M'", "INSERT INTO tblac_dependencias VALUES ('T6M', 'Dependencia2', 'DP', 0)");
-            Datos.Ejecuta("Empresa", "DELETE FROM tblSucursales WHERE COD_SUCU = 'T6M'", "INSERT INTO tblSucursales VALUES ('T6M', 'SUCURSAL T6M', 0)");
+            Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = 'T6M'", "INSERT INTO tblac_dependencias VALUES ('T6M', 'Dependencia2', 'DP', 0)");
+            Ejecuta("Empresa", "DELETE FROM tblSucursales WHERE COD_SUCU = 'T6M'", "INSERT INTO tblSucursales VALUES ('T6M', 'SUCURSAL T6M', 0)");
             // La dependencia también se nombra en su propia base (el monitor de todas lee ahí el nombre).
-            Datos.Ejecuta("Dependencia2", "DELETE FROM tblSucursales WHERE COD_SUCU = 'T6M'", "INSERT INTO tblSucursales VALUES ('T6M', 'SUCURSAL T6M', 0)",
+            Ejecuta("Dependencia2", "DELETE FROM tblSucursales WHERE COD_SUCU = 'T6M'", "INSERT INTO tblSucursales VALUES ('T6M', 'SUCURSAL T6M', 0)",
                 "DELETE FROM tblCajas WHERE COD_CAJ = 961", "DELETE FROM tblAuxCaja WHERE COD_CAJ = 961",
                 "DELETE FROM tblGralVentas WHERE CAJA_DOC = 961", "DELETE FROM tblUsuarios WHERE COD_USU = 'T6CAJ'", "DELETE FROM tblEmpresa WHERE COD_EMPRESA = 961",
                 "INSERT INTO tblEmpresa (COD_EMPRESA, NOM_EMP, NOM_COM) VALUES (961, 'EMPRESA T6', 'TIENDA T6')",
@@ -130,7 +131,7 @@ namespace BribeVio.Tests
                 Datos.Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
                 Assert.Equal("380.00", FrmAC016MonitorDeCajas.tablaDatos.Select("Caja = 'CAJA T6'")[0]["Importe en Caja"].ToString());
                 Assert.Equal("CAJERO T6", FrmAC016MonitorDeCajas.tablaDatos.Select("Caja = 'CAJA T6'")[0]["Cajero"].ToString());
-                Datos.Ejecuta("Dependencia2", "INSERT INTO tblAuxCaja (COD_CAJ, COD_CON, FEC_DOC, TUR_CAJ, IMP_MBA, COD_FRP) VALUES (961, 'VTA', CURDATE(), 1, 20, 1)");
+                Ejecuta("Dependencia2", "INSERT INTO tblAuxCaja (COD_CAJ, COD_CON, FEC_DOC, TUR_CAJ, IMP_MBA, COD_FRP) VALUES (961, 'VTA', CURDATE(), 1, 20, 1)");
                 Datos.Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
                 Datos.Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
                 // Cada vuelta del reloj vuelve a llenar la rejilla: la caja sigue en un solo renglón, con el importe nuevo.
@@ -168,7 +169,7 @@ namespace BribeVio.Tests
                     Assert.Equal("120.00", ((TextBox)Datos.Campo(caja, "txtRetirosDeCaja")).Text);
                     // El saldo de la caja es el mismo que da el monitor de todas: ingresos menos retiros.
                     Assert.Equal("380.00", ((TextBox)Datos.Campo(caja, "txtImporteEnCaja")).Text);
-                    Datos.Ejecuta("Dependencia2", "INSERT INTO tblAuxCaja (COD_CAJ, COD_CON, FEC_DOC, TUR_CAJ, IMP_MBA, COD_FRP) VALUES (961, 'RCAJ', CURDATE(), 1, 80, NULL)");
+                    Ejecuta("Dependencia2", "INSERT INTO tblAuxCaja (COD_CAJ, COD_CON, FEC_DOC, TUR_CAJ, IMP_MBA, COD_FRP) VALUES (961, 'RCAJ', CURDATE(), 1, 80, NULL)");
                     Datos.Llama(caja, "OnTimerTick", null, EventArgs.Empty);
                     Assert.Equal("200.00", ((TextBox)Datos.Campo(caja, "txtRetirosDeCaja")).Text);
                     Assert.Equal("300.00", ((TextBox)Datos.Campo(caja, "txtImporteEnCaja")).Text);

@@ -7,31 +7,13 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using static Pruebas.Comun.BaseDatos;
 
 namespace BribeVio.Tests
 {
     /// <summary>Filas propias de las pruebas (claves T006 / T6) en las bases ac, dp y empresa, y ayudas para manejar las formas.</summary>
     static class Datos
     {
-        public static void Ejecuta(string dsn, params string[] sentencias)
-        {
-            using (OdbcConnection cn = new OdbcConnection("DSN=" + dsn))
-            {
-                cn.Open();
-                foreach (string s in sentencias)
-                    using (OdbcCommand cmd = new OdbcCommand(s, cn)) cmd.ExecuteNonQuery();
-            }
-        }
-
-        public static string Valor(string dsn, string sentencia)
-        {
-            using (OdbcConnection cn = new OdbcConnection("DSN=" + dsn))
-            {
-                cn.Open();
-                using (OdbcCommand cmd = new OdbcCommand(sentencia, cn)) return Convert.ToString(cmd.ExecuteScalar());
-            }
-        }
-
         /// <summary>La sesión como la deja el inicio: DELFIN.INI con la empresa 1 en una carpeta propia y ConectaBD.</summary>
         public static void Sesion()
         {

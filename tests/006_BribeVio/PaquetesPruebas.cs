@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
 
 namespace BribeVio.Tests
 {
@@ -24,7 +25,7 @@ namespace BribeVio.Tests
 
         static void Articulos()
         {
-            Datos.Ejecuta("Empresa", "DELETE FROM tblAgrupacionArt WHERE COD_GPO = 922", "DELETE FROM tblCatAgrupacionArt WHERE COD_GPO = 922",
+            Ejecuta("Empresa", "DELETE FROM tblAgrupacionArt WHERE COD_GPO = 922", "DELETE FROM tblCatAgrupacionArt WHERE COD_GPO = 922",
                 "DELETE FROM tblGpoArticulos WHERE COD1_ART IN ('T22A', 'T22B')", "DELETE FROM tblCatArticulos WHERE COD1_ART IN ('T22A', 'T22B')",
                 "INSERT INTO tblAgrupacionArt (COD_GPO, DES_GPO) VALUES (922, 'GRUPO T22')",
                 "INSERT INTO tblCatAgrupacionArt (COD_GPO, COD_AGR, DES_AGR) VALUES (922, 9221, 'ABARROTES T22'), (922, 9222, 'LIMPIEZA T22')",
@@ -39,7 +40,7 @@ namespace BribeVio.Tests
             Datos.Sesion();
             Articulos();
             string paquetes = Carpeta("t22paq"), recibidos = Carpeta("t22srv");
-            Datos.Ejecuta("AC", "UPDATE tblac_config SET Ruta_Paquetes = '" + paquetes + "', Cnx_WebService = '" + Url + "'");
+            Ejecuta("AC", "UPDATE tblac_config SET Ruta_Paquetes = '" + paquetes + "', Cnx_WebService = '" + Url + "'");
             using (FrmAC023Articulos articulos = new FrmAC023Articulos())
             {
                 articulos.Show();
@@ -69,8 +70,8 @@ namespace BribeVio.Tests
             string xml = File.ReadAllText(Path.Combine(recibidos, nombre.Replace(".zip", ".xml")));
             Assert.Contains("<COD1_ART>T22A</COD1_ART>", xml);
             Assert.DoesNotContain("T22B", xml);
-            Assert.Equal("1", Datos.Valor("AC", "SELECT Envio_Recep FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
-            Assert.Equal("2", Datos.Valor("DP", "SELECT Envio_Recep FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
+            Assert.Equal("1", Valor("AC", "SELECT Envio_Recep FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
+            Assert.Equal("2", Valor("DP", "SELECT Envio_Recep FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
             // Enviado el paquete, lo pendiente se vacía.
             Assert.Equal(0, AC_General.tablaArticulos.Rows.Count);
         }
@@ -80,9 +81,9 @@ namespace BribeVio.Tests
             Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 1);
             Datos.Sesion();
             string paquetes = Carpeta("t22paq"), recibidos = Carpeta("t22srv");
-            Datos.Ejecuta("AC", "UPDATE tblac_config SET Ruta_Paquetes = '" + paquetes + "', Cnx_WebService = '" + Url + "'");
-            if (Datos.Valor("DP", "SELECT COUNT(*) FROM tbldp_disparador") == "0")
-                Datos.Ejecuta("DP", "INSERT INTO tbldp_disparador () VALUES ()");
+            Ejecuta("AC", "UPDATE tblac_config SET Ruta_Paquetes = '" + paquetes + "', Cnx_WebService = '" + Url + "'");
+            if (Valor("DP", "SELECT COUNT(*) FROM tbldp_disparador") == "0")
+                Ejecuta("DP", "INSERT INTO tbldp_disparador () VALUES ()");
             System.Collections.Generic.List<string> mensajes = Datos.Mensajes();
             using (FrmAC026RecibirTransacciones recibir = new FrmAC026RecibirTransacciones())
             {
@@ -93,7 +94,7 @@ namespace BribeVio.Tests
                 Datos.Clic(recibir, "btnRecibirPaquete");
             }
             string hoy = DateTime.Now.ToString("yyyy-MM-dd");
-            Assert.Equal(hoy + "_" + hoy + "_1", Datos.Valor("DP", "SELECT Envio_Archivo FROM tbldp_disparador"));
+            Assert.Equal(hoy + "_" + hoy + "_1", Valor("DP", "SELECT Envio_Archivo FROM tbldp_disparador"));
 
             // El paquete que la dependencia (011) sube y registra en tblac_paquetes con Envio_Recep 2.
             string nombre = "T6_T22_20260101_000000";
@@ -105,7 +106,7 @@ namespace BribeVio.Tests
                 zip.Save(Path.Combine(recibidos, nombre + ".zip"));
             }
             File.Delete(Path.Combine(paquetes, nombre + ".xml"));
-            Datos.Ejecuta("AC", "DELETE FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + ".zip'",
+            Ejecuta("AC", "DELETE FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + ".zip'",
                 "INSERT INTO tblac_paquetes (Nombre_Paquete, Fecha, Conexion, Envio_Recep, Sucursal, Fecha_Crea, Carga, Tam_Bytes, Fecha_Procesa) VALUES ('" + nombre + ".zip', '20260101', 'DSN=DP', 2, 'T6', '20260101', 1, 0, '19000101')");
             Process servidor = Datos.Servidor("8797", recibidos);
             try
@@ -127,7 +128,7 @@ namespace BribeVio.Tests
                 servidor.Kill();
             }
             Assert.True(File.Exists(Path.Combine(paquetes, nombre + ".xml")));
-            Assert.Equal(hoy, Convert.ToDateTime(Datos.Valor("AC", "SELECT Fecha_Procesa FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + ".zip'")).ToString("yyyy-MM-dd"));
+            Assert.Equal(hoy, Convert.ToDateTime(Valor("AC", "SELECT Fecha_Procesa FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + ".zip'")).ToString("yyyy-MM-dd"));
         }
         // Almacén T22ALM de la matriz y T22DEP de la dependencia T6 (la misma base Empresa), artículos con
         // su nivel de inventario, proveedor y los conceptos de folio de órdenes y traspasos.
@@ -136,7 +137,7 @@ namespace BribeVio.Tests
             Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
             Datos.Sesion();
             Articulos();
-            Datos.Ejecuta("Empresa", "INSERT INTO tblSucursales (COD_SUCU, DES_SUCU, ES_PRINCIPAL) SELECT 'T22M', 'MATRIZ T22', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblSucursales WHERE ES_PRINCIPAL <> 0)",
+            Ejecuta("Empresa", "INSERT INTO tblSucursales (COD_SUCU, DES_SUCU, ES_PRINCIPAL) SELECT 'T22M', 'MATRIZ T22', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblSucursales WHERE ES_PRINCIPAL <> 0)",
                 "INSERT INTO tblMonedas (COD_MON, TIP_CAM) SELECT 1, 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblMonedas WHERE COD_MON = 1)",
                 "DELETE FROM tblCatAlmacenes WHERE COD_ALM IN ('T22ALM', 'T22DEP')",
                 "INSERT INTO tblCatAlmacenes (COD_ALM, COD_SUCU, DES_ALM, COD_TIP) SELECT 'T22ALM', COD_SUCU, 'ALMACEN T22', 1 FROM tblSucursales WHERE ES_PRINCIPAL <> 0 LIMIT 1",
@@ -154,9 +155,9 @@ namespace BribeVio.Tests
                 "DELETE FROM tblRenAlmacen WHERE COD1_ART IN ('T22A', 'T22B')", "DELETE FROM tblGralAlmacen WHERE COD_ALM IN ('T22ALM', 'T22DEP')",
                 "DELETE FROM tblCostos WHERE COD1_ART IN ('T22A', 'T22B')");
             foreach (string concepto in new[] { "OCOM", "TALM", "RMER" })
-                Datos.Ejecuta("Empresa", "INSERT INTO tblConceptos (COD_CON, FOL_CON) SELECT '" + concepto + "', '" + concepto + "0001' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblConceptos WHERE COD_CON = '" + concepto + "')");
+                Ejecuta("Empresa", "INSERT INTO tblConceptos (COD_CON, FOL_CON) SELECT '" + concepto + "', '" + concepto + "0001' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblConceptos WHERE COD_CON = '" + concepto + "')");
             foreach (string tipo in new[] { "OCOM", "SALM", "EALM" })
-                Datos.Ejecuta("Empresa", "INSERT INTO tblTipoConcepto (COD_TIP, FOL_TIP) SELECT '" + tipo + "', '" + tipo + "0001' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblTipoConcepto WHERE COD_TIP = '" + tipo + "')");
+                Ejecuta("Empresa", "INSERT INTO tblTipoConcepto (COD_TIP, FOL_TIP) SELECT '" + tipo + "', '" + tipo + "0001' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblTipoConcepto WHERE COD_TIP = '" + tipo + "')");
         }
 
         /// <summary>
@@ -225,11 +226,11 @@ namespace BribeVio.Tests
                 ((TextBox)Datos.Campo(f, "txtProveedor")).Text = "T22P";
             });
             Assert.Contains("Movimiento Reaizado", mensajes);
-            string folio = Datos.Valor("Empresa", "SELECT FOL_OCOM FROM tblOCOMRen WHERE COD1_ART = 'T22A'");
-            Assert.Equal("8.0000", Datos.Valor("Empresa", "SELECT CAN_ART FROM tblOCOMRen WHERE COD1_ART = 'T22A'"));
-            Assert.Equal("", Datos.Valor("Empresa", "SELECT FOL_OCOM FROM tblOCOMRen WHERE COD1_ART = 'T22B'"));
+            string folio = Valor("Empresa", "SELECT FOL_OCOM FROM tblOCOMRen WHERE COD1_ART = 'T22A'");
+            Assert.Equal("8.0000", Valor("Empresa", "SELECT CAN_ART FROM tblOCOMRen WHERE COD1_ART = 'T22A'"));
+            Assert.Equal("", Valor("Empresa", "SELECT FOL_OCOM FROM tblOCOMRen WHERE COD1_ART = 'T22B'"));
             // Encabezado: importe 8 x 10, IVA 16 %, subtotal y total.
-            Assert.Equal("80.0000|12.8000|80.0000|92.8000", Datos.Valor("Empresa", "SELECT CONCAT(IMP_OCOM, '|', IVA_OCOM, '|', SUB_OCOM, '|', TOT_OCOM) FROM tblOComEnc WHERE FOL_OCOM = '" + folio + "'"));
+            Assert.Equal("80.0000|12.8000|80.0000|92.8000", Valor("Empresa", "SELECT CONCAT(IMP_OCOM, '|', IVA_OCOM, '|', SUB_OCOM, '|', TOT_OCOM) FROM tblOComEnc WHERE FOL_OCOM = '" + folio + "'"));
         }
 
         [Fact]
@@ -243,11 +244,11 @@ namespace BribeVio.Tests
             });
             Assert.Contains("Movimiento Reaizado", mensajes);
             // T22A sube de 1 a su máximo 6 y sale de la matriz; T22B ya está en su máximo.
-            Assert.Equal("5.0000", Datos.Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART = 'T22A' AND COD_ALM = 'T22ALM'"));
-            Assert.Equal("6.0000", Datos.Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART = 'T22A' AND COD_ALM = 'T22DEP'"));
-            Assert.Equal("12.0000", Datos.Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART = 'T22B' AND COD_ALM = 'T22ALM'"));
-            Assert.Equal("2", Datos.Valor("Empresa", "SELECT COUNT(*) FROM tblRenAlmacen WHERE COD1_ART = 'T22A' AND CAN_REN = 5"));
-            Assert.Equal("-5.0000|5.0000", Datos.Valor("Empresa", "SELECT GROUP_CONCAT(CAN_COS ORDER BY CAN_COS SEPARATOR '|') FROM tblCostos WHERE COD1_ART = 'T22A'"));
+            Assert.Equal("5.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART = 'T22A' AND COD_ALM = 'T22ALM'"));
+            Assert.Equal("6.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART = 'T22A' AND COD_ALM = 'T22DEP'"));
+            Assert.Equal("12.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART = 'T22B' AND COD_ALM = 'T22ALM'"));
+            Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblRenAlmacen WHERE COD1_ART = 'T22A' AND CAN_REN = 5"));
+            Assert.Equal("-5.0000|5.0000", Valor("Empresa", "SELECT GROUP_CONCAT(CAN_COS ORDER BY CAN_COS SEPARATOR '|') FROM tblCostos WHERE COD1_ART = 'T22A'"));
         }
     }
 }

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
 
 namespace BribeVio.Tests
 {
@@ -35,7 +36,7 @@ namespace BribeVio.Tests
         {
             string hoy = DateTime.Today.ToString("yyyy-MM-dd");
             foreach (string dsn in new[] { "Sucursal1", "Sucursal2" })
-                Datos.Ejecuta(dsn,
+                Ejecuta(dsn,
                     "DELETE FROM tblCiudad", "INSERT INTO tblCiudad VALUES (1,'ZACATECAS'),(2,'AGUASCALIENTES')",
                     "DELETE FROM tblEstado", "INSERT INTO tblEstado VALUES (1,'ZACATECAS'),(2,'AGUASCALIENTES')",
                     "DELETE FROM tblPais", "INSERT INTO tblPais VALUES (1,'MEXICO')",
@@ -65,8 +66,8 @@ namespace BribeVio.Tests
         /// <summary>Solo las dos dependencias de estas pruebas (la copia de administradores recorre todas).</summary>
         static void Dependencias()
         {
-            Datos.Ejecuta("AC", "DELETE FROM tblac_dependencias", "INSERT INTO tblac_dependencias VALUES ('D1','Sucursal1','DPSucursal1',0),('D2','Sucursal2','DPSucursal2',0)");
-            Datos.Ejecuta("Empresa", "DELETE FROM tblSucursales WHERE COD_SUCU IN ('D1','D2')", "INSERT INTO tblSucursales VALUES ('D1','DEPENDENCIA UNO',0),('D2','DEPENDENCIA DOS',0)");
+            Ejecuta("AC", "DELETE FROM tblac_dependencias", "INSERT INTO tblac_dependencias VALUES ('D1','Sucursal1','DPSucursal1',0),('D2','Sucursal2','DPSucursal2',0)");
+            Ejecuta("Empresa", "DELETE FROM tblSucursales WHERE COD_SUCU IN ('D1','D2')", "INSERT INTO tblSucursales VALUES ('D1','DEPENDENCIA UNO',0),('D2','DEPENDENCIA DOS',0)");
         }
 
         [Fact]
@@ -74,9 +75,9 @@ namespace BribeVio.Tests
         {
             Catalogos();
             Dependencias();
-            Datos.Ejecuta("AC", "DELETE FROM tblac_usuarios WHERE Id_Usuario = 'T20A'", "DELETE FROM tblac_menus WHERE Id_Usuario = 'T20A'");
-            Datos.Ejecuta("DPSucursal1", "DELETE FROM tblDP_Usuarios");
-            Datos.Ejecuta("DPSucursal2", "DELETE FROM tblDP_Usuarios");
+            Ejecuta("AC", "DELETE FROM tblac_usuarios WHERE Id_Usuario = 'T20A'", "DELETE FROM tblac_menus WHERE Id_Usuario = 'T20A'");
+            Ejecuta("DPSucursal1", "DELETE FROM tblDP_Usuarios");
+            Ejecuta("DPSucursal2", "DELETE FROM tblDP_Usuarios");
             using (FrmAC028Usuarios usuarios = new FrmAC028Usuarios())
             {
                 usuarios.Show();
@@ -88,24 +89,24 @@ namespace BribeVio.Tests
                 C<TextBox>(usuarios, "txtNombre").Text = "ADMIN T20";
                 Datos.Clic(usuarios, "btnGrabar");
                 Assert.Equal(new[] { "Falta capturar algún campo", "Grabado con éxito" }, mensajes);
-                Assert.Equal("0", Datos.Valor("AC", "SELECT Perfil_Usuario FROM tblac_usuarios WHERE Id_Usuario = 'T20A'"));
+                Assert.Equal("0", Valor("AC", "SELECT Perfil_Usuario FROM tblac_usuarios WHERE Id_Usuario = 'T20A'"));
                 foreach (string dsn in new[] { "Sucursal1", "Sucursal2" })
                 {
-                    Assert.Equal("ADMIN T20", Datos.Valor(dsn, "SELECT NOM_USU FROM tblUsuarios WHERE COD_USU = 'T20A' AND ESTATUS = 0"));
-                    Assert.Equal("Ventas", Datos.Valor(dsn, "SELECT NOMBRE_OPCION FROM tblMenusPV WHERE COD_USUARIO = 'T20A'"));
+                    Assert.Equal("ADMIN T20", Valor(dsn, "SELECT NOM_USU FROM tblUsuarios WHERE COD_USU = 'T20A' AND ESTATUS = 0"));
+                    Assert.Equal("Ventas", Valor(dsn, "SELECT NOMBRE_OPCION FROM tblMenusPV WHERE COD_USUARIO = 'T20A'"));
                 }
-                Assert.Equal("t20", Datos.Valor("DPSucursal2", "SELECT Passw_Usuario FROM tblDP_Usuarios WHERE Id_Usuario = 'T20A'"));
+                Assert.Equal("t20", Valor("DPSucursal2", "SELECT Passw_Usuario FROM tblDP_Usuarios WHERE Id_Usuario = 'T20A'"));
                 Datos.Clic(usuarios, "btnBorrar");
             }
-            Assert.Equal("0", Datos.Valor("AC", "SELECT COUNT(*) FROM tblac_usuarios WHERE Id_Usuario = 'T20A'"));
-            Assert.Equal("0", Datos.Valor("Sucursal1", "SELECT COUNT(*) FROM tblUsuarios WHERE COD_USU = 'T20A'"));
-            Assert.Equal("0", Datos.Valor("DPSucursal1", "SELECT COUNT(*) FROM tblDP_Usuarios WHERE Id_Usuario = 'T20A'"));
+            Assert.Equal("0", Valor("AC", "SELECT COUNT(*) FROM tblac_usuarios WHERE Id_Usuario = 'T20A'"));
+            Assert.Equal("0", Valor("Sucursal1", "SELECT COUNT(*) FROM tblUsuarios WHERE COD_USU = 'T20A'"));
+            Assert.Equal("0", Valor("DPSucursal1", "SELECT COUNT(*) FROM tblDP_Usuarios WHERE Id_Usuario = 'T20A'"));
         }
 
         [Fact]
         public void Perfiles_GuardaElPerfilConSusOpciones()
         {
-            Datos.Ejecuta("AC", "DELETE FROM tblAC_PlantillaMenus WHERE Id_Perfil IN (SELECT Id_Perfil FROM tblac_perfiles WHERE Descripcion_Perfil = 'T20 PERFIL')",
+            Ejecuta("AC", "DELETE FROM tblAC_PlantillaMenus WHERE Id_Perfil IN (SELECT Id_Perfil FROM tblac_perfiles WHERE Descripcion_Perfil = 'T20 PERFIL')",
                 "DELETE FROM tblac_perfiles WHERE Descripcion_Perfil = 'T20 PERFIL'");
             using (FrmAC029PerfilDeUsuario perfiles = new FrmAC029PerfilDeUsuario())
             {
@@ -119,16 +120,16 @@ namespace BribeVio.Tests
                 Datos.Clic(perfiles, "btnGrabar");
             }
             Assert.Equal(new[] { "Falta capturar algún campo", "Grabado con éxito" }, mensajes);
-            string id = Datos.Valor("AC", "SELECT Id_Perfil FROM tblac_perfiles WHERE Descripcion_Perfil = 'T20 PERFIL'");
-            Assert.Equal("btnConfigurar,btnSalir", Datos.Valor("AC", "SELECT GROUP_CONCAT(Id_Opcion ORDER BY Orden_Menu) FROM tblAC_PlantillaMenus WHERE Id_Perfil = " + id));
-            Datos.Ejecuta("AC", "DELETE FROM tblAC_PlantillaMenus WHERE Id_Perfil = " + id, "DELETE FROM tblac_perfiles WHERE Id_Perfil = " + id);
+            string id = Valor("AC", "SELECT Id_Perfil FROM tblac_perfiles WHERE Descripcion_Perfil = 'T20 PERFIL'");
+            Assert.Equal("btnConfigurar,btnSalir", Valor("AC", "SELECT GROUP_CONCAT(Id_Opcion ORDER BY Orden_Menu) FROM tblAC_PlantillaMenus WHERE Id_Perfil = " + id));
+            Ejecuta("AC", "DELETE FROM tblAC_PlantillaMenus WHERE Id_Perfil = " + id, "DELETE FROM tblac_perfiles WHERE Id_Perfil = " + id);
         }
 
         [Fact]
         public void Dependencias_RegistraElParDeDsnYNoRepiteConexiones()
         {
             Dependencias();
-            Datos.Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = 'D2'");
+            Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = 'D2'");
             string raiz = Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "..", "..", "..");
             Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(raiz, "db", "registro_odbc.sh") + "\"") { UseShellExecute = false }).WaitForExit();
             using (FrmAC030Dependencia dependencia = new FrmAC030Dependencia())
@@ -146,8 +147,8 @@ namespace BribeVio.Tests
                 Assert.Equal("DPSucursal1", C<ComboBox>(dependencia, "cmbConexionDP").Text);
             }
             Assert.Equal(new[] { "Se necesita que los campos sean seleccionados", "La conexión ya está siendo usada por otra dependencia", "Grabado con éxito" }, mensajes);
-            Assert.Equal("Sucursal2 DPSucursal2 1", Datos.Valor("AC", "SELECT CONCAT_WS(' ', Conexion, Conexion_DP, Estatus) FROM tblac_dependencias WHERE Id_Sucursal = 'D2'"));
-            Assert.Equal("Sucursal1", Datos.Valor("AC", "SELECT Conexion FROM tblac_dependencias WHERE Id_Sucursal = 'D1'"));
+            Assert.Equal("Sucursal2 DPSucursal2 1", Valor("AC", "SELECT CONCAT_WS(' ', Conexion, Conexion_DP, Estatus) FROM tblac_dependencias WHERE Id_Sucursal = 'D2'"));
+            Assert.Equal("Sucursal1", Valor("AC", "SELECT Conexion FROM tblac_dependencias WHERE Id_Sucursal = 'D1'"));
         }
 
         [Fact]
@@ -166,8 +167,8 @@ namespace BribeVio.Tests
                 Datos.Clic(parametros, "btnGrabar");
             }
             Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
-            Assert.Equal("25 1", Datos.Valor("Sucursal1", "SELECT CONCAT_WS(' ', LIM_RENVTA, CFD_FACT) FROM tblParametrosGenerales"));
-            Assert.Equal("0", Datos.Valor("Sucursal2", "SELECT LIM_RENVTA FROM tblParametrosGenerales"));
+            Assert.Equal("25 1", Valor("Sucursal1", "SELECT CONCAT_WS(' ', LIM_RENVTA, CFD_FACT) FROM tblParametrosGenerales"));
+            Assert.Equal("0", Valor("Sucursal2", "SELECT LIM_RENVTA FROM tblParametrosGenerales"));
         }
 
         [Fact]
@@ -189,13 +190,13 @@ namespace BribeVio.Tests
                 C<TextBox>(clientes, "txtPlazoPago").Text = "30";
                 Datos.Clic(clientes, "btnGrabar");
                 Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
-                Assert.Equal("ABARROTES T20 1 R2 30", Datos.Valor("Sucursal2", "SELECT CONCAT_WS(' ', NOM_COM, COD_CID, COD_RUTA, PLA_CRE) FROM tblCatClientes WHERE COD_CLI = 'T20C' AND FEC_LCRE IS NOT NULL"));
-                Assert.Equal("1", Datos.Valor("Sucursal2", "SELECT COD_AGR FROM tblGpoClientes WHERE COD_CLI = 'T20C'"));
-                Assert.Equal("0", Datos.Valor("Sucursal1", "SELECT COUNT(*) FROM tblCatClientes"));
+                Assert.Equal("ABARROTES T20 1 R2 30", Valor("Sucursal2", "SELECT CONCAT_WS(' ', NOM_COM, COD_CID, COD_RUTA, PLA_CRE) FROM tblCatClientes WHERE COD_CLI = 'T20C' AND FEC_LCRE IS NOT NULL"));
+                Assert.Equal("1", Valor("Sucursal2", "SELECT COD_AGR FROM tblGpoClientes WHERE COD_CLI = 'T20C'"));
+                Assert.Equal("0", Valor("Sucursal1", "SELECT COUNT(*) FROM tblCatClientes"));
                 C<TextBox>(clientes, "txtCodigo").Text = "T20C";
                 Datos.Clic(clientes, "btnBorrar");
             }
-            Assert.Equal("0", Datos.Valor("Sucursal2", "SELECT COUNT(*) FROM tblCatClientes WHERE COD_CLI = 'T20C'"));
+            Assert.Equal("0", Valor("Sucursal2", "SELECT COUNT(*) FROM tblCatClientes WHERE COD_CLI = 'T20C'"));
         }
 
         [Fact]
@@ -212,7 +213,7 @@ namespace BribeVio.Tests
                 Datos.Clic(almacenes, "btnGrabar");
             }
             Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
-            Assert.Equal("MERMAS T20 2 S1", Datos.Valor("Sucursal1", "SELECT CONCAT_WS(' ', DES_ALM, COD_TIP, COD_SUCU) FROM tblCatAlmacenes WHERE COD_ALM = 'T20'"));
+            Assert.Equal("MERMAS T20 2 S1", Valor("Sucursal1", "SELECT CONCAT_WS(' ', DES_ALM, COD_TIP, COD_SUCU) FROM tblCatAlmacenes WHERE COD_ALM = 'T20'"));
         }
 
         [Fact]
@@ -233,8 +234,8 @@ namespace BribeVio.Tests
                 Datos.Clic(monedas, "btnGrabar");
             }
             Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
-            Assert.Equal("DOLARES 18.5000 USD", Datos.Valor("Sucursal1", "SELECT CONCAT_WS(' ', DES_MON, TIP_CAM, ABREVIA) FROM tblMonedas WHERE COD_MON = 2"));
-            Assert.Equal("20.0000,100.0000", Datos.Valor("Sucursal1", "SELECT GROUP_CONCAT(DEN_MON ORDER BY DEN_MON) FROM tblDenominaciones WHERE COD_MON = 2"));
+            Assert.Equal("DOLARES 18.5000 USD", Valor("Sucursal1", "SELECT CONCAT_WS(' ', DES_MON, TIP_CAM, ABREVIA) FROM tblMonedas WHERE COD_MON = 2"));
+            Assert.Equal("20.0000,100.0000", Valor("Sucursal1", "SELECT GROUP_CONCAT(DEN_MON ORDER BY DEN_MON) FROM tblDenominaciones WHERE COD_MON = 2"));
         }
 
         [Fact]
@@ -254,13 +255,13 @@ namespace BribeVio.Tests
                 Datos.Clic(usuarios, "btnGrabar");
                 C<TextBox>(usuarios, "txtContrasena2").Text = "2020";
                 Datos.Clic(usuarios, "btnGrabar");
-                Assert.Equal("2 CAJERA T20 10.0000", Datos.Valor("Sucursal2", "SELECT CONCAT_WS(' ', TIP_USU, NOM_USU, MAX_DES) FROM tblUsuarios WHERE COD_USU = 'T20U'"));
-                Assert.Equal("Ventas,Reportes", Datos.Valor("Sucursal2", "SELECT GROUP_CONCAT(NOMBRE_OPCION ORDER BY ORDEN_MENU) FROM tblMenusPV WHERE COD_USUARIO = 'T20U'"));
+                Assert.Equal("2 CAJERA T20 10.0000", Valor("Sucursal2", "SELECT CONCAT_WS(' ', TIP_USU, NOM_USU, MAX_DES) FROM tblUsuarios WHERE COD_USU = 'T20U'"));
+                Assert.Equal("Ventas,Reportes", Valor("Sucursal2", "SELECT GROUP_CONCAT(NOMBRE_OPCION ORDER BY ORDEN_MENU) FROM tblMenusPV WHERE COD_USUARIO = 'T20U'"));
                 C<TextBox>(usuarios, "txtCodigo").Text = "T20U";
                 Datos.Clic(usuarios, "btnBorrar");
             }
             Assert.Equal(new[] { "Existe diferencia en las contraseñas", "Guardado con éxito", "¿Deseas cancelar al usuario?" }, mensajes);
-            Assert.Equal("9", Datos.Valor("Sucursal2", "SELECT ESTATUS FROM tblUsuarios WHERE COD_USU = 'T20U'"));
+            Assert.Equal("9", Valor("Sucursal2", "SELECT ESTATUS FROM tblUsuarios WHERE COD_USU = 'T20U'"));
         }
 
         [Fact]
@@ -279,7 +280,7 @@ namespace BribeVio.Tests
                 Datos.Clic(impuestos, "btnGrabar");
             }
             Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
-            Assert.Equal("IEPS 8 8.0000 2 0 003", Datos.Valor("Sucursal1", "SELECT CONCAT_WS(' ', DES_IMP, POR_IMP, TIPO_IMP, EN_IMPORTE, CLAVE_CFDI) FROM tblImpuestos WHERE COD_IMP = 2"));
+            Assert.Equal("IEPS 8 8.0000 2 0 003", Valor("Sucursal1", "SELECT CONCAT_WS(' ', DES_IMP, POR_IMP, TIPO_IMP, EN_IMPORTE, CLAVE_CFDI) FROM tblImpuestos WHERE COD_IMP = 2"));
         }
 
         [Fact]
@@ -296,7 +297,7 @@ namespace BribeVio.Tests
                 Elige(C<ComboBox>(vendedores, "cmbRuta"), "RUTA NORTE");
                 Elige(C<ComboBox>(vendedores, "cmbTipoVendedor"), "RUTA");
                 Datos.Clic(vendedores, "btnGrabar");
-                Assert.Equal("VENDEDOR T20 1 2 R1", Datos.Valor("Sucursal2", "SELECT CONCAT_WS(' ', NOM_VEN, COD_STS, COD_TIP, COD_RUTA) FROM tblVendedores WHERE COD_VEN = 'T20V'"));
+                Assert.Equal("VENDEDOR T20 1 2 R1", Valor("Sucursal2", "SELECT CONCAT_WS(' ', NOM_VEN, COD_STS, COD_TIP, COD_RUTA) FROM tblVendedores WHERE COD_VEN = 'T20V'"));
                 // Cancelar al vendedor revisa sus ventas en espera (VEN_CAJ).
                 C<TextBox>(vendedores, "txtCodigo").Text = "T20V";
                 C<TextBox>(vendedores, "txtContrasena").Text = "777";
@@ -305,16 +306,16 @@ namespace BribeVio.Tests
                 C<TextBox>(vendedores, "txtComision").Text = "0";
                 Elige(C<ComboBox>(vendedores, "cmbEstatus"), "CANCELADO");
                 Datos.Clic(vendedores, "btnGrabar");
-                Assert.Equal("2", Datos.Valor("Sucursal2", "SELECT COD_STS FROM tblVendedores WHERE COD_VEN = 'T20V'"));
+                Assert.Equal("2", Valor("Sucursal2", "SELECT COD_STS FROM tblVendedores WHERE COD_VEN = 'T20V'"));
                 C<TabControl>(vendedores, "tbcVendedores").SelectedIndex = 1;
                 C<TextBox>(vendedores, "txtDescripcionTV").Text = "TIPO T20";
                 Datos.Clic(vendedores, "btnGrabar");
-                Assert.Equal("3", Datos.Valor("Sucursal2", "SELECT COD_TIP FROM tblTipoVendedor WHERE DES_TIP = 'TIPO T20'"));
+                Assert.Equal("3", Valor("Sucursal2", "SELECT COD_TIP FROM tblTipoVendedor WHERE DES_TIP = 'TIPO T20'"));
                 C<TextBox>(vendedores, "txtCodigoTV").Text = "3";
                 Datos.Clic(vendedores, "btnBorrar");
             }
             Assert.Equal(new[] { "Grabado con éxito", "Registro ya existe... ¿Grabar cambios?", "Grabado con éxito", "Grabado con éxito", "¿Deseas borrar registro?" }, mensajes);
-            Assert.Equal("MOSTRADOR,RUTA", Datos.Valor("Sucursal2", "SELECT GROUP_CONCAT(DES_TIP ORDER BY COD_TIP) FROM tblTipoVendedor"));
+            Assert.Equal("MOSTRADOR,RUTA", Valor("Sucursal2", "SELECT GROUP_CONCAT(DES_TIP ORDER BY COD_TIP) FROM tblTipoVendedor"));
         }
 
         [Fact]
@@ -350,10 +351,10 @@ namespace BribeVio.Tests
                 Datos.Clic(folios, "btnGrabar");
             }
             Assert.Equal(new[] { "El prefijo IE ya lo usa IEFE", "Grabado con éxito", "Grabado con éxito", "Grabado con éxito" }, mensajes);
-            Assert.Equal("CCLI TC00001", Datos.Valor("Sucursal1", "SELECT CONCAT_WS(' ', TIP_MOV, FOL_CON) FROM tblConceptos WHERE COD_CON = 'T20C'"));
-            Assert.Equal("RCAJ", Datos.Valor("Sucursal1", "SELECT COD_CON FROM tblConceptoIE WHERE COD_CIE = 'T20I'"));
-            Assert.Equal("FACT FT00001", Datos.Valor("Sucursal1", "SELECT CONCAT_WS(' ', TIP_MOV, FOL_EXTRA) FROM tblConceptos WHERE COD_CON = 'T2'"));
-            Assert.Equal("0", Datos.Valor("Sucursal1", "SELECT COUNT(*) FROM tblConceptos WHERE COD_CON = 'T20D'"));
+            Assert.Equal("CCLI TC00001", Valor("Sucursal1", "SELECT CONCAT_WS(' ', TIP_MOV, FOL_CON) FROM tblConceptos WHERE COD_CON = 'T20C'"));
+            Assert.Equal("RCAJ", Valor("Sucursal1", "SELECT COD_CON FROM tblConceptoIE WHERE COD_CIE = 'T20I'"));
+            Assert.Equal("FACT FT00001", Valor("Sucursal1", "SELECT CONCAT_WS(' ', TIP_MOV, FOL_EXTRA) FROM tblConceptos WHERE COD_CON = 'T2'"));
+            Assert.Equal("0", Valor("Sucursal1", "SELECT COUNT(*) FROM tblConceptos WHERE COD_CON = 'T20D'"));
         }
     }
 }

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
 
 namespace BribeVio.Tests
 {
@@ -53,7 +54,7 @@ namespace BribeVio.Tests
             Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
             Datos.Sesion();
             PSRegistros.clsRegistros registros = new PSRegistros.clsRegistros();
-            Datos.Ejecuta("AC", "UPDATE tblac_config SET Cnx_BDCentral = 'DSN=Empresa;Pwd=" + registros.Encriptar("secreto6") + ";'");
+            Ejecuta("AC", "UPDATE tblac_config SET Cnx_BDCentral = 'DSN=Empresa;Pwd=" + registros.Encriptar("secreto6") + ";'");
             List<string> mensajes = Datos.Mensajes();
             using (FrmAC027ConfiguracionAC configuracion = new FrmAC027ConfiguracionAC(1))
             {
@@ -66,11 +67,11 @@ namespace BribeVio.Tests
                 Datos.Clic(configuracion, "btnGuardarConfiguracion");
             }
             Assert.Contains("Grabado con éxito", mensajes);
-            Assert.Equal("DSN=Empresa;Pwd=" + registros.Encriptar("nueva6") + ";", Datos.Valor("AC", "SELECT Cnx_BDCentral FROM tblac_config"));
-            Assert.Equal("0", Datos.Valor("AC", "SELECT Cen_Folios FROM tblac_config"));
-            Assert.Equal("1", Datos.Valor("AC", "SELECT DisparadorManual FROM tblac_config"));
-            Assert.Equal("0", Datos.Valor("DP", "SELECT Cen_Folios FROM tblDP_Config"));
-            Assert.Equal("1", Datos.Valor("DP", "SELECT Cen_Monedas FROM tblDP_Config"));
+            Assert.Equal("DSN=Empresa;Pwd=" + registros.Encriptar("nueva6") + ";", Valor("AC", "SELECT Cnx_BDCentral FROM tblac_config"));
+            Assert.Equal("0", Valor("AC", "SELECT Cen_Folios FROM tblac_config"));
+            Assert.Equal("1", Valor("AC", "SELECT DisparadorManual FROM tblac_config"));
+            Assert.Equal("0", Valor("DP", "SELECT Cen_Folios FROM tblDP_Config"));
+            Assert.Equal("1", Valor("DP", "SELECT Cen_Monedas FROM tblDP_Config"));
         }
 
         [Fact]
@@ -78,10 +79,10 @@ namespace BribeVio.Tests
         {
             Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
             Datos.Sesion();
-            Datos.Ejecuta("AC", "DELETE FROM tblac_config");
+            Ejecuta("AC", "DELETE FROM tblac_config");
             List<string> mensajes = Datos.Mensajes();
             AC_Guardar.GuardaConfiguracion("DSN=Empresa;", "", 1, 0, 1, 0, 1, 0, 1, 0, 1, 1, 1, 1, 1, 0, "http://127.0.0.1:8796/RobotWS/AC_Service.asmx", AC_General.conexionGlobal);
-            Assert.Equal("http://127.0.0.1:8796/RobotWS/AC_Service.asmx", Datos.Valor("AC", "SELECT Cnx_WebService FROM tblac_config"));
+            Assert.Equal("http://127.0.0.1:8796/RobotWS/AC_Service.asmx", Valor("AC", "SELECT Cnx_WebService FROM tblac_config"));
         }
 
         [Fact]
@@ -149,7 +150,7 @@ namespace BribeVio.Tests
         {
             Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
             Datos.Sesion();
-            Datos.Ejecuta("AC", "DELETE FROM tblac_perfiles WHERE Id_Perfil = 96", "INSERT INTO tblac_perfiles VALUES (96, 'PERFIL T6')");
+            Ejecuta("AC", "DELETE FROM tblac_perfiles WHERE Id_Perfil = 96", "INSERT INTO tblac_perfiles VALUES (96, 'PERFIL T6')");
             using (FrmAC031Mensaje mensaje = new FrmAC031Mensaje("PERFIL T6"))
             {
                 mensaje.Show();

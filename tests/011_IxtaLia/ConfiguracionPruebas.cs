@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
 
 namespace IxtaLia.Tests
 {
@@ -40,8 +41,8 @@ namespace IxtaLia.Tests
             C<DateTimePicker>(f, "dtpPorSemana").Value = new DateTime(2026, 12, 14, 18, 5, 0);
             C<Button>(f, "btnGuardar").PerformClick();
             Assert.Equal(new[] { "Datos guardados." }, mensajes.ToArray());
-            Assert.Equal("0|3|18:05:00", Datos.Valor("DP", "SELECT CONCAT(EventoPV, '|', PorSemana, '|', PorDia) FROM tbldp_disparador"));
-            Assert.Equal("0|1|" + Datos.Carpeta.Replace('\\', '/'), Datos.Valor("DP", "SELECT CONCAT(Enviar_PED, '|', Enviar_NVE, '|', Ruta_Paquetes) FROM tbldp_config"));
+            Assert.Equal("0|3|18:05:00", Valor("DP", "SELECT CONCAT(EventoPV, '|', PorSemana, '|', PorDia) FROM tbldp_disparador"));
+            Assert.Equal("0|1|" + Datos.Carpeta.Replace('\\', '/'), Valor("DP", "SELECT CONCAT(Enviar_PED, '|', Enviar_NVE, '|', Ruta_Paquetes) FROM tbldp_config"));
             f = Abre();
             Assert.True(C<RadioButton>(f, "radPorSemana").Checked);
             Assert.Equal("Miércoles", C<ComboBox>(f, "cmbPorSemana").Text);

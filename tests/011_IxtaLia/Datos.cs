@@ -6,6 +6,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using static Pruebas.Comun.BaseDatos;
 
 namespace IxtaLia.Tests
 {
@@ -19,25 +20,6 @@ namespace IxtaLia.Tests
         static bool registro;
         /// <summary>La sucursal principal (tblSucursales.ES_PRINCIPAL), que da nombre a los paquetes.</summary>
         public static string Sucursal;
-
-        public static void Ejecuta(string dsn, params string[] sentencias)
-        {
-            using (OdbcConnection cn = new OdbcConnection("DSN=" + dsn))
-            {
-                cn.Open();
-                foreach (string s in sentencias)
-                    using (OdbcCommand cmd = new OdbcCommand(s, cn)) cmd.ExecuteNonQuery();
-            }
-        }
-
-        public static string Valor(string dsn, string sentencia)
-        {
-            using (OdbcConnection cn = new OdbcConnection("DSN=" + dsn))
-            {
-                cn.Open();
-                using (OdbcCommand cmd = new OdbcCommand(sentencia, cn)) return Convert.ToString(cmd.ExecuteScalar());
-            }
-        }
 
         /// <summary>Como la deja el inicio (empresa 1) con la configuración de la dependencia dada y las transacciones de datos.sql sin enviar.</summary>
         public static void Escenario(int enviar, string webService)

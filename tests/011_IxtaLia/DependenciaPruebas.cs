@@ -1,6 +1,7 @@
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
 
 namespace IxtaLia.Tests
 {
@@ -15,11 +16,11 @@ namespace IxtaLia.Tests
             FrmDC002PrincipalDependencia principal = new FrmDC002PrincipalDependencia();
             principal.Show();
             Button estatus = (Button)Datos.Campo(principal, "btnEstatus");
-            Datos.Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = '" + Datos.Sucursal + "'", "INSERT INTO tblac_dependencias (Id_Sucursal, Conexion, Conexion_DP, Estatus) VALUES ('" + Datos.Sucursal + "', 'Empresa', 'DP', 0)");
+            Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = '" + Datos.Sucursal + "'", "INSERT INTO tblac_dependencias (Id_Sucursal, Conexion, Conexion_DP, Estatus) VALUES ('" + Datos.Sucursal + "', 'Empresa', 'DP', 0)");
             estatus.PerformClick();
-            Datos.Ejecuta("AC", "UPDATE tblac_dependencias SET Estatus = 1 WHERE Id_Sucursal = '" + Datos.Sucursal + "'");
+            Ejecuta("AC", "UPDATE tblac_dependencias SET Estatus = 1 WHERE Id_Sucursal = '" + Datos.Sucursal + "'");
             estatus.PerformClick();
-            Datos.Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = '" + Datos.Sucursal + "'");
+            Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = '" + Datos.Sucursal + "'");
             principal.Close();
             Assert.Equal(new[] { "La dependencia " + Datos.Sucursal + " está habilitada en la administración central.", "La dependencia " + Datos.Sucursal + " está bloqueada en la administración central." }, mensajes.ToArray());
         }

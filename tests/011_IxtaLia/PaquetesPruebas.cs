@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Ionic.Zip;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
 
 namespace IxtaLia.Tests
 {
@@ -27,7 +28,7 @@ namespace IxtaLia.Tests
 
         static string Enviado(string tabla, string llave, string valor)
         {
-            return Datos.Valor("Empresa", "SELECT ENVIADO FROM " + tabla + " WHERE " + llave + " = '" + valor + "'");
+            return Valor("Empresa", "SELECT ENVIADO FROM " + tabla + " WHERE " + llave + " = '" + valor + "'");
         }
 
         /// <summary>El botón Enviar paquete de la pantalla principal: arma el zip, lo sube al servicio, marca lo enviado y registra el paquete en la DP y en la AC.</summary>
@@ -54,8 +55,8 @@ namespace IxtaLia.Tests
                 Assert.NotNull(d.SelectSingleNode("//Facturas[Datos_Generales_Factura/foliofact='DP11-F1']"));
                 Assert.NotNull(d.SelectSingleNode("//Devolucion_Cliente"));
                 Assert.Equal("empresa", d.SelectSingleNode("//DatosVersion/basedatosGB").InnerText);
-                Assert.Equal("1", Datos.Valor("DP", "SELECT Envio_Recep FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
-                Assert.Equal("DSN=DP", Datos.Valor("AC", "SELECT Conexion FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
+                Assert.Equal("1", Valor("DP", "SELECT Envio_Recep FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
+                Assert.Equal("DSN=DP", Valor("AC", "SELECT Conexion FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
                 Assert.Equal("1", Enviado("tblGralVentas", "REF_DOC", "DP11-NV1"));
                 Assert.Equal("1", Enviado("tblFacturasEnc", "FOLIO_FAC", "DP11-F1"));
                 Assert.Equal("1", Enviado("tblEncPedidos", "FOL_PED", "DP11-P1"));
@@ -78,8 +79,8 @@ namespace IxtaLia.Tests
             DP_CreaXML.crear();
             string nombre = Path.GetFileName(Directory.GetFiles(Datos.Carpeta, Datos.Sucursal + "_*.zip").Single());
             Assert.StartsWith("2 -- ", Assert.Single(mensajes));
-            Assert.Equal("-1", Datos.Valor("DP", "SELECT Envio_Recep FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
-            Assert.Equal("0", Datos.Valor("AC", "SELECT COUNT(*) FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
+            Assert.Equal("-1", Valor("DP", "SELECT Envio_Recep FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
+            Assert.Equal("0", Valor("AC", "SELECT COUNT(*) FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
             Assert.Equal("0", Enviado("tblGralVentas", "REF_DOC", "DP11-NV1"));
         }
 
@@ -93,27 +94,27 @@ namespace IxtaLia.Tests
             {
                 Datos.Escenario(1, Datos.Url);
                 // La BD local se configura con el programa ya abierto: el reenvío debe usarla.
-                Datos.Ejecuta("DP", "UPDATE tbldp_config SET Cnx_BDLocal = ''");
+                Ejecuta("DP", "UPDATE tbldp_config SET Cnx_BDLocal = ''");
                 DP_General.ConectaBD("1");
-                Datos.Ejecuta("DP", "UPDATE tbldp_config SET Cnx_BDLocal = 'Empresa'", "UPDATE tbldp_disparador SET Envio_Archivo = '2026-12-01_2026-12-02_0'");
+                Ejecuta("DP", "UPDATE tbldp_config SET Cnx_BDLocal = 'Empresa'", "UPDATE tbldp_disparador SET Envio_Archivo = '2026-12-01_2026-12-02_0'");
                 var mensajes = Datos.Mensajes();
                 FrmDC002PrincipalDependencia principal = new FrmDC002PrincipalDependencia();
                 principal.Show();
                 typeof(FrmDC002PrincipalDependencia).GetMethod("tmrDisparador_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(principal, new object[] { null, EventArgs.Empty });
                 principal.Close();
                 Assert.Empty(mensajes);
-                Assert.Equal("", Datos.Valor("DP", "SELECT Envio_Archivo FROM tbldp_disparador"));
+                Assert.Equal("", Valor("DP", "SELECT Envio_Archivo FROM tbldp_disparador"));
                 string zip = Directory.GetFiles(Datos.Carpeta, Datos.Sucursal + "_*.zip").Single();
                 string nombre = Path.GetFileName(zip);
                 Assert.True(File.Exists(Path.Combine(Datos.Recibidos, nombre)));
                 XmlDocument d = Abre(zip);
                 Assert.NotNull(d.SelectSingleNode("//Operaciones_de_caja[folio='DP11-NV1']"));
                 Assert.Null(d.SelectSingleNode("//Operaciones_de_caja[folio='DP11-NV9']"));
-                Assert.Equal("1", Datos.Valor("DP", "SELECT Envio_Recep FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
+                Assert.Equal("1", Valor("DP", "SELECT Envio_Recep FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
                 Assert.Equal("1", Enviado("tblAuxCaja", "REF_DOC", "DP11-NV1"));
                 Assert.Equal("0", Enviado("tblAuxCaja", "REF_DOC", "DP11-NV9"));
-                Assert.Equal("1", Datos.Valor("Empresa", "SELECT ENVIADO FROM tblEncCargosAbonos WHERE FOL_DOC = 'DP11-C1' AND COD_CON = 'ABO'"));
-                Assert.Equal("0", Datos.Valor("Empresa", "SELECT ENVIADO FROM tblEncCargosAbonos WHERE FOL_DOC = 'DP11-C1' AND COD_CON = 'CAR'"));
+                Assert.Equal("1", Valor("Empresa", "SELECT ENVIADO FROM tblEncCargosAbonos WHERE FOL_DOC = 'DP11-C1' AND COD_CON = 'ABO'"));
+                Assert.Equal("0", Valor("Empresa", "SELECT ENVIADO FROM tblEncCargosAbonos WHERE FOL_DOC = 'DP11-C1' AND COD_CON = 'CAR'"));
             }
             finally
             {
@@ -129,7 +130,7 @@ namespace IxtaLia.Tests
             try
             {
                 Datos.Escenario(1, Datos.Url);
-                Datos.Ejecuta("DP", "UPDATE tbldp_disparador SET PorTiempo = 30");
+                Ejecuta("DP", "UPDATE tbldp_disparador SET PorTiempo = 30");
                 var mensajes = Datos.Mensajes();
                 FrmDC002PrincipalDependencia principal = new FrmDC002PrincipalDependencia();
                 principal.Show();

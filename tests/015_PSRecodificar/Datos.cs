@@ -3,31 +3,13 @@ using System.Collections.Generic;
 using System.Data.Odbc;
 using System.Reflection;
 using System.Windows.Forms;
+using static Pruebas.Comun.BaseDatos;
 
 namespace PSRecodificar.Tests
 {
-    /// <summary>Filas propias de las pruebas (claves T015, empresas 915 y 916) y ayuda para los diálogos modales.</summary>
+    /// <summary>Filas propias de las pruebas (claves T015, empresas 915 y 916).</summary>
     static class Datos
     {
-        public static void Ejecuta(string dsn, params string[] sentencias)
-        {
-            using (OdbcConnection cn = new OdbcConnection(dsn))
-            {
-                cn.Open();
-                foreach (string s in sentencias)
-                    using (OdbcCommand cmd = new OdbcCommand(s, cn)) cmd.ExecuteNonQuery();
-            }
-        }
-
-        public static string Valor(string dsn, string sentencia)
-        {
-            using (OdbcConnection cn = new OdbcConnection(dsn))
-            {
-                cn.Open();
-                using (OdbcCommand cmd = new OdbcCommand(sentencia, cn)) return Convert.ToString(cmd.ExecuteScalar());
-            }
-        }
-
         /// <summary>
         /// Usuarios T015U (clave t015, menú 143) y T015S (sin menú 143); artículos T015A (con precio, oferta, venta y
         /// receta del consultorio) y T015B; T015TA es tiempo aire; T015X es código extra. Empresa 915 con consultorio
@@ -35,7 +17,7 @@ namespace PSRecodificar.Tests
         /// </summary>
         public static void Preparar()
         {
-            Ejecuta("DSN=Empresa",
+            Ejecuta("Empresa",
                 "DELETE FROM tblUsuarios WHERE COD_USU IN ('T015U', 'T015S')",
                 "DELETE FROM tblMenusPV WHERE COD_USUARIO IN ('T015U', 'T015S')",
                 "DELETE FROM tblCatArticulos WHERE COD1_ART LIKE 'T015%'",
@@ -54,11 +36,11 @@ namespace PSRecodificar.Tests
                 "INSERT INTO tblMontosTA (CLAVE_TA) VALUES ('T015TA')",
                 "INSERT INTO tblCodArticuloExtra (COD_ART, CODART_EXTRA) VALUES ('T015X', 'T015B')",
                 "INSERT INTO tblCajas (COD_CAJ, USO_CAJ) VALUES (915, 0)");
-            Ejecuta("DSN=Consultorio",
+            Ejecuta("Consultorio",
                 "DELETE FROM tblHistorialRecetas WHERE Cod_Art LIKE 'T015%'",
                 "INSERT INTO tblHistorialRecetas (Cod_Art) VALUES ('T015A')");
             string sPassword = new PSRegistros.clsRegistros().Encriptar("secreto");
-            Ejecuta("DSN=Delfin",
+            Ejecuta("Delfin",
                 "DELETE FROM tblEmpresas WHERE NUM_EMP IN (915, 916)",
                 "INSERT INTO tblEmpresas (NUM_EMP, NOM_EMP, CONEXION, MOTORDEDATOS, CONX_CONSULTORIO) VALUES (915, 'EMPRESA T15', 'DSN=Empresa', 4, 'DSN=Consultorio')",
                 "INSERT INTO tblEmpresas (NUM_EMP, NOM_EMP, CONEXION, MOTORDEDATOS, CONX_CONSULTORIO) VALUES (916, 'EMPRESA T15 SQL', 'Provider=SQLOLEDB.1; Password=" + sPassword + "; Persist Security Info=True; User ID=sa; Initial Catalog=PV; Data Source=servidor', 3, '')");
@@ -67,7 +49,7 @@ namespace PSRecodificar.Tests
         /// <summary>Quita las empresas de prueba para que los inicios de sesión de otras partes no las vean.</summary>
         public static void Limpiar()
         {
-            Ejecuta("DSN=Delfin", "DELETE FROM tblEmpresas WHERE NUM_EMP IN (915, 916)");
+            Ejecuta("Delfin", "DELETE FROM tblEmpresas WHERE NUM_EMP IN (915, 916)");
         }
 
         public static T Campo<T>(object objeto, string nombre)
@@ -80,36 +62,6 @@ namespace PSRecodificar.Tests
             Type tipo = objeto as Type ?? objeto.GetType();
             return tipo.GetMethod(metodo, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
                 .Invoke(objeto is Type ? null : objeto, argumentos);
-        }
-
-        /// <summary>
-        /// Mientras corre la acción, cada diálogo modal que se abre se atiende con responder (que lo cierra);
-        /// los textos de las cajas de mensaje quedan en la lista que se devuelve.
-        /// </summary>
-        public static List<string> ConDialogos(Action accion, Action<Form> responder)
-        {
-            List<string> mensajes = new List<string>();
-            Timer reloj = new Timer { Interval = 50 };
-            reloj.Tick += (s, e) =>
-            {
-                List<Form> formas = new List<Form>();
-                foreach (Form f in Application.OpenForms) formas.Add(f);
-                foreach (Form f in formas)
-                {
-                    if (!f.Visible || !f.Modal) continue;
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        mensajes.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
-                        f.Close();
-                    }
-                    else if (responder != null)
-                        responder(f);
-                }
-            };
-            reloj.Start();
-            try { accion(); }
-            finally { reloj.Stop(); reloj.Dispose(); }
-            return mensajes;
         }
     }
 }

@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using PS_Recodificar;
 using PS_VariablesGlobales;
 using Xunit;
+using static Pruebas.Comun.Dialogos;
+using static Pruebas.Comun.BaseDatos;
 
 namespace PSRecodificar.Tests
 {
@@ -27,7 +29,7 @@ namespace PSRecodificar.Tests
             Datos.Campo<ComboBox>(login, "cmbEmpresas").Text = empresa;
             Datos.Campo<TextBox>(login, "txtUsuario").Text = usuario;
             Datos.Campo<TextBox>(login, "txtContrasena").Text = clave;
-            List<string> mensajes = Datos.ConDialogos(() => Datos.Campo<Button>(login, "btnAceptar").PerformClick(), null);
+            List<string> mensajes = ConDialogos(() => Datos.Campo<Button>(login, "btnAceptar").PerformClick(), null);
             if (!login.IsDisposed) login.Close();
             return mensajes;
         }
@@ -75,7 +77,7 @@ namespace PSRecodificar.Tests
         public void BuscaUnArticuloYMuestraSuDescripcion()
         {
             frmActualiza forma = Recodificador();
-            Datos.ConDialogos(() => Datos.Llama(forma, "btnBuscar_Click", forma, EventArgs.Empty), f =>
+            ConDialogos(() => Datos.Llama(forma, "btnBuscar_Click", forma, EventArgs.Empty), f =>
             {
                 DataGridView rejilla = (DataGridView)f.Controls.Find("dgvBusqueda", true)[0];
                 foreach (DataGridViewRow renglon in rejilla.Rows)
@@ -96,10 +98,10 @@ namespace PSRecodificar.Tests
             TextBox txtCodActual = Datos.Campo<TextBox>(forma, "txtCodActual");
             bool bValido = true;
             txtCodActual.Text = "T015NOEXISTE";
-            Assert.Equal(new[] { "El artículo no existe" }, Datos.ConDialogos(() => bValido = (bool)Datos.Llama(forma, "ValidaCodigo"), null));
+            Assert.Equal(new[] { "El artículo no existe" }, ConDialogos(() => bValido = (bool)Datos.Llama(forma, "ValidaCodigo"), null));
             Assert.False(bValido);
             txtCodActual.Text = "T015TA";
-            Assert.Equal(new[] { "El código pertenece a tiempo aire electrónico" }, Datos.ConDialogos(() => bValido = (bool)Datos.Llama(forma, "ValidaCodigo"), null));
+            Assert.Equal(new[] { "El código pertenece a tiempo aire electrónico" }, ConDialogos(() => bValido = (bool)Datos.Llama(forma, "ValidaCodigo"), null));
             Assert.False(bValido);
             txtCodActual.Text = "T015A";
             Assert.True((bool)Datos.Llama(forma, "ValidaCodigo"));
@@ -111,7 +113,7 @@ namespace PSRecodificar.Tests
         {
             Datos.Campo<TextBox>(forma, "txtCodActual").Text = actual;
             Datos.Campo<TextBox>(forma, "txtCodigoNuevo").Text = nuevo;
-            return Datos.ConDialogos(() => Datos.Llama(forma, "frmActualiza_KeyDown", forma, new KeyEventArgs(Keys.F10)), f =>
+            return ConDialogos(() => Datos.Llama(forma, "frmActualiza_KeyDown", forma, new KeyEventArgs(Keys.F10)), f =>
             {
                 if (f is frmMensaje)
                     ((Button)f.Controls[1]).PerformClick();
@@ -124,12 +126,12 @@ namespace PSRecodificar.Tests
             frmActualiza forma = Recodificador();
             Assert.Equal(new[] { "Recodificación completada" }, Recodificar(forma, "T015A", "T015N"));
             Assert.Equal(DialogResult.Yes, frmActualiza.dialogResult);
-            Assert.Equal("ARTICULO T15 A", Datos.Valor("DSN=Empresa", "SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART='T015N'"));
-            Assert.Equal("0", Datos.Valor("DSN=Empresa", "SELECT COUNT(*) FROM tblCatArticulos WHERE COD1_ART='T015A'"));
-            Assert.Equal("1", Datos.Valor("DSN=Empresa", "SELECT COUNT(*) FROM tblPrecios WHERE COD1_ART='T015N'"));
-            Assert.Equal("1", Datos.Valor("DSN=Empresa", "SELECT COUNT(*) FROM tblRenVentas WHERE COD1_ART='T015N'"));
-            Assert.Equal("1", Datos.Valor("DSN=Empresa", "SELECT COUNT(*) FROM tblOfertas WHERE ART_INI='T015N' AND ART_FIN='T015N'"));
-            Assert.Equal("1", Datos.Valor("DSN=Consultorio", "SELECT COUNT(*) FROM tblHistorialRecetas WHERE Cod_Art='T015N'"));
+            Assert.Equal("ARTICULO T15 A", Valor("Empresa", "SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART='T015N'"));
+            Assert.Equal("0", Valor("Empresa", "SELECT COUNT(*) FROM tblCatArticulos WHERE COD1_ART='T015A'"));
+            Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblPrecios WHERE COD1_ART='T015N'"));
+            Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblRenVentas WHERE COD1_ART='T015N'"));
+            Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblOfertas WHERE ART_INI='T015N' AND ART_FIN='T015N'"));
+            Assert.Equal("1", Valor("Consultorio", "SELECT COUNT(*) FROM tblHistorialRecetas WHERE Cod_Art='T015N'"));
             ProgressBar barra = Datos.Campo<ProgressBar>(forma, "Barra");
             Assert.Equal(59, barra.Maximum);
             Assert.Equal(barra.Maximum, barra.Value);
@@ -140,19 +142,19 @@ namespace PSRecodificar.Tests
         public void NoRecodificaConCajaEnUsoNiConUnCodigoYaUsado()
         {
             frmActualiza forma = Recodificador();
-            Datos.Ejecuta("DSN=Empresa", "UPDATE tblCajas SET USO_CAJ=1 WHERE COD_CAJ=915");
+            Ejecuta("Empresa", "UPDATE tblCajas SET USO_CAJ=1 WHERE COD_CAJ=915");
             try
             {
                 Assert.Equal(new[] { "Se encuentra caja en uso, no es posible continuar." }, Recodificar(forma, "T015A", "T015N"));
             }
             finally
             {
-                Datos.Ejecuta("DSN=Empresa", "UPDATE tblCajas SET USO_CAJ=0 WHERE COD_CAJ=915");
+                Ejecuta("Empresa", "UPDATE tblCajas SET USO_CAJ=0 WHERE COD_CAJ=915");
             }
             Assert.Equal(new[] { "El código T015B existe en el catálogo de artículos, no es posible continuar." }, Recodificar(forma, "T015A", "T015B"));
             Assert.Equal(new[] { "El código T015X existe en tabla de códigos extra, no es posible continuar." }, Recodificar(forma, "T015A", "T015X"));
-            Assert.Equal("1", Datos.Valor("DSN=Empresa", "SELECT COUNT(*) FROM tblCatArticulos WHERE COD1_ART='T015A'"));
-            Assert.Equal("1", Datos.Valor("DSN=Consultorio", "SELECT COUNT(*) FROM tblHistorialRecetas WHERE Cod_Art='T015A'"));
+            Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblCatArticulos WHERE COD1_ART='T015A'"));
+            Assert.Equal("1", Valor("Consultorio", "SELECT COUNT(*) FROM tblHistorialRecetas WHERE Cod_Art='T015A'"));
             forma.Close();
         }
 
