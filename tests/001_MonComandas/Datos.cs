@@ -1,5 +1,5 @@
 using System;
-using System.Data.Odbc;
+using static Pruebas.Comun.BaseDatos;
 
 namespace MonComandas.Tests
 {
@@ -8,31 +8,9 @@ namespace MonComandas.Tests
     /// </summary>
     static class Datos
     {
-        public static void Ejecuta(string sSql)
-        {
-            using (OdbcConnection cnx = new OdbcConnection("DSN=Empresa"))
-            {
-                cnx.Open();
-                foreach (string s in sSql.Split(';'))
-                {
-                    if (s.Trim() == "") continue;
-                    new OdbcCommand(s, cnx).ExecuteNonQuery();
-                }
-            }
-        }
-
-        public static string Valor(string sSql)
-        {
-            using (OdbcConnection cnx = new OdbcConnection("DSN=Empresa"))
-            {
-                cnx.Open();
-                return Convert.ToString(new OdbcCommand(sSql, cnx).ExecuteScalar());
-            }
-        }
-
         public static void Siembra()
         {
-            Ejecuta(@"DELETE FROM tblUsuarios WHERE COD_USU='T01USR';
+            Guion("Empresa", @"DELETE FROM tblUsuarios WHERE COD_USU='T01USR';
 INSERT INTO tblUsuarios (COD_USU, PASS1_USU, TIP_USU) VALUES ('T01USR','123',1);
 DELETE FROM tblAreasImpresion WHERE COD_AIM IN (91,92,93);
 INSERT INTO tblAreasImpresion (COD_AIM,TIPO) VALUES (91,1),(92,1),(93,0);

@@ -3,6 +3,7 @@ using System.Configuration;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
 
 namespace MonComandas.Tests
 {
@@ -109,16 +110,16 @@ namespace MonComandas.Tests
             Assert.Equal("ver", frm.dgridviewComanda.Rows[0].Cells[4].Value);
 
             Invoca(frm, "dgridviewComanda_CellMouseClick", frm.dgridviewComanda, new DataGridViewCellMouseEventArgs(1, 0, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
-            Assert.Equal("1", Datos.Valor("SELECT PREP_ART FROM tblComandas WHERE FOLIO='T01-1' AND NUM_REN=1"));
+            Assert.Equal("1", Valor("Empresa", "SELECT PREP_ART FROM tblComandas WHERE FOLIO='T01-1' AND NUM_REN=1"));
             Assert.False(Boton(frm, "bttnCerrarComanda").Enabled);
 
             Boton(frm, "bttnPrepararTodos").PerformClick();
-            Assert.Equal("2", Datos.Valor("SELECT SUM(PREP_ART) FROM tblComandas WHERE FOLIO='T01-1'"));
+            Assert.Equal("2", Valor("Empresa", "SELECT SUM(PREP_ART) FROM tblComandas WHERE FOLIO='T01-1'"));
             Assert.True(Boton(frm, "bttnCerrarComanda").Enabled);
 
             ContestaSiAlPreguntar();
             Boton(frm, "bttnCerrarComanda").PerformClick();
-            Assert.Equal("0", Datos.Valor("SELECT COUNT(*) FROM tblComandas WHERE FOLIO='T01-1'"));
+            Assert.Equal("0", Valor("Empresa", "SELECT COUNT(*) FROM tblComandas WHERE FOLIO='T01-1'"));
             Assert.Null(Ticket(monitor, "T01-1"));
             Assert.Equal("T01-2", monitor.strFolioActual);
             monitor.Close();
@@ -128,12 +129,12 @@ namespace MonComandas.Tests
         public void LaComandaDeOrigenDosNoSeBorra()
         {
             FrmMonitorComandas monitor = AbreMonitor();
-            Datos.Ejecuta("UPDATE tblComandas SET PREP_ART=1 WHERE FOLIO='T01-4'");
+            Ejecuta("Empresa", "UPDATE tblComandas SET PREP_ART=1 WHERE FOLIO='T01-4'");
             FrmMostrarComanda frm = AbreDetalle(monitor, "T01-4");
             Assert.True(Boton(frm, "bttnCerrarComanda").Enabled);
             ContestaSiAlPreguntar();
             Boton(frm, "bttnCerrarComanda").PerformClick();
-            Assert.Equal("1", Datos.Valor("SELECT COUNT(*) FROM tblComandas WHERE FOLIO='T01-4'"));
+            Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblComandas WHERE FOLIO='T01-4'"));
             monitor.Close();
         }
 
@@ -149,7 +150,7 @@ namespace MonComandas.Tests
 
             FrmMostrarComanda frm2 = AbiertoDe("T01-2");
             Assert.Equal(1, frm2.dgridviewComanda.Rows.Count);
-            Datos.Ejecuta("INSERT INTO tblComandas (FOLIO,COD_MESA,NUM_COM,NUM_CTA,NUM_REN,COD1_ART,CAN_ART) VALUES ('T01-2','7',2,1,2,'T01HAMB',3)");
+            Ejecuta("Empresa", "INSERT INTO tblComandas (FOLIO,COD_MESA,NUM_COM,NUM_CTA,NUM_REN,COD1_ART,CAN_ART) VALUES ('T01-2','7',2,1,2,'T01HAMB',3)");
             Invoca(monitor, "tmrRevisaComandas_Tick", monitor, EventArgs.Empty);
             Invoca(frm2, "tmrRevisaNvosArts_Tick", frm2, EventArgs.Empty);
             Assert.Equal(2, frm2.dgridviewComanda.Rows.Count);

@@ -6,6 +6,7 @@ using PS_CargoClientes;
 using PS_VariablesGlobales;
 using Xunit;
 using static Pruebas.Comun.Dialogos;
+using static Pruebas.Comun.BaseDatos;
 
 namespace PSCargoClientes.Tests
 {
@@ -141,7 +142,7 @@ namespace PSCargoClientes.Tests
             Assert.Equal(1L, Convert.ToInt64(DatosCargo.Valor("SELECT COUNT(*) FROM tblEncCargosAbonos WHERE COD_CLI LIKE 'T02C%'")));
 
             // El cliente PUBLIC nunca entra aunque caiga en el rango.
-            DatosCargo.Ejecuta("INSERT IGNORE INTO tblCatClientes (COD_CLI, NOM_CLI) VALUES ('PUBLIC', 'PUBLICO EN GENERAL')");
+            Ejecuta("Empresa", "INSERT IGNORE INTO tblCatClientes (COD_CLI, NOM_CLI) VALUES ('PUBLIC', 'PUBLICO EN GENERAL')");
             Captura(forma);
             DatosCargo.Control<TextBox>(forma, "txtDelCliente").Text = "PUBLIC";
             DatosCargo.Control<TextBox>(forma, "txtAlCliente").Text = "T02C1";

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.Odbc;
 using System.Reflection;
 using System.Windows.Forms;
+using static Pruebas.Comun.BaseDatos;
 
 namespace PSCargoClientes.Tests
 {
@@ -10,16 +11,6 @@ namespace PSCargoClientes.Tests
     static class DatosCargo
     {
         public const string Empresa = "DSN=Empresa";
-
-        public static void Ejecuta(params string[] sentencias)
-        {
-            using (OdbcConnection cn = new OdbcConnection(Empresa))
-            {
-                cn.Open();
-                foreach (string s in sentencias)
-                    using (OdbcCommand cmd = new OdbcCommand(s, cn)) cmd.ExecuteNonQuery();
-            }
-        }
 
         public static object Valor(string sentencia)
         {
@@ -37,7 +28,7 @@ namespace PSCargoClientes.Tests
         /// </summary>
         public static void Preparar()
         {
-            Ejecuta(
+            Ejecuta("Empresa",
                 "DELETE FROM tblEncCargosAbonos WHERE COD_CLI LIKE 'T02C%'",
                 "DELETE FROM tblCatClientes WHERE COD_CLI LIKE 'T02C%'",
                 "DELETE FROM tblGpoClientes WHERE COD_CLI LIKE 'T02C%'",

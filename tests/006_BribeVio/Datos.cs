@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
-using System.Data.Odbc;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
 
 namespace EllaZo.Tests
 {
@@ -73,9 +74,9 @@ namespace EllaZo.Tests
             Busca(forma, "AP000001");
             List<string> mensajes = Datos.ConDialogos(() => Datos.Invoca(forma, "btnAbonar_Click", null, null), Datos.Paga("300", "300"));
             Assert.Contains("Abono realizado", mensajes);
-            Assert.Equal("500.0000|341.0000|9", Datos.Valor("SELECT CONCAT_WS('|', TOT_PAG, SAL_DOC, STS_DOC) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
-            Assert.Equal("2", Datos.Valor("SELECT COUNT(*) FROM tblRenCargosAbonos WHERE FOL_REF='AP000001' AND CON_GRL='ACLI'"));
-            Assert.Equal("500.0000", Datos.Valor("SELECT SUM(IMP_MBA) FROM tblAuxCaja WHERE COD_CAJ=907"));
+            Assert.Equal("500.0000|341.0000|9", Valor("Empresa", "SELECT CONCAT_WS('|', TOT_PAG, SAL_DOC, STS_DOC) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
+            Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblRenCargosAbonos WHERE FOL_REF='AP000001' AND CON_GRL='ACLI'"));
+            Assert.Equal("500.0000", Valor("Empresa", "SELECT SUM(IMP_MBA) FROM tblAuxCaja WHERE COD_CAJ=907"));
             Assert.True(File.Exists(Path.Combine(Datos.Ruta, "Temp", "Abono_AP000001.txt")));
             forma.Close();
         }
@@ -87,12 +88,12 @@ namespace EllaZo.Tests
             Busca(forma, "AP000001");
             List<string> mensajes = Datos.ConDialogos(() => Datos.Invoca(forma, "btnAbonar_Click", null, null), Datos.Paga("641", "700"));
             Assert.Contains("Cuenta saldada", mensajes);
-            string sNota = Datos.Valor("SELECT FOLIO_NVEN FROM tblApartadosEnc WHERE REF_DOC='AP000001' AND STS_DOC=10");
+            string sNota = Valor("Empresa", "SELECT FOLIO_NVEN FROM tblApartadosEnc WHERE REF_DOC='AP000001' AND STS_DOC=10");
             Assert.NotEqual("", sNota);
-            Assert.Equal("841.0000", Datos.Valor("SELECT TOT_DOC FROM tblGralVentas WHERE REF_DOC='" + sNota + "'"));
-            Assert.Equal("2", Datos.Valor("SELECT COUNT(*) FROM tblRenVentas WHERE REF_DOC='" + sNota + "' AND COD_ALM='T07APA'"));
-            Assert.Equal("0.0000", Datos.Valor("SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T07A1' AND COD_ALM='T07APA'"));
-            Assert.Equal("2", Datos.Valor("SELECT COUNT(*) FROM tblEncCargosAbonos WHERE FOL_DOC='" + sNota + "'"));
+            Assert.Equal("841.0000", Valor("Empresa", "SELECT TOT_DOC FROM tblGralVentas WHERE REF_DOC='" + sNota + "'"));
+            Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblRenVentas WHERE REF_DOC='" + sNota + "' AND COD_ALM='T07APA'"));
+            Assert.Equal("0.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T07A1' AND COD_ALM='T07APA'"));
+            Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblEncCargosAbonos WHERE FOL_DOC='" + sNota + "'"));
             Assert.True(File.Exists(Path.Combine(Datos.Ruta, "Temp", "Ticket_" + sNota + ".txt")));
             forma.Close();
         }
@@ -104,10 +105,10 @@ namespace EllaZo.Tests
             Busca(forma, "AP000001");
             List<string> mensajes = Datos.ConDialogos(() => Datos.Invoca(forma, "btnCancelar_Click", null, null), Datos.Paga("", ""));
             Assert.Contains("Apartado Cancelado", mensajes);
-            Assert.Equal("4", Datos.Valor("SELECT STS_DOC FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
-            Assert.Equal("2", Datos.Valor("SELECT COD_STS FROM tblEncCargosAbonos WHERE FOL_DOC='AB000001'"));
-            Assert.Equal("200.0000|3", Datos.Valor("SELECT CONCAT_WS('|', IMP_DOC, COD_STS) FROM tblEncCargosAbonos WHERE COD_CLI='T07C1' AND COD_CON='ANTI'"));
-            Assert.Equal("10.0000|0.0000", Datos.Valor("SELECT CONCAT_WS('|', M.EXI_ALM, A.EXI_ALM) FROM tblExiPorAlmacen M JOIN tblExiPorAlmacen A ON A.COD1_ART=M.COD1_ART WHERE M.COD1_ART='T07A1' AND M.COD_ALM='T07MER' AND A.COD_ALM='T07APA'"));
+            Assert.Equal("4", Valor("Empresa", "SELECT STS_DOC FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
+            Assert.Equal("2", Valor("Empresa", "SELECT COD_STS FROM tblEncCargosAbonos WHERE FOL_DOC='AB000001'"));
+            Assert.Equal("200.0000|3", Valor("Empresa", "SELECT CONCAT_WS('|', IMP_DOC, COD_STS) FROM tblEncCargosAbonos WHERE COD_CLI='T07C1' AND COD_CON='ANTI'"));
+            Assert.Equal("10.0000|0.0000", Valor("Empresa", "SELECT CONCAT_WS('|', M.EXI_ALM, A.EXI_ALM) FROM tblExiPorAlmacen M JOIN tblExiPorAlmacen A ON A.COD1_ART=M.COD1_ART WHERE M.COD1_ART='T07A1' AND M.COD_ALM='T07MER' AND A.COD_ALM='T07APA'"));
             forma.Close();
         }
 
@@ -118,7 +119,7 @@ namespace EllaZo.Tests
             Busca(forma, "AP000001");
             Datos.Invoca(forma, "btnImprime_Click", null, null);
             Assert.Contains("ESTATUS  ABIERTO", File.ReadAllText(Path.Combine(Datos.Ruta, "Temp", "ApartadoR_AP000001.txt")));
-            Datos.Ejecuta("UPDATE tblCajas SET IMP_APTICKET=0 WHERE COD_CAJ=907");
+            Ejecuta("Empresa", "UPDATE tblCajas SET IMP_APTICKET=0 WHERE COD_CAJ=907");
             string reporte = null;
             Datos.ConDialogos(() => Datos.Invoca(forma, "btnImprime_Click", null, null), f =>
             {
@@ -134,12 +135,12 @@ namespace EllaZo.Tests
         public void GrabarUnApartadoAbiertoPorSuFolioNoLoDuplica()
         {
             frmApartados forma = Apartado();
-            Datos.Ejecuta("UPDATE tblApartadosEnc SET STS_DOC=4 WHERE REF_DOC='AP000001'");
+            Ejecuta("Empresa", "UPDATE tblApartadosEnc SET STS_DOC=4 WHERE REF_DOC='AP000001'");
             Datos.Control<TextBox>(forma, "txtFolio").Text = "AP000001";
             Datos.ConDialogos(() => Datos.Tecla(forma, "txtFolio_KeyDown", Keys.Return));
             Assert.Equal("CANCELADO", Datos.Texto(forma, "lblEstatus"));
             Datos.ConDialogos(() => Datos.Invoca(forma, "btnGrabar_Click", null, null), f => { f.DialogResult = DialogResult.No; });
-            Assert.Equal("1", Datos.Valor("SELECT COUNT(*) FROM tblApartadosEnc WHERE COD_CLI='T07C1'"));
+            Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblApartadosEnc WHERE COD_CLI='T07C1'"));
             forma.Close();
         }
     }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
 
 namespace EllaZo.Tests
 {
@@ -33,7 +34,7 @@ namespace EllaZo.Tests
             Assert.Equal("30", Datos.Texto(forma, "txtPlazo"));
             Assert.Equal("NUEVO", Datos.Texto(forma, "lblEstatus"));
             Assert.StartsWith("[Caja 907 CAJA APARTADOS T07", forma.Text);
-            Assert.Equal("AP000001", Datos.Valor("SELECT FOL_CON FROM tblConceptos WHERE COD_CON='APAR'"));
+            Assert.Equal("AP000001", Valor("Empresa", "SELECT FOL_CON FROM tblConceptos WHERE COD_CON='APAR'"));
             forma.Close();
         }
 
@@ -152,12 +153,12 @@ namespace EllaZo.Tests
             Datos.Control<TextBox>(forma, "txtNotas").Text = "Entrega en tienda";
             List<string> mensajes = Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Datos.Paga("200", "250"));
             Assert.Contains("Apartado y abono realizado", mensajes);
-            Assert.Equal("870.0000|200.0000|670.0000|9|Entrega en tienda", Datos.Valor("SELECT CONCAT_WS('|', TOT_DOC, TOT_PAG, SAL_DOC, STS_DOC, NOTA) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
-            Assert.Equal("2", Datos.Valor("SELECT COUNT(*) FROM tblApartadosRen WHERE REF_DOC='AP000001'"));
-            Assert.Equal("AB000001|200.0000", Datos.Valor("SELECT CONCAT_WS('|', E.FOL_DOC, R.IMP_DOC) FROM tblEncCargosAbonos E JOIN tblRenCargosAbonos R ON R.NUM_MOV=E.NUM_MOV WHERE R.FOL_REF='AP000001'"));
-            Assert.Equal("1|200.0000|50.0000", Datos.Valor("SELECT CONCAT_WS('|', COD_FRP, IMP_MBA, IMP_CAM) FROM tblAuxCaja WHERE COD_CAJ=907 AND REF_DOC='AB000001'"));
-            Assert.Equal("9.0000|1.0000", Datos.Valor("SELECT CONCAT_WS('|', M.EXI_ALM, A.EXI_ALM) FROM tblExiPorAlmacen M JOIN tblExiPorAlmacen A ON A.COD1_ART=M.COD1_ART WHERE M.COD1_ART='T07A1' AND M.COD_ALM='T07MER' AND A.COD_ALM='T07APA'"));
-            Assert.Equal("2", Datos.Valor("SELECT COUNT(*) FROM tblGralAlmacen WHERE REF_ADI='AP000001'"));
+            Assert.Equal("870.0000|200.0000|670.0000|9|Entrega en tienda", Valor("Empresa", "SELECT CONCAT_WS('|', TOT_DOC, TOT_PAG, SAL_DOC, STS_DOC, NOTA) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
+            Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblApartadosRen WHERE REF_DOC='AP000001'"));
+            Assert.Equal("AB000001|200.0000", Valor("Empresa", "SELECT CONCAT_WS('|', E.FOL_DOC, R.IMP_DOC) FROM tblEncCargosAbonos E JOIN tblRenCargosAbonos R ON R.NUM_MOV=E.NUM_MOV WHERE R.FOL_REF='AP000001'"));
+            Assert.Equal("1|200.0000|50.0000", Valor("Empresa", "SELECT CONCAT_WS('|', COD_FRP, IMP_MBA, IMP_CAM) FROM tblAuxCaja WHERE COD_CAJ=907 AND REF_DOC='AB000001'"));
+            Assert.Equal("9.0000|1.0000", Valor("Empresa", "SELECT CONCAT_WS('|', M.EXI_ALM, A.EXI_ALM) FROM tblExiPorAlmacen M JOIN tblExiPorAlmacen A ON A.COD1_ART=M.COD1_ART WHERE M.COD1_ART='T07A1' AND M.COD_ALM='T07MER' AND A.COD_ALM='T07APA'"));
+            Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblGralAlmacen WHERE REF_ADI='AP000001'"));
             Assert.True(File.Exists(Path.Combine(Datos.Ruta, "Temp", "Apartado_AP000001.txt")));
             Assert.Equal("AP000002", Datos.Texto(forma, "txtFolio"));
             forma.Close();
@@ -174,7 +175,7 @@ namespace EllaZo.Tests
             Assert.Equal("ABIERTO", Datos.Texto(forma, "lblEstatus"));
             Datos.Control<TextBox>(forma, "txtNotas").Text = "Llamar antes";
             Datos.Invoca(forma, "btnGrabar_Click", null, null);
-            Assert.Equal("Llamar antes", Datos.Valor("SELECT NOTA FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
+            Assert.Equal("Llamar antes", Valor("Empresa", "SELECT NOTA FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
             forma.Close();
         }
 
@@ -197,7 +198,7 @@ namespace EllaZo.Tests
             Assert.Equal("200.00", Datos.Texto(forma, "txtSubT"));
             Assert.Equal("242.00", Datos.Texto(forma, "txtTotal"));
             Datos.ConDialogos(() => Datos.Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
-            Assert.Equal("200.0000|10.0000", Datos.Valor("SELECT CONCAT_WS('|', SUB_DOC, IMPTO_IMPTOT) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
+            Assert.Equal("200.0000|10.0000", Valor("Empresa", "SELECT CONCAT_WS('|', SUB_DOC, IMPTO_IMPTOT) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
             forma.Close();
         }
 
@@ -225,8 +226,8 @@ namespace EllaZo.Tests
             Datos.Captura(forma, "T07A1");
             Datos.Control<TextBox>(forma, "txtFolio").Text = "AP000005";
             Datos.ConDialogos(() => Datos.Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
-            Assert.Equal("1", Datos.Valor("SELECT COUNT(*) FROM tblApartadosEnc WHERE REF_DOC='AP000005'"));
-            Assert.Equal("1", Datos.Valor("SELECT COUNT(*) FROM tblApartadosRen WHERE REF_DOC='AP000005'"));
+            Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblApartadosEnc WHERE REF_DOC='AP000005'"));
+            Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblApartadosRen WHERE REF_DOC='AP000005'"));
             forma.Close();
         }
 

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Odbc;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using EllaZo;
+using static Pruebas.Comun.BaseDatos;
 
 namespace EllaZo.Tests
 {
@@ -15,36 +15,10 @@ namespace EllaZo.Tests
         public static readonly string Ruta = Path.Combine(Path.GetTempPath(), "EllaZoPruebas");
 
         /// <summary>Corre las sentencias separadas por ';' (sin las líneas de comentario).</summary>
-        public static void Ejecuta(string sql)
-        {
-            using (OdbcConnection cn = new OdbcConnection(Empresa))
-            {
-                cn.Open();
-                foreach (string s in sql.Split(';'))
-                {
-                    List<string> lineas = new List<string>();
-                    foreach (string l in s.Split('\n'))
-                        if (!l.Trim().StartsWith("--")) lineas.Add(l);
-                    string sentencia = string.Join("\n", lineas).Trim();
-                    if (sentencia != "")
-                        using (OdbcCommand cmd = new OdbcCommand(sentencia, cn)) cmd.ExecuteNonQuery();
-                }
-            }
-        }
-
-        public static string Valor(string sql)
-        {
-            using (OdbcConnection cn = new OdbcConnection(Empresa))
-            {
-                cn.Open();
-                using (OdbcCommand cmd = new OdbcCommand(sql, cn)) return Convert.ToString(cmd.ExecuteScalar());
-            }
-        }
-
         /// <summary>Pone los datos T07 y una carpeta del programa con Delfin.ini ([AUTORIZACION] dado).</summary>
         public static void Preparar(string sAutorizacion = "CAMBIO_DE_PRECIO=1\r\nDESCUENTO=1\r\nVALIDA_PCIO=1\r\n")
         {
-            Ejecuta(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "datos.sql")));
+            Guion("Empresa", File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "datos.sql")));
             Directory.CreateDirectory(Ruta);
             File.WriteAllText(Path.Combine(Ruta, "Delfin.ini"), "[AUTORIZACION]\r\n" + sAutorizacion);
         }

@@ -1,5 +1,6 @@
 using System;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
 
 namespace EvsaNor.Tests
 {
@@ -9,7 +10,7 @@ namespace EvsaNor.Tests
         [Fact]
         public void GrabarGeneralAlmacen_GrabaConElFolioYLoAvanza()
         {
-            Datos.Ejecuta("DELETE FROM tblGralAlmacen WHERE COD_CON='T8AL'",
+            Ejecuta("Empresa", "DELETE FROM tblGralAlmacen WHERE COD_CON='T8AL'",
                 "DELETE FROM tblConceptos WHERE COD_CON='T8AL'", "DELETE FROM tblTipoConcepto WHERE COD_TIP='T8GR'",
                 "INSERT INTO tblConceptos (COD_CON, FOL_CON) VALUES ('T8AL', 'AL00099')",
                 "INSERT INTO tblTipoConcepto (COD_TIP, FOL_TIP) VALUES ('T8GR', 'G0007')");

@@ -5,6 +5,7 @@ using System.Data.Odbc;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
 
 namespace EvsaNor.Tests
 {
@@ -46,7 +47,7 @@ namespace EvsaNor.Tests
         public void ValidarUsuarioYContrasena_AceptaAlUsuarioConSuClave()
         {
             string clave = new ComponentesNetGeneral().Base64Encode("secreta8");
-            Datos.Ejecuta("DELETE FROM tblUsuarios WHERE COD_USU='T008U'",
+            Ejecuta("Empresa", "DELETE FROM tblUsuarios WHERE COD_USU='T008U'",
                 "INSERT INTO tblUsuarios (COD_USU, PASS1_USU, TIP_USU, ESTATUS) VALUES ('T008U', '" + clave + "', 1, 0)");
             Assert.True(ComponentesNetGeneral.ValidarUsuarioYContrasena("T008U", "secreta8", Datos.Conexion()));
         }
@@ -55,7 +56,7 @@ namespace EvsaNor.Tests
         public void ValidarUsuarioYContrasena_NiegaAlUsuarioCancelado()
         {
             string clave = new ComponentesNetGeneral().Base64Encode("secreta8");
-            Datos.Ejecuta("DELETE FROM tblUsuarios WHERE COD_USU='T008V'",
+            Ejecuta("Empresa", "DELETE FROM tblUsuarios WHERE COD_USU='T008V'",
                 "INSERT INTO tblUsuarios (COD_USU, PASS1_USU, TIP_USU, ESTATUS) VALUES ('T008V', '" + clave + "', 1, 9)");
             Datos.CuandoAbra<Form>(f => f.Close());
             Assert.False(ComponentesNetGeneral.ValidarUsuarioYContrasena("T008V", "secreta8", Datos.Conexion()));

@@ -3,6 +3,7 @@ using System.Data.Odbc;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
+using static Pruebas.Comun.BaseDatos;
 
 namespace EvsaNor.Tests
 {
@@ -14,16 +15,6 @@ namespace EvsaNor.Tests
         public static OdbcConnection Conexion()
         {
             return new OdbcConnection(Empresa);
-        }
-
-        public static void Ejecuta(params string[] sentencias)
-        {
-            using (OdbcConnection cn = Conexion())
-            {
-                cn.Open();
-                foreach (string s in sentencias)
-                    using (OdbcCommand cmd = new OdbcCommand(s, cn)) cmd.ExecuteNonQuery();
-            }
         }
 
         public static object Valor(string sentencia)
@@ -43,7 +34,7 @@ namespace EvsaNor.Tests
         /// <summary>Un artículo con unidad T8PZ, IVA 16 % (impuesto 81), moneda 80 y precio 100 / 116.</summary>
         public static void Articulo()
         {
-            Ejecuta(
+            Ejecuta("Empresa",
                 "DELETE FROM tblCatArticulos WHERE COD1_ART LIKE 'T008%'",
                 "DELETE FROM tblUndCosPreArt WHERE COD1_ART LIKE 'T008%'",
                 "DELETE FROM tblPrecios WHERE COD1_ART LIKE 'T008%'",

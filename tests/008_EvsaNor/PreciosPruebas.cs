@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using LansaNixDLL;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
 
 namespace EvsaNor.Tests
 {
@@ -30,7 +31,7 @@ namespace EvsaNor.Tests
         public void DevuelvePrecio_AplicaLaFormulaDeLaOfertaDelDia()
         {
             Datos.Articulo();
-            Datos.Ejecuta("INSERT INTO tblOfertas (CVE_OFR, OFR_ACT, FOR_OFR, FEC_INI, HORA_INI, HORA_FIN) VALUES ('T8OF', 1, 'PL * 0.9', '2000-01-01', '00:00:00', '23:59:59')",
+            Ejecuta("Empresa", "INSERT INTO tblOfertas (CVE_OFR, OFR_ACT, FOR_OFR, FEC_INI, HORA_INI, HORA_FIN) VALUES ('T8OF', 1, 'PL * 0.9', '2000-01-01', '00:00:00', '23:59:59')",
                 "INSERT INTO tblListaDeOfertas (COD1_ART, CVE_OFR) VALUES ('T008A', 'T8OF')",
                 "INSERT INTO tblOfertasUni (CVE_OFR, COD_UND, CANT_LIM) VALUES ('T8OF', 'T8PZ', 0)");
             Assert.Equal(0, Precio("", 1));
@@ -43,7 +44,7 @@ namespace EvsaNor.Tests
         public void DevuelvePrecio_DescuentoDelCliente()
         {
             Datos.Articulo();
-            Datos.Ejecuta("INSERT INTO tblCatClientes (COD_CLI, POR_DES) VALUES ('T008C', 10)");
+            Ejecuta("Empresa", "INSERT INTO tblCatClientes (COD_CLI, POR_DES) VALUES ('T008C', 10)");
             Assert.Equal(0, Precio("T008C", 1));
             Assert.Equal(90m, clsDevuelvePrecios.PrecioSinImpuestos());
             Assert.Equal(104.4m, clsDevuelvePrecios.PrecioConImpuestos());
@@ -54,7 +55,7 @@ namespace EvsaNor.Tests
         public void DevuelvePrecio_PrecioPorVolumen()
         {
             Datos.Articulo();
-            Datos.Ejecuta("INSERT INTO tblPrecVolum (COD1_ART, COD_UND, PRE_ART, PRE_IVA, CAN_VOL) VALUES ('T008A', 'T8PZ', 80, 92.8, 12)");
+            Ejecuta("Empresa", "INSERT INTO tblPrecVolum (COD1_ART, COD_UND, PRE_ART, PRE_IVA, CAN_VOL) VALUES ('T008A', 'T8PZ', 80, 92.8, 12)");
             Assert.Equal(0, Precio("", 12));
             Assert.Equal(80m, clsDevuelvePrecios.PrecioSinImpuestos());
             Assert.Equal(0, Precio("", 11));
@@ -65,7 +66,7 @@ namespace EvsaNor.Tests
         public void AplicarFormulaDeOferta_CalculaElPrecioConImpuesto()
         {
             Datos.Articulo();
-            Datos.Ejecuta("DELETE FROM tblCatUnidades WHERE COD_UND='T8PZ'", "INSERT INTO tblCatUnidades (COD_UND, DES_UND) VALUES ('T8PZ', 'PIEZA T8')",
+            Ejecuta("Empresa", "DELETE FROM tblCatUnidades WHERE COD_UND='T8PZ'", "INSERT INTO tblCatUnidades (COD_UND, DES_UND) VALUES ('T8PZ', 'PIEZA T8')",
                 "INSERT INTO tblPrecios (COD1_ART, COD_UND, COD_LISTA, PRE_ART, PRE_IVA) VALUES ('T008A', 'T8PZ', 1, 100, 116)");
             DataTable pedido = new DataTable();
             pedido.Columns.Add("CVE_OFR");

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.Odbc;
 using System.Reflection;
 using System.Windows.Forms;
+using static Pruebas.Comun.BaseDatos;
 
 namespace PSDefinicionImpuestos.Tests
 {
@@ -10,16 +11,6 @@ namespace PSDefinicionImpuestos.Tests
     static class Datos
     {
         public const string Empresa = "DSN=Empresa";
-
-        public static void Ejecuta(params string[] sentencias)
-        {
-            using (OdbcConnection cn = new OdbcConnection(Empresa))
-            {
-                cn.Open();
-                foreach (string s in sentencias)
-                    using (OdbcCommand cmd = new OdbcCommand(s, cn)) cmd.ExecuteNonQuery();
-            }
-        }
 
         public static object Valor(string sentencia)
         {
@@ -50,7 +41,7 @@ namespace PSDefinicionImpuestos.Tests
             };
             for (int i = 1; i <= 70; i++)
                 sql.Add("INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, COD_IMP, IMP2_ART) VALUES ('T010" + i.ToString("000") + "', 'ARTICULO T10 " + i + "', " + (i % 2 == 0 ? 100 : 101) + ", " + (i % 5 == 0 ? 101 : 0) + ")");
-            Ejecuta(sql.ToArray());
+            Ejecuta("Empresa", sql.ToArray());
         }
 
         public static T Control<T>(Form forma, string nombre) where T : Control

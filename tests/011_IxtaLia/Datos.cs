@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Odbc;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
@@ -31,12 +30,7 @@ namespace IxtaLia.Tests
             Ejecuta("DP", "DELETE FROM tbldp_config", "INSERT INTO tbldp_config (Enviar_NVE, Enviar_FAC, Enviar_PED, Enviar_CAJ, Enviar_CXC, Enviar_ALM, Enviar_DEV, Cnx_Administrador, Cnx_BDLocal, Ruta_Paquetes, Cnx_WebService, Almacen_AC) VALUES (" +
                 string.Join(", ", new[] { enviar, enviar, enviar, enviar, enviar, enviar, enviar }) + ", 'AC', 'Empresa', '" + Carpeta + "', '" + webService + "', '')",
                 "DELETE FROM tbldp_disparador", "INSERT INTO tbldp_disparador (EventoPV) VALUES (0)");
-            string sql = File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "datos.sql"));
-            foreach (string s in sql.Split(';'))
-            {
-                string sentencia = string.Join("\n", Array.FindAll(s.Split('\n'), l => !l.TrimStart().StartsWith("--"))).Trim();
-                if (sentencia.Length > 0) Ejecuta("Empresa", sentencia);
-            }
+            Guion("Empresa", File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "datos.sql")));
             Sucursal = Valor("Empresa", "SELECT COD_SUCU FROM tblSucursales WHERE ES_PRINCIPAL <> 0");
             Ejecuta("DP", "DELETE FROM tbldp_paquetes WHERE Sucursal = '" + Sucursal + "'");
             Ejecuta("AC", "DELETE FROM tblac_paquetes WHERE Sucursal = '" + Sucursal + "'");

@@ -1,31 +1,21 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Odbc;
 using System.Reflection;
 using System.Windows.Forms;
+using static Pruebas.Comun.BaseDatos;
 
 namespace PSInterfacesBasculas.Tests
 {
     /// <summary>Filas propias de las pruebas (claves T012, agrupación 912).</summary>
     static class Datos
     {
-        public static void Ejecuta(params string[] sentencias)
-        {
-            using (OdbcConnection cn = new OdbcConnection("DSN=Empresa"))
-            {
-                cn.Open();
-                foreach (string s in sentencias)
-                    using (OdbcCommand cmd = new OdbcCommand(s, cn)) cmd.ExecuteNonQuery();
-            }
-        }
-
         /// <summary>
         /// Usuarios T012U (clave t012) y T012N (TIP_USU 2). Agrupación 912 con subgrupos 9121 (T012A pesado a 12.50, T012LARGO por pieza
         /// a 3, T012S servicio), 9122 (T12 sin precio) y 9129 (T012TA, el subgrupo que TA_AGR puede ocultar).
         /// </summary>
         public static void Preparar()
         {
-            Ejecuta(
+            Ejecuta("Empresa",
                 "DELETE FROM tblUsuarios WHERE COD_USU IN ('T012U', 'T012N')",
                 "DELETE FROM tblAgrupacionArt WHERE COD_GPO = 912",
                 "DELETE FROM tblCatAgrupacionArt WHERE COD_GPO = 912",

@@ -7,6 +7,7 @@ using PSInterfacesBasculas.Forms;
 using PS_VariablesGlobales;
 using Xunit;
 using static Pruebas.Comun.Dialogos;
+using static Pruebas.Comun.BaseDatos;
 
 namespace PSInterfacesBasculas.Tests
 {
@@ -89,7 +90,7 @@ namespace PSInterfacesBasculas.Tests
         [Fact]
         public void ArbolDeAgrupacionesSinElSubgrupoDeTA_AGR()
         {
-            Datos.Ejecuta("UPDATE tblParametrosGenerales SET TA_AGR = 9129");
+            Ejecuta("Empresa", "UPDATE tblParametrosGenerales SET TA_AGR = 9129");
             frmGeneradorTrama forma;
             try
             {
@@ -97,7 +98,7 @@ namespace PSInterfacesBasculas.Tests
             }
             finally
             {
-                Datos.Ejecuta("UPDATE tblParametrosGenerales SET TA_AGR = 0");
+                Ejecuta("Empresa", "UPDATE tblParametrosGenerales SET TA_AGR = 0");
             }
             TreeNode agrupacion = Agrupacion(forma);
             Assert.Equal("BASCULA T12", agrupacion.Text);

@@ -1,6 +1,6 @@
 using System;
-using System.Data.Odbc;
 using System.Reflection;
+using static Pruebas.Comun.BaseDatos;
 
 namespace TordaVo.Tests
 {
@@ -9,28 +9,6 @@ namespace TordaVo.Tests
     /// </summary>
     public static class Datos
     {
-        public static void Ejecuta(params string[] sentencias)
-        {
-            using (OdbcConnection cnn = new OdbcConnection("DSN=Empresa"))
-            {
-                cnn.Open();
-                foreach (string s in sentencias)
-                {
-                    new OdbcCommand(s, cnn).ExecuteNonQuery();
-                }
-            }
-        }
-
-        public static string Valor(string sql)
-        {
-            using (OdbcConnection cnn = new OdbcConnection("DSN=Empresa"))
-            {
-                cnn.Open();
-                object o = new OdbcCommand(sql, cnn).ExecuteScalar();
-                return o == null ? null : o.ToString();
-            }
-        }
-
         /// <summary>
         /// Hamburguesa T13-HAMB (receta modificable) con pan, carne (intercambiable por pollo), queso (opcional, $5),
         /// cebolla (opcional, $0) y aderezo (seleccionable de la lista 913, máx. 2, $3 por extra); combo T13-COMBO
@@ -38,7 +16,7 @@ namespace TordaVo.Tests
         /// </summary>
         public static void Semilla()
         {
-            Ejecuta("DELETE FROM tblCatArticulos WHERE COD1_ART LIKE 'T13-%'", "DELETE FROM tblEncPaquetes WHERE COD1_PAQ LIKE 'T13-%'",
+            Ejecuta("Empresa", "DELETE FROM tblCatArticulos WHERE COD1_ART LIKE 'T13-%'", "DELETE FROM tblEncPaquetes WHERE COD1_PAQ LIKE 'T13-%'",
                 "DELETE FROM tblRenPaquetes WHERE COD1_PAQ LIKE 'T13-%'", "DELETE FROM tblUndCosPreArt WHERE COD1_ART LIKE 'T13-%'",
                 "DELETE FROM tblModificadores WHERE COD_PAQ LIKE 'T13-%'", "DELETE FROM tblIntercambiables WHERE COD_PAQ LIKE 'T13-%'",
                 "DELETE FROM tblListasSeleccionables WHERE COD_LISTA BETWEEN 913 AND 919", "DELETE FROM tblListasSeleccNombre WHERE COD_LISTA BETWEEN 913 AND 919",

@@ -2,6 +2,7 @@ using System.Linq;
 using System.Data;
 using System.Windows.Forms;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
 
 namespace TordaVo.Tests
 {
@@ -63,9 +64,9 @@ namespace TordaVo.Tests
             FrmModificadores frm = AbrePaquete("T13-HAMB");
             frm.dgvIngredientes.Rows[Renglon(frm, "QUESO")].Cells[3].Value = "7.5";
             Datos.Llama(frm, "GuardaModificadoresActuales");
-            Assert.Equal("7.5000", Datos.Valor("SELECT COSTO_ADI FROM tblModificadores WHERE COD_PAQ='T13-HAMB' AND COD_ART='T13-QUESO'"));
-            Assert.Equal("913", Datos.Valor("SELECT LISTA FROM tblModificadores WHERE COD_PAQ='T13-HAMB' AND COD_ART='T13-ADEREZO'"));
-            Assert.Equal("4", Datos.Valor("SELECT COUNT(*) FROM tblModificadores WHERE COD_PAQ='T13-HAMB'"));
+            Assert.Equal("7.5000", Valor("Empresa", "SELECT COSTO_ADI FROM tblModificadores WHERE COD_PAQ='T13-HAMB' AND COD_ART='T13-QUESO'"));
+            Assert.Equal("913", Valor("Empresa", "SELECT LISTA FROM tblModificadores WHERE COD_PAQ='T13-HAMB' AND COD_ART='T13-ADEREZO'"));
+            Assert.Equal("4", Valor("Empresa", "SELECT COUNT(*) FROM tblModificadores WHERE COD_PAQ='T13-HAMB'"));
             Assert.Equal(0, frm.dgvIngredientes.Rows.Count);
             frm.Close();
         }
@@ -99,8 +100,8 @@ namespace TordaVo.Tests
             Assert.Equal("MOSTAZA", dgvSelecciones.Rows[1].Cells[1].Value);
             Celda(frm.dgvIngredientes, 1, Renglon(frm, "QUESO"));
             Datos.Llama(frm, "GuardaModificadoresActuales");
-            Assert.Equal("T13-CARNE", Datos.Valor("SELECT COD_ART FROM tblIntercambiables WHERE COD_PAQ='T13-HAMB' AND COD_INT='T13-MOSTAZA'"));
-            Assert.Equal("POR", Datos.Valor("SELECT COD_UND FROM tblIntercambiables WHERE COD_PAQ='T13-HAMB' AND COD_INT='T13-MOSTAZA'"));
+            Assert.Equal("T13-CARNE", Valor("Empresa", "SELECT COD_ART FROM tblIntercambiables WHERE COD_PAQ='T13-HAMB' AND COD_INT='T13-MOSTAZA'"));
+            Assert.Equal("POR", Valor("Empresa", "SELECT COD_UND FROM tblIntercambiables WHERE COD_PAQ='T13-HAMB' AND COD_INT='T13-MOSTAZA'"));
             frm.Close();
         }
 

@@ -4,6 +4,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
 
 namespace TordaVo.Tests
 {
@@ -127,8 +128,8 @@ namespace TordaVo.Tests
             clsBLL.RenglonXmlInsertar("T13-HAMB", "1", "T13-QUESO", "OPCIONAL", "0", "1", "1", "REB", carpeta);
             clsBLL.RenglonXmlInsertar("T13-HAMB", "1", "T13-POLLO", "INTERCAMBIABLE", "0", "2", "0.3", "KG", carpeta);
             Assert.True(clsBLL.GrabaModifComanda("M1", "7", "1", "M2", "T13-F1", carpeta));
-            Assert.Equal("2", Datos.Valor("SELECT COUNT(*) FROM tblModifComanda WHERE FOLIO='T13-F1' AND COD_MESA='M1' AND NUM_COM=7 AND MESA_ADJ='M2'"));
-            Assert.Equal("0.3000", Datos.Valor("SELECT CANT_ING FROM tblModifComanda WHERE FOLIO='T13-F1' AND INGREDIENTE='T13-POLLO'"));
+            Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblModifComanda WHERE FOLIO='T13-F1' AND COD_MESA='M1' AND NUM_COM=7 AND MESA_ADJ='M2'"));
+            Assert.Equal("0.3000", Valor("Empresa", "SELECT CANT_ING FROM tblModifComanda WHERE FOLIO='T13-F1' AND INGREDIENTE='T13-POLLO'"));
             string[,] matriz = clsBLL.RegresaMatrizModificadores(carpeta);
             Assert.Equal(2, matriz.GetLength(0));
             Assert.Equal("2.0000", matriz[1, 2]);
@@ -144,14 +145,14 @@ namespace TordaVo.Tests
             clsBLL.RenglonXmlInsertar("T13-HAMB", "1", "T13-QUESO", "OPCIONAL", "0", "1", "1", "REB", carpeta);
             clsBLL.RenglonXmlInsertar("T13-HAMB", "", "T13-CEBOLLA", "OPCIONAL", "0", "1", "1", "KG", carpeta);
             Assert.False(clsBLL.GrabaModifComanda("M1", "8", "1", "", "T13-F2", carpeta));
-            Assert.Equal("0", Datos.Valor("SELECT COUNT(*) FROM tblModifComanda WHERE FOLIO='T13-F2'"));
+            Assert.Equal("0", Valor("Empresa", "SELECT COUNT(*) FROM tblModifComanda WHERE FOLIO='T13-F2'"));
         }
 
         [Fact]
         public void IngredienteQueEsPaquete_CadaComponenteConSuPropioModificable()
         {
             Datos.Semilla();
-            Datos.Ejecuta("INSERT INTO tblEncPaquetes (COD1_PAQ, DES1_PAQ, REC_BASE, REC_MODIF) VALUES ('T13-DOBLE','DOBLE',0,0)",
+            Ejecuta("Empresa", "INSERT INTO tblEncPaquetes (COD1_PAQ, DES1_PAQ, REC_BASE, REC_MODIF) VALUES ('T13-DOBLE','DOBLE',0,0)",
                 "INSERT INTO tblRenPaquetes (COD1_PAQ, COD1_ART, CAN_ART, COD_UND) VALUES ('T13-DOBLE','T13-COMBO',1,'PZA'), ('T13-DOBLE','T13-REF',2,'PZA')");
             string carpeta = Datos.Carpeta();
             clsBLL.RenglonXmlInsertar("T13-PAQ", "1", "T13-DOBLE", "OPCIONAL", "0", "1", "1", "PZA", carpeta);

@@ -1,7 +1,7 @@
 using System;
-using System.Data.Odbc;
 using System.IO;
 using Pacific;
+using static Pruebas.Comun.BaseDatos;
 
 namespace Pacific.Tests
 {
@@ -35,31 +35,12 @@ DELETE FROM tblRenVentas WHERE REF_DOC LIKE 'T14%';
 DELETE FROM tblEncCargosAbonos WHERE FOL_DOC LIKE 'T14%';
 DELETE FROM tblCargosRepartidor WHERE FOL_PED LIKE 'T14%'";
 
-        public static void Ejecuta(string sSql)
-        {
-            using (OdbcConnection cnx = new OdbcConnection("DSN=Empresa"))
-            {
-                cnx.Open();
-                foreach (string s in sSql.Split(';'))
-                    if (s.Trim() != "") new OdbcCommand(s, cnx).ExecuteNonQuery();
-            }
-        }
-
-        public static string Valor(string sSql)
-        {
-            using (OdbcConnection cnx = new OdbcConnection("DSN=Empresa"))
-            {
-                cnx.Open();
-                return Convert.ToString(new OdbcCommand(sSql, cnx).ExecuteScalar());
-            }
-        }
-
         /// <summary>
         /// Pone los datos y devuelve la carpeta appPath con Delfin.ini de la edición dada.
         /// </summary>
         public static string Siembra(int iEdicion = 1)
         {
-            Ejecuta(sSiembra);
+            Guion("Empresa", sSiembra);
             string sRuta = Path.Combine(Path.GetTempPath(), "PacificPruebas");
             Directory.CreateDirectory(sRuta);
             File.WriteAllText(Path.Combine(sRuta, "Delfin.ini"), "[ENTREGA DOMICILIO]\r\nALMACEN_VIRTUAL=T14V\r\n[FAST FOOD]\r\nMERCANCIA=T14M\r\n[VARIOS]\r\nEDICION=" + iEdicion + "\r\n");

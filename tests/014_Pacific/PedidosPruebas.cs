@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
 
 namespace Pacific.Tests
 {
@@ -14,7 +15,7 @@ namespace Pacific.Tests
             ManagerPedidos manager = new ManagerPedidos(appPath, 1, "DSN=Delfin");
             PedidoED pedido = Datos.Pedido("T14P0001");
             manager.AddPedido(pedido);
-            Assert.Equal("T14P0002", Datos.Valor("SELECT FOL_TIP FROM tblTipoConcepto WHERE COD_TIP='PEDI'"));
+            Assert.Equal("T14P0002", Valor("Empresa", "SELECT FOL_TIP FROM tblTipoConcepto WHERE COD_TIP='PEDI'"));
 
             PedidoED leido = manager.GetPedido("T14P0001", TypePedido.EntregaDomicilio);
             Assert.Equal((byte)EstatusPedido.En_Preparacion, leido.Estatus);
@@ -42,11 +43,11 @@ namespace Pacific.Tests
             string appPath = Datos.Siembra();
             ManagerPedidos manager = new ManagerPedidos(appPath, 1, "");
             manager.AddPedido(Datos.Pedido("T14P0001"));
-            Datos.Ejecuta("UPDATE tblTipoConcepto SET FOL_TIP='T14P0001' WHERE COD_TIP='PEDI'");
+            Ejecuta("Empresa", "UPDATE tblTipoConcepto SET FOL_TIP='T14P0001' WHERE COD_TIP='PEDI'");
             PedidoED otro = Datos.Pedido("T14P0001");
             manager.AddPedido(otro);
             Assert.Equal("T14P0002", otro.Folio);
-            Assert.Equal("2", Datos.Valor("SELECT COUNT(*) FROM tblEncPedidos WHERE FOL_PED LIKE 'T14%'"));
+            Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblEncPedidos WHERE FOL_PED LIKE 'T14%'"));
         }
 
         [Fact]
@@ -57,38 +58,38 @@ namespace Pacific.Tests
             manager.AddPedido(Datos.Pedido("T14P0001"));
 
             Assert.True(manager.UpdateEstatusPedido("T14P0001", EstatusPedido.En_Preparacion, "USR", 14, ""));
-            Assert.Equal("T14T0001", Datos.Valor("SELECT REF_MOV FROM tblGralAlmacen WHERE REF_MOV LIKE 'T14%'"));
-            Assert.Equal("18.0000", Datos.Valor("SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T14PIZZA' AND COD_ALM='T14V'"));
-            Assert.Equal("3.0000", Datos.Valor("SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T14REF' AND COD_ALM='T14M'"));
-            Assert.Equal("8.2500", Datos.Valor("SELECT COS_UNI FROM tblRenAlmacen WHERE REF_MOV='T14T0001' AND COD1_ART='T14REF'"));
+            Assert.Equal("T14T0001", Valor("Empresa", "SELECT REF_MOV FROM tblGralAlmacen WHERE REF_MOV LIKE 'T14%'"));
+            Assert.Equal("18.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T14PIZZA' AND COD_ALM='T14V'"));
+            Assert.Equal("3.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T14REF' AND COD_ALM='T14M'"));
+            Assert.Equal("8.2500", Valor("Empresa", "SELECT COS_UNI FROM tblRenAlmacen WHERE REF_MOV='T14T0001' AND COD1_ART='T14REF'"));
 
             Assert.True(manager.UpdateEstatusPedido("T14P0001", EstatusPedido.Para_Entrega, "USR", 14, "REP1"));
-            Assert.Equal("360.0000", Datos.Valor("SELECT TOT_DOC FROM tblGralVentas WHERE REF_DOC='T14N0001'"));
-            Assert.Equal("2", Datos.Valor("SELECT COUNT(*) FROM tblRenVentas WHERE REF_DOC='T14N0001'"));
-            Assert.Equal("360.0000", Datos.Valor("SELECT SAL_DOC FROM tblEncCargosAbonos WHERE FOL_DOC='T14N0001' AND COD_CLI='T14CLI'"));
-            Assert.Equal("T14N0001", Datos.Valor("SELECT FOL_NVEN FROM tblCargosRepartidor WHERE COD_VEN='REP1' AND FOL_PED='T14P0001'"));
+            Assert.Equal("360.0000", Valor("Empresa", "SELECT TOT_DOC FROM tblGralVentas WHERE REF_DOC='T14N0001'"));
+            Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblRenVentas WHERE REF_DOC='T14N0001'"));
+            Assert.Equal("360.0000", Valor("Empresa", "SELECT SAL_DOC FROM tblEncCargosAbonos WHERE FOL_DOC='T14N0001' AND COD_CLI='T14CLI'"));
+            Assert.Equal("T14N0001", Valor("Empresa", "SELECT FOL_NVEN FROM tblCargosRepartidor WHERE COD_VEN='REP1' AND FOL_PED='T14P0001'"));
             Assert.Contains("TOTAL 360.00", File.ReadAllText(Path.Combine(appPath, "Temp", "Ticket_T14N0001.txt")));
 
             Assert.True(manager.UpdateEstatusPedido("T14P0001", EstatusPedido.En_Ruta, "USR", 14, "REP1"));
-            Assert.Equal(((byte)EstatusPedido.Entregado).ToString(), Datos.Valor("SELECT STS_PED FROM tblEncPedidos WHERE FOL_PED='T14P0001'"));
+            Assert.Equal(((byte)EstatusPedido.Entregado).ToString(), Valor("Empresa", "SELECT STS_PED FROM tblEncPedidos WHERE FOL_PED='T14P0001'"));
             Assert.False(manager.UpdateEstatusPedido("T14P0001", EstatusPedido.Cancelado, "USR", 14, "REP1"));
             Assert.True(manager.UpdateEstatusPedido("T14P0001", EstatusPedido.Liquidado, "USR", 14, "REP1"));
-            Assert.Equal(((byte)EstatusPedido.Liquidado).ToString(), Datos.Valor("SELECT STS_PED FROM tblEncPedidos WHERE FOL_PED='T14P0001'"));
+            Assert.Equal(((byte)EstatusPedido.Liquidado).ToString(), Valor("Empresa", "SELECT STS_PED FROM tblEncPedidos WHERE FOL_PED='T14P0001'"));
         }
 
         [Fact]
         public void ElSegmentoSeTraspasaConElCodigoDeSuSegmentable()
         {
             string appPath = Datos.Siembra();
-            Datos.Ejecuta("DELETE FROM tblSegmentables WHERE COD_SEG='T14REB'; INSERT INTO tblSegmentables (COD_ART, COD_SEG) VALUES ('T14PIZZA','T14REB')");
+            Ejecuta("Empresa", "DELETE FROM tblSegmentables WHERE COD_SEG='T14REB'", "INSERT INTO tblSegmentables (COD_ART, COD_SEG) VALUES ('T14PIZZA','T14REB')");
             ManagerPedidos manager = new ManagerPedidos(appPath, 1, "");
             PedidoED pedido = Datos.Pedido("T14P0001");
             pedido.Detalles[0].Codigo1Articulo = "T14REB";
             manager.AddPedido(pedido);
             manager.UpdateEstatusPedido("T14P0001", EstatusPedido.En_Preparacion, "USR", 14, "");
-            Assert.Equal("2.0000", Datos.Valor("SELECT CAN_REN FROM tblRenAlmacen WHERE REF_MOV='T14T0001' AND COD1_ART='T14PIZZA'"));
-            Assert.Equal("55.5000", Datos.Valor("SELECT COS_UNI FROM tblRenAlmacen WHERE REF_MOV='T14T0001' AND COD1_ART='T14PIZZA'"));
-            Datos.Ejecuta("DELETE FROM tblSegmentables WHERE COD_SEG='T14REB'");
+            Assert.Equal("2.0000", Valor("Empresa", "SELECT CAN_REN FROM tblRenAlmacen WHERE REF_MOV='T14T0001' AND COD1_ART='T14PIZZA'"));
+            Assert.Equal("55.5000", Valor("Empresa", "SELECT COS_UNI FROM tblRenAlmacen WHERE REF_MOV='T14T0001' AND COD1_ART='T14PIZZA'"));
+            Ejecuta("Empresa", "DELETE FROM tblSegmentables WHERE COD_SEG='T14REB'");
         }
 
         [Fact]
@@ -99,8 +100,8 @@ namespace Pacific.Tests
             manager.AddPedido(Datos.Pedido("T14P0001"));
             manager.UpdateEstatusPedido("T14P0001", EstatusPedido.En_Preparacion, "USR", 14, "");
             Assert.True(manager.UpdateEstatusPedido("T14P0001", EstatusPedido.Para_Entrega, "USR", 14, "REP2"));
-            Assert.Equal("T14V", Datos.Valor("SELECT COD_ALM FROM tblRenVentas WHERE REF_DOC='T14N0001' AND COD1_ART='T14PIZZA'"));
-            Assert.Equal("360.0000", Datos.Valor("SELECT IMP_CAR FROM tblCargosRepartidor WHERE COD_VEN='REP2' AND FOL_PED='T14P0001'"));
+            Assert.Equal("T14V", Valor("Empresa", "SELECT COD_ALM FROM tblRenVentas WHERE REF_DOC='T14N0001' AND COD1_ART='T14PIZZA'"));
+            Assert.Equal("360.0000", Valor("Empresa", "SELECT IMP_CAR FROM tblCargosRepartidor WHERE COD_VEN='REP2' AND FOL_PED='T14P0001'"));
         }
 
         [Fact]
@@ -112,15 +113,15 @@ namespace Pacific.Tests
             manager.UpdateEstatusPedido("T14P0001", EstatusPedido.En_Preparacion, "USR", 14, "");
             Assert.True(manager.UpdateEstatusPedido("T14P0001", EstatusPedido.Cancelado, "USR", 14, ""));
             // El regreso va del almacén de mercancía al virtual: las existencias quedan como al inicio.
-            Assert.Equal("20.0000", Datos.Valor("SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T14PIZZA' AND COD_ALM='T14V'"));
-            Assert.Equal("0.0000", Datos.Valor("SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T14PIZZA' AND COD_ALM='T14M'"));
+            Assert.Equal("20.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T14PIZZA' AND COD_ALM='T14V'"));
+            Assert.Equal("0.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T14PIZZA' AND COD_ALM='T14M'"));
 
             manager.AddPedido(Datos.Pedido("T14P0002"));
             manager.UpdateEstatusPedido("T14P0002", EstatusPedido.En_Preparacion, "USR", 14, "");
             manager.UpdateEstatusPedido("T14P0002", EstatusPedido.Para_Entrega, "USR", 14, "REP1");
-            Assert.Equal("1", Datos.Valor("SELECT COUNT(*) FROM tblCargosRepartidor WHERE FOL_PED='T14P0002'"));
+            Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblCargosRepartidor WHERE FOL_PED='T14P0002'"));
             Assert.True(manager.UpdateEstatusPedido("T14P0002", EstatusPedido.Cancelado, "USR", 14, ""));
-            Assert.Equal("0", Datos.Valor("SELECT COUNT(*) FROM tblCargosRepartidor WHERE FOL_PED='T14P0002'"));
+            Assert.Equal("0", Valor("Empresa", "SELECT COUNT(*) FROM tblCargosRepartidor WHERE FOL_PED='T14P0002'"));
         }
 
         [Fact]

@@ -9,6 +9,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using static Pruebas.Comun.BaseDatos;
 
 namespace JalbeVia.Tests
 {
@@ -31,7 +32,7 @@ namespace JalbeVia.Tests
             for (int i = 0; i < 100 && !Escucha(); i++) Thread.Sleep(100);
             JalbeVia.Properties.Settings.Default["JalbeVia_WServicios1_JalbeViaPDS"] = "http://127.0.0.1:8743/JalbeViaPDS.svc";
             JalbeVia.Properties.Settings.Default["HostInternet"] = "localhost";
-            Ejecuta(
+            Ejecuta("Empresa",
                 "DELETE FROM tblCajas WHERE COD_CAJ IN (911, 912)",
                 // Cuentas de las cajas cifradas como las lee clsFunciones.Base64Decode: clave901 y SUC01.
                 "INSERT INTO tblCajas (COD_CAJ, USO_CAJ, USUARIO_SER, PASWD_SER, PRINT_SER) VALUES (911, 0, 'CAJA901', 'BXODPd1XM6ns3kKn5oyLmg==', 'Tickets'), (912, 0, '', '', 'Tickets')",
@@ -52,15 +53,6 @@ namespace JalbeVia.Tests
                 "DELETE FROM tblPagoServicios WHERE FOL_SERV LIKE 'PSER9%'",
                 "DELETE FROM tblConceptos WHERE COD_CON = 'PSER'",
                 "INSERT INTO tblConceptos (COD_CON, FOL_CON) VALUES ('PSER', 'PSER900001')");
-        }
-
-        public static void Ejecuta(params string[] sentencias)
-        {
-            using (OdbcConnection cn = new OdbcConnection(Conexion))
-            {
-                cn.Open();
-                foreach (string s in sentencias) new OdbcCommand(s, cn).ExecuteNonQuery();
-            }
         }
 
         public static DataTable Consulta(string sql)

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using JalbeVia.UserInterfaces;
 using Telerik.WinControls.UI;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
 
 namespace JalbeVia.Tests
 {
@@ -154,7 +155,7 @@ namespace JalbeVia.Tests
         [Fact]
         public void ActualizaLaTablaDeEmpresasDelServicio()
         {
-            Entorno.Ejecuta("DELETE FROM tblEmpresasSE");
+            Ejecuta("Empresa", "DELETE FROM tblEmpresasSE");
             Assert.True(new clsServicios().ActualizarEmpresasPSE(Entorno.Conexion, "PSDEMO", "demo"));
             Assert.Equal(new[] { "101 CFE Luz", "102 Telmex", "103 Agua Municipal", "104 Sky" },
                 Entorno.Consulta("SELECT COD_SERV, DES_SERV FROM tblEmpresasSE ORDER BY COD_SERV").Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]));

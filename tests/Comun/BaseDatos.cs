@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.Odbc;
 
 namespace Pruebas.Comun
@@ -24,6 +25,18 @@ namespace Pruebas.Comun
                 cn.Open();
                 using (OdbcCommand cmd = new OdbcCommand(sentencia, cn)) return Convert.ToString(cmd.ExecuteScalar());
             }
+        }
+
+        /// <summary>Corre un guion: sentencias separadas por ';', sin sus líneas de comentario ('--').</summary>
+        public static void Guion(string dsn, string sql)
+        {
+            List<string> sentencias = new List<string>();
+            foreach (string s in sql.Split(';'))
+            {
+                string sentencia = string.Join("\n", Array.FindAll(s.Split('\n'), l => !l.TrimStart().StartsWith("--"))).Trim();
+                if (sentencia != "") sentencias.Add(sentencia);
+            }
+            Ejecuta(dsn, sentencias.ToArray());
         }
     }
 }
