@@ -68,32 +68,6 @@ namespace JalbeVia.Tests
             catch (SocketException) { return false; }
         }
 
-        // Cierra los cuadros de mensaje (y las formas de los tipos dados) que se abran mientras corre la
-        // acción, y devuelve los textos de los mensajes.
-        public static List<string> Cerrando(Action accion, params Type[] formas)
-        {
-            List<string> mensajes = new List<string>();
-            System.Windows.Forms.Timer reloj = new System.Windows.Forms.Timer { Interval = 150 };
-            reloj.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        FieldInfo texto = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                        mensajes.Add(texto == null ? f.Text : (string)texto.GetValue(f));
-                        f.Close();
-                    }
-                    else if (formas.Contains(f.GetType()))
-                        f.Close();
-                }
-            };
-            reloj.Start();
-            try { accion(); }
-            finally { reloj.Stop(); reloj.Dispose(); }
-            return mensajes;
-        }
-
         public void Dispose()
         {
             if (!servidor.HasExited) servidor.Kill();

@@ -8,6 +8,7 @@ using JalbeVia.UserInterfaces;
 using Telerik.WinControls.UI;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Dialogos;
 
 namespace JalbeVia.Tests
 {
@@ -42,7 +43,7 @@ namespace JalbeVia.Tests
         {
             clsServicios.folio = "viejo";
             string folio = null;
-            Entorno.Cerrando(() => folio = new clsServicios().Servicios(Entorno.Conexion, 911, "CAJPRUEBA", "PSDEMO", "demo"), typeof(Servicios));
+            ConDialogos(() => folio = new clsServicios().Servicios(Entorno.Conexion, 911, "CAJPRUEBA", "PSDEMO", "demo"), f => { if (f is Servicios) f.Close(); });
             Assert.Equal("", folio);
             Assert.Equal(911, clsFunciones.idcaja);
         }
@@ -63,7 +64,7 @@ namespace JalbeVia.Tests
         public void UsuarioMalDelPortalNoMuestraCarriers()
         {
             DataTable t = null;
-            var mensajes = Entorno.Cerrando(() => t = new clsBaseDatos().carriersServicio("PSDEMO", "mala"));
+            var mensajes = ConDialogos(() => t = new clsBaseDatos().carriersServicio("PSDEMO", "mala"), null);
             Assert.Equal(0, t.Rows.Count);
             Assert.StartsWith("No es posible obtener carriers.", mensajes.Single());
         }
@@ -82,7 +83,7 @@ namespace JalbeVia.Tests
                 Assert.True(Control<RadLabel>(f, "radLabel3").Visible);
 
                 // Sin teclado en pantalla en este equipo: un aviso, no una excepción.
-                var mensajes = Entorno.Cerrando(() => Control<RadToggleButton>(f, "radToggleButton1").IsChecked = true);
+                var mensajes = ConDialogos(() => Control<RadToggleButton>(f, "radToggleButton1").IsChecked = true, null);
                 Assert.All(mensajes, m => Assert.Equal("No hay teclado en pantalla en este equipo.", m));
 
                 // Volver a entrar al total no le quita ceros a un importe ya capturado.
@@ -108,7 +109,7 @@ namespace JalbeVia.Tests
             clsFunciones.cajero = "CAJPRUEBA";
             clsServicios.folio = "";
             DataTable refs = Referencias(carrier, proveedor);
-            mensajes = Entorno.Cerrando(() => new clsFunciones().solicitarServicio(ref1, ref2, "", "150.00", refs, false, "Telmex", carrier.ToString(), usuarioPS, "demo"));
+            mensajes = ConDialogos(() => new clsFunciones().solicitarServicio(ref1, ref2, "", "150.00", refs, false, "Telmex", carrier.ToString(), usuarioPS, "demo"), null);
             return clsServicios.folio;
         }
 
@@ -165,7 +166,7 @@ namespace JalbeVia.Tests
         public void SoloUnaBaseSinTblEmpresaNoEsLaGlobal()
         {
             bool global = true;
-            var mensajes = Entorno.Cerrando(() => global = new clsServicios().BDPagoServiciosCreada(Entorno.Conexion));
+            var mensajes = ConDialogos(() => global = new clsServicios().BDPagoServiciosCreada(Entorno.Conexion), null);
             Assert.False(global);
             Assert.Equal("La conexión pertenece a la base global.", mensajes.Single());
             Assert.True(new clsServicios().BDPagoServiciosCreada("DSN=Delfin"));
