@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Dialogos;
 
 namespace BribeVio.Tests
 {
@@ -84,7 +85,7 @@ namespace BribeVio.Tests
             Ejecuta("AC", "UPDATE tblac_config SET Ruta_Paquetes = '" + paquetes + "', Cnx_WebService = '" + Url + "'");
             if (Valor("DP", "SELECT COUNT(*) FROM tbldp_disparador") == "0")
                 Ejecuta("DP", "INSERT INTO tbldp_disparador () VALUES ()");
-            System.Collections.Generic.List<string> mensajes = Datos.Mensajes();
+            System.Collections.Generic.List<string> mensajes = Mensajes();
             using (FrmAC026RecibirTransacciones recibir = new FrmAC026RecibirTransacciones())
             {
                 recibir.Show();
@@ -219,7 +220,7 @@ namespace BribeVio.Tests
         public void OrdenDeCompra_PorMaximoConSubtotalYTotal()
         {
             Inventario("('T22A', 'T22ALM', 2, 10, 4, 3), ('T22B', 'T22ALM', 12, 10, 4, 3)");
-            System.Collections.Generic.List<string> mensajes = Datos.Mensajes();
+            System.Collections.Generic.List<string> mensajes = Mensajes();
             OCyTraspasos(delegate (FrmAC036OCyTraspasos f)
             {
                 ((RadioButton)Datos.Campo(f, "radOrdenCompra")).PerformClick();
@@ -237,7 +238,7 @@ namespace BribeVio.Tests
         public void Traspaso_DeLaMatrizAlAlmacenDeLaDependenciaHastaSuMaximo()
         {
             Inventario("('T22A', 'T22ALM', 10, 10, 4, 3), ('T22B', 'T22ALM', 12, 10, 4, 3), ('T22A', 'T22DEP', 1, 6, 2, 1), ('T22B', 'T22DEP', 6, 6, 2, 1)");
-            System.Collections.Generic.List<string> mensajes = Datos.Mensajes();
+            System.Collections.Generic.List<string> mensajes = Mensajes();
             OCyTraspasos(delegate (FrmAC036OCyTraspasos f)
             {
                 ((RadioButton)Datos.Campo(f, "radTraspasoAlmacen")).PerformClick();

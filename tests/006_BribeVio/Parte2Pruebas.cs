@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Dialogos;
 
 namespace BribeVio.Tests
 {
@@ -14,7 +15,7 @@ namespace BribeVio.Tests
     // Claves propias: T20*, dependencias D1 y D2.
     public class Parte2Pruebas
     {
-        readonly List<string> mensajes = Datos.Mensajes();
+        readonly List<string> mensajes = Mensajes();
 
         public Parte2Pruebas()
         {

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Dialogos;
 
 namespace BribeVio.Tests
 {
@@ -23,7 +24,7 @@ namespace BribeVio.Tests
             Assert.Equal("EMPRESA DEMO", empresas.Text);
             Assert.Equal("DSN=AC", AC_General.conexionGlobal.ConnectionString);
             Assert.Equal("DSN=Empresa", AC_General.conexionPV.ConnectionString);
-            List<string> mensajes = Datos.Mensajes();
+            List<string> mensajes = Mensajes();
             Assert.True(FrmAC001IniciarSesion.ValidaUsuario("T006U", "t6"));
             Assert.False(FrmAC001IniciarSesion.ValidaUsuario("T006U", "otra"));
             Assert.False(FrmAC001IniciarSesion.ValidaUsuario("T006B", "t6"));
@@ -55,7 +56,7 @@ namespace BribeVio.Tests
             Datos.Sesion();
             PSRegistros.clsRegistros registros = new PSRegistros.clsRegistros();
             Ejecuta("AC", "UPDATE tblac_config SET Cnx_BDCentral = 'DSN=Empresa;Pwd=" + registros.Encriptar("secreto6") + ";'");
-            List<string> mensajes = Datos.Mensajes();
+            List<string> mensajes = Mensajes();
             using (FrmAC027ConfiguracionAC configuracion = new FrmAC027ConfiguracionAC(1))
             {
                 configuracion.Show();
@@ -80,7 +81,7 @@ namespace BribeVio.Tests
             Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
             Datos.Sesion();
             Ejecuta("AC", "DELETE FROM tblac_config");
-            List<string> mensajes = Datos.Mensajes();
+            List<string> mensajes = Mensajes();
             AC_Guardar.GuardaConfiguracion("DSN=Empresa;", "", 1, 0, 1, 0, 1, 0, 1, 0, 1, 1, 1, 1, 1, 0, "http://127.0.0.1:8796/RobotWS/AC_Service.asmx", AC_General.conexionGlobal);
             Assert.Equal("http://127.0.0.1:8796/RobotWS/AC_Service.asmx", Valor("AC", "SELECT Cnx_WebService FROM tblac_config"));
         }
@@ -90,7 +91,7 @@ namespace BribeVio.Tests
         {
             Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
             Datos.Sesion();
-            List<string> mensajes = Datos.Mensajes();
+            List<string> mensajes = Mensajes();
             using (FrmAC027ConfiguracionAC configuracion = new FrmAC027ConfiguracionAC(1))
             {
                 configuracion.Show();
@@ -167,7 +168,7 @@ namespace BribeVio.Tests
         {
             string archivo = Path.Combine(Application.StartupPath, "SolicitudLicencia.txt");
             File.Delete(archivo);
-            List<string> mensajes = Datos.Mensajes();
+            List<string> mensajes = Mensajes();
             using (FrmAC032SolicitaLicencia solicitud = new FrmAC032SolicitaLicencia())
             {
                 solicitud.Show();
@@ -193,7 +194,7 @@ namespace BribeVio.Tests
         public void Ayuda_SinElManualDaUnMensaje()
         {
             // El manual PDF no está en Ayuda: el botón avisa en lugar de tronar.
-            List<string> mensajes = Datos.Mensajes();
+            List<string> mensajes = Mensajes();
             object forma = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(FrmAC009Vendedores));
             Datos.Llama(forma, "btnAyuda_Click", null, EventArgs.Empty);
             Assert.StartsWith("No se encontró el manual", mensajes.Single());

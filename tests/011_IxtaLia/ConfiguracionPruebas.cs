@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Dialogos;
 
 namespace IxtaLia.Tests
 {
@@ -29,7 +30,7 @@ namespace IxtaLia.Tests
         public void CargaYGuarda_PorSemana()
         {
             Datos.Escenario(1, Datos.Url);
-            var mensajes = Datos.Mensajes();
+            var mensajes = Mensajes();
             FrmDP003ConfiguracionDependencia f = Abre();
             Assert.Equal("AC", C<ComboBox>(f, "cmbBDAdministrador").Text);
             Assert.Equal("Empresa", C<ComboBox>(f, "cmbBDLocal").Text);
@@ -55,7 +56,7 @@ namespace IxtaLia.Tests
         public void CompruebaLosDsn()
         {
             Datos.Escenario(1, Datos.Url);
-            var mensajes = Datos.Mensajes();
+            var mensajes = Mensajes();
             FrmDP003ConfiguracionDependencia f = Abre();
             Evento(f, "cmbBDLocal_Leave");
             Evento(f, "cmbBDAdministrador_Leave");
@@ -73,7 +74,7 @@ namespace IxtaLia.Tests
         public void ComprobarServicioYTiempoMinimo()
         {
             Datos.Escenario(1, Datos.Url);
-            var mensajes = Datos.Mensajes();
+            var mensajes = Mensajes();
             FrmDP003ConfiguracionDependencia f = Abre();
             Process servidor = Datos.Servidor();
             try

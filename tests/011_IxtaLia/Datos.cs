@@ -64,32 +64,5 @@ namespace IxtaLia.Tests
         {
             return o.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
         }
-
-        static List<string> textos = new List<string>();
-        static System.Windows.Forms.Timer cierra;
-
-        /// <summary>Desde aquí cierra cada mensaje (MessageBox) que aparezca y guarda su texto.</summary>
-        public static List<string> Mensajes()
-        {
-            textos.Clear();
-            if (cierra != null)
-                return textos;
-            cierra = new System.Windows.Forms.Timer { Interval = 100 };
-            cierra.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f.Visible && f.GetType().Name.Contains("MessageBox"))
-                    {
-                        FieldInfo msg = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                        textos.Add(msg != null ? (string)msg.GetValue(f) : f.Text);
-                        f.Close();
-                        return;
-                    }
-                }
-            };
-            cierra.Start();
-            return textos;
-        }
     }
 }

@@ -2,6 +2,7 @@ using System.IO;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Dialogos;
 
 namespace IxtaLia.Tests
 {
@@ -12,7 +13,7 @@ namespace IxtaLia.Tests
         public void EstatusEnLaAC()
         {
             Datos.Escenario(1, Datos.Url);
-            var mensajes = Datos.Mensajes();
+            var mensajes = Mensajes();
             FrmDC002PrincipalDependencia principal = new FrmDC002PrincipalDependencia();
             principal.Show();
             Button estatus = (Button)Datos.Campo(principal, "btnEstatus");

@@ -8,6 +8,7 @@ using System.Xml;
 using Ionic.Zip;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Dialogos;
 
 namespace IxtaLia.Tests
 {
@@ -39,7 +40,7 @@ namespace IxtaLia.Tests
             try
             {
                 Datos.Escenario(1, Datos.Url);
-                var mensajes = Datos.Mensajes();
+                var mensajes = Mensajes();
                 FrmDC002PrincipalDependencia principal = new FrmDC002PrincipalDependencia();
                 principal.Show();
                 ((Button)Datos.Campo(principal, "btnEnviar")).PerformClick();
@@ -75,7 +76,7 @@ namespace IxtaLia.Tests
         public void Crear_SinServicio_MarcaElPaqueteConError()
         {
             Datos.Escenario(1, "http://127.0.0.1:8749/RobotWS/Service.asmx");
-            var mensajes = Datos.Mensajes();
+            var mensajes = Mensajes();
             DP_CreaXML.crear();
             string nombre = Path.GetFileName(Directory.GetFiles(Datos.Carpeta, Datos.Sucursal + "_*.zip").Single());
             Assert.StartsWith("2 -- ", Assert.Single(mensajes));
@@ -97,7 +98,7 @@ namespace IxtaLia.Tests
                 Ejecuta("DP", "UPDATE tbldp_config SET Cnx_BDLocal = ''");
                 DP_General.ConectaBD("1");
                 Ejecuta("DP", "UPDATE tbldp_config SET Cnx_BDLocal = 'Empresa'", "UPDATE tbldp_disparador SET Envio_Archivo = '2026-12-01_2026-12-02_0'");
-                var mensajes = Datos.Mensajes();
+                var mensajes = Mensajes();
                 FrmDC002PrincipalDependencia principal = new FrmDC002PrincipalDependencia();
                 principal.Show();
                 typeof(FrmDC002PrincipalDependencia).GetMethod("tmrDisparador_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(principal, new object[] { null, EventArgs.Empty });
@@ -131,7 +132,7 @@ namespace IxtaLia.Tests
             {
                 Datos.Escenario(1, Datos.Url);
                 Ejecuta("DP", "UPDATE tbldp_disparador SET PorTiempo = 30");
-                var mensajes = Datos.Mensajes();
+                var mensajes = Mensajes();
                 FrmDC002PrincipalDependencia principal = new FrmDC002PrincipalDependencia();
                 principal.Show();
                 FieldInfo ultimo = typeof(FrmDC002PrincipalDependencia).GetField("ultimoEnvio", BindingFlags.NonPublic | BindingFlags.Instance);
