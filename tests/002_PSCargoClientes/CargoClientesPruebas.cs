@@ -118,12 +118,12 @@ namespace PSCargoClientes.Tests
             });
             Assert.Equal(new[] { "T02C1" }, listados);
             Assert.Equal(new[] { "Se generaron 1 movimientos de cargo" }, mensajes);
-            Assert.Equal("T02A0001", DatosCargo.Valor("SELECT FOL_DOC FROM tblEncCargosAbonos WHERE COD_CLI = 'T02C1'"));
-            Assert.Equal(11.61m, DatosCargo.Valor("SELECT SAL_DOC FROM tblEncCargosAbonos WHERE COD_CLI = 'T02C1'"));
-            Assert.Equal(1.60m, DatosCargo.Valor("SELECT IVA_DOC FROM tblEncCargosAbonos WHERE COD_CLI = 'T02C1'"));
-            Assert.Equal("T02U|7|T2|15", DatosCargo.Valor("SELECT CONCAT(COD_USU, '|', COD_CAJ, '|', COD_SUCU, '|', PLA_PAG) FROM tblEncCargosAbonos WHERE COD_CLI = 'T02C1'"));
-            Assert.Equal(11.61m, DatosCargo.Valor("SELECT SAL_CLI FROM tblCatClientes WHERE COD_CLI = 'T02C1'"));
-            Assert.Equal("T02A0002", DatosCargo.Valor("SELECT FOL_CON FROM tblConceptos WHERE COD_CON = 'T02A'"));
+            Assert.Equal("T02A0001", Escalar("Empresa", "SELECT FOL_DOC FROM tblEncCargosAbonos WHERE COD_CLI = 'T02C1'"));
+            Assert.Equal(11.61m, Escalar("Empresa", "SELECT SAL_DOC FROM tblEncCargosAbonos WHERE COD_CLI = 'T02C1'"));
+            Assert.Equal(1.60m, Escalar("Empresa", "SELECT IVA_DOC FROM tblEncCargosAbonos WHERE COD_CLI = 'T02C1'"));
+            Assert.Equal("T02U|7|T2|15", Escalar("Empresa", "SELECT CONCAT(COD_USU, '|', COD_CAJ, '|', COD_SUCU, '|', PLA_PAG) FROM tblEncCargosAbonos WHERE COD_CLI = 'T02C1'"));
+            Assert.Equal(11.61m, Escalar("Empresa", "SELECT SAL_CLI FROM tblCatClientes WHERE COD_CLI = 'T02C1'"));
+            Assert.Equal("T02A0002", Escalar("Empresa", "SELECT FOL_CON FROM tblConceptos WHERE COD_CON = 'T02A'"));
             // Limpiar después de grabar.
             Assert.Equal("", DatosCargo.Control<TextBox>(forma, "txtDelCliente").Text);
 
@@ -139,7 +139,7 @@ namespace PSCargoClientes.Tests
             });
             Assert.Empty(mensajes);
             Assert.Equal(new[] { "T02C1", "T02C2", "T02C3", "T02C4" }, listados);
-            Assert.Equal(1L, Convert.ToInt64(DatosCargo.Valor("SELECT COUNT(*) FROM tblEncCargosAbonos WHERE COD_CLI LIKE 'T02C%'")));
+            Assert.Equal(1L, Convert.ToInt64(Escalar("Empresa", "SELECT COUNT(*) FROM tblEncCargosAbonos WHERE COD_CLI LIKE 'T02C%'")));
 
             // El cliente PUBLIC nunca entra aunque caiga en el rango.
             Ejecuta("Empresa", "INSERT IGNORE INTO tblCatClientes (COD_CLI, NOM_CLI) VALUES ('PUBLIC', 'PUBLICO EN GENERAL')");
@@ -169,7 +169,7 @@ namespace PSCargoClientes.Tests
             Assert.Equal(new[] { "Revisa foliación extra para los conceptos de cargo a clientes" }, ConDialogos(() => f10.PerformClick(), null));
             Elige(forma, "cmbConcepto", "CARGO T02");
             Assert.Equal(new[] { "Favor de introducir el importe para el cargo" }, ConDialogos(() => f10.PerformClick(), null));
-            Assert.Equal(0L, Convert.ToInt64(DatosCargo.Valor("SELECT COUNT(*) FROM tblEncCargosAbonos WHERE COD_CLI LIKE 'T02C%'")));
+            Assert.Equal(0L, Convert.ToInt64(Escalar("Empresa", "SELECT COUNT(*) FROM tblEncCargosAbonos WHERE COD_CLI LIKE 'T02C%'")));
             forma.Close();
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Odbc;
 using System.Reflection;
 using System.Windows.Forms;
 using static Pruebas.Comun.BaseDatos;
@@ -11,15 +10,6 @@ namespace PSCargoClientes.Tests
     static class DatosCargo
     {
         public const string Empresa = "DSN=Empresa";
-
-        public static object Valor(string sentencia)
-        {
-            using (OdbcConnection cn = new OdbcConnection(Empresa))
-            {
-                cn.Open();
-                using (OdbcCommand cmd = new OdbcCommand(sentencia, cn)) return cmd.ExecuteScalar();
-            }
-        }
 
         /// <summary>
         /// Clientes T02C1 (ciudad 9201, NORTE T02, plazo 15), T02C2 (ciudad 9202, NORTE T02), T02C3

@@ -20,9 +20,9 @@ namespace EvsaNor.Tests
                 ref traspaso, ref principal);
             Assert.True(grabo);
             Assert.Equal("AL00099", principal);
-            Assert.Equal("G0007", Datos.Valor("SELECT FOL_GRL FROM tblGralAlmacen WHERE REF_MOV='AL00099' AND COD_CON='T8AL'"));
-            Assert.Equal("AL00100", Datos.Valor("SELECT FOL_CON FROM tblConceptos WHERE COD_CON='T8AL'"));
-            Assert.Equal("G0008", Datos.Valor("SELECT FOL_TIP FROM tblTipoConcepto WHERE COD_TIP='T8GR'"));
+            Assert.Equal("G0007", Escalar("Empresa", "SELECT FOL_GRL FROM tblGralAlmacen WHERE REF_MOV='AL00099' AND COD_CON='T8AL'"));
+            Assert.Equal("AL00100", Escalar("Empresa", "SELECT FOL_CON FROM tblConceptos WHERE COD_CON='T8AL'"));
+            Assert.Equal("G0008", Escalar("Empresa", "SELECT FOL_TIP FROM tblTipoConcepto WHERE COD_TIP='T8GR'"));
         }
 
         [Fact]
@@ -30,10 +30,10 @@ namespace EvsaNor.Tests
         {
             Datos.Articulo();
             clsAlmacen.ActualizarExistencia(Datos.Conexion(), 3m, "T008A", "T8");
-            Assert.Equal(13m, Convert.ToDecimal(Datos.Valor("SELECT EXI_ACT FROM tblCatArticulos WHERE COD1_ART='T008A'")));
-            Assert.Equal(7m, Convert.ToDecimal(Datos.Valor("SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T008A' AND COD_ALM='T8'")));
+            Assert.Equal(13m, Convert.ToDecimal(Escalar("Empresa", "SELECT EXI_ACT FROM tblCatArticulos WHERE COD1_ART='T008A'")));
+            Assert.Equal(7m, Convert.ToDecimal(Escalar("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T008A' AND COD_ALM='T8'")));
             clsAlmacen.ActualizarExistencia1(Datos.Conexion(), 1.5m, "T008A", "T8");
-            Assert.Equal(11.5m, Convert.ToDecimal(Datos.Valor("SELECT EXI_ACT FROM tblCatArticulos WHERE COD1_ART='T008A'")));
+            Assert.Equal(11.5m, Convert.ToDecimal(Escalar("Empresa", "SELECT EXI_ACT FROM tblCatArticulos WHERE COD1_ART='T008A'")));
         }
     }
 }

@@ -17,15 +17,6 @@ namespace EvsaNor.Tests
             return new OdbcConnection(Empresa);
         }
 
-        public static object Valor(string sentencia)
-        {
-            using (OdbcConnection cn = Conexion())
-            {
-                cn.Open();
-                using (OdbcCommand cmd = new OdbcCommand(sentencia, cn)) return cmd.ExecuteScalar();
-            }
-        }
-
         public static string Raiz
         {
             get { return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "..", "..", "..")); }

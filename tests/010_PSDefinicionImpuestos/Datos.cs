@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Odbc;
 using System.Reflection;
 using System.Windows.Forms;
 using static Pruebas.Comun.BaseDatos;
@@ -11,15 +10,6 @@ namespace PSDefinicionImpuestos.Tests
     static class Datos
     {
         public const string Empresa = "DSN=Empresa";
-
-        public static object Valor(string sentencia)
-        {
-            using (OdbcConnection cn = new OdbcConnection(Empresa))
-            {
-                cn.Open();
-                using (OdbcCommand cmd = new OdbcCommand(sentencia, cn)) return cmd.ExecuteScalar();
-            }
-        }
 
         /// <summary>
         /// Usuarios T010U (acceso, menú 143, clave t010) y T010N (TIP_USU 2); impuestos 100 (IVA T10, 16 %)

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using AxVIEWPR32Lib;
 using PS_VariablesGlobales;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
 using static Pruebas.Comun.Dialogos;
 
 namespace PSDefinicionImpuestos.Tests
@@ -104,7 +105,7 @@ namespace PSDefinicionImpuestos.Tests
             AxViewPro vista = Datos.Control<AxViewPro>(reporte, "axViewPro1");
             Assert.Equal(2, vista.TotalPages);
             string[] pagina1 = vista.ContenidoDePagina(1);
-            string empresa = Datos.Valor("SELECT NOM_EMP FROM tblEmpresa WHERE COD_EMPRESA = 1").ToString();
+            string empresa = Escalar("Empresa", "SELECT NOM_EMP FROM tblEmpresa WHERE COD_EMPRESA = 1").ToString();
             Assert.Contains("texto 0,0 Empresa    : " + empresa, pagina1);
             Assert.Contains(pagina1, t => t.EndsWith("Filtrado por Artículo del: T010001  al T010070"));
             Assert.Equal(65, pagina1.Count(t => t.StartsWith("texto 50,") && t.Contains(" T010")));

@@ -17,14 +17,20 @@ namespace Pruebas.Comun
             }
         }
 
-        /// <summary>El primer valor de la consulta, como texto ("" si no hay).</summary>
-        public static string Valor(string dsn, string sentencia)
+        /// <summary>El primer valor de la consulta, con su tipo (null si no hay).</summary>
+        public static object Escalar(string dsn, string sentencia)
         {
             using (OdbcConnection cn = new OdbcConnection("DSN=" + dsn))
             {
                 cn.Open();
-                using (OdbcCommand cmd = new OdbcCommand(sentencia, cn)) return Convert.ToString(cmd.ExecuteScalar());
+                using (OdbcCommand cmd = new OdbcCommand(sentencia, cn)) return cmd.ExecuteScalar();
             }
+        }
+
+        /// <summary>El primer valor de la consulta, como texto ("" si no hay).</summary>
+        public static string Valor(string dsn, string sentencia)
+        {
+            return Convert.ToString(Escalar(dsn, sentencia));
         }
 
         /// <summary>Corre un guion: sentencias separadas por ';', sin sus líneas de comentario ('--').</summary>
