@@ -7,6 +7,7 @@ using PS_VariablesGlobales;
 using Xunit;
 using static Pruebas.Comun.Dialogos;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Reflexion;
 
 namespace PSCargoClientes.Tests
 {
@@ -31,7 +32,7 @@ namespace PSCargoClientes.Tests
 
         static void Elige(FrmCargoCliente forma, string combo, string texto)
         {
-            ComboBox cmb = DatosCargo.Control<ComboBox>(forma, combo);
+            ComboBox cmb = Control<ComboBox>(forma, combo);
             cmb.SelectedIndex = -1;
             cmb.SelectedIndex = cmb.Items.IndexOf(texto);
         }
@@ -40,11 +41,11 @@ namespace PSCargoClientes.Tests
         static void Captura(FrmCargoCliente forma)
         {
             Elige(forma, "cmbConcepto", "CARGO T02");
-            DatosCargo.Control<TextBox>(forma, "txtImporte").Text = "10.01";
+            Control<TextBox>(forma, "txtImporte").Text = "10.01";
             Elige(forma, "cmbImporte", "IVA T02");
             DatosCargo.Invoca(forma, "Calculo");
-            DatosCargo.Control<TextBox>(forma, "txtDelCliente").Text = "T02C1";
-            DatosCargo.Control<TextBox>(forma, "txtAlCliente").Text = "T02C4";
+            Control<TextBox>(forma, "txtDelCliente").Text = "T02C1";
+            Control<TextBox>(forma, "txtAlCliente").Text = "T02C4";
         }
 
         [Fact]
@@ -54,9 +55,9 @@ namespace PSCargoClientes.Tests
             ConDialogos(() => new clsCargoClientes().CargoClientes("DSN=Empresa", "T02U", 3, "S1"), f =>
             {
                 if (!(f is FrmCargoCliente)) return;
-                conceptos = DatosCargo.Control<ComboBox>(f, "cmbConcepto").Items.Cast<object>().Select(o => o.ToString()).ToList();
-                ciudades = DatosCargo.Control<ComboBox>(f, "cmbRegion1").Items.Cast<object>().Select(o => o.ToString()).ToList();
-                TreeNode zona = DatosCargo.Control<TreeView>(f, "trwGA").Nodes["9201"];
+                conceptos = Control<ComboBox>(f, "cmbConcepto").Items.Cast<object>().Select(o => o.ToString()).ToList();
+                ciudades = Control<ComboBox>(f, "cmbRegion1").Items.Cast<object>().Select(o => o.ToString()).ToList();
+                TreeNode zona = Control<TreeView>(f, "trwGA").Nodes["9201"];
                 nodos = zona.Nodes.Cast<TreeNode>().Select(n => n.Text).ToList();
                 f.Close();
             });
@@ -75,14 +76,14 @@ namespace PSCargoClientes.Tests
         {
             FrmCargoCliente forma = Forma();
             foreach (string filtro in new[] { "T02 UNO", "T02 TRES" })
-                ConDialogos(() => DatosCargo.Control<Button>(forma, "btnf6").PerformClick(), f =>
+                ConDialogos(() => Control<Button>(forma, "btnf6").PerformClick(), f =>
                 {
                     if (!(f is FrmBusqueda)) return;
-                    DatosCargo.Control<TextBox>(f, "txtFiltro").Text = filtro;
+                    Control<TextBox>(f, "txtFiltro").Text = filtro;
                     DatosCargo.Invoca(f, "Seleccionar", 0);
                 });
-            Assert.Equal("T02C1", DatosCargo.Control<TextBox>(forma, "txtDelCliente").Text);
-            Assert.Equal("T02C3", DatosCargo.Control<TextBox>(forma, "txtAlCliente").Text);
+            Assert.Equal("T02C1", Control<TextBox>(forma, "txtDelCliente").Text);
+            Assert.Equal("T02C3", Control<TextBox>(forma, "txtAlCliente").Text);
             forma.Close();
         }
 
@@ -90,13 +91,13 @@ namespace PSCargoClientes.Tests
         public void CalculaElTotalConImpuesto()
         {
             FrmCargoCliente forma = Forma();
-            DatosCargo.Control<TextBox>(forma, "txtImporte").Text = "10.01";
+            Control<TextBox>(forma, "txtImporte").Text = "10.01";
             Elige(forma, "cmbImporte", "IVA T02");
             DatosCargo.Invoca(forma, "Calculo");
-            Assert.Equal("11.61", DatosCargo.Control<Label>(forma, "txtTotal").Text);
+            Assert.Equal("11.61", Control<Label>(forma, "txtTotal").Text);
             Elige(forma, "cmbImporte", "IEPS T02");
             DatosCargo.Invoca(forma, "Calculo");
-            Assert.Equal("10.81", DatosCargo.Control<Label>(forma, "txtTotal").Text);
+            Assert.Equal("10.81", Control<Label>(forma, "txtTotal").Text);
             forma.Close();
         }
 
@@ -106,15 +107,15 @@ namespace PSCargoClientes.Tests
             FrmCargoCliente forma = Forma();
             Captura(forma);
             // Por región, solo la ciudad (estado y país vacíos); sin el grupo SUR: queda T02C1.
-            DatosCargo.Control<CheckBox>(forma, "chbRegion").Checked = true;
+            Control<CheckBox>(forma, "chbRegion").Checked = true;
             Elige(forma, "cmbRegion1", "CIUDAD T02");
-            DatosCargo.Control<TreeView>(forma, "trwGA").Nodes["9201"].Nodes["2"].Checked = false;
+            Control<TreeView>(forma, "trwGA").Nodes["9201"].Nodes["2"].Checked = false;
             List<string> listados = null;
-            List<string> mensajes = ConDialogos(() => DatosCargo.Control<Button>(forma, "btnf10").PerformClick(), f =>
+            List<string> mensajes = ConDialogos(() => Control<Button>(forma, "btnf10").PerformClick(), f =>
             {
                 if (!(f is FrmVistaPrevia)) return;
-                listados = DatosCargo.Control<DataGridView>(f, "dgvClientes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
-                DatosCargo.Control<Button>(f, "btnGrabar").PerformClick();
+                listados = Control<DataGridView>(f, "dgvClientes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
+                Control<Button>(f, "btnGrabar").PerformClick();
             });
             Assert.Equal(new[] { "T02C1" }, listados);
             Assert.Equal(new[] { "Se generaron 1 movimientos de cargo" }, mensajes);
@@ -125,17 +126,17 @@ namespace PSCargoClientes.Tests
             Assert.Equal(11.61m, Escalar("Empresa", "SELECT SAL_CLI FROM tblCatClientes WHERE COD_CLI = 'T02C1'"));
             Assert.Equal("T02A0002", Escalar("Empresa", "SELECT FOL_CON FROM tblConceptos WHERE COD_CON = 'T02A'"));
             // Limpiar después de grabar.
-            Assert.Equal("", DatosCargo.Control<TextBox>(forma, "txtDelCliente").Text);
+            Assert.Equal("", Control<TextBox>(forma, "txtDelCliente").Text);
 
             // Sin región ni grupos marcados: todo el rango (T02C1..T02C4); cancelar la vista previa no graba.
             Captura(forma);
-            foreach (TreeNode n in DatosCargo.Control<TreeView>(forma, "trwGA").Nodes) n.Checked = false;
+            foreach (TreeNode n in Control<TreeView>(forma, "trwGA").Nodes) n.Checked = false;
             listados = null;
-            mensajes = ConDialogos(() => DatosCargo.Control<Button>(forma, "btnf10").PerformClick(), f =>
+            mensajes = ConDialogos(() => Control<Button>(forma, "btnf10").PerformClick(), f =>
             {
                 if (!(f is FrmVistaPrevia)) return;
-                listados = DatosCargo.Control<DataGridView>(f, "dgvClientes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
-                DatosCargo.Control<Button>(f, "btnSalir").PerformClick();
+                listados = Control<DataGridView>(f, "dgvClientes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
+                Control<Button>(f, "btnSalir").PerformClick();
             });
             Assert.Empty(mensajes);
             Assert.Equal(new[] { "T02C1", "T02C2", "T02C3", "T02C4" }, listados);
@@ -144,15 +145,15 @@ namespace PSCargoClientes.Tests
             // El cliente PUBLIC nunca entra aunque caiga en el rango.
             Ejecuta("Empresa", "INSERT IGNORE INTO tblCatClientes (COD_CLI, NOM_CLI) VALUES ('PUBLIC', 'PUBLICO EN GENERAL')");
             Captura(forma);
-            DatosCargo.Control<TextBox>(forma, "txtDelCliente").Text = "PUBLIC";
-            DatosCargo.Control<TextBox>(forma, "txtAlCliente").Text = "T02C1";
-            foreach (TreeNode n in DatosCargo.Control<TreeView>(forma, "trwGA").Nodes) n.Checked = false;
+            Control<TextBox>(forma, "txtDelCliente").Text = "PUBLIC";
+            Control<TextBox>(forma, "txtAlCliente").Text = "T02C1";
+            foreach (TreeNode n in Control<TreeView>(forma, "trwGA").Nodes) n.Checked = false;
             listados = null;
-            ConDialogos(() => DatosCargo.Control<Button>(forma, "btnf10").PerformClick(), f =>
+            ConDialogos(() => Control<Button>(forma, "btnf10").PerformClick(), f =>
             {
                 if (!(f is FrmVistaPrevia)) return;
-                listados = DatosCargo.Control<DataGridView>(f, "dgvClientes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
-                DatosCargo.Control<Button>(f, "btnSalir").PerformClick();
+                listados = Control<DataGridView>(f, "dgvClientes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToList();
+                Control<Button>(f, "btnSalir").PerformClick();
             });
             Assert.Contains("T02C1", listados);
             Assert.DoesNotContain("PUBLIC", listados);
@@ -163,7 +164,7 @@ namespace PSCargoClientes.Tests
         public void RechazaSinConceptoSinFolioExtraOSinImporte()
         {
             FrmCargoCliente forma = Forma();
-            Button f10 = DatosCargo.Control<Button>(forma, "btnf10");
+            Button f10 = Control<Button>(forma, "btnf10");
             Assert.Equal(new[] { "Favor de seleccionar un concepto" }, ConDialogos(() => f10.PerformClick(), null));
             Elige(forma, "cmbConcepto", "CARGO T02 SIN EXTRA");
             Assert.Equal(new[] { "Revisa foliación extra para los conceptos de cargo a clientes" }, ConDialogos(() => f10.PerformClick(), null));
@@ -178,12 +179,12 @@ namespace PSCargoClientes.Tests
         {
             FrmCargoCliente forma = Forma();
             Captura(forma);
-            DatosCargo.Control<Button>(forma, "btnf2").PerformClick();
-            Assert.Equal("", DatosCargo.Control<TextBox>(forma, "txtDelCliente").Text);
-            Assert.Equal("0.00", DatosCargo.Control<TextBox>(forma, "txtImporte").Text);
-            Assert.Equal("0.00", DatosCargo.Control<Label>(forma, "txtTotal").Text);
-            Assert.Equal("", DatosCargo.Control<ComboBox>(forma, "cmbConcepto").Text);
-            DatosCargo.Control<Button>(forma, "btnEsc").PerformClick();
+            Control<Button>(forma, "btnf2").PerformClick();
+            Assert.Equal("", Control<TextBox>(forma, "txtDelCliente").Text);
+            Assert.Equal("0.00", Control<TextBox>(forma, "txtImporte").Text);
+            Assert.Equal("0.00", Control<Label>(forma, "txtTotal").Text);
+            Assert.Equal("", Control<ComboBox>(forma, "cmbConcepto").Text);
+            Control<Button>(forma, "btnEsc").PerformClick();
             Assert.True(forma.IsDisposed);
         }
     }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Reflexion;
 
 namespace PSCargoClientes.Tests
 {
@@ -40,11 +41,6 @@ namespace PSCargoClientes.Tests
                 "INSERT INTO tblPais (COD_PAIS, DES_PAIS) VALUES (9201, 'PAIS T02')",
                 "INSERT IGNORE INTO tblTipoConcepto (COD_TIP, FOL_TIP, FOL_EXTRA) VALUES ('CCLI', 'G000001', 'X')",
                 "UPDATE tblTipoConcepto SET FOL_EXTRA = 'X' WHERE COD_TIP = 'CCLI' AND (FOL_EXTRA IS NULL OR FOL_EXTRA = '')");
-        }
-
-        public static T Control<T>(Form forma, string nombre) where T : Control
-        {
-            return (T)forma.Controls.Find(nombre, true)[0];
         }
 
         public static object Invoca(object objeto, string metodo, params object[] argumentos)

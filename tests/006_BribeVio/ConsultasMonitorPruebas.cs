@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Reflexion;
 
 namespace BribeVio.Tests
 {
@@ -14,9 +15,9 @@ namespace BribeVio.Tests
         /// <summary>Marca el grupo 961 del árbol, consulta y regresa la rejilla como tabla.</summary>
         static DataTable Consulta(Form forma, string arbol, string rejilla)
         {
-            ((TreeView)Datos.Campo(forma, arbol)).Nodes["961"].Checked = true;
+            ((TreeView)Campo(forma, arbol)).Nodes["961"].Checked = true;
             Datos.Clic(forma, "btnConsultar");
-            return (DataTable)((DataGridView)Datos.Campo(forma, rejilla)).DataSource;
+            return (DataTable)((DataGridView)Campo(forma, rejilla)).DataSource;
         }
 
         static string Celda(DataTable tabla, string codigo, string columna)
@@ -39,7 +40,7 @@ namespace BribeVio.Tests
                 Assert.Equal("ARTICULO T6 DOS", Celda(tabla, "T6ART2", "Descripción"));
                 Ejecuta("Dependencia1", "UPDATE tblCatArticulos SET EXI_ACT = 5 WHERE COD1_ART = 'T6ART1'");
                 Datos.Clic(existencias, "btnConsultar");
-                Assert.Equal("5.0000", Celda((DataTable)((DataGridView)Datos.Campo(existencias, "dgvExistencias")).DataSource, "T6ART1", "Existencia"));
+                Assert.Equal("5.0000", Celda((DataTable)((DataGridView)Campo(existencias, "dgvExistencias")).DataSource, "T6ART1", "Existencia"));
             }
         }
 
@@ -56,12 +57,12 @@ namespace BribeVio.Tests
             using (FrmAC013ConsultarExistencias existencias = new FrmAC013ConsultarExistencias(Datos.Conexion("Dependencia1")))
             {
                 existencias.Show();
-                TreeNode grupo = ((TreeView)Datos.Campo(existencias, "trvAgrupacionesExistencias")).Nodes["962"];
+                TreeNode grupo = ((TreeView)Campo(existencias, "trvAgrupacionesExistencias")).Nodes["962"];
                 grupo.Checked = true;
                 grupo.Nodes["1"].Checked = true;
                 grupo.Nodes["2"].Checked = true;
                 Datos.Clic(existencias, "btnConsultar");
-                DataTable tabla = (DataTable)((DataGridView)Datos.Campo(existencias, "dgvExistencias")).DataSource;
+                DataTable tabla = (DataTable)((DataGridView)Campo(existencias, "dgvExistencias")).DataSource;
                 Assert.Equal(new[] { "T6AGR1", "T6AGR2" }, tabla.Rows.Cast<DataRow>().Select(r => r["Código"].ToString()).OrderBy(c => c));
             }
         }
@@ -94,9 +95,9 @@ namespace BribeVio.Tests
                 saldos.Show();
                 DataTable tabla = Consulta(saldos, "trvAgrupacionesSaldoProveedores", "dgvSaldoProveedores");
                 Assert.Equal("900.0000", Celda(tabla, "T6PRV1", "Saldo"));
-                Assert.True(((GroupBox)Datos.Campo(saldos, "gpbOrdenar")).Enabled);
-                ((RadioButton)Datos.Campo(saldos, "radPorSaldo")).Checked = true;
-                DataGridView rejilla = (DataGridView)Datos.Campo(saldos, "dgvSaldoProveedores");
+                Assert.True(((GroupBox)Campo(saldos, "gpbOrdenar")).Enabled);
+                ((RadioButton)Campo(saldos, "radPorSaldo")).Checked = true;
+                DataGridView rejilla = (DataGridView)Campo(saldos, "dgvSaldoProveedores");
                 Assert.Equal("T6PRV2", rejilla.Rows[0].Cells["Código"].Value.ToString());
             }
         }
@@ -125,7 +126,7 @@ namespace BribeVio.Tests
             using (FrmAC016MonitorDeCajas monitor = new FrmAC016MonitorDeCajas())
             {
                 monitor.Show();
-                ComboBox dependencias = (ComboBox)Datos.Campo(monitor, "cmbDependencia");
+                ComboBox dependencias = (ComboBox)Campo(monitor, "cmbDependencia");
                 dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6M");
                 Datos.Clic(monitor, "btnAceptar");
                 Datos.Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
@@ -137,7 +138,7 @@ namespace BribeVio.Tests
                 // Cada vuelta del reloj vuelve a llenar la rejilla: la caja sigue en un solo renglón, con el importe nuevo.
                 Assert.Equal("400.00", Assert.Single(FrmAC016MonitorDeCajas.tablaDatos.Select("Caja = 'CAJA T6'"))["Importe en Caja"].ToString());
                 monitor.Close();
-                Assert.False(((Timer)Datos.Campo(monitor, "lee")).Enabled);
+                Assert.False(((Timer)Campo(monitor, "lee")).Enabled);
             }
         }
 
@@ -148,31 +149,31 @@ namespace BribeVio.Tests
             using (FrmAC016MonitorDeCajas monitor = new FrmAC016MonitorDeCajas())
             {
                 monitor.Show();
-                ComboBox dependencias = (ComboBox)Datos.Campo(monitor, "cmbDependencia");
+                ComboBox dependencias = (ComboBox)Campo(monitor, "cmbDependencia");
                 dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6M");
                 Datos.Clic(monitor, "btnAceptar");
                 Datos.Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
-                DataGridView cajas = (DataGridView)Datos.Campo(monitor, "dgvCajas");
+                DataGridView cajas = (DataGridView)Campo(monitor, "dgvCajas");
                 DataGridViewRow renglon = cajas.Rows.Cast<DataGridViewRow>().First(r => r.Cells["Caja"].Value.ToString() == "CAJA T6");
                 cajas.CurrentCell = renglon.Cells["Caja"];
                 Datos.Llama(monitor, "dgvCajas_CellDoubleClick", cajas, new DataGridViewCellEventArgs(0, renglon.Index));
                 FrmAC017MonitorCaja caja = Application.OpenForms.OfType<FrmAC017MonitorCaja>().Single();
                 try
                 {
-                    Assert.Equal(961, (int)Datos.Campo(caja, "codigoCaja"));
+                    Assert.Equal(961, (int)Campo(caja, "codigoCaja"));
                     Datos.Llama(caja, "OnTimerTick", null, EventArgs.Empty);
-                    Assert.Equal("CAJERO T6", ((Label)Datos.Campo(caja, "lblNombreDelCajero")).Text);
-                    Assert.Equal("T6NV2", ((Label)Datos.Campo(caja, "lblFolio")).Text);
-                    Assert.Equal("500.00", ((TextBox)Datos.Campo(caja, "txtVentasDelTurno")).Text);
-                    Assert.Equal("200.00", ((TextBox)Datos.Campo(caja, "txtCredito")).Text);
-                    Assert.Equal("500.00", ((TextBox)Datos.Campo(caja, "txtMonedaNacional")).Text);
-                    Assert.Equal("120.00", ((TextBox)Datos.Campo(caja, "txtRetirosDeCaja")).Text);
+                    Assert.Equal("CAJERO T6", ((Label)Campo(caja, "lblNombreDelCajero")).Text);
+                    Assert.Equal("T6NV2", ((Label)Campo(caja, "lblFolio")).Text);
+                    Assert.Equal("500.00", ((TextBox)Campo(caja, "txtVentasDelTurno")).Text);
+                    Assert.Equal("200.00", ((TextBox)Campo(caja, "txtCredito")).Text);
+                    Assert.Equal("500.00", ((TextBox)Campo(caja, "txtMonedaNacional")).Text);
+                    Assert.Equal("120.00", ((TextBox)Campo(caja, "txtRetirosDeCaja")).Text);
                     // El saldo de la caja es el mismo que da el monitor de todas: ingresos menos retiros.
-                    Assert.Equal("380.00", ((TextBox)Datos.Campo(caja, "txtImporteEnCaja")).Text);
+                    Assert.Equal("380.00", ((TextBox)Campo(caja, "txtImporteEnCaja")).Text);
                     Ejecuta("Dependencia2", "INSERT INTO tblAuxCaja (COD_CAJ, COD_CON, FEC_DOC, TUR_CAJ, IMP_MBA, COD_FRP) VALUES (961, 'RCAJ', CURDATE(), 1, 80, NULL)");
                     Datos.Llama(caja, "OnTimerTick", null, EventArgs.Empty);
-                    Assert.Equal("200.00", ((TextBox)Datos.Campo(caja, "txtRetirosDeCaja")).Text);
-                    Assert.Equal("300.00", ((TextBox)Datos.Campo(caja, "txtImporteEnCaja")).Text);
+                    Assert.Equal("200.00", ((TextBox)Campo(caja, "txtRetirosDeCaja")).Text);
+                    Assert.Equal("300.00", ((TextBox)Campo(caja, "txtImporteEnCaja")).Text);
                 }
                 finally
                 {

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Reflexion;
 
 namespace BribeVio.Tests
 {
@@ -63,11 +64,6 @@ namespace BribeVio.Tests
         public static void Llama(object forma, string metodo, params object[] argumentos)
         {
             forma.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(forma, argumentos);
-        }
-
-        public static object Campo(object o, string nombre)
-        {
-            return o.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
         }
 
         public static void Clic(object forma, string boton)

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
 using static Pruebas.Comun.Dialogos;
+using static Pruebas.Comun.Reflexion;
 
 namespace BribeVio.Tests
 {
@@ -45,7 +46,7 @@ namespace BribeVio.Tests
             using (FrmAC023Articulos articulos = new FrmAC023Articulos())
             {
                 articulos.Show();
-                TreeNode grupo = ((TreeView)Datos.Campo(articulos, "trvAgrupacionesArticulos")).Nodes["922"];
+                TreeNode grupo = ((TreeView)Campo(articulos, "trvAgrupacionesArticulos")).Nodes["922"];
                 grupo.Checked = true;
                 grupo.Nodes["9221"].Checked = true;
                 Datos.Clic(articulos, "btnAceptar");
@@ -56,7 +57,7 @@ namespace BribeVio.Tests
                 using (FrmAC018ActualizarDependencia actualizar = new FrmAC018ActualizarDependencia())
                 {
                     actualizar.Show();
-                    ComboBox dependencias = (ComboBox)Datos.Campo(actualizar, "cmbDependencias");
+                    ComboBox dependencias = (ComboBox)Campo(actualizar, "cmbDependencias");
                     dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6");
                     Datos.Clic(actualizar, "btnEnviarPaquete");
                 }
@@ -89,9 +90,9 @@ namespace BribeVio.Tests
             using (FrmAC026RecibirTransacciones recibir = new FrmAC026RecibirTransacciones())
             {
                 recibir.Show();
-                ComboBox dependencias = (ComboBox)Datos.Campo(recibir, "cmbDependencias");
+                ComboBox dependencias = (ComboBox)Campo(recibir, "cmbDependencias");
                 dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6");
-                ((CheckBox)Datos.Campo(recibir, "chkIncluirMovimientos")).Checked = true;
+                ((CheckBox)Campo(recibir, "chkIncluirMovimientos")).Checked = true;
                 Datos.Clic(recibir, "btnRecibirPaquete");
             }
             string hoy = DateTime.Now.ToString("yyyy-MM-dd");
@@ -115,12 +116,12 @@ namespace BribeVio.Tests
                 using (FrmAC039SeleccionArchivos seleccion = new FrmAC039SeleccionArchivos())
                 {
                     seleccion.Show();
-                    DataGridView lista = (DataGridView)Datos.Campo(seleccion, "dgvPaquetes");
+                    DataGridView lista = (DataGridView)Campo(seleccion, "dgvPaquetes");
                     lista.ClearSelection();
                     foreach (DataGridViewRow fila in lista.Rows)
                         fila.Selected = fila.Cells["Nombre_Paquete"].Value.ToString() == nombre + ".zip";
                     Datos.Clic(seleccion, "btnLeer");
-                    System.Data.DataTable contenido = (System.Data.DataTable)((DataGridView)Datos.Campo(seleccion, "dgvContenido")).DataSource;
+                    System.Data.DataTable contenido = (System.Data.DataTable)((DataGridView)Campo(seleccion, "dgvContenido")).DataSource;
                     Assert.Equal("2", contenido.Select("Transacción = 'Nota_de_Venta'")[0]["Cantidad"].ToString());
                 }
             }
@@ -195,7 +196,7 @@ namespace BribeVio.Tests
                     {
                         procesado = true;
                         pasos((FrmAC036OCyTraspasos)f);
-                        ComboBox almacen = (ComboBox)Datos.Campo(f, "cmbAlmacen");
+                        ComboBox almacen = (ComboBox)Campo(f, "cmbAlmacen");
                         almacen.SelectedIndex = almacen.Items.IndexOf("ALMACEN T22");
                         Datos.Clic(f, "btnProcesar");
                         f.Close();
@@ -208,7 +209,7 @@ namespace BribeVio.Tests
             using (FrmAC003AccederADependencia acceder = new FrmAC003AccederADependencia())
             {
                 acceder.Show();
-                ComboBox dependencias = (ComboBox)Datos.Campo(acceder, "cmbDependencia");
+                ComboBox dependencias = (ComboBox)Campo(acceder, "cmbDependencia");
                 dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6");
                 Datos.Clic(acceder, "btnOCyTraspasos");
             }
@@ -223,8 +224,8 @@ namespace BribeVio.Tests
             System.Collections.Generic.List<string> mensajes = Mensajes();
             OCyTraspasos(delegate (FrmAC036OCyTraspasos f)
             {
-                ((RadioButton)Datos.Campo(f, "radOrdenCompra")).PerformClick();
-                ((TextBox)Datos.Campo(f, "txtProveedor")).Text = "T22P";
+                ((RadioButton)Campo(f, "radOrdenCompra")).PerformClick();
+                ((TextBox)Campo(f, "txtProveedor")).Text = "T22P";
             });
             Assert.Contains("Movimiento Reaizado", mensajes);
             string folio = Valor("Empresa", "SELECT FOL_OCOM FROM tblOCOMRen WHERE COD1_ART = 'T22A'");
@@ -241,7 +242,7 @@ namespace BribeVio.Tests
             System.Collections.Generic.List<string> mensajes = Mensajes();
             OCyTraspasos(delegate (FrmAC036OCyTraspasos f)
             {
-                ((RadioButton)Datos.Campo(f, "radTraspasoAlmacen")).PerformClick();
+                ((RadioButton)Campo(f, "radTraspasoAlmacen")).PerformClick();
             });
             Assert.Contains("Movimiento Reaizado", mensajes);
             // T22A sube de 1 a su máximo 6 y sale de la matriz; T22B ya está en su máximo.

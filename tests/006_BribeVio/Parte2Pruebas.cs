@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
 using static Pruebas.Comun.Dialogos;
+using static Pruebas.Comun.Reflexion;
 
 namespace BribeVio.Tests
 {
@@ -24,7 +25,7 @@ namespace BribeVio.Tests
 
         static T C<T>(object forma, string campo)
         {
-            return (T)Datos.Campo(forma, campo);
+            return (T)Campo(forma, campo);
         }
 
         static void Elige(ComboBox combo, string texto)

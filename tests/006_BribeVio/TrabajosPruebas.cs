@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
 using static Pruebas.Comun.Dialogos;
+using static Pruebas.Comun.Reflexion;
 
 namespace BribeVio.Tests
 {
@@ -40,12 +41,12 @@ namespace BribeVio.Tests
             using (FrmAC002PrincipalAC principal = new FrmAC002PrincipalAC("T006U"))
             {
                 principal.Show();
-                Assert.True(((Button)Datos.Campo(principal, "btnConfigurar")).Enabled);
-                Assert.True(((Button)Datos.Campo(principal, "btnAyuda")).Enabled);
-                Assert.False(((Button)Datos.Campo(principal, "btnAccederADependencia")).Enabled);
-                Assert.False(((Button)Datos.Campo(principal, "btnSalir")).Enabled);
+                Assert.True(((Button)Campo(principal, "btnConfigurar")).Enabled);
+                Assert.True(((Button)Campo(principal, "btnAyuda")).Enabled);
+                Assert.False(((Button)Campo(principal, "btnAccederADependencia")).Enabled);
+                Assert.False(((Button)Campo(principal, "btnSalir")).Enabled);
                 // DisparadorManual = 0 apaga Recibir transacciones aunque el usuario la tenga.
-                Assert.False(((Button)Datos.Campo(principal, "btnRecibirTransacciones")).Enabled);
+                Assert.False(((Button)Campo(principal, "btnRecibirTransacciones")).Enabled);
             }
         }
 
@@ -60,11 +61,11 @@ namespace BribeVio.Tests
             using (FrmAC027ConfiguracionAC configuracion = new FrmAC027ConfiguracionAC(1))
             {
                 configuracion.Show();
-                Assert.Equal("secreto6", ((TextBox)Datos.Campo(configuracion, "txtPassBD")).Text);
-                Assert.Equal("DSN=Empresa;Pwd={PASS};", ((ComboBox)Datos.Campo(configuracion, "cmbBDCentral")).Text);
-                ((CheckBox)Datos.Campo(configuracion, "chkFolios")).Checked = false;
-                ((CheckBox)Datos.Campo(configuracion, "chkRecepcionDeTransacciones")).Checked = true;
-                ((TextBox)Datos.Campo(configuracion, "txtPassBD")).Text = "nueva6";
+                Assert.Equal("secreto6", ((TextBox)Campo(configuracion, "txtPassBD")).Text);
+                Assert.Equal("DSN=Empresa;Pwd={PASS};", ((ComboBox)Campo(configuracion, "cmbBDCentral")).Text);
+                ((CheckBox)Campo(configuracion, "chkFolios")).Checked = false;
+                ((CheckBox)Campo(configuracion, "chkRecepcionDeTransacciones")).Checked = true;
+                ((TextBox)Campo(configuracion, "txtPassBD")).Text = "nueva6";
                 Datos.Clic(configuracion, "btnGuardarConfiguracion");
             }
             Assert.Contains("Grabado con éxito", mensajes);
@@ -95,7 +96,7 @@ namespace BribeVio.Tests
             using (FrmAC027ConfiguracionAC configuracion = new FrmAC027ConfiguracionAC(1))
             {
                 configuracion.Show();
-                Assert.Equal("http://127.0.0.1:8796/RobotWS/AC_Service.asmx", ((TextBox)Datos.Campo(configuracion, "txtWebService")).Text);
+                Assert.Equal("http://127.0.0.1:8796/RobotWS/AC_Service.asmx", ((TextBox)Campo(configuracion, "txtWebService")).Text);
                 Datos.Clic(configuracion, "btnComprobarServicio");
                 Process servidor = Datos.Servidor("8796", Path.GetTempPath());
                 try
@@ -120,16 +121,16 @@ namespace BribeVio.Tests
             using (FrmAC003AccederADependencia acceder = new FrmAC003AccederADependencia())
             {
                 acceder.Show();
-                ComboBox dependencias = (ComboBox)Datos.Campo(acceder, "cmbDependencia");
+                ComboBox dependencias = (ComboBox)Campo(acceder, "cmbDependencia");
                 dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6");
-                Assert.Equal("Empresa", ((ComboBox)Datos.Campo(acceder, "cmbBaseDatos")).Text);
-                Assert.True(((Button)Datos.Campo(acceder, "btnParametros")).Enabled);
-                Assert.True(((Button)Datos.Campo(acceder, "btnMonedas")).Enabled);
-                Assert.True(((Button)Datos.Campo(acceder, "btnVendedores")).Enabled);
-                Assert.False(((Button)Datos.Campo(acceder, "btnUsuarios")).Enabled);
-                Assert.False(((Button)Datos.Campo(acceder, "btnFolios")).Enabled);
-                Assert.False(((Button)Datos.Campo(acceder, "btnImpuestos")).Enabled);
-                Assert.False(((Button)Datos.Campo(acceder, "btnAlmacenes")).Enabled);
+                Assert.Equal("Empresa", ((ComboBox)Campo(acceder, "cmbBaseDatos")).Text);
+                Assert.True(((Button)Campo(acceder, "btnParametros")).Enabled);
+                Assert.True(((Button)Campo(acceder, "btnMonedas")).Enabled);
+                Assert.True(((Button)Campo(acceder, "btnVendedores")).Enabled);
+                Assert.False(((Button)Campo(acceder, "btnUsuarios")).Enabled);
+                Assert.False(((Button)Campo(acceder, "btnFolios")).Enabled);
+                Assert.False(((Button)Campo(acceder, "btnImpuestos")).Enabled);
+                Assert.False(((Button)Campo(acceder, "btnAlmacenes")).Enabled);
             }
             Assert.Contains("T6", AC_General.TablaDependenciaOCyTC.Select("DES_SUCU = 'SUCURSAL T6'")[0]["Id_Sucursal"].ToString());
         }
@@ -142,7 +143,7 @@ namespace BribeVio.Tests
             using (FrmAC012ConsultarDependencia consultar = new FrmAC012ConsultarDependencia())
             {
                 consultar.Show();
-                Assert.Contains("SUCURSAL T6", ((ComboBox)Datos.Campo(consultar, "cmbDependencia")).Items.Cast<object>().Select(o => o.ToString()));
+                Assert.Contains("SUCURSAL T6", ((ComboBox)Campo(consultar, "cmbDependencia")).Items.Cast<object>().Select(o => o.ToString()));
             }
         }
 
@@ -155,9 +156,9 @@ namespace BribeVio.Tests
             using (FrmAC031Mensaje mensaje = new FrmAC031Mensaje("PERFIL T6"))
             {
                 mensaje.Show();
-                Assert.False(((Button)Datos.Campo(mensaje, "btnUsuarios")).Enabled);
-                Assert.False(((Button)Datos.Campo(mensaje, "btnAmbos")).Enabled);
-                Assert.True(((Button)Datos.Campo(mensaje, "btnPerfiles")).Enabled);
+                Assert.False(((Button)Campo(mensaje, "btnUsuarios")).Enabled);
+                Assert.False(((Button)Campo(mensaje, "btnAmbos")).Enabled);
+                Assert.True(((Button)Campo(mensaje, "btnPerfiles")).Enabled);
                 Datos.Clic(mensaje, "btnPerfiles");
                 Assert.Equal(2, mensaje.opcion);
             }
@@ -174,9 +175,9 @@ namespace BribeVio.Tests
                 solicitud.Show();
                 Datos.Clic(solicitud, "btnSolicitar");
                 Assert.False(File.Exists(archivo));
-                ((TextBox)Datos.Campo(solicitud, "txtEmpresa")).Text = "EMPRESA T6";
-                ((TextBox)Datos.Campo(solicitud, "txtContacto")).Text = "CONTACTO T6";
-                ((TextBox)Datos.Campo(solicitud, "txtCorreo")).Text = "t6@example.com";
+                ((TextBox)Campo(solicitud, "txtEmpresa")).Text = "EMPRESA T6";
+                ((TextBox)Campo(solicitud, "txtContacto")).Text = "CONTACTO T6";
+                ((TextBox)Campo(solicitud, "txtCorreo")).Text = "t6@example.com";
                 Datos.Clic(solicitud, "btnSolicitar");
             }
             try

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Reflexion;
 
 namespace EllaZo.Tests
 {
@@ -32,7 +33,7 @@ namespace EllaZo.Tests
         {
             Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F4), f =>
             {
-                DataGridView dgv = Datos.Control<DataGridView>(f, "dgvApartados");
+                DataGridView dgv = Control<DataGridView>(f, "dgvApartados");
                 dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().First(r => r.Cells["Folio"].Value.ToString() == sFolio).Cells[0];
                 Datos.Invoca(f, "Elige");
             });
@@ -123,7 +124,7 @@ namespace EllaZo.Tests
             string reporte = null;
             Datos.ConDialogos(() => Datos.Invoca(forma, "btnImprime_Click", null, null), f =>
             {
-                if (f is frmPreliminar) reporte = Datos.Control<TextBox>(f, "txtReporte").Text;
+                if (f is frmPreliminar) reporte = Control<TextBox>(f, "txtReporte").Text;
                 f.Close();
             });
             Assert.Contains("APARTADO AP000001", reporte);
@@ -136,7 +137,7 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Apartado();
             Ejecuta("Empresa", "UPDATE tblApartadosEnc SET STS_DOC=4 WHERE REF_DOC='AP000001'");
-            Datos.Control<TextBox>(forma, "txtFolio").Text = "AP000001";
+            Control<TextBox>(forma, "txtFolio").Text = "AP000001";
             Datos.ConDialogos(() => Datos.Tecla(forma, "txtFolio_KeyDown", Keys.Return));
             Assert.Equal("CANCELADO", Datos.Texto(forma, "lblEstatus"));
             Datos.ConDialogos(() => Datos.Invoca(forma, "btnGrabar_Click", null, null), f => { f.DialogResult = DialogResult.No; });

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Reflexion;
 
 namespace EllaZo.Tests
 {
@@ -16,7 +17,7 @@ namespace EllaZo.Tests
 
         static DataGridView Rejilla(Form forma)
         {
-            return Datos.Control<DataGridView>(forma, "dgvArticulos");
+            return Control<DataGridView>(forma, "dgvArticulos");
         }
 
         static void Elige(Form forma, int renglon)
@@ -55,10 +56,10 @@ namespace EllaZo.Tests
         public void LaBusquedaF7DejaElArticuloElegidoEnElApartado()
         {
             frmApartados forma = Datos.Forma();
-            Datos.Control<TextBox>(forma, "txtCodigo").Text = "PLANCHA";
+            Control<TextBox>(forma, "txtCodigo").Text = "PLANCHA";
             Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F7), f =>
             {
-                DataGridView dgv = Datos.Control<DataGridView>(f, "dgvBusqueda");
+                DataGridView dgv = Control<DataGridView>(f, "dgvBusqueda");
                 dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].Value.ToString() == "T07A2").Cells[0];
                 Datos.Tecla(f, "dgvBusqueda_KeyDown", Keys.Return);
             });
@@ -149,8 +150,8 @@ namespace EllaZo.Tests
             Datos.Captura(forma, "T07A1");
             Datos.Captura(forma, "T07A2");
             Datos.Invoca(forma, "button5_Click", null, null);
-            Assert.True(Datos.Control<TextBox>(forma, "txtNotas").Visible);
-            Datos.Control<TextBox>(forma, "txtNotas").Text = "Entrega en tienda";
+            Assert.True(Control<TextBox>(forma, "txtNotas").Visible);
+            Control<TextBox>(forma, "txtNotas").Text = "Entrega en tienda";
             List<string> mensajes = Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Datos.Paga("200", "250"));
             Assert.Contains("Apartado y abono realizado", mensajes);
             Assert.Equal("870.0000|200.0000|670.0000|9|Entrega en tienda", Valor("Empresa", "SELECT CONCAT_WS('|', TOT_DOC, TOT_PAG, SAL_DOC, STS_DOC, NOTA) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
@@ -170,10 +171,10 @@ namespace EllaZo.Tests
             frmApartados forma = Datos.Forma();
             Datos.Captura(forma, "T07A1");
             Datos.ConDialogos(() => Datos.Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
-            Datos.Control<TextBox>(forma, "txtFolio").Text = "AP000001";
+            Control<TextBox>(forma, "txtFolio").Text = "AP000001";
             Datos.ConDialogos(() => Datos.Tecla(forma, "txtFolio_KeyDown", Keys.Return));
             Assert.Equal("ABIERTO", Datos.Texto(forma, "lblEstatus"));
-            Datos.Control<TextBox>(forma, "txtNotas").Text = "Llamar antes";
+            Control<TextBox>(forma, "txtNotas").Text = "Llamar antes";
             Datos.Invoca(forma, "btnGrabar_Click", null, null);
             Assert.Equal("Llamar antes", Valor("Empresa", "SELECT NOTA FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
             forma.Close();
@@ -224,7 +225,7 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Datos.Forma();
             Datos.Captura(forma, "T07A1");
-            Datos.Control<TextBox>(forma, "txtFolio").Text = "AP000005";
+            Control<TextBox>(forma, "txtFolio").Text = "AP000005";
             Datos.ConDialogos(() => Datos.Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
             Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblApartadosEnc WHERE REF_DOC='AP000005'"));
             Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblApartadosRen WHERE REF_DOC='AP000005'"));

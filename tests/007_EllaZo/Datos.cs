@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using EllaZo;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Reflexion;
 
 namespace EllaZo.Tests
 {
@@ -39,11 +40,6 @@ namespace EllaZo.Tests
             frmApartados forma = new frmApartados();
             forma.Show();
             return forma;
-        }
-
-        public static T Control<T>(Form forma, string nombre) where T : Control
-        {
-            return (T)forma.Controls.Find(nombre, true)[0];
         }
 
         public static string Texto(Form forma, string control)

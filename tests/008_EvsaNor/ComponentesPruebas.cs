@@ -6,6 +6,7 @@ using System.IO;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Reflexion;
 
 namespace EvsaNor.Tests
 {
@@ -18,9 +19,9 @@ namespace EvsaNor.Tests
             Datos.Articulo();
             Datos.CuandoAbra<FrmBusqueda>(f =>
             {
-                ((TextBox)Datos.Campo(f, "txtFiltro")).Text = "PRUEBA OCHO";
-                ((Button)Datos.Campo(f, "btnFiltrar")).PerformClick();
-                DataGridView grid = (DataGridView)Datos.Campo(f, "dgvBusqueda");
+                ((TextBox)Campo(f, "txtFiltro")).Text = "PRUEBA OCHO";
+                ((Button)Campo(f, "btnFiltrar")).PerformClick();
+                DataGridView grid = (DataGridView)Campo(f, "dgvBusqueda");
                 Assert.Equal(1, grid.Rows.Count);
                 grid.CurrentCell = grid[1, 0];
                 typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
@@ -110,10 +111,10 @@ namespace EvsaNor.Tests
         {
             Datos.CuandoAbra<FrmTecladoNumerico>(f =>
             {
-                FlowLayoutPanel teclas = (FlowLayoutPanel)Datos.Campo(f, "pnlTeclas");
+                FlowLayoutPanel teclas = (FlowLayoutPanel)Campo(f, "pnlTeclas");
                 foreach (string t in new[] { "1", ".", "5", ".", "0" })
                     ((Button)teclas.Controls["btnTecla" + t]).PerformClick();
-                ((Button)Datos.Campo(f, "btnAceptar")).PerformClick();
+                ((Button)Campo(f, "btnAceptar")).PerformClick();
             });
             Assert.Equal("1.50", Teclados.LlamaTeclado(true, false, true, 6, 10, 10));
             Assert.False(new Teclados().Cancelado);
@@ -124,8 +125,8 @@ namespace EvsaNor.Tests
         {
             Datos.CuandoAbra<FrmTeclado>(f =>
             {
-                ((TextBox)Datos.Campo(f, "txtCaptura")).Text = "ABC";
-                ((Button)Datos.Campo(f, "btnCancelar")).PerformClick();
+                ((TextBox)Campo(f, "txtCaptura")).Text = "ABC";
+                ((Button)Campo(f, "btnCancelar")).PerformClick();
             });
             Assert.Equal("", Teclados.LlamaTeclado(false, true, false, 10, 10, 10));
             Assert.True(new Teclados().Cancelado);

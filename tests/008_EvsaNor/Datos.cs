@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Reflexion;
 
 namespace EvsaNor.Tests
 {
@@ -71,11 +72,6 @@ namespace EvsaNor.Tests
                 }
             };
             t.Start();
-        }
-
-        public static object Campo(object o, string nombre)
-        {
-            return o.GetType().GetField(nombre, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public).GetValue(o);
         }
     }
 }

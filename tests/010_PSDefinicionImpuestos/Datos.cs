@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Reflexion;
 
 namespace PSDefinicionImpuestos.Tests
 {
@@ -32,11 +33,6 @@ namespace PSDefinicionImpuestos.Tests
             for (int i = 1; i <= 70; i++)
                 sql.Add("INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, COD_IMP, IMP2_ART) VALUES ('T010" + i.ToString("000") + "', 'ARTICULO T10 " + i + "', " + (i % 2 == 0 ? 100 : 101) + ", " + (i % 5 == 0 ? 101 : 0) + ")");
             Ejecuta("Empresa", sql.ToArray());
-        }
-
-        public static T Control<T>(Form forma, string nombre) where T : Control
-        {
-            return (T)forma.Controls.Find(nombre, true)[0];
         }
     }
 }

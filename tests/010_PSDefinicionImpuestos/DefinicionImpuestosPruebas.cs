@@ -9,6 +9,7 @@ using PS_VariablesGlobales;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
 using static Pruebas.Comun.Dialogos;
+using static Pruebas.Comun.Reflexion;
 
 namespace PSDefinicionImpuestos.Tests
 {
@@ -24,9 +25,9 @@ namespace PSDefinicionImpuestos.Tests
             Globales.InicializarVariables();
             FrmIniciarSesion login = new FrmIniciarSesion();
             login.Show();
-            Datos.Control<TextBox>(login, "txtUsuario").Text = usuario;
-            Datos.Control<TextBox>(login, "txtContrasena").Text = clave;
-            List<string> mensajes = ConDialogos(() => Datos.Control<Button>(login, "btnAceptar").PerformClick(), null);
+            Control<TextBox>(login, "txtUsuario").Text = usuario;
+            Control<TextBox>(login, "txtContrasena").Text = clave;
+            List<string> mensajes = ConDialogos(() => Control<Button>(login, "btnAceptar").PerformClick(), null);
             if (!login.IsDisposed) login.Close();
             return mensajes;
         }
@@ -55,12 +56,12 @@ namespace PSDefinicionImpuestos.Tests
             Globales.bytManejadorBD = 4;
             FrmConsultas consultas = new FrmConsultas();
             consultas.Show();
-            Datos.Control<TextBox>(consultas, "txtDel").Text = del;
-            Datos.Control<TextBox>(consultas, "txtAl").Text = al;
-            ComboBox cmb1 = Datos.Control<ComboBox>(consultas, "cmbImpuesto1");
-            ComboBox cmb2 = Datos.Control<ComboBox>(consultas, "cmbImpuesto2");
-            Datos.Control<CheckBox>(consultas, "chkImpuesto1").Checked = impuesto1 != null;
-            Datos.Control<CheckBox>(consultas, "chkImpuesto2").Checked = impuesto2 != null;
+            Control<TextBox>(consultas, "txtDel").Text = del;
+            Control<TextBox>(consultas, "txtAl").Text = al;
+            ComboBox cmb1 = Control<ComboBox>(consultas, "cmbImpuesto1");
+            ComboBox cmb2 = Control<ComboBox>(consultas, "cmbImpuesto2");
+            Control<CheckBox>(consultas, "chkImpuesto1").Checked = impuesto1 != null;
+            Control<CheckBox>(consultas, "chkImpuesto2").Checked = impuesto2 != null;
             if (impuesto1 != null) cmb1.SelectedIndex = cmb1.Items.IndexOf(impuesto1);
             if (impuesto2 != null) cmb2.SelectedIndex = cmb2.Items.IndexOf(impuesto2);
             consultas.Consultar();
@@ -102,7 +103,7 @@ namespace PSDefinicionImpuestos.Tests
         public void VistaPreviaPorPaginasDe65()
         {
             FrmReporte reporte = Reporte();
-            AxViewPro vista = Datos.Control<AxViewPro>(reporte, "axViewPro1");
+            AxViewPro vista = Control<AxViewPro>(reporte, "axViewPro1");
             Assert.Equal(2, vista.TotalPages);
             string[] pagina1 = vista.ContenidoDePagina(1);
             string empresa = Escalar("Empresa", "SELECT NOM_EMP FROM tblEmpresa WHERE COD_EMPRESA = 1").ToString();
@@ -114,18 +115,18 @@ namespace PSDefinicionImpuestos.Tests
             Assert.Contains(pagina2, t => t.EndsWith("TOTAL DE ARTÍCULOS: 70"));
 
             // Siguiente desde la primera página, al final, anterior e inicio.
-            Label lbl = Datos.Control<Label>(reporte, "lblNumeroPagina");
+            Label lbl = Control<Label>(reporte, "lblNumeroPagina");
             Assert.Equal("Página: 1/2", lbl.Text);
-            Datos.Control<Button>(reporte, "btnPáginaSiguiente").PerformClick();
+            Control<Button>(reporte, "btnPáginaSiguiente").PerformClick();
             Assert.Equal(2, vista.CurrentPage);
             Assert.Equal("Página: 2/2", lbl.Text);
-            Datos.Control<Button>(reporte, "btnPaginaAnterior").PerformClick();
+            Control<Button>(reporte, "btnPaginaAnterior").PerformClick();
             Assert.Equal(1, vista.CurrentPage);
-            Datos.Control<Button>(reporte, "btnPaginaFinal").PerformClick();
+            Control<Button>(reporte, "btnPaginaFinal").PerformClick();
             Assert.Equal(2, vista.CurrentPage);
-            Datos.Control<Button>(reporte, "btnPaginaInicial").PerformClick();
+            Control<Button>(reporte, "btnPaginaInicial").PerformClick();
             Assert.Equal(1, vista.CurrentPage);
-            Datos.Control<ComboBox>(reporte, "cmbZoom").SelectedIndex = 1;
+            Control<ComboBox>(reporte, "cmbZoom").SelectedIndex = 1;
             Assert.Equal(50, vista.Zoom);
             reporte.Close();
         }
@@ -134,15 +135,15 @@ namespace PSDefinicionImpuestos.Tests
         public void GuardaLaPaginaConElNombrePedido()
         {
             FrmReporte reporte = Reporte();
-            Datos.Control<Button>(reporte, "btnPáginaSiguiente").PerformClick();
+            Control<Button>(reporte, "btnPáginaSiguiente").PerformClick();
             string archivo = Path.Combine(Application.StartupPath, "TEMP", "prueba_t010.emf");
             File.Delete(archivo);
-            List<string> mensajes = ConDialogos(() => Datos.Control<Button>(reporte, "btnGuardar").PerformClick(), f =>
+            List<string> mensajes = ConDialogos(() => Control<Button>(reporte, "btnGuardar").PerformClick(), f =>
             {
                 if (f is FrmCuadroNombre)
                 {
-                    Datos.Control<TextBox>(f, "txtNombre").Text = "prueba_t010";
-                    Datos.Control<Button>(f, "btnAceptar").PerformClick();
+                    Control<TextBox>(f, "txtNombre").Text = "prueba_t010";
+                    Control<Button>(f, "btnAceptar").PerformClick();
                 }
             });
             Assert.Single(mensajes);
@@ -152,9 +153,9 @@ namespace PSDefinicionImpuestos.Tests
             File.Delete(archivo);
 
             // Cancelar no graba nada.
-            mensajes = ConDialogos(() => Datos.Control<Button>(reporte, "btnGuardar").PerformClick(), f =>
+            mensajes = ConDialogos(() => Control<Button>(reporte, "btnGuardar").PerformClick(), f =>
             {
-                if (f is FrmCuadroNombre) Datos.Control<Button>(f, "btnCancelar").PerformClick();
+                if (f is FrmCuadroNombre) Control<Button>(f, "btnCancelar").PerformClick();
             });
             Assert.Empty(mensajes);
             reporte.Close();

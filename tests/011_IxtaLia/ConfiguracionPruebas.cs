@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
 using static Pruebas.Comun.Dialogos;
+using static Pruebas.Comun.Reflexion;
 
 namespace IxtaLia.Tests
 {
@@ -18,7 +19,7 @@ namespace IxtaLia.Tests
             return f;
         }
 
-        static T C<T>(Form f, string nombre) { return (T)Datos.Campo(f, nombre); }
+        static T C<T>(Form f, string nombre) { return (T)Campo(f, nombre); }
 
         static void Evento(Form f, string metodo)
         {

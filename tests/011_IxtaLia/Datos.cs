@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Reflexion;
 
 namespace IxtaLia.Tests
 {
@@ -58,11 +59,6 @@ namespace IxtaLia.Tests
         {
             if (!p.HasExited) p.Kill();
             p.WaitForExit();
-        }
-
-        public static object Campo(object o, string nombre)
-        {
-            return o.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
         }
     }
 }

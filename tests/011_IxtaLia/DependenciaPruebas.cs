@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
 using static Pruebas.Comun.Dialogos;
+using static Pruebas.Comun.Reflexion;
 
 namespace IxtaLia.Tests
 {
@@ -16,7 +17,7 @@ namespace IxtaLia.Tests
             var mensajes = Mensajes();
             FrmDC002PrincipalDependencia principal = new FrmDC002PrincipalDependencia();
             principal.Show();
-            Button estatus = (Button)Datos.Campo(principal, "btnEstatus");
+            Button estatus = (Button)Campo(principal, "btnEstatus");
             Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = '" + Datos.Sucursal + "'", "INSERT INTO tblac_dependencias (Id_Sucursal, Conexion, Conexion_DP, Estatus) VALUES ('" + Datos.Sucursal + "', 'Empresa', 'DP', 0)");
             estatus.PerformClick();
             Ejecuta("AC", "UPDATE tblac_dependencias SET Estatus = 1 WHERE Id_Sucursal = '" + Datos.Sucursal + "'");

@@ -9,6 +9,7 @@ using Ionic.Zip;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
 using static Pruebas.Comun.Dialogos;
+using static Pruebas.Comun.Reflexion;
 
 namespace IxtaLia.Tests
 {
@@ -43,7 +44,7 @@ namespace IxtaLia.Tests
                 var mensajes = Mensajes();
                 FrmDC002PrincipalDependencia principal = new FrmDC002PrincipalDependencia();
                 principal.Show();
-                ((Button)Datos.Campo(principal, "btnEnviar")).PerformClick();
+                ((Button)Campo(principal, "btnEnviar")).PerformClick();
                 principal.Close();
                 Assert.Empty(mensajes);
                 string zip = Directory.GetFiles(Datos.Carpeta, Datos.Sucursal + "_*.zip").Single();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Reflexion;
 
 namespace PSInterfacesBasculas.Tests
 {
@@ -32,11 +33,6 @@ namespace PSInterfacesBasculas.Tests
                 "INSERT INTO tblPrecios (COD1_ART, COD_LISTA, PRE_IVA) VALUES ('T012A', 1, 12.5), ('T012A', 2, 11), ('T012LARGO', 1, 3)",
                 "INSERT INTO tblCatUnidades (COD_UND, PESA_UND) VALUES ('T12KG', 1), ('T12PZ', 0)",
                 "INSERT INTO tblUndCosPreArt (COD1_ART, COD_UND, EQV_UND) VALUES ('T012A', 'T12KG', 1), ('T012LARGO', 'T12PZ', 1)");
-        }
-
-        public static T Campo<T>(object objeto, string nombre)
-        {
-            return (T)objeto.GetType().GetField(nombre, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(objeto);
         }
     }
 }

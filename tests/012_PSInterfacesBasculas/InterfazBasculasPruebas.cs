@@ -8,6 +8,7 @@ using PS_VariablesGlobales;
 using Xunit;
 using static Pruebas.Comun.Dialogos;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Reflexion;
 
 namespace PSInterfacesBasculas.Tests
 {
@@ -26,10 +27,10 @@ namespace PSInterfacesBasculas.Tests
         {
             frmInicio login = new frmInicio();
             login.Show();
-            Datos.Campo<ComboBox>(login, "cmbEmpresas").Text = "EMPRESA DEMO";
-            Datos.Campo<TextBox>(login, "txtUsuario").Text = usuario;
-            Datos.Campo<TextBox>(login, "txtContrasena").Text = clave;
-            List<string> mensajes = ConDialogos(() => Datos.Campo<Button>(login, "btnAceptar").PerformClick(), null, DialogResult.OK);
+            Campo<ComboBox>(login, "cmbEmpresas").Text = "EMPRESA DEMO";
+            Campo<TextBox>(login, "txtUsuario").Text = usuario;
+            Campo<TextBox>(login, "txtContrasena").Text = clave;
+            List<string> mensajes = ConDialogos(() => Campo<Button>(login, "btnAceptar").PerformClick(), null, DialogResult.OK);
             if (!login.IsDisposed) login.Close();
             return mensajes;
         }
@@ -46,7 +47,7 @@ namespace PSInterfacesBasculas.Tests
 
         static TreeNode Agrupacion(frmGeneradorTrama forma)
         {
-            return Datos.Campo<TreeView>(forma, "tvAgrupaciones").Nodes["912"];
+            return Campo<TreeView>(forma, "tvAgrupaciones").Nodes["912"];
         }
 
         /// <summary>Marca la agrupación 912 con los subgrupos dados, lista sus artículos y devuelve la rejilla.</summary>
@@ -56,17 +57,17 @@ namespace PSInterfacesBasculas.Tests
             agrupacion.Checked = true;
             foreach (string subgrupo in subgrupos)
                 agrupacion.Nodes[subgrupo].Checked = true;
-            Datos.Campo<TextBox>(forma, "txtDel").Text = del;
-            Datos.Campo<TextBox>(forma, "txtAl").Text = al;
-            Datos.Campo<Button>(forma, "btnFiltrar").PerformClick();
-            return Datos.Campo<DataGridView>(forma, "dgvArticulos");
+            Campo<TextBox>(forma, "txtDel").Text = del;
+            Campo<TextBox>(forma, "txtAl").Text = al;
+            Campo<Button>(forma, "btnFiltrar").PerformClick();
+            return Campo<DataGridView>(forma, "dgvArticulos");
         }
 
         static List<string> Generar(frmGeneradorTrama forma, bool truncar, bool excluir, DialogResult respuesta)
         {
-            Datos.Campo<CheckBox>(forma, "chkTruncar").Checked = truncar;
-            Datos.Campo<CheckBox>(forma, "chkExcluir").Checked = excluir;
-            return ConDialogos(() => Datos.Campo<Button>(forma, "btnGenerar").PerformClick(), null, respuesta);
+            Campo<CheckBox>(forma, "chkTruncar").Checked = truncar;
+            Campo<CheckBox>(forma, "chkExcluir").Checked = excluir;
+            return ConDialogos(() => Campo<Button>(forma, "btnGenerar").PerformClick(), null, respuesta);
         }
 
         [Fact]
@@ -111,9 +112,9 @@ namespace PSInterfacesBasculas.Tests
         public void BuscaUnArticuloPorDescripcion()
         {
             frmGeneradorTrama forma = Generador();
-            TextBox txtDel = Datos.Campo<TextBox>(forma, "txtDel");
+            TextBox txtDel = Campo<TextBox>(forma, "txtDel");
             txtDel.Text = "JAMON T1";
-            ConDialogos(() => Datos.Campo<Button>(forma, "btnBuscarDel").PerformClick(), f =>
+            ConDialogos(() => Campo<Button>(forma, "btnBuscarDel").PerformClick(), f =>
             {
                 DataGridView rejilla = (DataGridView)f.Controls.Find("dgvBusqueda", true)[0];
                 Assert.Equal(1, rejilla.Rows.Count);
@@ -134,7 +135,7 @@ namespace PSInterfacesBasculas.Tests
             Assert.Equal(2, rejilla.Rows.Count);
             Assert.Equal(new object[] { "T012A", "JAMON T12", "12.5000" }, new[] { rejilla[0, 0].Value, rejilla[1, 0].Value, rejilla[2, 0].Value });
             Assert.Equal(new object[] { "T012LARGO", "SALCHICHA T12", "3.0000" }, new[] { rejilla[0, 1].Value, rejilla[1, 1].Value, rejilla[2, 1].Value });
-            Assert.Equal(100, Datos.Campo<ProgressBar>(forma, "Barra").Value);
+            Assert.Equal(100, Campo<ProgressBar>(forma, "Barra").Value);
             rejilla = Filtrar(forma, "T012B", "T12", "9121", "9122");
             Assert.Equal(new object[] { "T012LARGO", "T12" }, new[] { rejilla[0, 0].Value, rejilla[0, 1].Value });
             Assert.Equal(2, rejilla.Rows.Count);

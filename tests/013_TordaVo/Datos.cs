@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Reflexion;
 
 namespace TordaVo.Tests
 {
@@ -46,11 +47,6 @@ namespace TordaVo.Tests
             string carpeta = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "t13_" + Guid.NewGuid().ToString("N")) + System.IO.Path.DirectorySeparatorChar;
             System.IO.Directory.CreateDirectory(carpeta);
             return carpeta;
-        }
-
-        public static object Campo(object objeto, string nombre)
-        {
-            return objeto.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(objeto);
         }
 
         public static object Llama(object objeto, string metodo, params object[] argumentos)

@@ -3,6 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Reflexion;
 
 namespace TordaVo.Tests
 {
@@ -13,7 +14,7 @@ namespace TordaVo.Tests
         {
             FrmModificadores frm = new FrmModificadores();
             frm.Show();
-            TextBox txtCodigo = (TextBox)Datos.Campo(frm, "txtCodigo");
+            TextBox txtCodigo = (TextBox)Campo(frm, "txtCodigo");
             txtCodigo.Text = strCodigo;
             Datos.Llama(frm, "txtCodigo_KeyDown", txtCodigo, new KeyEventArgs(Keys.Enter));
             Application.DoEvents();
@@ -43,8 +44,8 @@ namespace TordaVo.Tests
         {
             Datos.Semilla();
             FrmModificadores frm = AbrePaquete("T13-HAMB");
-            Assert.Contains("ADEREZOS", ((DataGridViewComboBoxColumn)Datos.Campo(frm, "Lista")).Items.Cast<object>().Select(o => o.ToString()));
-            Assert.Equal("HAMBURGUESA", ((TextBox)Datos.Campo(frm, "txtDescripcion")).Text);
+            Assert.Contains("ADEREZOS", ((DataGridViewComboBoxColumn)Campo(frm, "Lista")).Items.Cast<object>().Select(o => o.ToString()));
+            Assert.Equal("HAMBURGUESA", ((TextBox)Campo(frm, "txtDescripcion")).Text);
             Assert.Equal(5, frm.dgvIngredientes.Rows.Count);
             DataGridViewRow queso = frm.dgvIngredientes.Rows[Renglon(frm, "QUESO")];
             Assert.Equal("Opcional", queso.Cells[2].Value);
@@ -95,7 +96,7 @@ namespace TordaVo.Tests
             FrmModificadores frm = AbrePaquete("T13-HAMB");
             Celda(frm.dgvIngredientes, 4, Renglon(frm, "CARNE"));
             frm.dgvIngredientes.CurrentCell.Value = "T13-MOSTAZA";
-            DataGridView dgvSelecciones = (DataGridView)Datos.Campo(frm, "dgvSelecciones");
+            DataGridView dgvSelecciones = (DataGridView)Campo(frm, "dgvSelecciones");
             Assert.Equal(2, dgvSelecciones.Rows.Count);
             Assert.Equal("MOSTAZA", dgvSelecciones.Rows[1].Cells[1].Value);
             Celda(frm.dgvIngredientes, 1, Renglon(frm, "QUESO"));

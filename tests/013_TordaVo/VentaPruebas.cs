@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Reflexion;
 
 namespace TordaVo.Tests
 {
@@ -51,7 +52,7 @@ namespace TordaVo.Tests
             Assert.Equal(true, frm.dgvModificadores.Rows[Renglon(frm, "T13-CEBOLLA")].Cells[1].Value);
             Clic(frm, 1, Renglon(frm, "T13-QUESO"));
             Assert.Equal(50.5m, frm.Precio);
-            Assert.Equal("$50.50", ((Label)Datos.Campo(frm, "lblPrecio")).Text);
+            Assert.Equal("$50.50", ((Label)Campo(frm, "lblPrecio")).Text);
             Datos.Llama(frm, "bttnPrecio_Click", null, System.EventArgs.Empty);
             Assert.Equal("T13-QUESO,T13-CEBOLLA", frm.Matriz);
             XmlNodeList renglones = Renglones(carpeta);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Reflexion;
 
 namespace PSRecodificar.Tests
 {
@@ -49,11 +50,6 @@ namespace PSRecodificar.Tests
         public static void Limpiar()
         {
             Ejecuta("Delfin", "DELETE FROM tblEmpresas WHERE NUM_EMP IN (915, 916)");
-        }
-
-        public static T Campo<T>(object objeto, string nombre)
-        {
-            return (T)objeto.GetType().GetField(nombre, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(objeto);
         }
 
         public static object Llama(object objeto, string metodo, params object[] argumentos)

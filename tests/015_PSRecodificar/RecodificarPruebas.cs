@@ -7,6 +7,7 @@ using PS_VariablesGlobales;
 using Xunit;
 using static Pruebas.Comun.Dialogos;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Reflexion;
 
 namespace PSRecodificar.Tests
 {
@@ -26,10 +27,10 @@ namespace PSRecodificar.Tests
         {
             frmInicio login = new frmInicio();
             login.Show();
-            Datos.Campo<ComboBox>(login, "cmbEmpresas").Text = empresa;
-            Datos.Campo<TextBox>(login, "txtUsuario").Text = usuario;
-            Datos.Campo<TextBox>(login, "txtContrasena").Text = clave;
-            List<string> mensajes = ConDialogos(() => Datos.Campo<Button>(login, "btnAceptar").PerformClick(), null);
+            Campo<ComboBox>(login, "cmbEmpresas").Text = empresa;
+            Campo<TextBox>(login, "txtUsuario").Text = usuario;
+            Campo<TextBox>(login, "txtContrasena").Text = clave;
+            List<string> mensajes = ConDialogos(() => Campo<Button>(login, "btnAceptar").PerformClick(), null);
             if (!login.IsDisposed) login.Close();
             return mensajes;
         }
@@ -86,8 +87,8 @@ namespace PSRecodificar.Tests
                 f.GetType().BaseType.GetMethod("dgvBusqueda_CellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(f, new object[] { rejilla, new DataGridViewCellEventArgs(0, rejilla.CurrentCell.RowIndex) });
             });
-            Assert.Equal("T015A", Datos.Campo<TextBox>(forma, "txtCodActual").Text);
-            Assert.Equal("ARTICULO T15 A", Datos.Campo<Label>(forma, "lblDescrip").Text);
+            Assert.Equal("T015A", Campo<TextBox>(forma, "txtCodActual").Text);
+            Assert.Equal("ARTICULO T15 A", Campo<Label>(forma, "lblDescrip").Text);
             forma.Close();
         }
 
@@ -95,7 +96,7 @@ namespace PSRecodificar.Tests
         public void ValidaElCodigoActual()
         {
             frmActualiza forma = Recodificador();
-            TextBox txtCodActual = Datos.Campo<TextBox>(forma, "txtCodActual");
+            TextBox txtCodActual = Campo<TextBox>(forma, "txtCodActual");
             bool bValido = true;
             txtCodActual.Text = "T015NOEXISTE";
             Assert.Equal(new[] { "El artículo no existe" }, ConDialogos(() => bValido = (bool)Datos.Llama(forma, "ValidaCodigo"), null));
@@ -105,14 +106,14 @@ namespace PSRecodificar.Tests
             Assert.False(bValido);
             txtCodActual.Text = "T015A";
             Assert.True((bool)Datos.Llama(forma, "ValidaCodigo"));
-            Assert.Equal("ARTICULO T15 A", Datos.Campo<Label>(forma, "lblDescrip").Text);
+            Assert.Equal("ARTICULO T15 A", Campo<Label>(forma, "lblDescrip").Text);
             forma.Close();
         }
 
         static List<string> Recodificar(frmActualiza forma, string actual, string nuevo)
         {
-            Datos.Campo<TextBox>(forma, "txtCodActual").Text = actual;
-            Datos.Campo<TextBox>(forma, "txtCodigoNuevo").Text = nuevo;
+            Campo<TextBox>(forma, "txtCodActual").Text = actual;
+            Campo<TextBox>(forma, "txtCodigoNuevo").Text = nuevo;
             return ConDialogos(() => Datos.Llama(forma, "frmActualiza_KeyDown", forma, new KeyEventArgs(Keys.F10)), f =>
             {
                 if (f is frmMensaje)
@@ -132,7 +133,7 @@ namespace PSRecodificar.Tests
             Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblRenVentas WHERE COD1_ART='T015N'"));
             Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblOfertas WHERE ART_INI='T015N' AND ART_FIN='T015N'"));
             Assert.Equal("1", Valor("Consultorio", "SELECT COUNT(*) FROM tblHistorialRecetas WHERE Cod_Art='T015N'"));
-            ProgressBar barra = Datos.Campo<ProgressBar>(forma, "Barra");
+            ProgressBar barra = Campo<ProgressBar>(forma, "Barra");
             Assert.Equal(59, barra.Maximum);
             Assert.Equal(barra.Maximum, barra.Value);
             forma.Close();
@@ -162,7 +163,7 @@ namespace PSRecodificar.Tests
         public void SalirCierraYLimpiaLasGlobales()
         {
             frmActualiza forma = Recodificador();
-            Datos.Campo<Button>(forma, "btnSalir").PerformClick();
+            Campo<Button>(forma, "btnSalir").PerformClick();
             Assert.True(forma.IsDisposed);
             Assert.Equal("", Globales.sCadenaDeConexionBD);
             Assert.Equal("", Globales.sConexionConsultorio);

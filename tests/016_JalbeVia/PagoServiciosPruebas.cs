@@ -9,6 +9,7 @@ using Telerik.WinControls.UI;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
 using static Pruebas.Comun.Dialogos;
+using static Pruebas.Comun.Reflexion;
 
 namespace JalbeVia.Tests
 {
@@ -20,11 +21,6 @@ namespace JalbeVia.Tests
         {
             this.entorno = entorno;
             new clsBaseDatos().ConectaBD(Entorno.Conexion);
-        }
-
-        static T Control<T>(Form f, string nombre) where T : Control
-        {
-            return (T)f.Controls.Find(nombre, true)[0];
         }
 
         [Fact]
