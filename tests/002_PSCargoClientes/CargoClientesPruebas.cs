@@ -43,7 +43,7 @@ namespace PSCargoClientes.Tests
             Elige(forma, "cmbConcepto", "CARGO T02");
             Control<TextBox>(forma, "txtImporte").Text = "10.01";
             Elige(forma, "cmbImporte", "IVA T02");
-            DatosCargo.Invoca(forma, "Calculo");
+            Invoca(forma, "Calculo");
             Control<TextBox>(forma, "txtDelCliente").Text = "T02C1";
             Control<TextBox>(forma, "txtAlCliente").Text = "T02C4";
         }
@@ -80,7 +80,7 @@ namespace PSCargoClientes.Tests
                 {
                     if (!(f is FrmBusqueda)) return;
                     Control<TextBox>(f, "txtFiltro").Text = filtro;
-                    DatosCargo.Invoca(f, "Seleccionar", 0);
+                    Invoca(f, "Seleccionar", 0);
                 });
             Assert.Equal("T02C1", Control<TextBox>(forma, "txtDelCliente").Text);
             Assert.Equal("T02C3", Control<TextBox>(forma, "txtAlCliente").Text);
@@ -93,10 +93,10 @@ namespace PSCargoClientes.Tests
             FrmCargoCliente forma = Forma();
             Control<TextBox>(forma, "txtImporte").Text = "10.01";
             Elige(forma, "cmbImporte", "IVA T02");
-            DatosCargo.Invoca(forma, "Calculo");
+            Invoca(forma, "Calculo");
             Assert.Equal("11.61", Control<Label>(forma, "txtTotal").Text);
             Elige(forma, "cmbImporte", "IEPS T02");
-            DatosCargo.Invoca(forma, "Calculo");
+            Invoca(forma, "Calculo");
             Assert.Equal("10.81", Control<Label>(forma, "txtTotal").Text);
             forma.Close();
         }

@@ -42,10 +42,5 @@ namespace PSCargoClientes.Tests
                 "INSERT IGNORE INTO tblTipoConcepto (COD_TIP, FOL_TIP, FOL_EXTRA) VALUES ('CCLI', 'G000001', 'X')",
                 "UPDATE tblTipoConcepto SET FOL_EXTRA = 'X' WHERE COD_TIP = 'CCLI' AND (FOL_EXTRA IS NULL OR FOL_EXTRA = '')");
         }
-
-        public static object Invoca(object objeto, string metodo, params object[] argumentos)
-        {
-            return objeto.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(objeto, argumentos);
-        }
     }
 }

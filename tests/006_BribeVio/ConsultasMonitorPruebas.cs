@@ -129,12 +129,12 @@ namespace BribeVio.Tests
                 ComboBox dependencias = (ComboBox)Campo(monitor, "cmbDependencia");
                 dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6M");
                 Datos.Clic(monitor, "btnAceptar");
-                Datos.Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
+                Invoca(monitor, "OnTimerTick", null, EventArgs.Empty);
                 Assert.Equal("380.00", FrmAC016MonitorDeCajas.tablaDatos.Select("Caja = 'CAJA T6'")[0]["Importe en Caja"].ToString());
                 Assert.Equal("CAJERO T6", FrmAC016MonitorDeCajas.tablaDatos.Select("Caja = 'CAJA T6'")[0]["Cajero"].ToString());
                 Ejecuta("Dependencia2", "INSERT INTO tblAuxCaja (COD_CAJ, COD_CON, FEC_DOC, TUR_CAJ, IMP_MBA, COD_FRP) VALUES (961, 'VTA', CURDATE(), 1, 20, 1)");
-                Datos.Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
-                Datos.Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
+                Invoca(monitor, "OnTimerTick", null, EventArgs.Empty);
+                Invoca(monitor, "OnTimerTick", null, EventArgs.Empty);
                 // Cada vuelta del reloj vuelve a llenar la rejilla: la caja sigue en un solo renglón, con el importe nuevo.
                 Assert.Equal("400.00", Assert.Single(FrmAC016MonitorDeCajas.tablaDatos.Select("Caja = 'CAJA T6'"))["Importe en Caja"].ToString());
                 monitor.Close();
@@ -152,16 +152,16 @@ namespace BribeVio.Tests
                 ComboBox dependencias = (ComboBox)Campo(monitor, "cmbDependencia");
                 dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6M");
                 Datos.Clic(monitor, "btnAceptar");
-                Datos.Llama(monitor, "OnTimerTick", null, EventArgs.Empty);
+                Invoca(monitor, "OnTimerTick", null, EventArgs.Empty);
                 DataGridView cajas = (DataGridView)Campo(monitor, "dgvCajas");
                 DataGridViewRow renglon = cajas.Rows.Cast<DataGridViewRow>().First(r => r.Cells["Caja"].Value.ToString() == "CAJA T6");
                 cajas.CurrentCell = renglon.Cells["Caja"];
-                Datos.Llama(monitor, "dgvCajas_CellDoubleClick", cajas, new DataGridViewCellEventArgs(0, renglon.Index));
+                Invoca(monitor, "dgvCajas_CellDoubleClick", cajas, new DataGridViewCellEventArgs(0, renglon.Index));
                 FrmAC017MonitorCaja caja = Application.OpenForms.OfType<FrmAC017MonitorCaja>().Single();
                 try
                 {
                     Assert.Equal(961, (int)Campo(caja, "codigoCaja"));
-                    Datos.Llama(caja, "OnTimerTick", null, EventArgs.Empty);
+                    Invoca(caja, "OnTimerTick", null, EventArgs.Empty);
                     Assert.Equal("CAJERO T6", ((Label)Campo(caja, "lblNombreDelCajero")).Text);
                     Assert.Equal("T6NV2", ((Label)Campo(caja, "lblFolio")).Text);
                     Assert.Equal("500.00", ((TextBox)Campo(caja, "txtVentasDelTurno")).Text);
@@ -171,7 +171,7 @@ namespace BribeVio.Tests
                     // El saldo de la caja es el mismo que da el monitor de todas: ingresos menos retiros.
                     Assert.Equal("380.00", ((TextBox)Campo(caja, "txtImporteEnCaja")).Text);
                     Ejecuta("Dependencia2", "INSERT INTO tblAuxCaja (COD_CAJ, COD_CON, FEC_DOC, TUR_CAJ, IMP_MBA, COD_FRP) VALUES (961, 'RCAJ', CURDATE(), 1, 80, NULL)");
-                    Datos.Llama(caja, "OnTimerTick", null, EventArgs.Empty);
+                    Invoca(caja, "OnTimerTick", null, EventArgs.Empty);
                     Assert.Equal("200.00", ((TextBox)Campo(caja, "txtRetirosDeCaja")).Text);
                     Assert.Equal("300.00", ((TextBox)Campo(caja, "txtImporteEnCaja")).Text);
                 }

@@ -60,12 +60,6 @@ namespace BribeVio.Tests
             return servidor;
         }
 
-        /// <summary>Llama un método privado de la forma (un manejador de eventos).</summary>
-        public static void Llama(object forma, string metodo, params object[] argumentos)
-        {
-            forma.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(forma, argumentos);
-        }
-
         public static void Clic(object forma, string boton)
         {
             ((Button)Campo(forma, boton)).PerformClick();

@@ -115,7 +115,7 @@ namespace BribeVio.Tests
                 perfiles.Show();
                 Datos.Clic(perfiles, "btnGrabar");
                 C<TextBox>(perfiles, "txtPerfil").Text = "T20 PERFIL";
-                Datos.Llama(perfiles, "txtPerfil_Leave", null, EventArgs.Empty);
+                Invoca(perfiles, "txtPerfil_Leave", null, EventArgs.Empty);
                 TreeView arbol = C<TreeView>(perfiles, "trvMenus");
                 arbol.Nodes["btnConfigurar"].Checked = true;
                 arbol.Nodes["btnSalir"].Checked = true;

@@ -197,7 +197,7 @@ namespace BribeVio.Tests
             // El manual PDF no está en Ayuda: el botón avisa en lugar de tronar.
             List<string> mensajes = Mensajes();
             object forma = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(FrmAC009Vendedores));
-            Datos.Llama(forma, "btnAyuda_Click", null, EventArgs.Empty);
+            Invoca(forma, "btnAyuda_Click", null, EventArgs.Empty);
             Assert.StartsWith("No se encontró el manual", mensajes.Single());
         }
     }

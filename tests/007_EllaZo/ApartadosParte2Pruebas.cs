@@ -23,7 +23,7 @@ namespace EllaZo.Tests
             frmApartados forma = Datos.Forma();
             Datos.Captura(forma, "T07A1");
             Datos.Captura(forma, "T07A2");
-            Datos.ConDialogos(() => Datos.Invoca(forma, "btnDescuento_Click", null, null), Datos.Paga("10", ""));
+            Datos.ConDialogos(() => Invoca(forma, "btnDescuento_Click", null, null), Datos.Paga("10", ""));
             Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Datos.Paga("200", "200"));
             return forma;
         }
@@ -35,7 +35,7 @@ namespace EllaZo.Tests
             {
                 DataGridView dgv = Control<DataGridView>(f, "dgvApartados");
                 dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().First(r => r.Cells["Folio"].Value.ToString() == sFolio).Cells[0];
-                Datos.Invoca(f, "Elige");
+                Invoca(f, "Elige");
             });
         }
 
@@ -60,7 +60,7 @@ namespace EllaZo.Tests
             frmApartados forma = Datos.Forma();
             Datos.Captura(forma, "T07A1");
             Datos.Captura(forma, "T07A2");
-            Datos.ConDialogos(() => Datos.Invoca(forma, "btnDescuento_Click", null, null), Datos.Paga("100", ""));
+            Datos.ConDialogos(() => Invoca(forma, "btnDescuento_Click", null, null), Datos.Paga("100", ""));
             Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Datos.Paga("200", "200"));
             Busca(forma, "AP000001");
             Assert.Equal("0.0000", Datos.Celda(forma, 1, "c3"));
@@ -73,7 +73,7 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Apartado();
             Busca(forma, "AP000001");
-            List<string> mensajes = Datos.ConDialogos(() => Datos.Invoca(forma, "btnAbonar_Click", null, null), Datos.Paga("300", "300"));
+            List<string> mensajes = Datos.ConDialogos(() => Invoca(forma, "btnAbonar_Click", null, null), Datos.Paga("300", "300"));
             Assert.Contains("Abono realizado", mensajes);
             Assert.Equal("500.0000|341.0000|9", Valor("Empresa", "SELECT CONCAT_WS('|', TOT_PAG, SAL_DOC, STS_DOC) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
             Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblRenCargosAbonos WHERE FOL_REF='AP000001' AND CON_GRL='ACLI'"));
@@ -87,7 +87,7 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Apartado();
             Busca(forma, "AP000001");
-            List<string> mensajes = Datos.ConDialogos(() => Datos.Invoca(forma, "btnAbonar_Click", null, null), Datos.Paga("641", "700"));
+            List<string> mensajes = Datos.ConDialogos(() => Invoca(forma, "btnAbonar_Click", null, null), Datos.Paga("641", "700"));
             Assert.Contains("Cuenta saldada", mensajes);
             string sNota = Valor("Empresa", "SELECT FOLIO_NVEN FROM tblApartadosEnc WHERE REF_DOC='AP000001' AND STS_DOC=10");
             Assert.NotEqual("", sNota);
@@ -104,7 +104,7 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Apartado();
             Busca(forma, "AP000001");
-            List<string> mensajes = Datos.ConDialogos(() => Datos.Invoca(forma, "btnCancelar_Click", null, null), Datos.Paga("", ""));
+            List<string> mensajes = Datos.ConDialogos(() => Invoca(forma, "btnCancelar_Click", null, null), Datos.Paga("", ""));
             Assert.Contains("Apartado Cancelado", mensajes);
             Assert.Equal("4", Valor("Empresa", "SELECT STS_DOC FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
             Assert.Equal("2", Valor("Empresa", "SELECT COD_STS FROM tblEncCargosAbonos WHERE FOL_DOC='AB000001'"));
@@ -118,11 +118,11 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Apartado();
             Busca(forma, "AP000001");
-            Datos.Invoca(forma, "btnImprime_Click", null, null);
+            Invoca(forma, "btnImprime_Click", null, null);
             Assert.Contains("ESTATUS  ABIERTO", File.ReadAllText(Path.Combine(Datos.Ruta, "Temp", "ApartadoR_AP000001.txt")));
             Ejecuta("Empresa", "UPDATE tblCajas SET IMP_APTICKET=0 WHERE COD_CAJ=907");
             string reporte = null;
-            Datos.ConDialogos(() => Datos.Invoca(forma, "btnImprime_Click", null, null), f =>
+            Datos.ConDialogos(() => Invoca(forma, "btnImprime_Click", null, null), f =>
             {
                 if (f is frmPreliminar) reporte = Control<TextBox>(f, "txtReporte").Text;
                 f.Close();
@@ -140,7 +140,7 @@ namespace EllaZo.Tests
             Control<TextBox>(forma, "txtFolio").Text = "AP000001";
             Datos.ConDialogos(() => Datos.Tecla(forma, "txtFolio_KeyDown", Keys.Return));
             Assert.Equal("CANCELADO", Datos.Texto(forma, "lblEstatus"));
-            Datos.ConDialogos(() => Datos.Invoca(forma, "btnGrabar_Click", null, null), f => { f.DialogResult = DialogResult.No; });
+            Datos.ConDialogos(() => Invoca(forma, "btnGrabar_Click", null, null), f => { f.DialogResult = DialogResult.No; });
             Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblApartadosEnc WHERE COD_CLI='T07C1'"));
             forma.Close();
         }

@@ -104,9 +104,9 @@ namespace EllaZo.Tests
             Datos.Captura(forma, "T07A1");
             Datos.Captura(forma, "T07A2");
             Elige(forma, 0);
-            Datos.ConDialogos(() => Datos.Invoca(forma, "btnBorrar_Click", null, null), Datos.Responde("T07S", "mala", ""));
+            Datos.ConDialogos(() => Invoca(forma, "btnBorrar_Click", null, null), Datos.Responde("T07S", "mala", ""));
             Assert.Equal(2, Rejilla(forma).Rows.Count);
-            Datos.ConDialogos(() => Datos.Invoca(forma, "btnBorrar_Click", null, null), Datos.Responde("T07S", "super7", ""));
+            Datos.ConDialogos(() => Invoca(forma, "btnBorrar_Click", null, null), Datos.Responde("T07S", "super7", ""));
             Assert.Equal(1, Rejilla(forma).Rows.Count);
             Assert.Equal("PLANCHA T07", Datos.Celda(forma, 0, "C1"));
             Assert.Equal("290.00", Datos.Texto(forma, "txtTotal"));
@@ -120,11 +120,11 @@ namespace EllaZo.Tests
             Datos.Captura(forma, "T07A1");
             Datos.Captura(forma, "T07A2");
             Elige(forma, 0);
-            Datos.ConDialogos(() => Datos.Invoca(forma, "btnCambiarPrecio_Click", null, null), Datos.Responde("T07S", "super7", "464"));
+            Datos.ConDialogos(() => Invoca(forma, "btnCambiarPrecio_Click", null, null), Datos.Responde("T07S", "super7", "464"));
             Assert.Equal("464.0000", Datos.Celda(forma, 0, "c3"));
             Assert.Equal("400.0000", Datos.Celda(forma, 0, "PCIO_VEN"));
             Elige(forma, 1);
-            Datos.ConDialogos(() => Datos.Invoca(forma, "btnDescuento_Click", null, null), Datos.Responde("T07S", "super7", "10"));
+            Datos.ConDialogos(() => Invoca(forma, "btnDescuento_Click", null, null), Datos.Responde("T07S", "super7", "10"));
             Assert.Equal("261.0000", Datos.Celda(forma, 1, "c3"));
             Assert.Equal("D", Rejilla(forma).Rows[1].HeaderCell.Value);
             Assert.Equal("10", Datos.Celda(forma, 1, "cTotFactura"));
@@ -137,7 +137,7 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Datos.Forma();
             Datos.Captura(forma, "T07A1");
-            List<string> mensajes = Datos.ConDialogos(() => Datos.Invoca(forma, "btnCambiarPrecio_Click", null, null), Datos.Responde("T07S", "super7", "200"));
+            List<string> mensajes = Datos.ConDialogos(() => Invoca(forma, "btnCambiarPrecio_Click", null, null), Datos.Responde("T07S", "super7", "200"));
             Assert.Contains(mensajes, m => m.Contains("menor que el costo"));
             Assert.Equal("580.0000", Datos.Celda(forma, 0, "c3"));
             forma.Close();
@@ -149,7 +149,7 @@ namespace EllaZo.Tests
             frmApartados forma = Datos.Forma();
             Datos.Captura(forma, "T07A1");
             Datos.Captura(forma, "T07A2");
-            Datos.Invoca(forma, "button5_Click", null, null);
+            Invoca(forma, "button5_Click", null, null);
             Assert.True(Control<TextBox>(forma, "txtNotas").Visible);
             Control<TextBox>(forma, "txtNotas").Text = "Entrega en tienda";
             List<string> mensajes = Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Datos.Paga("200", "250"));
@@ -170,12 +170,12 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Datos.Forma();
             Datos.Captura(forma, "T07A1");
-            Datos.ConDialogos(() => Datos.Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
+            Datos.ConDialogos(() => Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
             Control<TextBox>(forma, "txtFolio").Text = "AP000001";
             Datos.ConDialogos(() => Datos.Tecla(forma, "txtFolio_KeyDown", Keys.Return));
             Assert.Equal("ABIERTO", Datos.Texto(forma, "lblEstatus"));
             Control<TextBox>(forma, "txtNotas").Text = "Llamar antes";
-            Datos.Invoca(forma, "btnGrabar_Click", null, null);
+            Invoca(forma, "btnGrabar_Click", null, null);
             Assert.Equal("Llamar antes", Valor("Empresa", "SELECT NOTA FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
             forma.Close();
         }
@@ -198,7 +198,7 @@ namespace EllaZo.Tests
             Datos.Captura(forma, "T07IE", "2.0000");
             Assert.Equal("200.00", Datos.Texto(forma, "txtSubT"));
             Assert.Equal("242.00", Datos.Texto(forma, "txtTotal"));
-            Datos.ConDialogos(() => Datos.Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
+            Datos.ConDialogos(() => Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
             Assert.Equal("200.0000|10.0000", Valor("Empresa", "SELECT CONCAT_WS('|', SUB_DOC, IMPTO_IMPTOT) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
             forma.Close();
         }
@@ -210,7 +210,7 @@ namespace EllaZo.Tests
             frmApartados forma = Datos.Forma();
             Datos.Captura(forma, "T07A1");
             bool pidio = false;
-            Datos.ConDialogos(() => Datos.Invoca(forma, "btnCambiarPrecio_Click", null, null), f =>
+            Datos.ConDialogos(() => Invoca(forma, "btnCambiarPrecio_Click", null, null), f =>
             {
                 pidio |= f.Controls.Find("txtUsuario", true).Length > 0;
                 Datos.Responde("T07S", "super7", "464")(f);
@@ -226,7 +226,7 @@ namespace EllaZo.Tests
             frmApartados forma = Datos.Forma();
             Datos.Captura(forma, "T07A1");
             Control<TextBox>(forma, "txtFolio").Text = "AP000005";
-            Datos.ConDialogos(() => Datos.Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
+            Datos.ConDialogos(() => Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
             Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblApartadosEnc WHERE REF_DOC='AP000005'"));
             Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblApartadosRen WHERE REF_DOC='AP000005'"));
             forma.Close();

@@ -60,17 +60,6 @@ namespace EllaZo.Tests
             return ConDialogos(() => Tecla(forma, "txtCodigo_KeyDown", Keys.Return));
         }
 
-        /// <summary>Llama un método (también privado, también de una clase base) del objeto.</summary>
-        public static object Invoca(object objeto, string metodo, params object[] argumentos)
-        {
-            for (Type t = objeto.GetType(); t != null; t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                if (m != null) return m.Invoke(objeto, argumentos);
-            }
-            throw new MissingMethodException(metodo);
-        }
-
         public static void Tecla(object objeto, string manejador, Keys tecla)
         {
             Invoca(objeto, manejador, objeto, new KeyEventArgs(tecla));

@@ -48,10 +48,5 @@ namespace TordaVo.Tests
             System.IO.Directory.CreateDirectory(carpeta);
             return carpeta;
         }
-
-        public static object Llama(object objeto, string metodo, params object[] argumentos)
-        {
-            return objeto.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(objeto, argumentos);
-        }
     }
 }

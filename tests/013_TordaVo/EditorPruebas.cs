@@ -16,7 +16,7 @@ namespace TordaVo.Tests
             frm.Show();
             TextBox txtCodigo = (TextBox)Campo(frm, "txtCodigo");
             txtCodigo.Text = strCodigo;
-            Datos.Llama(frm, "txtCodigo_KeyDown", txtCodigo, new KeyEventArgs(Keys.Enter));
+            Invoca(frm, "txtCodigo_KeyDown", txtCodigo, new KeyEventArgs(Keys.Enter));
             Application.DoEvents();
             return frm;
         }
@@ -64,7 +64,7 @@ namespace TordaVo.Tests
             Datos.Semilla();
             FrmModificadores frm = AbrePaquete("T13-HAMB");
             frm.dgvIngredientes.Rows[Renglon(frm, "QUESO")].Cells[3].Value = "7.5";
-            Datos.Llama(frm, "GuardaModificadoresActuales");
+            Invoca(frm, "GuardaModificadoresActuales");
             Assert.Equal("7.5000", Valor("Empresa", "SELECT COSTO_ADI FROM tblModificadores WHERE COD_PAQ='T13-HAMB' AND COD_ART='T13-QUESO'"));
             Assert.Equal("913", Valor("Empresa", "SELECT LISTA FROM tblModificadores WHERE COD_PAQ='T13-HAMB' AND COD_ART='T13-ADEREZO'"));
             Assert.Equal("4", Valor("Empresa", "SELECT COUNT(*) FROM tblModificadores WHERE COD_PAQ='T13-HAMB'"));
@@ -100,7 +100,7 @@ namespace TordaVo.Tests
             Assert.Equal(2, dgvSelecciones.Rows.Count);
             Assert.Equal("MOSTAZA", dgvSelecciones.Rows[1].Cells[1].Value);
             Celda(frm.dgvIngredientes, 1, Renglon(frm, "QUESO"));
-            Datos.Llama(frm, "GuardaModificadoresActuales");
+            Invoca(frm, "GuardaModificadoresActuales");
             Assert.Equal("T13-CARNE", Valor("Empresa", "SELECT COD_ART FROM tblIntercambiables WHERE COD_PAQ='T13-HAMB' AND COD_INT='T13-MOSTAZA'"));
             Assert.Equal("POR", Valor("Empresa", "SELECT COD_UND FROM tblIntercambiables WHERE COD_PAQ='T13-HAMB' AND COD_INT='T13-MOSTAZA'"));
             frm.Close();

@@ -29,7 +29,7 @@ namespace TordaVo.Tests
 
         private static void Clic(FrmAgregarModificadores frm, int columna, int renglon)
         {
-            Datos.Llama(frm, "dgvModificadores_CellMouseClick", frm.dgvModificadores,
+            Invoca(frm, "dgvModificadores_CellMouseClick", frm.dgvModificadores,
                 new DataGridViewCellMouseEventArgs(columna, renglon, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
         }
 
@@ -53,7 +53,7 @@ namespace TordaVo.Tests
             Clic(frm, 1, Renglon(frm, "T13-QUESO"));
             Assert.Equal(50.5m, frm.Precio);
             Assert.Equal("$50.50", ((Label)Campo(frm, "lblPrecio")).Text);
-            Datos.Llama(frm, "bttnPrecio_Click", null, System.EventArgs.Empty);
+            Invoca(frm, "bttnPrecio_Click", null, System.EventArgs.Empty);
             Assert.Equal("T13-QUESO,T13-CEBOLLA", frm.Matriz);
             XmlNodeList renglones = Renglones(carpeta);
             Assert.Equal(2, renglones.Count);
@@ -77,7 +77,7 @@ namespace TordaVo.Tests
             Clic(frm, 3, Renglon(frm, "T13-CATSUP"));
             Assert.Equal(40m, frm.Precio);
             Clic(frm, 2, Renglon(frm, "T13-CATSUP"));
-            Datos.Llama(frm, "bttnPrecio_Click", null, System.EventArgs.Empty);
+            Invoca(frm, "bttnPrecio_Click", null, System.EventArgs.Empty);
             Assert.Equal("1,1|T13-CATSUP,T13-MOSTAZA", frm.Matriz);
             XmlNodeList renglones = Renglones(carpeta);
             Assert.Equal(2, renglones.Count);
@@ -97,7 +97,7 @@ namespace TordaVo.Tests
             typeof(DataGridView).GetMethod("SetCurrentCellAddressCore", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(frm.dgvModificadores, new object[] { 4, Renglon(frm, "T13-POLLO"), true, false, false });
             Assert.Equal(55m, frm.Precio);
-            Datos.Llama(frm, "bttnPrecio_Click", null, System.EventArgs.Empty);
+            Invoca(frm, "bttnPrecio_Click", null, System.EventArgs.Empty);
             XmlNode renglon = Renglones(carpeta)[0];
             Assert.Equal("T13-POLLO", renglon.Attributes["INGREDIENTE"].Value);
             Assert.Equal("0.3000", renglon.Attributes["CANT_ING"].Value);
@@ -113,7 +113,7 @@ namespace TordaVo.Tests
             clsBLL.RenglonXmlInsertar("T13-HAMB", "2", "T13-POLLO", "INTERCAMBIABLE", "0", "1", "0.15", "KG", carpeta);
             FrmAgregarModificadores frm = new FrmAgregarModificadores("T13-HAMB", modosOperacion.Intercambiable, 1, 1, carpeta);
             frm.Show();
-            Datos.Llama(frm, "bttnCerrar_Click", null, System.EventArgs.Empty);
+            Invoca(frm, "bttnCerrar_Click", null, System.EventArgs.Empty);
             Assert.True(frm.boolCerrarBoton);
             XmlNodeList renglones = Renglones(carpeta);
             Assert.Equal(1, renglones.Count);

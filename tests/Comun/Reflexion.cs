@@ -1,3 +1,4 @@
+using System;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -19,6 +20,17 @@ namespace Pruebas.Comun
         public static T Campo<T>(object objeto, string nombre)
         {
             return (T)Campo(objeto, nombre);
+        }
+
+        /// <summary>Llama un método (también privado, también de una clase base) del objeto.</summary>
+        public static object Invoca(object objeto, string metodo, params object[] argumentos)
+        {
+            for (Type t = objeto.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (m != null) return m.Invoke(objeto, argumentos);
+            }
+            throw new MissingMethodException(metodo);
         }
     }
 }
