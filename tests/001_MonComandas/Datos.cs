@@ -1,4 +1,3 @@
-using System;
 using static Pruebas.Comun.BaseDatos;
 
 namespace MonComandas.Tests

@@ -1,9 +1,4 @@
-using System;
-using System.Collections.Generic;
-using System.Reflection;
-using System.Windows.Forms;
 using static Pruebas.Comun.BaseDatos;
-using static Pruebas.Comun.Reflexion;
 
 namespace PSCargoClientes.Tests
 {

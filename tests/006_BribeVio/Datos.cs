@@ -1,10 +1,6 @@
-using System;
-using System.Collections.Generic;
 using System.Data.Common;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using static Pruebas.Comun.BaseDatos;
 using static Pruebas.Comun.Reflexion;

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using static Pruebas.Comun.BaseDatos;
-using static Pruebas.Comun.Reflexion;
 
 namespace EvsaNor.Tests
 {

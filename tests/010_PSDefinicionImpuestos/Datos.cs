@@ -1,9 +1,5 @@
-using System;
 using System.Collections.Generic;
-using System.Reflection;
-using System.Windows.Forms;
 using static Pruebas.Comun.BaseDatos;
-using static Pruebas.Comun.Reflexion;
 
 namespace PSDefinicionImpuestos.Tests
 {

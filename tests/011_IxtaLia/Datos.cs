@@ -1,12 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 using System.Threading;
-using System.Windows.Forms;
 using static Pruebas.Comun.BaseDatos;
-using static Pruebas.Comun.Reflexion;
 
 namespace IxtaLia.Tests
 {

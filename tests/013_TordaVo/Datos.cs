@@ -1,7 +1,5 @@
 using System;
-using System.Reflection;
 using static Pruebas.Comun.BaseDatos;
-using static Pruebas.Comun.Reflexion;
 
 namespace TordaVo.Tests
 {

@@ -1,14 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Data.Odbc;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
-using System.Windows.Forms;
 using static Pruebas.Comun.BaseDatos;
 
 namespace JalbeVia.Tests
