@@ -199,9 +199,6 @@ namespace EvsaNor
             }
             
 
-            // bArtEnBD is only set here, but the item row is read below before this flag is
-            // checked. So an item missing from the table throws on Rows[0] before the "not found"
-            // message.
             if (iQtyDataRows == 0)
             {
                 bArtEnBD = false;
@@ -209,6 +206,17 @@ namespace EvsaNor
             else
             {
                 bArtEnBD = true;
+            }
+
+            //*** Si no se encontró el artículo en la BD ***
+            if (!bArtEnBD)
+            {
+                if (!bChecador)
+                {
+                    MessageBox.Show("Artículo no Encontrado", "ARTÍCULOS", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
+                iEncontro = 1;
+                return iEncontro;
             }
 
             //*** Obtener los datos del artículo ***
@@ -278,16 +286,6 @@ namespace EvsaNor
             dFechaIngreso = Convert.ToDateTime(rsRegistro.Rows[0]["FEC_ING"].ToString());
             dFechaUltimoCompra = Convert.ToDateTime(rsRegistro.Rows[0]["FEC_UCP"].ToString());
 
-            //*** Si no se encontró el artículo en la BD ***
-            if (!bArtEnBD)
-            {
-                if (!bChecador)
-                {
-                    MessageBox.Show("Artículo no Encontrado", "ARTÍCULOS", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                }
-                iEncontro = 1;
-            }
-            else
             {
                 //*** Se determina si es correcto el tipo de almacen
                 bTipoDeAlmacenCorrecto = false;
@@ -513,24 +511,22 @@ namespace EvsaNor
 
                             if (rsRegistro.Rows.Count != 0)
                             {
-                                // The quantity must reach the largest tier. A lower row then
-                                // replaces the price only if its price is lower than the current
-                                // price with tax.
-                                if (cOperador1 >= Convert.ToDecimal(rsRegistro.Rows[0]["CAN_VOL"].ToString()))
+                                // The quantity must reach the smallest tier (the last row). Each
+                                // tier it reaches replaces the price if its price before tax is
+                                // lower.
+                                if (cOperador1 >= Convert.ToDecimal(rsRegistro.Rows[rsRegistro.Rows.Count - 1]["CAN_VOL"].ToString()))
                                 {
-                                    cPrecioVolumen = Convert.ToDecimal(rsRegistro.Rows[0]["PRE_ART"].ToString());
+                                    cPrecioVolumen = Convert.ToDecimal(rsRegistro.Rows[rsRegistro.Rows.Count - 1]["PRE_ART"].ToString());
                                     cPrecioVolumen = cPrecioVolumen * cTipoDeCambioArticulo;
-                                    cPrecioVolumenConImpuesto = Convert.ToDecimal(rsRegistro.Rows[0]["PRE_IVA"].ToString());
+                                    cPrecioVolumenConImpuesto = Convert.ToDecimal(rsRegistro.Rows[rsRegistro.Rows.Count - 1]["PRE_IVA"].ToString());
                                     cPrecioVolumenConImpuesto = cPrecioVolumenConImpuesto * cTipoDeCambioArticulo;
                                     for (int k = 0; k < rsRegistro.Rows.Count; k++)
                                     {
                                         cOperador1 = cCantidadDelArticulo;
-                                        // The tier quantity is always read from the first row, so
-                                        // every row is checked against the largest tier.
-                                        cOperador2 = Convert.ToDecimal(rsRegistro.Rows[0]["CAN_VOL"].ToString());
+                                        cOperador2 = Convert.ToDecimal(rsRegistro.Rows[k]["CAN_VOL"].ToString());
                                         if (cOperador1 >= cOperador2)
                                         {
-                                            cOperador1 = cPrecioVolumenConImpuesto;
+                                            cOperador1 = cPrecioVolumen;
                                             cOperador2 = Convert.ToDecimal(rsRegistro.Rows[k]["PRE_ART"].ToString());
                                             cOperador2 = cOperador2 * cTipoDeCambioArticulo;
                                             if (cOperador1 > cOperador2)
@@ -1003,7 +999,7 @@ namespace EvsaNor
                         }
 
                         //*localiza el registro que coincida con la unidad capturada y en el caso de que la unidad sea mayor a la de la oferta busca por unidad de la oferta y la unidad de la oferta
-                        if (bArticuloEnLaOferta && AplicaAlDia(rstOfertas, dOfertaInicial))
+                        if (bArticuloEnLaOferta && AplicaAlDia(rstOfertas, dOfertaInicial, i))
                         {
                             UNDS = new string[0];
                             char[] cUndEquivalencia = { '.' };
@@ -1203,23 +1199,22 @@ namespace EvsaNor
         #endregion
 
         /// <summary>
-        /// Returns the ACT_ flag for the weekday of the given date. DayOfWeek counts Sunday as 0,
-        /// so the array runs from Sunday (DOM) to Saturday (SAB). Each flag must be an integer
-        /// text.
+        /// Returns the ACT_ flag of row iRenglon (the offer being checked) for the weekday of the
+        /// given date. DayOfWeek counts Sunday as 0, so the array runs from Sunday (DOM) to
+        /// Saturday (SAB). Each flag must be an integer text.
         /// </summary>
-        public static bool AplicaAlDia(DataTable rstRegistro, DateTime dFechaCompara)
+        public static bool AplicaAlDia(DataTable rstRegistro, DateTime dFechaCompara, int iRenglon = 0)
         {
 
             bool[] Valores = new bool[7];
 
-            // The flags are read from the table's first row, whatever offer is being checked.
-            Valores[0] = Convert.ToBoolean(Convert.ToInt16(rstRegistro.Rows[0]["ACT_DOM"].ToString()));
-            Valores[1] = Convert.ToBoolean(Convert.ToInt16(rstRegistro.Rows[0]["ACT_LUN"].ToString()));
-            Valores[2] = Convert.ToBoolean(Convert.ToInt16(rstRegistro.Rows[0]["ACT_MAR"].ToString()));
-            Valores[3] = Convert.ToBoolean(Convert.ToInt16(rstRegistro.Rows[0]["ACT_MIE"].ToString()));
-            Valores[4] = Convert.ToBoolean(Convert.ToInt16(rstRegistro.Rows[0]["ACT_JUE"].ToString()));
-            Valores[5] = Convert.ToBoolean(Convert.ToInt16(rstRegistro.Rows[0]["ACT_VIE"].ToString()));
-            Valores[6] = Convert.ToBoolean(Convert.ToInt16(rstRegistro.Rows[0]["ACT_SAB"].ToString()));
+            Valores[0] = Convert.ToBoolean(Convert.ToInt16(rstRegistro.Rows[iRenglon]["ACT_DOM"].ToString()));
+            Valores[1] = Convert.ToBoolean(Convert.ToInt16(rstRegistro.Rows[iRenglon]["ACT_LUN"].ToString()));
+            Valores[2] = Convert.ToBoolean(Convert.ToInt16(rstRegistro.Rows[iRenglon]["ACT_MAR"].ToString()));
+            Valores[3] = Convert.ToBoolean(Convert.ToInt16(rstRegistro.Rows[iRenglon]["ACT_MIE"].ToString()));
+            Valores[4] = Convert.ToBoolean(Convert.ToInt16(rstRegistro.Rows[iRenglon]["ACT_JUE"].ToString()));
+            Valores[5] = Convert.ToBoolean(Convert.ToInt16(rstRegistro.Rows[iRenglon]["ACT_VIE"].ToString()));
+            Valores[6] = Convert.ToBoolean(Convert.ToInt16(rstRegistro.Rows[iRenglon]["ACT_SAB"].ToString()));
 
             // For overnight offers the passed date can be yesterday, so the weekday is the one the
             // window started on.

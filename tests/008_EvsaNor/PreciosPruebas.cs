@@ -9,12 +9,12 @@ namespace EvsaNor.Tests
     [Collection("EvsaNor")]
     public class PreciosPruebas
     {
-        static byte Precio(string cliente, decimal cantidad)
+        static byte Precio(string cliente, decimal cantidad, string articulo = "T008A")
         {
             LansaNix evaluador = new LansaNixClass();
             string cadena = Datos.Empresa;
             bool checador = true;
-            return clsDevuelvePrecios.DevuelvePrecio(ref cliente, "T008A", cantidad, "T8PZ", 1, false, ref evaluador, ref cadena, ref checador, 4);
+            return clsDevuelvePrecios.DevuelvePrecio(ref cliente, articulo, cantidad, "T8PZ", 1, false, ref evaluador, ref cadena, ref checador, 4);
         }
 
         [Fact]
@@ -41,6 +41,31 @@ namespace EvsaNor.Tests
         }
 
         [Fact]
+        public void DevuelvePrecio_OfertaSoloLosDiasQueMarca()
+        {
+            Datos.Articulo();
+            string hoy = new[] { "ACT_DOM", "ACT_LUN", "ACT_MAR", "ACT_MIE", "ACT_JUE", "ACT_VIE", "ACT_SAB" }[(int)DateTime.Today.DayOfWeek];
+            Ejecuta("Empresa", "INSERT INTO tblOfertas (CVE_OFR, OFR_ACT, FOR_OFR, FEC_INI, HORA_INI, HORA_FIN, " + hoy + ") VALUES " +
+                    "('T8OA', 1, 'PL * 0.5', '2000-01-01', '00:00:00', '23:59:59', 0), ('T8OB', 1, 'PL * 0.8', '2000-01-01', '00:00:00', '23:59:59', 1)",
+                "INSERT INTO tblListaDeOfertas (COD1_ART, CVE_OFR) VALUES ('T008A', 'T8OA')",
+                "INSERT INTO tblOfertasUni (CVE_OFR, COD_UND, CANT_LIM) VALUES ('T8OA', 'T8PZ', 0), ('T8OB', 'T8PZ', 0)");
+            Assert.Equal(0, Precio("", 1));
+            Assert.False(clsDevuelvePrecios.ArticuloEstaOfertado());
+            Assert.Equal(116m, clsDevuelvePrecios.PrecioConImpuestos());
+            Ejecuta("Empresa", "INSERT INTO tblListaDeOfertas (COD1_ART, CVE_OFR) VALUES ('T008A', 'T8OB')");
+            Assert.Equal(0, Precio("", 1));
+            Assert.Equal(80m, clsDevuelvePrecios.PrecioSinImpuestos());
+            Assert.Equal(92.8m, clsDevuelvePrecios.PrecioConImpuestos());
+        }
+
+        [Fact]
+        public void DevuelvePrecio_ArticuloQueNoExisteDevuelveUno()
+        {
+            Datos.Articulo();
+            Assert.Equal(1, Precio("", 1, "T008X"));
+        }
+
+        [Fact]
         public void DevuelvePrecio_DescuentoDelCliente()
         {
             Datos.Articulo();
@@ -60,6 +85,19 @@ namespace EvsaNor.Tests
             Assert.Equal(80m, clsDevuelvePrecios.PrecioSinImpuestos());
             Assert.Equal(0, Precio("", 11));
             Assert.Equal(100m, clsDevuelvePrecios.PrecioSinImpuestos());
+        }
+
+        [Fact]
+        public void DevuelvePrecio_PrecioDelEscalonDeVolumenAlcanzado()
+        {
+            Datos.Articulo();
+            Ejecuta("Empresa", "INSERT INTO tblPrecVolum (COD1_ART, COD_UND, PRE_ART, PRE_IVA, CAN_VOL) VALUES ('T008A', 'T8PZ', 90, 104.4, 5), ('T008A', 'T8PZ', 80, 92.8, 10)");
+            Assert.Equal(0, Precio("", 6));
+            Assert.Equal(90m, clsDevuelvePrecios.PrecioSinImpuestos());
+            Assert.Equal(104.4m, clsDevuelvePrecios.PrecioConImpuestos());
+            Assert.Equal(0, Precio("", 12));
+            Assert.Equal(80m, clsDevuelvePrecios.PrecioSinImpuestos());
+            Assert.Equal(92.8m, clsDevuelvePrecios.PrecioConImpuestos());
         }
 
         [Fact]
