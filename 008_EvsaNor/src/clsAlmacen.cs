@@ -70,11 +70,10 @@ namespace EvsaNor
                 }               
 
                 //YA HAY UN REGISTRO CON ESTE FOLIO?????
-                ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT * FROM tblGralAlmacen WHERE REF_MOV='" + TextoSql(sReferenciaMov) +
-                    "' OR FOL_GRL='" + TextoSql(sFolioGeneralMov) + "';", cnxMovimiento);
+                bFolioDoble = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT * FROM tblGralAlmacen WHERE REF_MOV='" + TextoSql(sReferenciaMov) +
+                    "' OR FOL_GRL='" + TextoSql(sFolioGeneralMov) + "';", cnxMovimiento).Rows.Count == 0;
 
-
-                bFolioDoble = true;
+                if (!bFolioDoble) { con = con + 1; continue; }
 
 
                 //GUARDANDO DATOS EN tblGralAlmacen
