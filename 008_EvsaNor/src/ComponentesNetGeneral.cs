@@ -183,6 +183,7 @@ namespace EvsaNor
             comando.CommandText = comandosql;
             conexion.Open();
             DbDataReader lectura = comando.ExecuteReader();
+            id = 0;
             while (lectura.Read())
             {
                 numero = (lectura.GetValue(0)).ToString();
@@ -209,6 +210,7 @@ namespace EvsaNor
             comando.CommandText = comandosql;
             conexion.Open();
             DbDataReader lectura = comando.ExecuteReader();
+            numero = "";
             while (lectura.Read())
             {
                 numero = (lectura.GetValue(0)).ToString();
@@ -234,6 +236,7 @@ namespace EvsaNor
             comando.CommandText = comandosql;
             conexion.Open();
             DbDataReader lectura = comando.ExecuteReader();
+            dato = "";
             while (lectura.Read())
             {
                 dato = (lectura.GetValue(0)).ToString();
@@ -538,6 +541,7 @@ namespace EvsaNor
             comando.CommandText = comandosql;
             conexion.Open();
             DbDataReader lectura = comando.ExecuteReader();
+            dato = "";
             while (lectura.Read())
             {
                 dato = (lectura.GetValue(0)).ToString().ToString();

@@ -45,6 +45,16 @@ namespace EvsaNor.Tests
         }
 
         [Fact]
+        public void ObtieneDato_SinRenglonDevuelveVacio()
+        {
+            Datos.Articulo();
+            Assert.Equal("ARTICULO PRUEBA OCHO", ComponentesNetGeneral.ObtieneDatoParaComboBox("DES1_ART", "tblCatArticulos", "COD1_ART", "T008A", Datos.Conexion()));
+            Assert.Equal("", ComponentesNetGeneral.ObtieneDatoParaComboBox("DES1_ART", "tblCatArticulos", "COD1_ART", "T008X", Datos.Conexion()));
+            Assert.Equal("IVA T8", ComponentesNetGeneral.ObtieneDatoOLE("DES_IMP", "tblImpuestos", "COD_IMP", 81, Datos.Conexion()));
+            Assert.Equal("", ComponentesNetGeneral.ObtieneDatoOLE("DES_IMP", "tblImpuestos", "COD_IMP", 79, Datos.Conexion()));
+        }
+
+        [Fact]
         public void ValidarUsuarioYContrasena_AceptaAlUsuarioConSuClave()
         {
             string clave = new ComponentesNetGeneral().Base64Encode("secreta8");
