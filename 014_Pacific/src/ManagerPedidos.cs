@@ -514,8 +514,8 @@ namespace Pacific
                                 string almacenMercancia = Convert.ToString(FunctionStatic.ReadIni("FAST FOOD", "MERCANCIA", appPath));
                                 //Actuzizar existencias
                                 Almacenista managerAlmacenista = new Almacenista(appPath, companyId, conexionDelfinEmpresas);
-                                // Arguments run source then target: from almacenVirtualSale
-                                // (source) to almacenMercancia (target). The cancel branch for
+                                // Arguments run target then source: from almacenMercancia
+                                // (source) to almacenVirtualSale (target). The cancel branch for
                                 // Para_Entrega passes them in the opposite order to send the goods
                                 // back.
                                 managerAlmacenista.TraspasoAlmacen(userRegistra, appPath, DateTime.Now, mArticulos, almacenVirtualSale, almacenMercancia);
@@ -809,7 +809,7 @@ namespace Pacific
                                 actualizoEstatus = true;
                                 break;
                             // Cancelling a ready order sends the loaded quantities back from the
-                            // goods warehouse to the virtual warehouse. Unlike the forward
+                            // virtual warehouse to the goods warehouse. Unlike the forward
                             // transfer, it uses the order line codes without the
                             // segmentable-article substitution, so for such articles the return
                             // may not mirror the original transfer.

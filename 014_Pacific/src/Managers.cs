@@ -67,9 +67,10 @@ namespace Pacific
         /// <summary>
         /// Traspaso (folio TALM) de almacenOrigen a almacenDestino: un encabezado en tblGralAlmacen, un
         /// renglón por artículo en tblRenAlmacen y la existencia de cada almacén en tblExiPorAlmacen.
+        /// El destino va primero: "para entrega" pasa (virtual, mercancía) y la nota sale del virtual.
         /// articulos: una columna por artículo; renglón 1 cantidad, 2 código, 4 unidad, 10 costo.
         /// </summary>
-        public void TraspasoAlmacen(string usuario, string appPath, DateTime fecha, string[,] articulos, string almacenOrigen, string almacenDestino)
+        public void TraspasoAlmacen(string usuario, string appPath, DateTime fecha, string[,] articulos, string almacenDestino, string almacenOrigen)
         {
             string folio = new PS_Folios.clsFoliosClass().GeneraFolio(false, "TALM", database.ConnectionString);
             decimal sumaCantidad = 0, costoTotal = 0;

@@ -59,8 +59,9 @@ namespace Pacific.Tests
 
             Assert.True(manager.UpdateEstatusPedido("T14P0001", EstatusPedido.En_Preparacion, "USR", 14, ""));
             Assert.Equal("T14T0001", Valor("Empresa", "SELECT REF_MOV FROM tblGralAlmacen WHERE REF_MOV LIKE 'T14%'"));
-            Assert.Equal("18.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T14PIZZA' AND COD_ALM='T14V'"));
-            Assert.Equal("3.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T14REF' AND COD_ALM='T14M'"));
+            // Para entrega lleva lo cargado de mercancía al almacén virtual, de donde sale la nota.
+            Assert.Equal("18.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T14PIZZA' AND COD_ALM='T14M'"));
+            Assert.Equal("3.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T14REF' AND COD_ALM='T14V'"));
             Assert.Equal("8.2500", Valor("Empresa", "SELECT COS_UNI FROM tblRenAlmacen WHERE REF_MOV='T14T0001' AND COD1_ART='T14REF'"));
 
             Assert.True(manager.UpdateEstatusPedido("T14P0001", EstatusPedido.Para_Entrega, "USR", 14, "REP1"));
@@ -112,9 +113,9 @@ namespace Pacific.Tests
             manager.AddPedido(Datos.Pedido("T14P0001"));
             manager.UpdateEstatusPedido("T14P0001", EstatusPedido.En_Preparacion, "USR", 14, "");
             Assert.True(manager.UpdateEstatusPedido("T14P0001", EstatusPedido.Cancelado, "USR", 14, ""));
-            // El regreso va del almacén de mercancía al virtual: las existencias quedan como al inicio.
-            Assert.Equal("20.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T14PIZZA' AND COD_ALM='T14V'"));
-            Assert.Equal("0.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T14PIZZA' AND COD_ALM='T14M'"));
+            // El regreso va del almacén virtual al de mercancía: las existencias quedan como al inicio.
+            Assert.Equal("0.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T14PIZZA' AND COD_ALM='T14V'"));
+            Assert.Equal("20.0000|20.0000", Valor("Empresa", "SELECT CONCAT_WS('|', E.EXI_ALM, A.EXI_ACT) FROM tblExiPorAlmacen E JOIN tblCatArticulos A ON A.COD1_ART=E.COD1_ART WHERE E.COD1_ART='T14PIZZA' AND E.COD_ALM='T14M'"));
 
             manager.AddPedido(Datos.Pedido("T14P0002"));
             manager.UpdateEstatusPedido("T14P0002", EstatusPedido.En_Preparacion, "USR", 14, "");
