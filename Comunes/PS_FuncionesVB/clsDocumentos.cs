@@ -6,7 +6,7 @@ namespace PS_FuncionesVB
 {
     // Biblioteca propia del fabricante (PS_FuncionesVB), escrita desde sus llamadas (007 clsOperaciones,
     // 014 ManagerPedidos): la nota de venta (folio NVEN) en tblGralVentas y sus renglones en
-    // tblRenVentas, con la salida de existencia del almacén de cada renglón.
+    // tblRenVentas, con la salida de existencia del almacén de cada renglón y la del artículo (EXI_ACT).
     public interface clsDocumentos
     {
         string FolioNotaVenta { get; }
@@ -66,6 +66,7 @@ namespace PS_FuncionesVB
                     Conexion.Ejecuta(cn, "INSERT INTO tblRenVentas (REF_DOC, NUM_REN, COD1_ART, CAN_ART, COD_UND, PCIO_VEN, IMP1_ART, IMP2_ART, COD_VEN, COD_ALM, POR_DES) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
                                      sFolio, j + 1, mArticulos[9, j], cCantidad, mArticulos[1, j], Convert.ToDecimal(mArticulos[2, j]), Convert.ToDecimal(mArticulos[3, j]), Convert.ToDecimal(mArticulos[4, j]), mArticulos[5, j], mArticulos[6, j], Convert.ToDecimal("0" + mArticulos[7, j]));
                     Conexion.Ejecuta(cn, "UPDATE tblExiPorAlmacen SET EXI_ALM = EXI_ALM - ? WHERE COD1_ART = ? AND COD_ALM = ?", cCantidad, mArticulos[9, j], mArticulos[6, j]);
+                    Conexion.Ejecuta(cn, "UPDATE tblCatArticulos SET EXI_ACT = EXI_ACT - ? WHERE COD1_ART = ?", cCantidad, mArticulos[9, j]);
                 }
             }
             new clsFoliosClass().GeneraFolio(true, "NVEN", sCadenaConexion);

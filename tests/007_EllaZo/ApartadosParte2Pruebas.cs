@@ -93,7 +93,7 @@ namespace EllaZo.Tests
             Assert.NotEqual("", sNota);
             Assert.Equal("841.0000", Valor("Empresa", "SELECT TOT_DOC FROM tblGralVentas WHERE REF_DOC='" + sNota + "'"));
             Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblRenVentas WHERE REF_DOC='" + sNota + "' AND COD_ALM='T07APA'"));
-            Assert.Equal("0.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART='T07A1' AND COD_ALM='T07APA'"));
+            Assert.Equal("0.0000|9.0000", Valor("Empresa", "SELECT CONCAT_WS('|', E.EXI_ALM, A.EXI_ACT) FROM tblExiPorAlmacen E JOIN tblCatArticulos A ON A.COD1_ART=E.COD1_ART WHERE E.COD1_ART='T07A1' AND E.COD_ALM='T07APA'"));
             Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblEncCargosAbonos WHERE FOL_DOC='" + sNota + "'"));
             Assert.True(File.Exists(Path.Combine(Datos.Ruta, "Temp", "Ticket_" + sNota + ".txt")));
             forma.Close();

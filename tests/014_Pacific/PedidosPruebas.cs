@@ -67,6 +67,8 @@ namespace Pacific.Tests
             Assert.True(manager.UpdateEstatusPedido("T14P0001", EstatusPedido.Para_Entrega, "USR", 14, "REP1"));
             Assert.Equal("360.0000", Valor("Empresa", "SELECT TOT_DOC FROM tblGralVentas WHERE REF_DOC='T14N0001'"));
             Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblRenVentas WHERE REF_DOC='T14N0001'"));
+            // La nota baja el almacén virtual y la existencia del artículo (EXI_ACT).
+            Assert.Equal("0.0000|47.0000", Valor("Empresa", "SELECT CONCAT_WS('|', E.EXI_ALM, A.EXI_ACT) FROM tblExiPorAlmacen E JOIN tblCatArticulos A ON A.COD1_ART=E.COD1_ART WHERE E.COD1_ART='T14REF' AND E.COD_ALM='T14V'"));
             Assert.Equal("360.0000", Valor("Empresa", "SELECT SAL_DOC FROM tblEncCargosAbonos WHERE FOL_DOC='T14N0001' AND COD_CLI='T14CLI'"));
             Assert.Equal("T14N0001", Valor("Empresa", "SELECT FOL_NVEN FROM tblCargosRepartidor WHERE COD_VEN='REP1' AND FOL_PED='T14P0001'"));
             Assert.Contains("TOTAL 360.00", File.ReadAllText(Path.Combine(appPath, "Temp", "Ticket_T14N0001.txt")));
