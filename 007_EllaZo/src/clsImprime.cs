@@ -25,7 +25,8 @@ namespace EllaZo
             StringBuilder sb = Encabezado("ABONO A APARTADO", sFolio, sVendedor, sCliente);
             sb.AppendLine("TOTAL    " + sTotal);
             sb.AppendLine("ABONO    " + sAbono);
-            sb.AppendLine("PAGADO   " + sPagado);
+            // sPagado es lo pagado antes de este abono (lblPR de la forma).
+            sb.AppendLine("PAGADO   " + (Convert.ToDecimal(sPagado) + Convert.ToDecimal(sAbono)).ToString("#,##0.00"));
             Escribe(sRutaApp, "Abono_" + sFolio, sb);
         }
 

@@ -78,7 +78,8 @@ namespace EllaZo.Tests
             Assert.Equal("500.0000|341.0000|9", Valor("Empresa", "SELECT CONCAT_WS('|', TOT_PAG, SAL_DOC, STS_DOC) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
             Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblRenCargosAbonos WHERE FOL_REF='AP000001' AND CON_GRL='ACLI'"));
             Assert.Equal("500.0000", Valor("Empresa", "SELECT SUM(IMP_MBA) FROM tblAuxCaja WHERE COD_CAJ=907"));
-            Assert.True(File.Exists(Path.Combine(Datos.Ruta, "Temp", "Abono_AP000001.txt")));
+            // El ticket da lo pagado con este abono: 200 de enganche y 300.
+            Assert.Contains("PAGADO   500.00", File.ReadAllText(Path.Combine(Datos.Ruta, "Temp", "Abono_AP000001.txt")));
             forma.Close();
         }
 
