@@ -1295,7 +1295,6 @@ namespace TordaVo
             this.Costo.DefaultCellStyle = dataGridViewCellStyle3;
             this.Costo.HeaderText = "$ Extra";
             this.Costo.Name = "Costo";
-            this.Costo.ReadOnly = true;
             this.Costo.Width = 107;
             // 
             // Selecciones
@@ -1304,7 +1303,6 @@ namespace TordaVo
             this.Selecciones.DefaultCellStyle = dataGridViewCellStyle4;
             this.Selecciones.HeaderText = "Selecciones";
             this.Selecciones.Name = "Selecciones";
-            this.Selecciones.ReadOnly = true;
             this.Selecciones.Width = 120;
             // 
             // Lista
@@ -1313,7 +1311,6 @@ namespace TordaVo
             this.Lista.DefaultCellStyle = dataGridViewCellStyle5;
             this.Lista.HeaderText = "Lista";
             this.Lista.Name = "Lista";
-            this.Lista.ReadOnly = true;
             this.Lista.Resizable = System.Windows.Forms.DataGridViewTriState.True;
             this.Lista.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
             this.Lista.Width = 107;
@@ -1325,7 +1322,6 @@ namespace TordaVo
             this.Cantidad.DefaultCellStyle = dataGridViewCellStyle6;
             this.Cantidad.HeaderText = "Cantidad";
             this.Cantidad.Name = "Cantidad";
-            this.Cantidad.ReadOnly = true;
             this.Cantidad.Width = 90;
             // 
             // Orden

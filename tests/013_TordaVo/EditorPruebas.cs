@@ -90,6 +90,23 @@ namespace TordaVo.Tests
         }
 
         [Fact]
+        public void ComponenteSeleccionable_SusCeldasAbiertasSeEditanYLasCerradasNo()
+        {
+            Datos.Semilla();
+            FrmModificadores frm = AbrePaquete("T13-HAMB");
+            int pan = Renglon(frm, "PAN");
+            Celda(frm.dgvIngredientes, 2, pan);
+            frm.dgvIngredientes.Rows[pan].Cells[2].Value = "Seleccionable";
+            Celda(frm.dgvIngredientes, 5, pan);
+            Assert.True(frm.dgvIngredientes.BeginEdit(true));
+            Assert.IsAssignableFrom<ComboBox>(frm.dgvIngredientes.EditingControl);
+            frm.dgvIngredientes.EndEdit();
+            Celda(frm.dgvIngredientes, 4, pan);
+            Assert.False(frm.dgvIngredientes.BeginEdit(true));
+            frm.Close();
+        }
+
+        [Fact]
         public void IntercambiableAgregado_SeGuardaBajoSuComponenteAunqueElRenglonActualSeaOtro()
         {
             Datos.Semilla();
