@@ -530,7 +530,7 @@ namespace TordaVo
 
 		private void txtCodigo_Leave(object sender, EventArgs e)
 		{
-			if (this.txtCodigo.Text != string.Empty)
+			if (this.txtCodigo.Text != string.Empty && this.txtCodigo.Text != this.strPaqueteMostrado)
 			{
 				this.MostrarPaqueteInformacion(this.txtCodigo.Text);
 			}
@@ -859,6 +859,7 @@ namespace TordaVo
 		private void LimpiaPantalla()
 		{
 			this.txtCodigo.Text = string.Empty;
+			this.strPaqueteMostrado = null;
 			this.txtDescripcion.Text = string.Empty;
 			this.dgvIngredientes.Rows.Clear();
 			this.dgvSelecciones.Rows.Clear();
@@ -908,6 +909,7 @@ namespace TordaVo
 
 		private void MostrarPaqueteInformacion(string strCodPaq)
 		{
+			this.strPaqueteMostrado = strCodPaq;
 			this.MostrarPaqueteCabecera(strCodPaq);
 			this.MostrarPaqueteDetalle(strCodPaq);
 			if (this.txtDescripcion.Text == "Receta no encontrada")
@@ -1048,6 +1050,8 @@ namespace TordaVo
 		private ListItem[] arrLista;
 
 		private Boolean boolMoveOnce;
+
+		private string strPaqueteMostrado;
 
 		private DataGridViewTextBoxColumn COL_CLAVE;
 

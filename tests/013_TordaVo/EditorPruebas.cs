@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Data;
 using System.Windows.Forms;
@@ -103,6 +104,25 @@ namespace TordaVo.Tests
             frm.dgvIngredientes.EndEdit();
             Celda(frm.dgvIngredientes, 4, pan);
             Assert.False(frm.dgvIngredientes.BeginEdit(true));
+            frm.Close();
+        }
+
+        [Fact]
+        public void SalirDelCodigo_RecargaSoloOtroPaquete()
+        {
+            Datos.Semilla();
+            FrmModificadores frm = AbrePaquete("T13-HAMB");
+            TextBox txtCodigo = (TextBox)Campo(frm, "txtCodigo");
+            frm.dgvIngredientes.Rows[Renglon(frm, "QUESO")].Cells[3].Value = "9";
+            Invoca(frm, "txtCodigo_Leave", txtCodigo, EventArgs.Empty);
+            Assert.Equal("9.0000", frm.dgvIngredientes.Rows[Renglon(frm, "QUESO")].Cells[3].Value);
+            txtCodigo.Text = "T13-COMBO";
+            Invoca(frm, "txtCodigo_Leave", txtCodigo, EventArgs.Empty);
+            Assert.Equal(2, frm.dgvIngredientes.Rows.Count);
+            Invoca(frm, "cmdNuevo_Click", null, EventArgs.Empty);
+            txtCodigo.Text = "T13-COMBO";
+            Invoca(frm, "txtCodigo_Leave", txtCodigo, EventArgs.Empty);
+            Assert.Equal(2, frm.dgvIngredientes.Rows.Count);
             frm.Close();
         }
 
