@@ -712,6 +712,8 @@ namespace TordaVo
 						this.GuardaListaIntercambiables(array2[0], array2[1], array2[3], array2[5], array2[6]);
 					}
 				}
+
+				this.cmdNuevo.Tag = string.Empty;
 			}
 
 			DataTable dataTable = new DataTable();

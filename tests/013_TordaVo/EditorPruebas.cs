@@ -4,6 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Dialogos;
 using static Pruebas.Comun.Reflexion;
 
 namespace TordaVo.Tests
@@ -123,6 +124,28 @@ namespace TordaVo.Tests
             txtCodigo.Text = "T13-COMBO";
             Invoca(frm, "txtCodigo_Leave", txtCodigo, EventArgs.Empty);
             Assert.Equal(2, frm.dgvIngredientes.Rows.Count);
+            frm.Close();
+        }
+
+        [Fact]
+        public void RevisionFallidaAlGuardar_ElEditorSigueMostrandoYGuardaLosIntercambiables()
+        {
+            Datos.Semilla();
+            FrmModificadores frm = AbrePaquete("T13-HAMB");
+            int carne = Renglon(frm, "CARNE"), aderezo = Renglon(frm, "ADEREZOS");
+            Celda(frm.dgvIngredientes, 4, carne);
+            frm.dgvIngredientes.CurrentCell.Value = "T13-MOSTAZA";
+            frm.dgvIngredientes.Rows[aderezo].Cells[3].Value = "0";
+            string mensaje = null;
+            ConDialogos(() => Invoca(frm, "GuardaModificadoresActuales"), f => { mensaje = ((Label)Campo(f, "lblMensaje")).Text; f.Close(); });
+            Assert.StartsWith("Debe definir un costo", mensaje);
+            Celda(frm.dgvIngredientes, 1, carne);
+            Invoca(frm, "dgvIngredientes_SelectionChanged", frm.dgvIngredientes, EventArgs.Empty);
+            Assert.Equal(2, ((DataGridView)Campo(frm, "dgvSelecciones")).Rows.Count);
+            frm.dgvIngredientes.Rows[aderezo].Cells[3].Value = "3";
+            Invoca(frm, "GuardaModificadoresActuales");
+            Assert.Equal(0, frm.dgvIngredientes.Rows.Count);
+            Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblIntercambiables WHERE COD_PAQ='T13-HAMB' AND COD_INT='T13-MOSTAZA'"));
             frm.Close();
         }
 
