@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 using TordaVo;
 
@@ -51,7 +52,7 @@ static class Program
             string[,] matriz = clsBLL.RegresaMatrizModificadores(strPath);
             for (int i = 0; i < matriz.GetLength(0); i++)
             {
-                Console.WriteLine(string.Join(" | ", new[] { matriz[i, 0], matriz[i, 1], matriz[i, 2], matriz[i, 3], matriz[i, 4], matriz[i, 5], matriz[i, 6] }));
+                Console.WriteLine(string.Join(" | ", Enumerable.Range(0, matriz.GetLength(1)).Select(j => matriz[i, j])));
             }
             clsBLL.ArchivoXmlBorrarTodo(strPath);
         }
