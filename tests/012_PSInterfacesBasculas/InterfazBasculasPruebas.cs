@@ -143,6 +143,20 @@ namespace PSInterfacesBasculas.Tests
         }
 
         [Fact]
+        public void SinSubgrupoMarcadoNoListaNadaYNoSeCae()
+        {
+            frmGeneradorTrama forma = Generador();
+            Campo<Button>(forma, "btnFiltrar").PerformClick();
+            Assert.Equal("0", Campo<Label>(forma, "lblTotal").Text);
+            DataGridView rejilla = Filtrar(forma, "", "", "9121");
+            Agrupacion(forma).Nodes["9121"].Checked = false;
+            Campo<Button>(forma, "btnFiltrar").PerformClick();
+            Assert.True(Agrupacion(forma).Checked);
+            Assert.Equal(0, rejilla.Rows.Count);
+            forma.Close();
+        }
+
+        [Fact]
         public void EscribeElArchivoDeLaBasculaYAgregaRecreaOCancela()
         {
             frmGeneradorTrama forma = Generador();

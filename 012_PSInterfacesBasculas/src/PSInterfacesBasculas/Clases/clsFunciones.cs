@@ -177,19 +177,18 @@ namespace PSInterfacesBasculas.Clases
          
             barra.Value = 48;
             barra.Refresh();
-            // Throws when no sub-group is checked, because row 0 does not exist; only the first
-            // checked group is kept for the file.
-            COD_GPO = arbol.Rows[0]["COD_GPO"].ToString();
             //Creo datatable para inicializar tabla transitoria con información general de artículos.
             DataTable dtArticulos = new DataTable();
 
 
             //Agrego columnas al datatable dtArticulos
+            dtArticulos.Columns.Add("COD1_ART");
 
             int i1 = 0;
             if (arbol.Rows.Count != 0)
             {
-                dtArticulos.Columns.Add("COD1_ART");
+                // Only the first checked group is kept for the file.
+                COD_GPO = arbol.Rows[0]["COD_GPO"].ToString();
                 // Removes repeated (group, sub-group) pairs so the same articles aren't queried
                 // twice.
                 DataTable dtConfigurados = arbol.DefaultView.ToTable(true, "COD_GPO", "COD_AGR");
