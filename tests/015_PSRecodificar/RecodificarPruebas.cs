@@ -93,6 +93,39 @@ namespace PSRecodificar.Tests
         }
 
         [Fact]
+        public void F7ConTiempoAireBuscaSinLosArticulosDeSuAgrupacion()
+        {
+            Ejecuta("Empresa", "DELETE FROM tblGpoArticulos WHERE COD1_ART = 'T015TA'",
+                "INSERT INTO tblGpoArticulos (COD1_ART, COD_GPO, COD_AGR) VALUES ('T015TA', 915, 9159)",
+                "UPDATE tblParametrosGenerales SET TA_ACT = 1, TA_AGR = 9159");
+            frmActualiza forma = Recodificador();
+            List<string> filas = new List<string>();
+            try
+            {
+                ConDialogos(() => Datos.Llama(forma, "frmActualiza_KeyDown", forma, new KeyEventArgs(Keys.F7)), f =>
+                {
+                    DataGridView rejilla = (DataGridView)f.Controls.Find("dgvBusqueda", true)[0];
+                    foreach (DataGridViewRow renglon in rejilla.Rows)
+                    {
+                        filas.Add(renglon.Cells[0].Value + " " + renglon.Cells[1].Value);
+                        if (renglon.Cells[0].Value.ToString() == "T015B")
+                            rejilla.CurrentCell = renglon.Cells[0];
+                    }
+                    f.GetType().BaseType.GetMethod("dgvBusqueda_CellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(f, new object[] { rejilla, new DataGridViewCellEventArgs(0, rejilla.CurrentCell.RowIndex) });
+                });
+            }
+            finally
+            {
+                Ejecuta("Empresa", "UPDATE tblParametrosGenerales SET TA_ACT = 0, TA_AGR = 0", "DELETE FROM tblGpoArticulos WHERE COD1_ART = 'T015TA'");
+            }
+            Assert.Contains("T015A ARTICULO T15 A", filas);
+            Assert.DoesNotContain(filas, f => f.StartsWith("T015TA "));
+            Assert.Equal("T015B", Campo<TextBox>(forma, "txtCodActual").Text);
+            forma.Close();
+        }
+
+        [Fact]
         public void ValidaElCodigoActual()
         {
             frmActualiza forma = Recodificador();
