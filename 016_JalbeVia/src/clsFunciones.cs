@@ -203,7 +203,7 @@ namespace JalbeVia
 
 
                     DateTime fechaactual = DateTime.Now;
-                    string fecha = fechaactual.ToString("yyyy-MM-dd hh:mm:ss"); //"2013-03-21 12:13:30"
+                    string fecha = fechaactual.ToString("yyyy-MM-dd HH:mm:ss"); //"2013-03-21 12:13:30"
 
                     string folioN = folio(fecha, comision);
                     string folioEnv = folioEnvia(folioN);
@@ -319,7 +319,7 @@ namespace JalbeVia
                     descripResp = Descripcion;
                     try
                     {
-                        ticket(drCaja.Rows[0]["PRINT_SER"].ToString(), folioN, DateTime.Now.ToString("dd-MM-yyyy"), DateTime.Now.ToString("hh:mm:ss"), Convert.ToDouble(importeD), concepto, Convert.ToDouble(comision), ref1, ref2, ref3, auto, Folio.ToString(), descripResp, msjLargo, importe / 100);
+                        ticket(drCaja.Rows[0]["PRINT_SER"].ToString(), folioN, DateTime.Now.ToString("dd-MM-yyyy"), DateTime.Now.ToString("HH:mm:ss"), Convert.ToDouble(importeD), concepto, Convert.ToDouble(comision), ref1, ref2, ref3, auto, Folio.ToString(), descripResp, msjLargo, importe / 100);
                     }
                     catch (Exception ex)
                     {

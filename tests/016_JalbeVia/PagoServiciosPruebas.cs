@@ -131,6 +131,32 @@ namespace JalbeVia.Tests
         }
 
         [Fact]
+        public void PagoDeLaTardeGuardaEImprimeLaHoraDe24Horas()
+        {
+            // El reloj no se mueve: el proceso toma una zona Etc/GMT en la que ahora son las 15 h.
+            int horas = (15 - DateTime.UtcNow.Hour + 24) % 24;
+            if (horas > 14) horas -= 24;
+            string zona = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Etc/GMT" + (horas >= 0 ? "-" : "+") + Math.Abs(horas));
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                System.Collections.Generic.List<string> mensajes;
+                string folio = Paga(911, "PSDEMO", 102, "5512345678", "7", 1, out mensajes);
+                DateTime guardada = (DateTime)Entorno.Consulta("SELECT FEC_SERV FROM tblPagoServicios WHERE FOL_SERV = '" + folio + "'").Rows[0][0];
+                Assert.InRange((DateTime.Now - guardada).TotalMinutes, 0, 5);
+                string ticket = File.ReadAllText(Path.Combine(Entorno.Carpeta, "tickets.prn"));
+                string impresa = System.Text.RegularExpressions.Regex.Match(ticket, "No " + folio + " (\\S+ \\S+)").Groups[1].Value;
+                Assert.InRange((DateTime.ParseExact(impresa, "dd-MM-yyyy HH:mm:ss", null) - guardada).TotalMinutes, 0, 5);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zona);
+                TimeZoneInfo.ClearCachedData();
+            }
+        }
+
+        [Fact]
         public void PagaConLaCuentaDeTblCajasPSE()
         {
             System.Collections.Generic.List<string> mensajes;
