@@ -116,6 +116,9 @@ namespace JalbeVia.UserInterfaces
             // most one carrier.
             base.Visible = false;
             captura.ShowDialog();
+            // Se libera aquí: en Mono, si la deja al finalizador, suelta las cajas de mensaje que mostró y
+            // reacomoda sus cajas de texto con fuentes ya finalizadas (ArgumentException de GDI+ que tumba el proceso).
+            captura.Dispose();
             base.Visible = true;
             base.Close();
         }
