@@ -196,9 +196,9 @@ namespace MonComandas
                 rstArregloTemporal.MoveFirst();
                 while (!rstArregloTemporal.EOF)
                 {
-                    // Duplicates are detected by looking for "code|" inside the accumulated
-                    // string.
-                    if (sResultado.IndexOf(rstArregloTemporal.Fields["COD1_PAQ"].Value.ToString() + "|") + 1 == 0)
+                    // Duplicates are detected by looking for "|code|" inside "|" plus the
+                    // accumulated string, so that only whole codes match.
+                    if (("|" + sResultado).IndexOf("|" + rstArregloTemporal.Fields["COD1_PAQ"].Value.ToString() + "|") + 1 == 0)
                     {
                         sResultado += rstArregloTemporal.Fields["COD1_PAQ"].Value + "|";
                     }
@@ -259,7 +259,7 @@ namespace MonComandas
                 {
                     if (new string(rstArregloTemporal.Fields["COD_AIMP"].Value.ToString().ToCharArray()) != "0")
                     {
-                        if (sResultado.IndexOf(rstArregloTemporal.Fields["COD_AIMP"].Value.ToString() + "|") + 1 == 0)
+                        if (("|" + sResultado).IndexOf("|" + rstArregloTemporal.Fields["COD_AIMP"].Value.ToString() + "|") + 1 == 0)
                         {
                             sResultado += rstArregloTemporal.Fields["COD_AIMP"].Value + "|";
                         }
@@ -950,7 +950,7 @@ namespace MonComandas
                         iReglonPadre = ImpCom_GenerarImpresionPorAIMP(cnxComandas, CODIGO_PAQUETE, areacomp, 1, true, sRenglonHijo, 1, ref sReturnData);
                         // areitas keeps each area from being added more than once across ticket
                         // lines.
-                        if (iReglonPadre > 0 && areitas.IndexOf(areacomp + "|") + 1 == 0)
+                        if (iReglonPadre > 0 && ("|" + areitas).IndexOf("|" + areacomp + "|") + 1 == 0)
                         {
                             areitas += areacomp + '|';
                             rstArreglo2.AddNew();

@@ -9,9 +9,10 @@ namespace MonComandas.Tests
 {
     public class MonitorPruebas
     {
-        static FrmMonitorComandas AbreMonitor(int iArea = -1)
+        static FrmMonitorComandas AbreMonitor(int iArea = -1, string sCambios = null)
         {
             Datos.Siembra();
+            if (sCambios != null) Guion("Empresa", sCambios);
             FrmIniciarSesion frm = new FrmIniciarSesion();
             frm.Show();
             ((TextBox)frm.Controls.Find("txtUsuario", true)[0]).Text = "T01USR";
@@ -82,6 +83,16 @@ namespace MonComandas.Tests
             // Paquete modificable: lo fijo (la hamburguesa) no se imprime; sí lo elegido, cada quien en su área.
             Assert.Equal("1.0000 COMBO|T01COMBO|T01COMBO|1|91\n->2 PAPAS|T01COMBO|T01PAPAS|1|91\n"
                        + "1.0000 COMBO|T01COMBO|T01COMBO|1|92\n->1 REFRESCO|T01COMBO|T01REF|1|92\n", Ticket(monitor, "T01-3"));
+            monitor.Close();
+        }
+
+        [Fact]
+        public void UnAreaCuyoCodigoCabeEnOtroTambienSeImprime()
+        {
+            // El refresco del combo pasa al área 1, y "1|" cabe en "91|": el área 1 sale con su renglón.
+            FrmMonitorComandas monitor = AbreMonitor(-1, "DELETE FROM tblAreasImpresion WHERE COD_AIM=1; INSERT INTO tblAreasImpresion (COD_AIM,TIPO) VALUES (1,1); UPDATE tblCatArticulos SET COD_AIM=1 WHERE COD1_ART='T01REF'");
+            Assert.Equal("1.0000 COMBO|T01COMBO|T01COMBO|1|91\n->2 PAPAS|T01COMBO|T01PAPAS|1|91\n"
+                       + "1.0000 COMBO|T01COMBO|T01COMBO|1|1\n->1 REFRESCO|T01COMBO|T01REF|1|1\n", Ticket(monitor, "T01-3"));
             monitor.Close();
         }
 
