@@ -166,6 +166,9 @@ namespace PSCargoClientes.Tests
             FrmCargoCliente forma = Forma();
             Button f10 = Control<Button>(forma, "btnf10");
             Assert.Equal(new[] { "Favor de seleccionar un concepto" }, ConDialogos(() => f10.PerformClick(), null));
+            // Un concepto escrito que no está en la lista no queda: se pide elegir uno (no truena).
+            Control<ComboBox>(forma, "cmbConcepto").Text = "CONCEPTO QUE NO EXISTE";
+            Assert.Equal(new[] { "Favor de seleccionar un concepto" }, ConDialogos(() => f10.PerformClick(), null));
             Elige(forma, "cmbConcepto", "CARGO T02 SIN EXTRA");
             Assert.Equal(new[] { "Revisa foliación extra para los conceptos de cargo a clientes" }, ConDialogos(() => f10.PerformClick(), null));
             Elige(forma, "cmbConcepto", "CARGO T02");

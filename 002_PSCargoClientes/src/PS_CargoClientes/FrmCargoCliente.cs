@@ -113,6 +113,7 @@ namespace PS_CargoClientes
             label3.TabIndex = 2;
             label3.Text = "Importe";
             // cmbConcepto
+            cmbConcepto.DropDownStyle = ComboBoxStyle.DropDownList;
             cmbConcepto.FormattingEnabled = true;
             cmbConcepto.Location = new Point(104, 33);
             cmbConcepto.Margin = new Padding(4);
@@ -487,7 +488,7 @@ namespace PS_CargoClientes
             txtDelCliente.Text = "";
             txtImporte.Text = "0.00";
             txtTotal.Text = "0.00";
-            cmbConcepto.Text = "";
+            cmbConcepto.SelectedIndex = -1;
             cmbRegion1.Text = "";
             cmbRegion2.Text = "";
             cmbRegion3.Text = "";
