@@ -223,28 +223,14 @@ namespace BribeVio
         }
 
         /// <summary>
-        /// La sentencia con un parámetro (?) por cada valor, para Consulta, Valor y Ejecuta.
+        /// Consulta, Valor y Ejecuta abren la conexión, pasan la sentencia con un parámetro (?) por cada valor
+        /// a PS_Folios.Conexion y la cierran.
         /// </summary>
-        private static DbCommand Comando(DbConnection conexion, string sentencia, object[] valores)
-        {
-            DbCommand comando = conexion.CreateCommand();
-            comando.CommandText = sentencia;
-            foreach (object valor in valores)
-            {
-                DbParameter parametro = comando.CreateParameter();
-                parametro.Value = valor ?? DBNull.Value;
-                comando.Parameters.Add(parametro);
-            }
-            return comando;
-        }
-
         public static DataTable Consulta(DbConnection conexion, string sentencia, params object[] valores)
         {
-            DataTable tabla = new DataTable();
             conexion.Open();
-            try { tabla.Load(Comando(conexion, sentencia, valores).ExecuteReader()); }
+            try { return PS_Folios.Conexion.Tabla(conexion, sentencia, valores); }
             finally { conexion.Close(); }
-            return tabla;
         }
 
         /// <summary>
@@ -253,14 +239,14 @@ namespace BribeVio
         public static object Valor(DbConnection conexion, string sentencia, params object[] valores)
         {
             conexion.Open();
-            try { return Comando(conexion, sentencia, valores).ExecuteScalar(); }
+            try { return PS_Folios.Conexion.Valor(conexion, sentencia, valores); }
             finally { conexion.Close(); }
         }
 
         public static void Ejecuta(DbConnection conexion, string sentencia, params object[] valores)
         {
             conexion.Open();
-            try { Comando(conexion, sentencia, valores).ExecuteNonQuery(); }
+            try { PS_Folios.Conexion.Ejecuta(conexion, sentencia, valores); }
             finally { conexion.Close(); }
         }
 

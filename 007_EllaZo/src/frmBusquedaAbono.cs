@@ -25,7 +25,7 @@ namespace EllaZo
             Load += delegate
             {
                 System.Data.Common.DbConnection cnn = PS_Conexiones.Conexiones.Conexion(Apartado.sCadenaConexion, Apartado.bytManejadorBD);
-                dgvApartados.DataSource = Consultas.Tabla(cnn, "SELECT E.REF_DOC AS Folio, E.FEC_DOC AS Fecha, E.TOT_DOC AS Total, E.SAL_DOC AS Saldo, S.DES_STS AS Estatus FROM tblApartadosEnc E LEFT JOIN tblStatusDoc S ON E.STS_DOC = S.COD_STS WHERE E.COD_CLI = ? ORDER BY E.REF_DOC", Apartado.sCodCliente);
+                dgvApartados.DataSource = PS_Folios.Conexion.Tabla(cnn, "SELECT E.REF_DOC AS Folio, E.FEC_DOC AS Fecha, E.TOT_DOC AS Total, E.SAL_DOC AS Saldo, S.DES_STS AS Estatus FROM tblApartadosEnc E LEFT JOIN tblStatusDoc S ON E.STS_DOC = S.COD_STS WHERE E.COD_CLI = ? ORDER BY E.REF_DOC", Apartado.sCodCliente);
                 cnn.Close();
             };
             dgvApartados.CellDoubleClick += delegate (object s, DataGridViewCellEventArgs e) { if (e.RowIndex >= 0) Elige(); };

@@ -27,9 +27,9 @@ namespace EllaZo
         public void Report(DbConnection cnn, short iEmpresa, string sCliente, DataGridView dgvArticulos, string sNotas, string sTotal, string sPlazo, string sFolio, string sSaldo, string sPagado)
         {
             StringBuilder sb = new StringBuilder();
-            sb.AppendLine(Consultas.Valor(cnn, "SELECT NOM_EMP FROM tblEmpresa WHERE COD_EMPRESA=?", iEmpresa));
+            sb.AppendLine(Convert.ToString(PS_Folios.Conexion.Valor(cnn, "SELECT NOM_EMP FROM tblEmpresa WHERE COD_EMPRESA=?", iEmpresa)));
             sb.AppendLine("APARTADO " + sFolio + "   " + DateTime.Now.ToString("dd/MM/yyyy"));
-            sb.AppendLine("Cliente: " + sCliente + " " + Consultas.Valor(cnn, "SELECT NOM_CLI FROM tblCatClientes WHERE COD_CLI=?", sCliente));
+            sb.AppendLine("Cliente: " + sCliente + " " + Convert.ToString(PS_Folios.Conexion.Valor(cnn, "SELECT NOM_CLI FROM tblCatClientes WHERE COD_CLI=?", sCliente)));
             sb.AppendLine("Plazo: " + sPlazo + " días");
             sb.AppendLine(new string('-', 60));
             foreach (DataGridViewRow r in dgvArticulos.Rows)

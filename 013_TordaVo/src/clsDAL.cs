@@ -1,7 +1,9 @@
 using System;
 using System.Configuration;
 using System.Data;
+using System.Data.Common;
 using System.Data.Odbc;
+using System.Linq;
 
 namespace TordaVo
 {
@@ -32,14 +34,9 @@ namespace TordaVo
         private static DataTable Consulta(string strSql, params object[] valores)
         {
             using (OdbcConnection cnn = Conexion())
-            using (OdbcCommand cmd = new OdbcCommand(strSql, cnn))
             {
-                foreach (object valor in valores)
-                {
-                    cmd.Parameters.AddWithValue("?", valor);
-                }
                 DataTable tbl = new DataTable();
-                new OdbcDataAdapter(cmd).Fill(tbl);
+                new OdbcDataAdapter((OdbcCommand)PS_Folios.Conexion.Comando(cnn, strSql, valores)).Fill(tbl);
                 return tbl;
             }
         }
@@ -57,11 +54,8 @@ namespace TordaVo
                 {
                     foreach (object[] sentencia in sentencias)
                     {
-                        OdbcCommand cmd = new OdbcCommand((string)sentencia[0], cnn, trn);
-                        for (int i = 1; i < sentencia.Length; i++)
-                        {
-                            cmd.Parameters.AddWithValue("?", sentencia[i]);
-                        }
+                        DbCommand cmd = PS_Folios.Conexion.Comando(cnn, (string)sentencia[0], sentencia.Skip(1).ToArray());
+                        cmd.Transaction = trn;
                         cmd.ExecuteNonQuery();
                     }
                     trn.Commit();

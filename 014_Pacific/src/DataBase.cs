@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Data.Common;
+using PS_Folios;
 
 namespace Pacific
 {
@@ -22,7 +23,7 @@ namespace Pacific
             using (DbConnection delfin = Crea(conexionDelfinEmpresas, Proveedor(conexionDelfinEmpresas)))
             {
                 delfin.Open();
-                using (DbDataReader lector = Comando(delfin, "SELECT CONEXION, MOTORDEDATOS FROM tblEmpresas WHERE NUM_EMP = ?", companyId).ExecuteReader())
+                using (DbDataReader lector = Conexion.Comando(delfin, "SELECT CONEXION, MOTORDEDATOS FROM tblEmpresas WHERE NUM_EMP = ?", companyId).ExecuteReader())
                 {
                     if (lector.Read())
                     {
@@ -58,7 +59,7 @@ namespace Pacific
 
         public DbDataReader ExecuteReader(string sentencia, DbConnection conexion)
         {
-            return Comando(conexion, sentencia).ExecuteReader();
+            return Conexion.Comando(conexion, sentencia).ExecuteReader();
         }
 
         /// <summary>
@@ -69,41 +70,20 @@ namespace Pacific
             using (DbConnection conexion = CreateDBConnection())
             {
                 conexion.Open();
-                Comando(conexion, sentencia).ExecuteNonQuery();
+                Conexion.Ejecuta(conexion, sentencia);
             }
         }
 
+        /// <summary>
+        /// La consulta con sus valores como parámetros "?", en su propia conexión.
+        /// </summary>
         internal DataTable Tabla(string sentencia, params object[] valores)
         {
             using (DbConnection conexion = CreateDBConnection())
             {
                 conexion.Open();
-                DataTable tabla = new DataTable();
-                using (DbDataReader lector = Comando(conexion, sentencia, valores).ExecuteReader())
-                    tabla.Load(lector);
-                return tabla;
+                return Conexion.Tabla(conexion, sentencia, valores);
             }
-        }
-
-        internal void Ejecuta(DbConnection conexion, string sentencia, params object[] valores)
-        {
-            Comando(conexion, sentencia, valores).ExecuteNonQuery();
-        }
-
-        /// <summary>
-        /// La sentencia con sus valores como parámetros "?", en ese orden.
-        /// </summary>
-        internal static DbCommand Comando(DbConnection conexion, string sentencia, params object[] valores)
-        {
-            DbCommand comando = conexion.CreateCommand();
-            comando.CommandText = sentencia;
-            foreach (object valor in valores)
-            {
-                DbParameter parametro = comando.CreateParameter();
-                parametro.Value = valor ?? DBNull.Value;
-                comando.Parameters.Add(parametro);
-            }
-            return comando;
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
+using PS_Folios;
 
 namespace Pacific
 {
@@ -82,14 +83,14 @@ namespace Pacific
                     decimal cantidad = Convert.ToDecimal(articulos[1, i]);
                     decimal costo = Convert.ToDecimal(articulos[10, i]);
                     string codigo = articulos[2, i];
-                    database.Ejecuta(conexion, "INSERT INTO tblRenAlmacen (REF_MOV, COD_ALM, ALM_REF, COD1_ART, CAN_REN, COD_UND, COS_UNI, COD_USU) VALUES (?, ?, ?, ?, ?, ?, ?, ?)",
+                    Conexion.Ejecuta(conexion, "INSERT INTO tblRenAlmacen (REF_MOV, COD_ALM, ALM_REF, COD1_ART, CAN_REN, COD_UND, COS_UNI, COD_USU) VALUES (?, ?, ?, ?, ?, ?, ?, ?)",
                                      folio, almacenOrigen, almacenDestino, codigo, cantidad, articulos[4, i], costo, usuario);
                     Existencia(conexion, codigo, almacenOrigen, -cantidad);
                     Existencia(conexion, codigo, almacenDestino, cantidad);
                     sumaCantidad += cantidad;
                     costoTotal += cantidad * costo;
                 }
-                database.Ejecuta(conexion, "INSERT INTO tblGralAlmacen (REF_MOV, FEC_MOV, HORA_MOV, COD_ALM, ALM_REF, COD_CON, NUM_REN, SUM_CAN, COS_TOT, COD_STS, COD_USU, FEC_REG) VALUES (?, ?, ?, ?, ?, 'TALM', ?, ?, ?, 1, ?, ?)",
+                Conexion.Ejecuta(conexion, "INSERT INTO tblGralAlmacen (REF_MOV, FEC_MOV, HORA_MOV, COD_ALM, ALM_REF, COD_CON, NUM_REN, SUM_CAN, COS_TOT, COD_STS, COD_USU, FEC_REG) VALUES (?, ?, ?, ?, ?, 'TALM', ?, ?, ?, 1, ?, ?)",
                                  folio, fecha.Date, fecha.TimeOfDay, almacenOrigen, almacenDestino, articulos.GetLength(1), sumaCantidad, costoTotal, usuario, DateTime.Today);
             }
             new PS_Folios.clsFoliosClass().GeneraFolio(true, "TALM", database.ConnectionString);
@@ -97,10 +98,10 @@ namespace Pacific
 
         private void Existencia(DbConnection conexion, string codigo, string almacen, decimal cantidad)
         {
-            if (Convert.ToInt32(DataBase.Comando(conexion, "SELECT COUNT(*) FROM tblExiPorAlmacen WHERE COD1_ART = ? AND COD_ALM = ?", codigo, almacen).ExecuteScalar()) == 0)
-                database.Ejecuta(conexion, "INSERT INTO tblExiPorAlmacen (COD1_ART, COD_ALM, EXI_ALM) VALUES (?, ?, ?)", codigo, almacen, cantidad);
+            if (Convert.ToInt32(Conexion.Valor(conexion, "SELECT COUNT(*) FROM tblExiPorAlmacen WHERE COD1_ART = ? AND COD_ALM = ?", codigo, almacen)) == 0)
+                Conexion.Ejecuta(conexion, "INSERT INTO tblExiPorAlmacen (COD1_ART, COD_ALM, EXI_ALM) VALUES (?, ?, ?)", codigo, almacen, cantidad);
             else
-                database.Ejecuta(conexion, "UPDATE tblExiPorAlmacen SET EXI_ALM = EXI_ALM + ? WHERE COD1_ART = ? AND COD_ALM = ?", cantidad, codigo, almacen);
+                Conexion.Ejecuta(conexion, "UPDATE tblExiPorAlmacen SET EXI_ALM = EXI_ALM + ? WHERE COD1_ART = ? AND COD_ALM = ?", cantidad, codigo, almacen);
         }
     }
 
@@ -121,7 +122,7 @@ namespace Pacific
             using (DbConnection conexion = database.CreateDBConnection())
             {
                 conexion.Open();
-                database.Ejecuta(conexion, "INSERT INTO tblCargosRepartidor (COD_VEN, FOL_PED, FOL_NVEN, CON_CAR, IMP_CAR, FEC_CAR) VALUES (?, ?, ?, ?, ?, ?)",
+                Conexion.Ejecuta(conexion, "INSERT INTO tblCargosRepartidor (COD_VEN, FOL_PED, FOL_NVEN, CON_CAR, IMP_CAR, FEC_CAR) VALUES (?, ?, ?, ?, ?, ?)",
                                  vendedor, folioPedido, folioNotaVenta, cargoVenta, total, DateTime.Now);
             }
         }
@@ -131,7 +132,7 @@ namespace Pacific
             using (DbConnection conexion = database.CreateDBConnection())
             {
                 conexion.Open();
-                database.Ejecuta(conexion, "DELETE FROM tblCargosRepartidor WHERE COD_VEN = ? AND FOL_PED = ?", vendedor, folioPedido);
+                Conexion.Ejecuta(conexion, "DELETE FROM tblCargosRepartidor WHERE COD_VEN = ? AND FOL_PED = ?", vendedor, folioPedido);
             }
         }
     }

@@ -67,9 +67,10 @@ namespace PS_Folios
 
     /// <summary>
     /// Conexión desde una cadena como la elige el código de las partes: "DSN=" va por ODBC,
-    /// "Provider=Microsoft.Jet.OLEDB" por OleDb y lo demás por SqlClient. Valores como parámetros "?".
+    /// "Provider=Microsoft.Jet.OLEDB" por OleDb y lo demás por SqlClient. Valores como parámetros "?",
+    /// en ese orden, sobre la conexión abierta que se recibe (la usan también 006, 007, 013 y 014).
     /// </summary>
-    internal static class Conexion
+    public static class Conexion
     {
         public static DbConnection Abre(string sCadena)
         {
@@ -82,7 +83,7 @@ namespace PS_Folios
             return cn;
         }
 
-        static DbCommand Comando(DbConnection cn, string sql, object[] valores)
+        public static DbCommand Comando(DbConnection cn, string sql, params object[] valores)
         {
             DbCommand cmd = cn.CreateCommand();
             cmd.CommandText = sql;
