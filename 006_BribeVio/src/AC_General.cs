@@ -344,14 +344,15 @@ namespace BribeVio
         }
 
         /// <summary>
-        /// Llena la rejilla con el resultado de la sentencia (que termina en "CAMPO = '") para cada código de la tabla.
+        /// Llena la rejilla con el resultado de la sentencia (que termina en "CAMPO = ", o en "CAMPO = '" como la de
+        /// FrmAC014: la comilla se quita) para cada código de la tabla, que va como parámetro.
         /// </summary>
         public static void LlenaDataGrid(DataGridView rejilla, DataTable codigos, string sentencia, string campo, DbConnection conexion)
         {
             DataTable resultado = null;
             foreach (DataRow fila in codigos.Rows)
             {
-                DataTable tabla = ComponentesNetGeneral.ObtieneDatosParaDataTable(sentencia + fila[campo].ToString().Replace("'", "''") + "'", conexion);
+                DataTable tabla = Consulta(conexion, sentencia.TrimEnd('\'') + "?", fila[campo]);
                 if (resultado == null)
                     resultado = tabla.Clone();
                 foreach (DataRow renglon in tabla.Rows)

@@ -1,15 +1,15 @@
 using System;
 using System.Data.Common;
 using System.Drawing;
-using System.Globalization;
 using System.Windows.Forms;
 
 namespace BribeVio
 {
     /// <summary>
     /// Parámetros de empresa de una dependencia (falta en el primer commit; escrita desde
-    /// ConstruirForms.cargaFrmParametrosDeEmpresa y AC_Guardar.GuardaFrmAC004ParametrosDeEmpresa, que ejecuta las
-    /// dos sentencias que arma esta pantalla: tblParametrosGenerales y tblParamPropinas).
+    /// ConstruirForms.cargaFrmParametrosDeEmpresa y AC_Guardar.GuardaFrmAC004ParametrosDeEmpresa). Graba
+    /// tblParametrosGenerales y tblParamPropinas con sus valores como parámetros (GuardaFrmAC004ParametrosDeEmpresa
+    /// recibe las sentencias ya armadas, sin parámetros, y ya no se llama).
     /// </summary>
     public class FrmAC004ParametrosDeEmpresa : Form
     {
@@ -71,24 +71,24 @@ namespace BribeVio
             }
             int actPrecom = chkActualizar.Checked ? (rbCosto.Checked ? 2 : 1) : 0;
             int undPrecom = rbTodas.Checked ? 2 : 1;
-            string parametros = "UPDATE tblParametrosGenerales SET PRECIO_BASE = " + cmbPrecioBase.SelectedIndex + ", PRECIO_TRUNCAR = " + cmbTruncar.SelectedIndex +
-                ", PRECIO_DECIMAL = " + cmbDecimales.SelectedIndex + ", PV_PRINTREG = " + N(chkImpRegimen.Checked) + ", PV_COSTOREP = " + N(chkCosto.Checked) +
-                ", FF_MESERO = " + N(chkMesero.Checked) + ", FF_SINMESERO = " + N(chkSinMesero.Checked) + ", FF_NUMPERS = " + N(chkNoPersonas.Checked) +
-                ", PV_LOTCAD = " + N(chkSolicitarLote.Checked) + ", INV_SUCPPAL = " + N(chkSoloPpal.Checked) +
-                ", CP_PLAZOBACK = " + (chkDiasBO.Checked ? Convert.ToInt32(txtDiasBO.Text) : 0) + ", CFD_FACT = " + N(chkConfiguraFE.Checked) +
-                ", FE_DESCTO = " + N(chkDescuentoFE.Checked) + ", FE_DESCUND = " + N(chkUnidadFE.Checked) + ", FE_FOLIONUM = " + N(chkFolioNumFE.Checked) +
-                ", FE_CANCELASAT = " + N(chkCancelaSAT.Checked) + ", LIM_RENVTA = " + (chkLimite.Checked ? Convert.ToInt32(txtNumeroRenglon.Text) : 0) +
-                ", MOD_FECPED = " + N(chkModificar.Checked) + ", CAMP_REDN = " + (cmbCampanaRedondeo.Text == "" ? 0 : Convert.ToInt32(cmbCampanaRedondeo.ValueMember)) +
-                ", LDV_CLIENTE = " + N(chkAgregarClientes.Checked) + ", NOTA_FACTURA = " + N(chkImprimirNotaVenta.Checked) + ", FACT_POREMP = " + N(chkFolioFactura.Checked) +
-                ", FACT_MOSTRA = " + N(chkFacturaMostrador.Checked) + ", CAD_ACT = " + N(chkActiva.Checked) +
-                ", DIAS_CAD = " + (chkActiva.Checked ? Convert.ToInt32(txtDias.Text) : 0) + ", HORAS_CAD = " + (chkActiva.Checked ? Convert.ToInt32(txtMinutos.Text) : 0) +
-                ", LDA = " + N(chkLeerDocumentosAlmacen.Checked) + ", CP_RESTPRES = " + N(chkRestringirPresupuesto.Checked) + ", LDC_TIPODOC = " + N(chkTipoDocumento.Checked) +
-                ", LDC_PRESUP = " + N(chkConceptosPresupuesto.Checked) + ", LDC_MONEDA = " + N(chkMoneda.Checked) + ", LDC_SUCURSAL = " + N(chkSucursal.Checked) +
-                ", ACT_PRECOM = " + actPrecom + ", UND_PRECOM = " + undPrecom + ", CP_PREVIO = " + N(rdbPrevio.Checked) + ", CP_RECPREV = " + N(chbPermitir.Checked);
-            string propina = "UPDATE tblParamPropinas SET INCLUIR_TIPS = " + N(chkIncluirPropina.Checked) +
-                ", PORCENT_TIPS = " + (txtPropina.Text == "" ? 0 : Convert.ToDouble(txtPropina.Text)).ToString(CultureInfo.InvariantCulture) +
-                ", LIMINF_TIPS = " + (txtCargaAPartida.Text == "" ? 0 : Convert.ToDouble(txtCargaAPartida.Text)).ToString(CultureInfo.InvariantCulture);
-            AC_Guardar.GuardaFrmAC004ParametrosDeEmpresa(parametros, propina, conexion);
+            int plazoBO = chkDiasBO.Checked ? Convert.ToInt32(txtDiasBO.Text) : 0, renglones = chkLimite.Checked ? Convert.ToInt32(txtNumeroRenglon.Text) : 0;
+            int campana = cmbCampanaRedondeo.Text == "" ? 0 : Convert.ToInt32(cmbCampanaRedondeo.ValueMember);
+            int dias = chkActiva.Checked ? Convert.ToInt32(txtDias.Text) : 0, horas = chkActiva.Checked ? Convert.ToInt32(txtMinutos.Text) : 0;
+            double porcentaje = txtPropina.Text == "" ? 0 : Convert.ToDouble(txtPropina.Text), limite = txtCargaAPartida.Text == "" ? 0 : Convert.ToDouble(txtCargaAPartida.Text);
+            AC_General.Ejecuta(conexion, "UPDATE tblParametrosGenerales SET PRECIO_BASE = ?, PRECIO_TRUNCAR = ?, PRECIO_DECIMAL = ?, PV_PRINTREG = ?, PV_COSTOREP = ?, " +
+                "FF_MESERO = ?, FF_SINMESERO = ?, FF_NUMPERS = ?, PV_LOTCAD = ?, INV_SUCPPAL = ?, CP_PLAZOBACK = ?, CFD_FACT = ?, FE_DESCTO = ?, FE_DESCUND = ?, " +
+                "FE_FOLIONUM = ?, FE_CANCELASAT = ?, LIM_RENVTA = ?, MOD_FECPED = ?, CAMP_REDN = ?, LDV_CLIENTE = ?, NOTA_FACTURA = ?, FACT_POREMP = ?, FACT_MOSTRA = ?, " +
+                "CAD_ACT = ?, DIAS_CAD = ?, HORAS_CAD = ?, LDA = ?, CP_RESTPRES = ?, LDC_TIPODOC = ?, LDC_PRESUP = ?, LDC_MONEDA = ?, LDC_SUCURSAL = ?, " +
+                "ACT_PRECOM = ?, UND_PRECOM = ?, CP_PREVIO = ?, CP_RECPREV = ?",
+                cmbPrecioBase.SelectedIndex, cmbTruncar.SelectedIndex, cmbDecimales.SelectedIndex, N(chkImpRegimen.Checked), N(chkCosto.Checked),
+                N(chkMesero.Checked), N(chkSinMesero.Checked), N(chkNoPersonas.Checked), N(chkSolicitarLote.Checked), N(chkSoloPpal.Checked), plazoBO,
+                N(chkConfiguraFE.Checked), N(chkDescuentoFE.Checked), N(chkUnidadFE.Checked), N(chkFolioNumFE.Checked), N(chkCancelaSAT.Checked), renglones,
+                N(chkModificar.Checked), campana, N(chkAgregarClientes.Checked), N(chkImprimirNotaVenta.Checked), N(chkFolioFactura.Checked),
+                N(chkFacturaMostrador.Checked), N(chkActiva.Checked), dias, horas, N(chkLeerDocumentosAlmacen.Checked), N(chkRestringirPresupuesto.Checked),
+                N(chkTipoDocumento.Checked), N(chkConceptosPresupuesto.Checked), N(chkMoneda.Checked), N(chkSucursal.Checked), actPrecom, undPrecom,
+                N(rdbPrevio.Checked), N(chbPermitir.Checked));
+            AC_General.Ejecuta(conexion, "UPDATE tblParamPropinas SET INCLUIR_TIPS = ?, PORCENT_TIPS = ?, LIMINF_TIPS = ?", N(chkIncluirPropina.Checked), porcentaje, limite);
+            MessageBox.Show("Grabado con éxito");
         }
 
         private void btnSalir_Click(object sender, EventArgs e)

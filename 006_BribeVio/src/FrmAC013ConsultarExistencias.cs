@@ -89,7 +89,7 @@ namespace BribeVio
                     DataTable dtConsultaArticulos = AC_Consultas.ConsultasDependencia(trvAgrupacionesExistencias, "SELECT COD1_ART FROM tblGpoArticulos WHERE ", "COD1_ART", conexion);
 
                     //Llena el datagridView con las existencias
-                    AC_General.LlenaDataGrid(dgvExistencias, dtConsultaArticulos, "SELECT EXI_ACT AS Existencia, COD1_ART AS Código, DES1_ART AS Descripción FROM tblCatArticulos WHERE COD1_ART = '", "COD1_ART", conexion);
+                    AC_General.LlenaDataGrid(dgvExistencias, dtConsultaArticulos, "SELECT EXI_ACT AS Existencia, COD1_ART AS Código, DES1_ART AS Descripción FROM tblCatArticulos WHERE COD1_ART = ", "COD1_ART", conexion);
                 }
                 else
                 {

@@ -92,7 +92,7 @@ namespace BribeVio
                     DataTable dtConsultaProveedores = AC_Consultas.ConsultasDependencia(trvAgrupacionesSaldoProveedores, "SELECT COD_PROV FROM tblGpoAgrProveedor WHERE ", "COD_PROV", conexion);
 
                     //Llena el datagridView con el saldo de los proveedores
-                    AC_General.LlenaDataGrid(dgvSaldoProveedores, dtConsultaProveedores, "SELECT SAL_PROV AS Saldo, COD_PROV AS Código, NOM_PROV AS Nombre FROM tblCatProveedor WHERE COD_PROV = '", "COD_PROV", conexion);
+                    AC_General.LlenaDataGrid(dgvSaldoProveedores, dtConsultaProveedores, "SELECT SAL_PROV AS Saldo, COD_PROV AS Código, NOM_PROV AS Nombre FROM tblCatProveedor WHERE COD_PROV = ", "COD_PROV", conexion);
 
                     //Habilita las opciones de ordenamiento
                     gpbOrdenar.Enabled = true;

@@ -166,10 +166,12 @@ namespace BribeVio.Tests
                 Datos.Clic(parametros, "btnGrabar");
                 C<TextBox>(parametros, "txtNumeroRenglon").Text = "25";
                 C<CheckBox>(parametros, "chkConfiguraFE").Checked = true;
+                C<TextBox>(parametros, "txtPropina").Text = "12.5";
                 Datos.Clic(parametros, "btnGrabar");
             }
             Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
             Assert.Equal("25 1", Valor("Sucursal1", "SELECT CONCAT_WS(' ', LIM_RENVTA, CFD_FACT) FROM tblParametrosGenerales"));
+            Assert.Equal("12.5000", Valor("Sucursal1", "SELECT PORCENT_TIPS FROM tblParamPropinas"));
             Assert.Equal("0", Valor("Sucursal2", "SELECT LIM_RENVTA FROM tblParametrosGenerales"));
         }
 
