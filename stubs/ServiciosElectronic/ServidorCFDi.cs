@@ -11,6 +11,7 @@ namespace ServiciosElectronic
     using System.IO;
     using System.Linq;
     using System.Net;
+    using System.Security.Cryptography;
     using System.Security.Cryptography.X509Certificates;
     using System.Text;
     using System.Text.RegularExpressions;
@@ -69,12 +70,6 @@ namespace ServiciosElectronic
             escucha.Start();
             hilo = new Thread(Atender) { IsBackground = true };
             hilo.Start();
-        }
-
-        public void Detener()
-        {
-            escucha.Stop();
-            escucha.Close();
         }
 
         void Atender()
@@ -304,18 +299,22 @@ namespace ServiciosElectronic
             if (sellado)
             {
                 X509Certificate2 certificado;
-                int bits;
+                RSA llave;
                 try
                 {
                     certificado = new X509Certificate2(Convert.FromBase64String(Atributo(raiz, "Certificado") ?? ""));
-                    bits = certificado.PublicKey.Key.KeySize;
+                    llave = (RSA)certificado.PublicKey.Key;
                 }
                 catch (Exception) { throw new ErrorServicio("CFDi-0110", "El comprobante no trae un certificado valido"); }
-                byte[] sello;
-                try { sello = Convert.FromBase64String(Atributo(raiz, "Sello") ?? ""); }
-                catch (FormatException) { sello = new byte[0]; }
-                if (sello.Length * 8 != bits)
-                    throw new ErrorServicio("CFDi-0111", "El sello no corresponde a la llave del certificado");
+                // El sello es la firma RSA SHA-256 de la cadena original; aqui la cadena se reduce a los datos
+                // que este servicio revisa: ||Version|Serie|Folio|Rfc del emisor|Rfc del receptor|SubTotal|Total||
+                string cadena = "||" + string.Join("|", Atributo(raiz, "Version"), Atributo(raiz, "Serie"), Atributo(raiz, "Folio"),
+                    cuenta.Rfc, receptor, Atributo(raiz, "SubTotal"), Atributo(raiz, "Total")) + "||";
+                bool valido;
+                try { valido = llave.VerifyData(Encoding.UTF8.GetBytes(cadena), Convert.FromBase64String(Atributo(raiz, "Sello") ?? ""), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1); }
+                catch (Exception) { valido = false; }
+                if (!valido)
+                    throw new ErrorServicio("CFDi-0111", "El sello no corresponde a la cadena original y al certificado");
                 if (!certificado.Subject.Contains(cuenta.Rfc))
                     throw new ErrorServicio("CFDi-0112", "El certificado no es del emisor " + cuenta.Rfc);
             }

@@ -10,19 +10,20 @@ using System.Text;
 using System.Xml.Linq;
 using LansaNix.Framework.CFDi.Business.Entity.Contract;
 using LansaNix.Framework.CFDi.Engine;
-using ServiciosElectronic;
 using Xunit;
 
 namespace LansaNixFrameworkCFDiEngine.Tests
 {
     /// <summary>
-    /// Levanta el sustituto del servicio en la direccion de LansaNix.Framework.CFDi.Engine.dll.config,
-    /// con dos cuentas (emisor y receptor), y hace con openssl sus certificados, llaves .key y PFX.
+    /// Arranca el sustituto del servicio (ServiciosElectronic.exe con su .exe.config: la direccion de
+    /// LansaNix.Framework.CFDi.Engine.dll.config y dos cuentas, emisor y receptor), con su buzon en la carpeta,
+    /// y hace con openssl sus certificados, llaves .key y PFX.
     /// </summary>
     public class Servicio : IDisposable
     {
-        public readonly ServidorCFDi Servidor;
+        readonly Process servidor;
         public readonly string Carpeta = Path.Combine(Path.GetTempPath(), "cfdi005_" + Guid.NewGuid().ToString("N"));
+        public string Buzon { get { return Path.Combine(Carpeta, "CorreoCFDi"); } }
 
         public static string Direccion()
         {
@@ -34,10 +35,10 @@ namespace LansaNixFrameworkCFDiEngine.Tests
             Directory.CreateDirectory(Carpeta);
             Certificado("emisor", "AAA010101AAA");
             Certificado("receptor", "BBB020202BBB");
-            Servidor = new ServidorCFDi(Direccion()) { Buzon = Path.Combine(Carpeta, "buzon") };
-            Servidor.AgregarCuenta("demo", "demo123", "AAA010101AAA");
-            Servidor.AgregarCuenta("receptor", "rec123", "BBB020202BBB");
-            Servidor.Iniciar();
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(Servicio).Assembly.Location), "ServiciosElectronic.exe");
+            servidor = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { WorkingDirectory = Carpeta, UseShellExecute = false, RedirectStandardOutput = true });
+            // Escribe su direccion cuando ya escucha
+            Assert.Contains(Direccion(), servidor.StandardOutput.ReadLine());
         }
 
         public static void OpenSsl(string carpeta, string argumentos)
@@ -60,7 +61,8 @@ namespace LansaNixFrameworkCFDiEngine.Tests
 
         public void Dispose()
         {
-            Servidor.Detener();
+            servidor.Kill();
+            servidor.WaitForExit();
             Directory.Delete(Carpeta, true);
         }
     }
@@ -90,12 +92,18 @@ namespace LansaNixFrameworkCFDiEngine.Tests
             return cfdi.GenerarSello(cadena, Convert.ToBase64String(servicio.Archivo("emisor.cer")), Convert.ToBase64String(servicio.Archivo("emisor.key")), B64("12345678a"));
         }
 
+        /// <summary>Factura 4.0 con el certificado del emisor y el sello de su cadena original.</summary>
+        string Sellada(string folio, string receptor = "BBB020202BBB")
+        {
+            return Factura("4.0", folio, receptor, sello: Sello("||4.0|T|" + folio + "|AAA010101AAA|" + receptor + "|1000.00|1160.00||"), cer: Convert.ToBase64String(servicio.Archivo("emisor.cer")));
+        }
+
         /// <summary>Sella y timbra una factura nueva; devuelve su UUID y su folio.</summary>
         Guid Timbrar(string receptor, out string folio)
         {
             folio = (siguiente++).ToString();
             OperationResult r;
-            string xml = Factura("4.0", folio, receptor, sello: Sello("||" + folio + "||"), cer: Convert.ToBase64String(servicio.Archivo("emisor.cer")));
+            string xml = Sellada(folio, receptor);
             Assert.True(cfdi.GenerarFactura(new CFDiTimbradoRequest { Comprobante = xml }, "demo", Pwd, out r), ((r as ErrorResponse) ?? new ErrorResponse()).Mensaje);
             folio = "T" + folio;
             return ((CFDiTimbradoResponse)r).ComprobanteID;
@@ -124,16 +132,21 @@ namespace LansaNixFrameworkCFDiEngine.Tests
         }
 
         [Fact]
-        public void GenerarFacturaTimbraUnaVezCadaFolio()
+        public void GenerarFacturaTimbraUnaVezCadaFolioYSoloConElSelloDelEmisor()
         {
             string folio;
             Guid uuid = Timbrar("BBB020202BBB", out folio);
             OperationResult r;
-            string xml = Factura("4.0", folio.Substring(1), sello: Sello("x"), cer: Convert.ToBase64String(servicio.Archivo("emisor.cer")));
-            Assert.False(cfdi.GenerarFactura(new CFDiTimbradoRequest { Comprobante = xml }, "demo", Pwd, out r));
+            Assert.False(cfdi.GenerarFactura(new CFDiTimbradoRequest { Comprobante = Sellada(folio.Substring(1)) }, "demo", Pwd, out r));
             Assert.Equal("CFDi-0301", ((ErrorResponse)r).ErrorID);
             Assert.False(cfdi.GenerarFactura(new CFDiTimbradoRequest { Comprobante = Factura("4.0", "999") }, "demo", Pwd, out r));
             Assert.Equal("CFDi-0110", ((ErrorResponse)r).ErrorID);
+            // La misma cadena sellada con otra llave (la del receptor, del mismo tamaño) no corresponde al certificado
+            File.WriteAllText(Path.Combine(servicio.Carpeta, "cadena999.txt"), "||4.0|T|999|AAA010101AAA|BBB020202BBB|1000.00|1160.00||");
+            Servicio.OpenSsl(servicio.Carpeta, "dgst -sha256 -sign receptor.pem -out otra.bin cadena999.txt");
+            string xml = Factura("4.0", "999", sello: Convert.ToBase64String(servicio.Archivo("otra.bin")), cer: Convert.ToBase64String(servicio.Archivo("emisor.cer")));
+            Assert.False(cfdi.GenerarFactura(new CFDiTimbradoRequest { Comprobante = xml }, "demo", Pwd, out r));
+            Assert.Equal("CFDi-0111", ((ErrorResponse)r).ErrorID);
         }
 
         [Fact]
@@ -186,7 +199,7 @@ namespace LansaNixFrameworkCFDiEngine.Tests
 
             Assert.False(cfdi.ReenviarFactura("demo", Pwd, "AAA010101AAA", uuid.ToString(), folio, "sin arroba"));
             Assert.True(cfdi.ReenviarFactura("demo", Pwd, "AAA010101AAA", uuid.ToString(), folio, "cliente@example.com"));
-            string eml = File.ReadAllText(Directory.GetFiles(servicio.Servidor.Buzon, uuid + "_*.eml").Single());
+            string eml = File.ReadAllText(Directory.GetFiles(servicio.Buzon, uuid + "_*.eml").Single());
             Assert.Contains("To: cliente@example.com", eml);
             Assert.Contains("filename=\"" + folio + ".pdf\"", eml);
         }
