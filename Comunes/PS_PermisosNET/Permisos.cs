@@ -21,9 +21,8 @@ namespace PS_PermisosNET
             using (DbConnection conexion = PS_Folios.Conexion.Abre(sCadenaConexion))
             {
                 DbCommand comando = conexion.CreateCommand();
-                comando.CommandText = "SELECT PASS" + iNumeroPassword + "_USU FROM tblUsuarios WHERE COD_USU = " + (comando is System.Data.Odbc.OdbcCommand ? "?" : "@usuario");
+                comando.CommandText = "SELECT PASS" + iNumeroPassword + "_USU FROM tblUsuarios WHERE COD_USU = ?";
                 DbParameter parametro = comando.CreateParameter();
-                parametro.ParameterName = "@usuario";
                 parametro.Value = sUsuario;
                 comando.Parameters.Add(parametro);
                 using (DbDataReader lector = comando.ExecuteReader()) tblUsuario.Load(lector);
