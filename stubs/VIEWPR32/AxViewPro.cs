@@ -155,15 +155,6 @@ namespace AxVIEWPR32Lib
                 imagen.Save(archivo, ImageFormat.Png);
         }
 
-        /// <summary>Los textos y líneas de una página, uno por renglón (para revisar lo dibujado).</summary>
-        public string[] ContenidoDePagina(short pagina)
-        {
-            List<string> lineas = new List<string>();
-            foreach (Elemento e in paginas[pagina - 1])
-                lineas.Add(e.EsLinea ? "línea " + e.X1 + "," + e.Y1 + "-" + e.X2 + "," + e.Y2 : "texto " + e.X1 + "," + e.Y1 + " " + e.Texto);
-            return lineas.ToArray();
-        }
-
         List<Elemento> Ultima()
         {
             if (paginas.Count == 0) paginas.Add(new List<Elemento>());

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -99,20 +100,71 @@ namespace PSDefinicionImpuestos.Tests
             return reporte;
         }
 
+        // Una página impresa (twips a 96 puntos por pulgada, margen de media pulgada) tiene el texto dibujado en
+        // (x, y) como lo dibuja la vista: cada punto de tinta del texto solo está igual en la página.
+        static bool Escrito(Bitmap pagina, int x, int y, string familia, float puntos, FontStyle estilo, Color color, string texto)
+        {
+            using (Bitmap solo = new Bitmap(pagina.Width, pagina.Height))
+            using (Graphics g = Graphics.FromImage(solo))
+            using (Font fuente = new Font(familia, puntos * 20, estilo, GraphicsUnit.World))
+            using (SolidBrush brocha = new SolidBrush(color))
+            {
+                g.Clear(Color.White);
+                g.ScaleTransform(96f / 1440, 96f / 1440);
+                g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
+                g.DrawString(texto, fuente, brocha, 720 + x, 720 + y);
+                int tinta = 0;
+                for (int j = (720 + y) * 96 / 1440; j < (720 + y + 40 * puntos) * 96 / 1440; j++)
+                    for (int i = 0; i < solo.Width; i++)
+                    {
+                        int punto = solo.GetPixel(i, j).ToArgb();
+                        if (punto == Color.White.ToArgb()) continue;
+                        if (pagina.GetPixel(i, j).ToArgb() != punto) return false;
+                        tinta++;
+                    }
+                return tinta > 0;
+            }
+        }
+
+        // Renglones con tinta negra en la columna del código, de x = 50 twips hasta antes del encabezado
+        // "Código Principal" (x = 700): uno por código.
+        static int Codigos(Bitmap pagina)
+        {
+            int renglones = 0;
+            bool antes = false;
+            for (int j = 0; j < pagina.Height; j++)
+            {
+                bool negro = false;
+                for (int i = (720 + 50) * 96 / 1440; i < (720 + 650) * 96 / 1440; i++)
+                {
+                    Color c = pagina.GetPixel(i, j);
+                    negro |= c.R < 128 && c.G < 128 && c.B < 128;
+                }
+                if (negro && !antes) renglones++;
+                antes = negro;
+            }
+            return renglones;
+        }
+
         [Fact]
         public void VistaPreviaPorPaginasDe65()
         {
             FrmReporte reporte = Reporte();
             AxViewPro vista = Control<AxViewPro>(reporte, "axViewPro1");
             Assert.Equal(2, vista.TotalPages);
-            string[] pagina1 = vista.ContenidoDePagina(1);
-            string empresa = Escalar("Empresa", "SELECT NOM_EMP FROM tblEmpresa WHERE COD_EMPRESA = 1").ToString();
-            Assert.Contains("texto 0,0 Empresa    : " + empresa, pagina1);
-            Assert.Contains(pagina1, t => t.EndsWith("Filtrado por Artículo del: T010001  al T010070"));
-            Assert.Equal(65, pagina1.Count(t => t.StartsWith("texto 50,") && t.Contains(" T010")));
-            string[] pagina2 = vista.ContenidoDePagina(2);
-            Assert.Equal(5, pagina2.Count(t => t.StartsWith("texto 50,") && t.Contains(" T010")));
-            Assert.Contains(pagina2, t => t.EndsWith("TOTAL DE ARTÍCULOS: 70"));
+            // Lo impreso: sin impresora válida cada página queda como PNG en TEMP (Impresion.png, Impresion_2.png).
+            string[] impresion = { Path.Combine(Application.StartupPath, "TEMP", "Impresion.png"), Path.Combine(Application.StartupPath, "TEMP", "Impresion_2.png") };
+            foreach (string archivo in impresion) File.Delete(archivo);
+            Control<Button>(reporte, "btnImprimir").PerformClick();
+            using (Bitmap pagina1 = new Bitmap(impresion[0]), pagina2 = new Bitmap(impresion[1]))
+            {
+                string empresa = Escalar("Empresa", "SELECT NOM_EMP FROM tblEmpresa WHERE COD_EMPRESA = 1").ToString();
+                Assert.True(Escrito(pagina1, 0, 0, "Microsoft Sans Serif", 8, FontStyle.Regular, Color.Blue, "Empresa    : " + empresa));
+                Assert.True(Escrito(pagina1, 0, 900, "Microsoft Sans Serif", 8, FontStyle.Regular, Color.Blue, "Filtrado por Artículo del: T010001  al T010070"));
+                Assert.Equal(65, Codigos(pagina1));
+                Assert.Equal(5, Codigos(pagina2));
+                Assert.True(Escrito(pagina2, 50, 3050, "Times New Roman", 10, FontStyle.Bold, Color.Blue, "TOTAL DE ARTÍCULOS: 70"));
+            }
 
             // Siguiente desde la primera página, al final, anterior e inicio.
             Label lbl = Control<Label>(reporte, "lblNumeroPagina");
