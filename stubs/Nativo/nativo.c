@@ -1,7 +1,6 @@
 /*
- * Sustituto de kernel32 (GetPrivateProfileString / WritePrivateProfileString) y de las llamadas a user32
- * que el código declara (FindWindow, FindWindowA, PostMessage, LockWindowUpdate, UpdateWindow, WinHelp),
- * para correr bajo Mono en Linux. Se compila con gcc desde Comunes/Comunes.csproj a bin/libpsnativo.so.
+ * Sustituto de kernel32 (GetPrivateProfileString / WritePrivateProfileString), para correr bajo Mono en
+ * Linux. Se compila con gcc desde Comunes/Comunes.csproj a bin/libpsnativo.so.
  *
  * Receta <dllmap> (probada con Mono 6.8): Mono aplica los <dllmap> del archivo <ensamblado>.config que está
  * junto al ensamblado que declara el [DllImport]; el .exe.config solo vale para los P/Invoke del propio .exe.
@@ -10,19 +9,14 @@
  *   <configuration>
  *     <dllmap dll="kernel32" target="libpsnativo.so" os="!windows" />
  *     <dllmap dll="i:kernel32.dll" target="libpsnativo.so" os="!windows" />
- *     <dllmap dll="user32" target="libpsnativo.so" os="!windows" />
- *     <dllmap dll="i:user32.dll" target="libpsnativo.so" os="!windows" />
  *   </configuration>
- * ("i:" = sin distinguir mayúsculas, para "user32.Dll"). Mono busca libpsnativo.so en la carpeta del
+ * ("i:" = sin distinguir mayúsculas). Mono busca libpsnativo.so en la carpeta del
  * ensamblado, así que basta con que el .so esté en bin/ (y Comunes lo copia también a la carpeta de las
  * pruebas que lo referencian). En el proyecto: <None Include="X.dll.config" CopyToOutputDirectory="PreserveNewest" />.
  *
  * INI: lee y escribe el archivo de verdad. La ruta se toma como en Windows: '\' pasa a '/', se quita la
  * letra de unidad ("C:") y, si la ruta no existe tal cual, cada tramo se busca sin distinguir mayúsculas
  * (DELFIN.INI encuentra Delfin.ini). Secciones y claves sin distinguir mayúsculas, como en Windows.
- * user32: aquí no hay ventanas de Win32, así que FindWindow no encuentra ninguna (NULL) y PostMessage
- * falla (0); LockWindowUpdate/UpdateWindow no tienen nada que hacer (X11 pinta solo) y devuelven éxito.
- * WinHelp: no hay motor de ayuda de Windows, devuelve 0 (falla). Ninguna de éstas se llama hoy en el código.
  */
 #include <stdio.h>
 #include <stdlib.h>
@@ -195,11 +189,3 @@ int WritePrivateProfileString(const char *seccion, const char *clave, const char
     free(lineas);
     return fclose(f) == 0;
 }
-
-/* user32: no hay ventanas de Win32 (ver arriba). */
-void *FindWindow(const char *clase, const char *titulo) { (void)clase; (void)titulo; return NULL; }
-void *FindWindowA(const char *clase, const char *titulo) { (void)clase; (void)titulo; return NULL; }
-int PostMessage(void *hwnd, unsigned int msg, int wparam, int lparam) { (void)hwnd; (void)msg; (void)wparam; (void)lparam; return 0; }
-long LockWindowUpdate(void *hwnd) { (void)hwnd; return 1; }
-long UpdateWindow(void *hwnd) { (void)hwnd; return 1; }
-int WinHelp(int hwnd, const char *archivo, int orden, int dato) { (void)hwnd; (void)archivo; (void)orden; (void)dato; return 0; }
