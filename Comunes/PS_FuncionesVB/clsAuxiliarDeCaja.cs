@@ -1,3 +1,6 @@
+// Sustituto de la terminal de tarjetas en línea (un dispositivo que aquí no hay) en el auxiliar de caja:
+// HayPagosEnLinea contesta siempre que no hay pagos en línea (la captura de pagos nunca da una referencia
+// de la terminal), y GrabarReferenciasFoliosTC y GrabarMovimientoTarjetaEnLinea lanzan NotSupportedException.
 using System;
 using System.Data.Common;
 using PS_Folios;
@@ -6,8 +9,7 @@ namespace PS_FuncionesVB
 {
     // Biblioteca propia del fabricante (PS_FuncionesVB), escrita desde sus llamadas (007 clsOperaciones):
     // el auxiliar de caja, un renglón de tblAuxCaja por cada pago que entra a la caja. Abre su propia
-    // conexión con la cadena de la conexión ADODB que recibe. Aquí no hay terminal de tarjetas en
-    // línea (la captura de pagos nunca da una referencia de ella).
+    // conexión con la cadena de la conexión ADODB que recibe.
     public interface _clsAuxiliarDeCaja
     {
         bool HayPagosEnLinea(ref ADODB.Connection cnAdo, short iCaja, string sReferenciaTC);
