@@ -1,8 +1,8 @@
--- Dos dependencias de ejemplo para consultar y vigilar desde la AC (claves CEN y SUR, fechas de hoy):
+-- Dos dependencias de ejemplo para consultar y vigilar desde la AC (claves CEN y SUR, cada una con su base DP, fechas de hoy):
 -- mariadb --no-defaults --socket=.db/mysqld.sock -uroot < 006_BribeVio/sucursales.sql
 USE ac;
 DELETE FROM tblac_dependencias WHERE Id_Sucursal IN ('CEN', 'SUR');
-INSERT INTO tblac_dependencias (Id_Sucursal, Conexion, Conexion_DP, Estatus) VALUES ('CEN', 'Dependencia1', 'DP', 0), ('SUR', 'Dependencia2', 'DP', 0);
+INSERT INTO tblac_dependencias (Id_Sucursal, Conexion, Conexion_DP, Estatus) VALUES ('CEN', 'Dependencia1', 'DPSucursal1', 0), ('SUR', 'Dependencia2', 'DPSucursal2', 0);
 USE empresa;
 DELETE FROM tblSucursales WHERE COD_SUCU IN ('CEN', 'SUR');
 INSERT INTO tblSucursales VALUES ('CEN', 'SUCURSAL CENTRO', 0), ('SUR', 'SUCURSAL SUR', 0);

@@ -68,3 +68,8 @@ INSERT INTO tblac_usuarios (Id_Usuario, Perfil_Usuario, Nombre_Usuario, Passw_Us
 INSERT INTO tblac_menus (Id_Usuario, Orden_Menu, Id_Opcion) VALUES ('ADMIN', 1, 'btnAccederADependencia'), ('ADMIN', 2, 'btnConsultarDependencia'),
   ('ADMIN', 3, 'btnMonitorDeCajas'), ('ADMIN', 4, 'btnActualizarDependencia'), ('ADMIN', 5, 'btnRecibirTransacciones'),
   ('ADMIN', 6, 'btnConfigurar'), ('ADMIN', 7, 'btnAyuda'), ('ADMIN', 8, 'btnSalir');
+-- La plantilla del perfil administrador (0): las mismas opciones, con las que FrmAC028 da sus menús a un administrador nuevo o editado.
+INSERT INTO tblAC_PlantillaMenus (Id_Perfil, Orden_Menu, Id_Opcion, Nombre_Opcion, EsRama_De) VALUES (0, 1, 'btnAccederADependencia', 'Acceder a dependencia', 0),
+  (0, 2, 'btnConsultarDependencia', 'Consultar dependencia', 0), (0, 3, 'btnMonitorDeCajas', 'Monitor de cajas', 0),
+  (0, 4, 'btnActualizarDependencia', 'Actualizar dependencia', 0), (0, 5, 'btnRecibirTransacciones', 'Recibir transacciones', 0),
+  (0, 6, 'btnConfigurar', 'Configurar', 0), (0, 7, 'btnAyuda', 'Ayuda', 0), (0, 8, 'btnSalir', 'Salir', 0);

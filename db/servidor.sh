@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Arranca el servidor MariaDB del proyecto si no está arriba (carpeta de datos propia, socket y puerto
-# de loopback, lower_case_table_names=1) y carga db/<base>.sql en cada base que aún no existe.
+# de loopback, lower_case_table_names=1) y carga db/<base>.sql en cada base que aún no existe, y después
+# db/datos/<base>.sql si lo hay (los datos propios de una base que comparte su esquema con otras).
 # Con --reiniciar borra y vuelve a cargar todas las bases. No instala nada.
 # PSDB_PORT y PSDB_DIR cambian el puerto y la carpeta (db/odbc.ini usa 3307).
 set -e
@@ -31,5 +32,6 @@ for f in "$RAIZ"/db/*.sql; do
   if [ "$1" = "--reiniciar" ] || [ -z "$(cli -N -e "SHOW DATABASES LIKE '$base'")" ]; then
     cli -e "DROP DATABASE IF EXISTS \`$base\`; CREATE DATABASE \`$base\`;"
     cli "$base" <"$f"
+    if [ -f "$RAIZ/db/datos/$base.sql" ]; then cli "$base" <"$RAIZ/db/datos/$base.sql"; fi
   fi
 done

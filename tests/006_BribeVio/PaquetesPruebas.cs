@@ -77,6 +77,38 @@ namespace BribeVio.Tests
             // Enviado el paquete, lo pendiente se vacía.
             Assert.Equal(0, AC_General.tablaArticulos.Rows.Count);
         }
+        /// <summary>Las dependencias de ejemplo (006_BribeVio/sucursales.sql) tienen cada una su base DP: el paquete que se elige para SUR se nombra y se registra como SUR.</summary>
+        [Fact]
+        public void EnviarPaquete_ALaDependenciaDeEjemploSurSeNombraSur()
+        {
+            Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
+            Datos.Sesion();
+            // Las bases DP del ejemplo son solo suyas (las pruebas de la parte 2 también las dan a D1 y D2).
+            Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Conexion_DP IN ('DPSucursal1', 'DPSucursal2')");
+            Guion("AC", File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "..", "..", "..", "006_BribeVio", "sucursales.sql")));
+            string paquetes = Carpeta("t22paq"), recibidos = Carpeta("t22srv");
+            Ejecuta("AC", "UPDATE tblac_config SET Ruta_Paquetes = '" + paquetes + "', Cnx_WebService = '" + Url + "'");
+            Process servidor = Datos.Servidor("8797", recibidos);
+            try
+            {
+                using (FrmAC018ActualizarDependencia actualizar = new FrmAC018ActualizarDependencia())
+                {
+                    actualizar.Show();
+                    ComboBox dependencias = (ComboBox)Campo(actualizar, "cmbDependencias");
+                    dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL SUR");
+                    Datos.Clic(actualizar, "btnEnviarPaquete");
+                }
+            }
+            finally
+            {
+                servidor.Kill();
+            }
+            string nombre = Path.GetFileName(Directory.GetFiles(recibidos, "AC_*.zip").Single());
+            Assert.StartsWith("AC_SUR_", nombre);
+            Assert.Equal("SUR", Valor("AC", "SELECT Sucursal FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
+            Assert.Equal("SUR", Valor("DPSucursal2", "SELECT Sucursal FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
+        }
+
         [Fact]
         public void RecibirTransacciones_PideALaDependenciaYLeeSuPaquete()
         {

@@ -33,6 +33,18 @@ namespace BribeVio.Tests
             combo.SelectedIndex = combo.Items.IndexOf(texto);
         }
 
+        /// <summary>Un archivo del repositorio (las pruebas corren en tests/006_BribeVio/bin).</summary>
+        static string Raiz(params string[] ruta)
+        {
+            return Path.Combine(new[] { Path.GetDirectoryName(typeof(Datos).Assembly.Location), "..", "..", ".." }.Concat(ruta).ToArray());
+        }
+
+        /// <summary>Los DSN en el registro de Mono, de donde FrmAC030 los lista.</summary>
+        static void DsnEnElRegistro()
+        {
+            Process.Start(new ProcessStartInfo("bash", "\"" + Raiz("db", "registro_odbc.sh") + "\"") { UseShellExecute = false }).WaitForExit();
+        }
+
         /// <summary>Los catálogos de las dos dependencias (bases propias de estas pruebas).</summary>
         static void Catalogos()
         {
@@ -105,6 +117,34 @@ namespace BribeVio.Tests
             Assert.Equal("0", Valor("DPSucursal1", "SELECT COUNT(*) FROM tblDP_Usuarios WHERE Id_Usuario = 'T20A'"));
         }
 
+        /// <summary>Un administrador nuevo toma sus menús de la plantilla del perfil 0 que trae ac.sql, y al editarlo se le vuelven a poner.</summary>
+        [Fact]
+        public void Usuarios_ElAdministradorNuevoYEditadoTieneLosMenusDeLaPlantilla()
+        {
+            Catalogos();
+            Dependencias();
+            Ejecuta("AC", "DELETE FROM tblac_usuarios WHERE Id_Usuario = 'T20M'", "DELETE FROM tblac_menus WHERE Id_Usuario = 'T20M'");
+            Ejecuta("DPSucursal1", "DELETE FROM tblDP_Usuarios");
+            Ejecuta("DPSucursal2", "DELETE FROM tblDP_Usuarios");
+            string menus = "SELECT GROUP_CONCAT(Id_Opcion ORDER BY Orden_Menu) FROM tblac_menus WHERE Id_Usuario = 'T20M'";
+            string todas = "btnAccederADependencia,btnConsultarDependencia,btnMonitorDeCajas,btnActualizarDependencia,btnRecibirTransacciones,btnConfigurar,btnAyuda,btnSalir";
+            using (FrmAC028Usuarios usuarios = new FrmAC028Usuarios())
+            {
+                usuarios.Show();
+                C<TextBox>(usuarios, "txtUsuario").Text = "T20M";
+                Elige(C<ComboBox>(usuarios, "cmbPerfil"), "ADMINISTRADOR");
+                C<TextBox>(usuarios, "txtNombre").Text = "ADMIN MENUS";
+                C<TextBox>(usuarios, "txtContrasena").Text = "t20";
+                C<TextBox>(usuarios, "txtRepetirContrasena").Text = "t20";
+                Datos.Clic(usuarios, "btnGrabar");
+                Assert.Equal(todas, Valor("AC", menus));
+                Datos.Clic(usuarios, "btnGrabar");
+                Assert.Equal(new[] { "Grabado con éxito", "El usuario ya existe, ¿desea modificarlo?", "Grabado con éxito" }, mensajes);
+                Assert.Equal(todas, Valor("AC", menus));
+                Datos.Clic(usuarios, "btnBorrar");
+            }
+        }
+
         [Fact]
         public void Perfiles_GuardaElPerfilConSusOpciones()
         {
@@ -132,8 +172,7 @@ namespace BribeVio.Tests
         {
             Dependencias();
             Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = 'D2'");
-            string raiz = Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "..", "..", "..");
-            Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(raiz, "db", "registro_odbc.sh") + "\"") { UseShellExecute = false }).WaitForExit();
+            DsnEnElRegistro();
             using (FrmAC030Dependencia dependencia = new FrmAC030Dependencia())
             {
                 dependencia.Show();
@@ -201,6 +240,53 @@ namespace BribeVio.Tests
                 Datos.Clic(clientes, "btnBorrar");
             }
             Assert.Equal("0", Valor("Sucursal2", "SELECT COUNT(*) FROM tblCatClientes WHERE COD_CLI = 'T20C'"));
+        }
+
+        /// <summary>
+        /// Con lo que traen db/datos/sucursal1.sql (la dependencia) y db/datos/empresa.sql (la sucursal principal de la base
+        /// central) abre cada catálogo, el cliente nuevo toma su agrupación y abre OC y traspasos.
+        /// </summary>
+        [Fact]
+        public void Catalogos_AbrenYGrabanConLosDatosQueSeEntregan()
+        {
+            string[] tablas = { "tblEmpresa", "tblListasPrecios", "tblCiudad", "tblEstado", "tblPais", "tblRutas", "tblEstatusCli", "tblAgrupacionCte",
+                "tblCatAgrupacionCte", "tblMonedas", "tblTipoImpuesto", "tblImpuestos", "tblTipoConcepto", "tblConceptos", "tblPerfiles", "tblTipoVendedor",
+                "tblTiposAlmacen", "tblCatClientes", "tblGpoClientes" };
+            Ejecuta("Sucursal2", tablas.Select(t => "DELETE FROM " + t).ToArray());
+            Guion("Sucursal2", File.ReadAllText(Raiz("db", "datos", "sucursal1.sql")));
+            Ejecuta("Empresa", "DELETE FROM tblSucursales WHERE COD_SUCU = '01' OR ES_PRINCIPAL <> 0", "DELETE FROM tblCatAlmacenes WHERE COD_ALM = '01'");
+            Guion("Empresa", File.ReadAllText(Raiz("db", "datos", "empresa.sql")));
+            // Cada catálogo con el último dato que pone su cargador (Monedas e Impuestos proponen el código siguiente).
+            System.Data.Common.DbConnection sucursal = Datos.Conexion("Sucursal2");
+            var catalogos = new (Form forma, string control, string texto)[] { (new FrmAC004ParametrosDeEmpresa(sucursal), "lblComercial", "EMPRESA DEMO"),
+                (new FrmAC006Almacenes(sucursal), "cmbTipoAlmacen", "GENERAL"), (new FrmAC007Monedas(sucursal), "txtCodigo", "2"),
+                (new FrmAC008Usuarios(sucursal), "cmbTipoUsuario", "CAJERO"), (new FrmAC009Vendedores(sucursal), "txtCodigoTV", "2"),
+                (new FrmAC010Folios(sucursal), "cmbConceptoIR", "INGRESO EN EFECTIVO"), (new FrmAC011Impuestos(sucursal), "txtCodigo", "2") };
+            foreach (var (forma, control, texto) in catalogos)
+                using (forma)
+                {
+                    forma.Show();
+                    Assert.Equal(texto, C<Control>(forma, control).Text);
+                }
+            using (FrmAC005Clientes clientes = new FrmAC005Clientes(Datos.Conexion("Sucursal2")))
+            {
+                clientes.Show();
+                C<TextBox>(clientes, "txtCodigo").Text = "T20E";
+                C<TextBox>(clientes, "txtNombre").Text = "CLIENTE T20";
+                C<TextBox>(clientes, "txtCalleNumero").Text = "JUAREZ 10";
+                C<TextBox>(clientes, "txtColonia").Text = "CENTRO";
+                C<TextBox>(clientes, "txtRFC").Text = "PELJ800101AB1";
+                C<TextBox>(clientes, "txtCURP").Text = "PELJ800101HZSRPN09";
+                C<TextBox>(clientes, "txtPlazoPago").Text = "0";
+                Datos.Clic(clientes, "btnGrabar");
+            }
+            Assert.Equal(new[] { "Grabado con éxito" }, mensajes);
+            Assert.Equal("1 1", Valor("Sucursal2", "SELECT CONCAT_WS(' ', COD_GPO, COD_AGR) FROM tblGpoClientes WHERE COD_CLI = 'T20E'"));
+            using (FrmAC036OCyTraspasos ocyTraspasos = new FrmAC036OCyTraspasos(Datos.Conexion("Sucursal2")))
+            {
+                ocyTraspasos.Show();
+                Assert.Equal("ALMACEN GENERAL", C<ComboBox>(ocyTraspasos, "cmbAlmacen").Text);
+            }
         }
 
         [Fact]

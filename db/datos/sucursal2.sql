@@ -1,0 +1,1 @@
+sucursal1.sql
