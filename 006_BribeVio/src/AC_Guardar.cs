@@ -743,7 +743,7 @@ namespace BribeVio
                     if (ComponentesNetGeneral.BuscaRegistroConVariasCondiciones("SELECT Cnx_BDDependencia FROM tblAC_Config", AC_General.conexionGlobal) != conexion || ComponentesNetGeneral.BuscaRegistroConVariasCondiciones("SELECT Cnx_BDDependencia FROM tblAC_Dependencias", AC_General.conexionGlobal) != conexionDP)
                     {
                         //Se agrega para que revise que no haya una dependencia con la misma conexión.
-                        int aux02 = ComponentesNetGeneral.CuentaRegistroConVariasCondiciones("SELECT COUNT(*) FROM tblAC_Dependencias WHERE Conexion = '" + conexion + "' AND Id_Sucursal <> '" + sucursal + "' AND Conexion_DP = '" + conexionDP + "'", AC_General.conexionGlobal);
+                        int aux02 = ComponentesNetGeneral.CuentaRegistroConVariasCondiciones("SELECT COUNT(*) FROM tblAC_Dependencias WHERE Id_Sucursal <> '" + sucursal + "' AND (Conexion = '" + conexion + "' OR  Conexion = '" + conexionDP + "' OR Conexion_DP = '" + conexion + "' OR Conexion_DP = '" + conexionDP + "')", AC_General.conexionGlobal);
                         if (aux02 == 0)
                         {
                             instruccion = "UPDATE tblac_dependencias SET Id_Sucursal = '" + sucursal + "', Conexion = '" + conexion + "', " +

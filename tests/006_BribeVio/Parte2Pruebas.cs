@@ -193,6 +193,22 @@ namespace BribeVio.Tests
         }
 
         [Fact]
+        public void Dependencias_AlEditarNoTomaLaBaseDeOtraDependencia()
+        {
+            Dependencias();
+            DsnEnElRegistro();
+            using (FrmAC030Dependencia dependencia = new FrmAC030Dependencia())
+            {
+                dependencia.Show();
+                Elige(C<ComboBox>(dependencia, "cmbSucursal"), "DEPENDENCIA DOS");
+                Elige(C<ComboBox>(dependencia, "cmbConexionDP"), "DPSucursal1");
+                Datos.Clic(dependencia, "btnGrabar");
+            }
+            Assert.Equal(new[] { "La conexión ya está siendo usada por otra dependencia" }, mensajes);
+            Assert.Equal("Sucursal2 DPSucursal2", Valor("AC", "SELECT CONCAT_WS(' ', Conexion, Conexion_DP) FROM tblac_dependencias WHERE Id_Sucursal = 'D2'"));
+        }
+
+        [Fact]
         public void ParametrosDeEmpresa_GuardaEnLaDependenciaElegidaYOfreceLaCampanaVigente()
         {
             Catalogos();
