@@ -1271,7 +1271,7 @@ namespace BribeVio
                             ejecuta = "UPDATE tblVendedores SET NOM_VEN = '" + nombre + "', DIR_VEN = '" + direccion + "', TEL_VEN = '" +
                             telefono + "', NUM_CAM = '" + vehiculo + "', COD_RUTA = '" + ruta + "', COD_TIP = " +
                             Convert.ToInt32(tipo) + ", COM_VEN = " + Convert.ToDouble(comision) + ", PASS_VEN = '" + contrasena + "', " +
-                            "COD_STS = " + Convert.ToInt32(estatus) + " WHERE COD_VEN = '" + codigo + "'";
+                            "COD_STS = " + Convert.ToInt32(estatus) + ", COD_USU = '" + COD_USU + "' WHERE COD_VEN = '" + codigo + "'";
                             cmdComando.CommandText = ejecuta;
                             conexion.Open();
                             cmdComando.ExecuteReader();
@@ -1289,7 +1289,7 @@ namespace BribeVio
                 {
                     ejecuta = "INSERT INTO tblVendedores (COD_VEN, NOM_VEN, DIR_VEN, TEL_VEN, NUM_CAM, COD_RUTA, COD_TIP, COM_VEN, PASS_VEN, COD_STS, COD_USU) VALUES ('" +
                     codigo + "', '" + nombre + "', '" + direccion + "', '" + telefono + "', '" + vehiculo + "', '" + ruta + "', " +
-                    Convert.ToInt32(tipo) + ", " + Convert.ToDouble(comision) + ", '" + contrasena + "', " + Convert.ToInt32(estatus) + ", ' ')";
+                    Convert.ToInt32(tipo) + ", " + Convert.ToDouble(comision) + ", '" + contrasena + "', " + Convert.ToInt32(estatus) + ", '" + COD_USU + "')";
                     cmdComando.CommandText = ejecuta;
                     conexion.Open();
                     cmdComando.ExecuteReader();

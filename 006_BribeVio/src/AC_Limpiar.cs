@@ -247,6 +247,8 @@ namespace BribeVio
                 qryStr = "SELECT COD_USU, NOM_USU FROM tblusuarios ORDER BY NOM_USU";
                 dt = ComponentesNetGeneral.ObtieneDatosParaDataTable(qryStr, conexion);
                 ControlesNetGeneral.LlenaCombo(usuarios, dt, "NOM_USU", "COD_USU");
+                // No user is chosen yet, so the save stores a blank code, not the last row's that LlenaCombo leaves.
+                usuarios.ValueMember = " ";
                
                 //Tipos
                 qryStr = "SELECT COD_TIP, DES_TIP FROM tblTipoVendedor ORDER BY DES_TIP";

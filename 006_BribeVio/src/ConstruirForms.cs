@@ -1043,6 +1043,8 @@ namespace BribeVio
 
             tablaml = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_USU, NOM_USU FROM tblusuarios ORDER BY NOM_USU", conexion);
             ControlesNetGeneral.LlenaCombo(cmbUsuario, tablaml, "NOM_USU", "COD_USU");
+            // No user is chosen yet, so the save stores a blank code, not the last row's that LlenaCombo leaves.
+            cmbUsuario.ValueMember = " ";
 
             tablaml = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_TIP, DES_TIP FROM tblTipoVendedor ORDER BY DES_TIP", conexion);
             ControlesNetGeneral.LlenaCombo(tipo, tablaml, "DES_TIP", "COD_TIP");

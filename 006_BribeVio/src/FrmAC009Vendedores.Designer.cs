@@ -223,6 +223,7 @@ namespace BribeVio
             this.cmbRuta.SelectedIndexChanged += new System.EventHandler(this.cmbCatalogo_SelectedIndexChanged);
             this.cmbTipoVendedor.SelectedIndexChanged += new System.EventHandler(this.cmbCatalogo_SelectedIndexChanged);
             this.cmbVehiculo.SelectedIndexChanged += new System.EventHandler(this.cmbCatalogo_SelectedIndexChanged);
+            this.cmbUsuario.SelectedIndexChanged += new System.EventHandler(this.cmbCatalogo_SelectedIndexChanged);
             // 
             // label1
             // 

@@ -170,14 +170,15 @@ namespace BribeVio
         }
 
         /// <summary>
-        /// The code of the chosen route, type or vehicle is kept in the combo's ValueMember, which
-        /// the save reads.
+        /// The code of the chosen route, type, vehicle or user is kept in the combo's ValueMember,
+        /// which the save reads.
         /// </summary>
         private void cmbCatalogo_SelectedIndexChanged(object sender, EventArgs e)
         {
             ComboBox combo = (ComboBox)sender;
             object codigo = AC_General.Valor(conexion, combo == cmbRuta ? "SELECT COD_RUTA FROM tblRutas WHERE DES_RUTA = ?" :
-                combo == cmbTipoVendedor ? "SELECT COD_TIP FROM tblTipoVendedor WHERE DES_TIP = ?" : "SELECT NUM_CAM FROM tblCamiones WHERE DES_CAM = ?", combo.Text);
+                combo == cmbTipoVendedor ? "SELECT COD_TIP FROM tblTipoVendedor WHERE DES_TIP = ?" :
+                combo == cmbUsuario ? "SELECT COD_USU FROM tblusuarios WHERE NOM_USU = ?" : "SELECT NUM_CAM FROM tblCamiones WHERE DES_CAM = ?", combo.Text);
             if (codigo != null)
                 combo.ValueMember = codigo.ToString();
         }

@@ -424,6 +424,29 @@ namespace BribeVio.Tests
             Assert.Equal("MOSTRADOR,RUTA", Valor("Sucursal2", "SELECT GROUP_CONCAT(DES_TIP ORDER BY COD_TIP) FROM tblTipoVendedor"));
         }
 
+        /// <summary>El usuario elegido en el combo queda en COD_USU del vendedor nuevo, y el que se elige al editarlo lo cambia.</summary>
+        [Fact]
+        public void Vendedores_GuardaElUsuarioElegido()
+        {
+            Catalogos();
+            Ejecuta("Sucursal2", "INSERT INTO tblUsuarios (COD_USU, NOM_USU) VALUES ('T20U1', 'ANA T20'), ('T20U2', 'BETO T20')");
+            using (FrmAC009Vendedores vendedores = new FrmAC009Vendedores(Datos.Conexion("Sucursal2")))
+            {
+                vendedores.Show();
+                foreach (string usuario in new[] { "ANA T20", "BETO T20" })
+                {
+                    C<TextBox>(vendedores, "txtCodigo").Text = "T20V";
+                    C<TextBox>(vendedores, "txtContrasena").Text = "777";
+                    C<TextBox>(vendedores, "txtNombre").Text = "VENDEDOR T20";
+                    C<TextBox>(vendedores, "txtDireccion").Text = "CALLE 5";
+                    C<TextBox>(vendedores, "txtComision").Text = "0";
+                    Elige(C<ComboBox>(vendedores, "cmbUsuario"), usuario);
+                    Datos.Clic(vendedores, "btnGrabar");
+                    Assert.Equal(usuario == "ANA T20" ? "T20U1" : "T20U2", Valor("Sucursal2", "SELECT COD_USU FROM tblVendedores WHERE COD_VEN = 'T20V'"));
+                }
+            }
+        }
+
         [Fact]
         public void Folios_ConceptoIngresoYSerieDeFacturasConPrefijoPropio()
         {
