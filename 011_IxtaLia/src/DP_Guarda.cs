@@ -72,6 +72,32 @@ namespace IxtaLia
             return (DP_Consulta.consultaAC("SELECT Estatus FROM tblac_dependencias WHERE Id_Sucursal='" + idSucursal + "'"));
         }
 
+        /// <summary>
+        /// Marca como enviado el movimiento de caja tal como se leyó para el paquete. tblAuxCaja no tiene llave: cada
+        /// columna va con su valor (como parámetro) o IS NULL, así entra también el que no tiene REF_DOC.
+        /// </summary>
+        static void MarcaMovimientoDeCaja(DataRow movimiento)
+        {
+            DbCommand comando = DP_General.conexionGlobal1.CreateCommand();
+            List<string> condiciones = new List<string>();
+            foreach (DataColumn columna in movimiento.Table.Columns)
+            {
+                if (movimiento.IsNull(columna))
+                {
+                    condiciones.Add(columna.ColumnName + " IS NULL");
+                    continue;
+                }
+                condiciones.Add(columna.ColumnName + " = ?");
+                DbParameter valor = comando.CreateParameter();
+                valor.Value = movimiento[columna];
+                comando.Parameters.Add(valor);
+            }
+            comando.CommandText = "UPDATE tblAuxCaja SET ENVIADO = 1 WHERE " + string.Join(" AND ", condiciones);
+            DP_General.conexionGlobal1.Open();
+            try { comando.ExecuteNonQuery(); }
+            finally { DP_General.conexionGlobal1.Close(); }
+        }
+
         public static void CambiaEstadoDeEnvio(DataTable NVE, DataTable FAC, DataTable Pedidos, DataTable AuxCaja, DataTable Cargosabono, DataTable Almacen, DataTable DEV)
         {
 
@@ -100,7 +126,7 @@ namespace IxtaLia
             {
                 for (int i = 0; i < AuxCaja.Rows.Count; i++)
                 {
-                    DP_Guarda.GuardaCambios1("UPDATE tblAuxCaja SET ENVIADO = 1 WHERE COD_CAJ='" + AuxCaja.Rows[i]["COD_CAJ"].ToString() + "' AND REF_DOC='" + AuxCaja.Rows[i]["REF_DOC"].ToString() + "'");
+                    MarcaMovimientoDeCaja(AuxCaja.Rows[i]);
                 }
             }
             if (DP_Consulta.consulta("SELECT Enviar_CXC FROM tbldp_config") == "1")

@@ -124,6 +124,33 @@ namespace IxtaLia.Tests
             }
         }
 
+        /// <summary>Movimientos de caja sin REF_DOC: se marca como enviado exactamente lo que salió. El reenvío de un rango deja sin
+        /// enviar el de fuera del rango; el envío siguiente lleva solo ese, y ya ninguno queda sin enviar.</summary>
+        [Fact]
+        public void MovimientosDeCajaSinReferencia_SalenUnaSolaVez()
+        {
+            Process servidor = Datos.Servidor();
+            try
+            {
+                Datos.Escenario(1, Datos.Url);
+                Ejecuta("Empresa", "DELETE FROM tblAuxCaja WHERE COD_CAJ = 912",
+                    "INSERT INTO tblAuxCaja (COD_CAJ, COD_CON, FEC_DOC, TUR_CAJ, IMP_MBA, HORA_DOC) VALUES (912, 'RCAJ', '2026-12-01', 1, 200.5, '11:00:00'), (912, 'RCAJ', '2026-12-20', 1, 300, '12:00:00')");
+                string enviados = "SELECT GROUP_CONCAT(ENVIADO ORDER BY FEC_DOC) FROM tblAuxCaja WHERE COD_CAJ = 912";
+                DP_CreaXML.crear1("2026-12-01", "2026-12-02", "0 AND 0");
+                Assert.Equal("1,0", Valor("Empresa", enviados));
+                string[] antes = Directory.GetFiles(Datos.Carpeta, "*.zip");
+                System.Threading.Thread.Sleep(1100);
+                DP_CreaXML.crear();
+                Assert.Equal("1,1", Valor("Empresa", enviados));
+                XmlDocument d = Abre(Directory.GetFiles(Datos.Carpeta, "*.zip").Except(antes).Single());
+                Assert.Equal("12:00:00", Assert.Single(d.SelectNodes("//Operaciones_de_caja[caja='912']").Cast<XmlNode>()).SelectSingleNode("hora").InnerText);
+            }
+            finally
+            {
+                Datos.Detiene(servidor);
+            }
+        }
+
         /// <summary>El disparador por tiempo de la pantalla principal: a los 10 minutos no envía; cumplidos los 30, arma y sube el paquete.</summary>
         [Fact]
         public void DisparadorPorTiempo_EnviaAlCumplirse()
