@@ -48,13 +48,8 @@ namespace IxtaLia
         {
             idEmpresa = empresa;
             conexionD = CreaConexion(ConfigurationManager.AppSettings["Delfin"]);
-            DbCommand comando = conexionD.CreateCommand();
-            comando.CommandText = "SELECT CONX_DP FROM tblEmpresas WHERE NUM_EMP = ?";
-            DbParameter numero = comando.CreateParameter();
-            numero.Value = Convert.ToInt32(idEmpresa);
-            comando.Parameters.Add(numero);
             conexionD.Open();
-            string cadenaDP = Convert.ToString(comando.ExecuteScalar());
+            string cadenaDP = Convert.ToString(PS_Folios.Conexion.Valor(conexionD, "SELECT CONX_DP FROM tblEmpresas WHERE NUM_EMP = ?", Convert.ToInt32(idEmpresa)));
             conexionD.Close();
             conexionGlobal = CreaConexion(cadenaDP);
             conexionPrueba = CreaConexion(cadenaDP);

@@ -78,8 +78,8 @@ namespace IxtaLia
         /// </summary>
         static void MarcaMovimientoDeCaja(DataRow movimiento)
         {
-            DbCommand comando = DP_General.conexionGlobal1.CreateCommand();
             List<string> condiciones = new List<string>();
+            List<object> valores = new List<object>();
             foreach (DataColumn columna in movimiento.Table.Columns)
             {
                 if (movimiento.IsNull(columna))
@@ -88,13 +88,10 @@ namespace IxtaLia
                     continue;
                 }
                 condiciones.Add(columna.ColumnName + " = ?");
-                DbParameter valor = comando.CreateParameter();
-                valor.Value = movimiento[columna];
-                comando.Parameters.Add(valor);
+                valores.Add(movimiento[columna]);
             }
-            comando.CommandText = "UPDATE tblAuxCaja SET ENVIADO = 1 WHERE " + string.Join(" AND ", condiciones);
             DP_General.conexionGlobal1.Open();
-            try { comando.ExecuteNonQuery(); }
+            try { PS_Folios.Conexion.Ejecuta(DP_General.conexionGlobal1, "UPDATE tblAuxCaja SET ENVIADO = 1 WHERE " + string.Join(" AND ", condiciones), valores.ToArray()); }
             finally { DP_General.conexionGlobal1.Close(); }
         }
 

@@ -17,16 +17,9 @@ namespace PS_PermisosNET
         /// </summary>
         public bool ValidarUsuarioContrasena(string sCadenaConexion, int iNumeroPassword, string sUsuario, string sPassword, bool bMostrarMensajes)
         {
-            DataTable tblUsuario = new DataTable();
+            DataTable tblUsuario;
             using (DbConnection conexion = PS_Folios.Conexion.Abre(sCadenaConexion))
-            {
-                DbCommand comando = conexion.CreateCommand();
-                comando.CommandText = "SELECT PASS" + iNumeroPassword + "_USU FROM tblUsuarios WHERE COD_USU = ?";
-                DbParameter parametro = comando.CreateParameter();
-                parametro.Value = sUsuario;
-                comando.Parameters.Add(parametro);
-                using (DbDataReader lector = comando.ExecuteReader()) tblUsuario.Load(lector);
-            }
+                tblUsuario = PS_Folios.Conexion.Tabla(conexion, "SELECT PASS" + iNumeroPassword + "_USU FROM tblUsuarios WHERE COD_USU = ?", sUsuario);
 
             if (tblUsuario.Rows.Count == 0)
             {

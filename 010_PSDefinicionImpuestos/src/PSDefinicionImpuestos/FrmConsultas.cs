@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Windows.Forms;
@@ -243,36 +244,31 @@ namespace PSDefinicionImpuestos
             string sAl = txtAl.Text.Trim();
 
             DbConnection Cnn = Conexiones.Conexion(Globales.sCadenaDeConexionBD, Globales.bytManejadorBD);
-            DbCommand cmdConsulta = Cnn.CreateCommand();
+            List<object> valores = new List<object>();
             string sSql = "SELECT tblCatArticulos.COD1_ART, tblCatArticulos.DES1_ART, I1.DES_IMP AS DESC1, I2.DES_IMP AS DESC2"
                 + " FROM (tblCatArticulos LEFT JOIN tblImpuestos I1 ON tblCatArticulos.COD_IMP = I1.COD_IMP)"
                 + " LEFT JOIN tblImpuestos I2 ON tblCatArticulos.IMP2_ART = I2.COD_IMP WHERE 1 = 1";
             if (sDel != "")
             {
                 sSql += " AND tblCatArticulos.COD1_ART >= ?";
-                AgregaParametro(cmdConsulta, sDel);
+                valores.Add(sDel);
             }
             if (sAl != "")
             {
                 sSql += " AND tblCatArticulos.COD1_ART <= ?";
-                AgregaParametro(cmdConsulta, sAl);
+                valores.Add(sAl);
             }
             if (bImpuesto1)
             {
                 sSql += " AND tblCatArticulos.COD_IMP = ?";
-                AgregaParametro(cmdConsulta, Convert.ToInt32(Impuestos.Rows[cmbImpuesto1.SelectedIndex]["COD_IMP"]));
+                valores.Add(Convert.ToInt32(Impuestos.Rows[cmbImpuesto1.SelectedIndex]["COD_IMP"]));
             }
             if (bImpuesto2)
             {
                 sSql += " AND tblCatArticulos.IMP2_ART = ?";
-                AgregaParametro(cmdConsulta, Convert.ToInt32(Impuestos.Rows[cmbImpuesto2.SelectedIndex]["COD_IMP"]));
+                valores.Add(Convert.ToInt32(Impuestos.Rows[cmbImpuesto2.SelectedIndex]["COD_IMP"]));
             }
-            cmdConsulta.CommandText = sSql + " ORDER BY tblCatArticulos.COD1_ART";
-            Muestra = new DataTable();
-            using (DbDataReader drdArticulos = cmdConsulta.ExecuteReader())
-            {
-                Muestra.Load(drdArticulos);
-            }
+            Muestra = PS_Folios.Conexion.Tabla(Cnn, sSql + " ORDER BY tblCatArticulos.COD1_ART", valores.ToArray());
             Cnn.Close();
 
             FrmReporte.Del = sDel;
@@ -292,13 +288,6 @@ namespace PSDefinicionImpuestos
             Consultar();
             FrmReporte frmReporte = new FrmReporte();
             frmReporte.ShowDialog();
-        }
-
-        private static void AgregaParametro(DbCommand cmdConsulta, object valor)
-        {
-            DbParameter parametro = cmdConsulta.CreateParameter();
-            parametro.Value = valor;
-            cmdConsulta.Parameters.Add(parametro);
         }
     }
 }

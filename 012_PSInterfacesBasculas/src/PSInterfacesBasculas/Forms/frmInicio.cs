@@ -172,7 +172,7 @@ namespace PSInterfacesBasculas.Forms
         {
             Globales.InicializarVariables();
             System.Data.Common.DbConnection oConn = Conexiones.Conexion(System.Configuration.ConfigurationManager.AppSettings["Delfin"]);
-            string sCadenaConexion = Convert.ToString(Consulta(oConn, "SELECT CONEXION FROM tblEmpresas WHERE NUM_EMP = ?", Convert.ToInt32(IdEmpresa)).ExecuteScalar());
+            string sCadenaConexion = Convert.ToString(PS_Folios.Conexion.Valor(oConn, "SELECT CONEXION FROM tblEmpresas WHERE NUM_EMP = ?", Convert.ToInt32(IdEmpresa)));
             oConn.Close();
 
             Globales.bytManejadorBD = Conexiones.DevuelveManejadorBaseDeDatos(sCadenaConexion);
@@ -197,8 +197,7 @@ namespace PSInterfacesBasculas.Forms
             if (resultado)
             {
                 System.Data.Common.DbConnection miConexion = Conexiones.Conexion(sCadenaConexion);
-                System.Data.Common.DbDataReader dr = Consulta(miConexion, "SELECT COD_USU FROM tblUsuarios WHERE COD_USU = ? AND TIP_USU < 2", sUsuario).ExecuteReader();
-                if (dr.HasRows == false)
+                if (PS_Folios.Conexion.Tabla(miConexion, "SELECT COD_USU FROM tblUsuarios WHERE COD_USU = ? AND TIP_USU < 2", sUsuario).Rows.Count == 0)
                 {
                     MessageBox.Show("El usuario no tiene acceso a la aplicación");
                     resultado = false;
@@ -206,19 +205,6 @@ namespace PSInterfacesBasculas.Forms
                 miConexion.Close();
             }
             return resultado;
-        }
-
-        /// <summary>
-        /// La sentencia con su único valor como parámetro.
-        /// </summary>
-        private static System.Data.Common.DbCommand Consulta(System.Data.Common.DbConnection oConn, string sSentencia, object valor)
-        {
-            System.Data.Common.DbCommand cmd = oConn.CreateCommand();
-            cmd.CommandText = sSentencia;
-            System.Data.Common.DbParameter parametro = cmd.CreateParameter();
-            parametro.Value = valor;
-            cmd.Parameters.Add(parametro);
-            return cmd;
         }
 
         private void ValidarIngreso()
