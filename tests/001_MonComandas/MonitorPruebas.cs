@@ -1,9 +1,10 @@
 using System;
 using System.Configuration;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Dialogos;
+using static Pruebas.Comun.Reflexion;
 
 namespace MonComandas.Tests
 {
@@ -15,9 +16,9 @@ namespace MonComandas.Tests
             if (sCambios != null) Guion("Empresa", sCambios);
             FrmIniciarSesion frm = new FrmIniciarSesion();
             frm.Show();
-            ((TextBox)frm.Controls.Find("txtUsuario", true)[0]).Text = "T01USR";
-            ((TextBox)frm.Controls.Find("txtPassword", true)[0]).Text = "123";
-            ((Button)frm.Controls.Find("bttnAceptar", true)[0]).PerformClick();
+            Control<TextBox>(frm, "txtUsuario").Text = "T01USR";
+            Control<TextBox>(frm, "txtPassword").Text = "123";
+            Control<Button>(frm, "bttnAceptar").PerformClick();
             Assert.True(FrmIniciarSesion.bIngresar);
             FrmMonitorComandas monitor = new FrmMonitorComandas();
             monitor.iAreaClave = iArea;
@@ -40,28 +41,10 @@ namespace MonComandas.Tests
             return null;
         }
 
-        static Button Boton(Form frm, string sNombre)
+        /// <summary>Da clic en Cerrar comanda y contesta Sí a su FrmMessageBox, como la cocinera.</summary>
+        static void CierraComanda(FrmMostrarComanda frm)
         {
-            return (Button)frm.Controls.Find(sNombre, true)[0];
-        }
-
-        static void Invoca(object frm, string sMetodo, params object[] args)
-        {
-            frm.GetType().GetMethod(sMetodo, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, args);
-        }
-
-        /// <summary>
-        /// Answers the FrmMessageBox that the next click opens, as a cook would.
-        /// </summary>
-        static void ContestaSiAlPreguntar()
-        {
-            Timer tmr = new Timer { Interval = 100 };
-            tmr.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms)
-                    if (f is FrmMessageBox) { tmr.Stop(); Boton(f, "bttnSi").PerformClick(); return; }
-            };
-            tmr.Start();
+            ConDialogos(() => Control<Button>(frm, "bttnCerrarComanda").PerformClick(), f => Control<Button>(f, "bttnSi").PerformClick());
         }
 
         [Fact]
@@ -122,14 +105,13 @@ namespace MonComandas.Tests
 
             Invoca(frm, "dgridviewComanda_CellMouseClick", frm.dgridviewComanda, new DataGridViewCellMouseEventArgs(1, 0, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
             Assert.Equal("1", Valor("Empresa", "SELECT PREP_ART FROM tblComandas WHERE FOLIO='T01-1' AND NUM_REN=1"));
-            Assert.False(Boton(frm, "bttnCerrarComanda").Enabled);
+            Assert.False(Control<Button>(frm, "bttnCerrarComanda").Enabled);
 
-            Boton(frm, "bttnPrepararTodos").PerformClick();
+            Control<Button>(frm, "bttnPrepararTodos").PerformClick();
             Assert.Equal("2", Valor("Empresa", "SELECT SUM(PREP_ART) FROM tblComandas WHERE FOLIO='T01-1'"));
-            Assert.True(Boton(frm, "bttnCerrarComanda").Enabled);
+            Assert.True(Control<Button>(frm, "bttnCerrarComanda").Enabled);
 
-            ContestaSiAlPreguntar();
-            Boton(frm, "bttnCerrarComanda").PerformClick();
+            CierraComanda(frm);
             Assert.Equal("0", Valor("Empresa", "SELECT COUNT(*) FROM tblComandas WHERE FOLIO='T01-1'"));
             Assert.Null(Ticket(monitor, "T01-1"));
             Assert.Equal("T01-2", monitor.strFolioActual);
@@ -142,9 +124,8 @@ namespace MonComandas.Tests
             FrmMonitorComandas monitor = AbreMonitor();
             Ejecuta("Empresa", "UPDATE tblComandas SET PREP_ART=1 WHERE FOLIO='T01-4'");
             FrmMostrarComanda frm = AbreDetalle(monitor, "T01-4");
-            Assert.True(Boton(frm, "bttnCerrarComanda").Enabled);
-            ContestaSiAlPreguntar();
-            Boton(frm, "bttnCerrarComanda").PerformClick();
+            Assert.True(Control<Button>(frm, "bttnCerrarComanda").Enabled);
+            CierraComanda(frm);
             Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblComandas WHERE FOLIO='T01-4'"));
             monitor.Close();
         }
@@ -154,9 +135,9 @@ namespace MonComandas.Tests
         {
             FrmMonitorComandas monitor = AbreMonitor();
             FrmMostrarComanda frm = AbreDetalle(monitor, "T01-2");
-            Boton(frm, "bttnSiguiente").PerformClick();
+            Control<Button>(frm, "bttnSiguiente").PerformClick();
             Assert.Equal("T01-3", monitor.strFolioActual);
-            Boton(AbiertoDe("T01-3"), "bttnAnterior").PerformClick();
+            Control<Button>(AbiertoDe("T01-3"), "bttnAnterior").PerformClick();
             Assert.Equal("T01-2", monitor.strFolioActual);
 
             FrmMostrarComanda frm2 = AbiertoDe("T01-2");
@@ -185,7 +166,7 @@ namespace MonComandas.Tests
             frm.iRowIndexSelected = 0;
             FrmMostrarIngredientes ing = new FrmMostrarIngredientes(frm);
             ing.Show();
-            ListBox lst = (ListBox)ing.Controls.Find("lstIngredientes", true)[0];
+            ListBox lst = Control<ListBox>(ing, "lstIngredientes");
             Assert.Equal(new[] { "->1 HAMBURGUESA", "->1 PAPAS", "->1 REFRESCO" }, new[] { lst.Items[0], lst.Items[1], lst.Items[2] });
             ing.Close();
             frm.Close();
@@ -194,7 +175,7 @@ namespace MonComandas.Tests
             frm.iRowIndexSelected = 0;
             ing = new FrmMostrarIngredientes(frm);
             ing.Show();
-            Assert.Equal("sin cebolla", ing.Controls.Find("txtNotas", true)[0].Text.Trim());
+            Assert.Equal("sin cebolla", Control<TextBox>(ing, "txtNotas").Text.Trim());
             ing.Close();
             monitor.Close();
         }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Dialogos;
 using static Pruebas.Comun.Reflexion;
 
 namespace EllaZo.Tests
@@ -23,20 +24,20 @@ namespace EllaZo.Tests
             frmApartados forma = Datos.Forma();
             Datos.Captura(forma, "T07A1");
             Datos.Captura(forma, "T07A2");
-            Datos.ConDialogos(() => Invoca(forma, "btnDescuento_Click", null, null), Datos.Paga("10", ""));
-            Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Datos.Paga("200", "200"));
+            ConDialogos(() => Invoca(forma, "btnDescuento_Click", null, null), Datos.Paga("10", ""), DialogResult.Yes);
+            ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Datos.Paga("200", "200"), DialogResult.Yes);
             return forma;
         }
 
         /// <summary>F4 y se elige el folio en la búsqueda de apartados del cliente.</summary>
         static void Busca(frmApartados forma, string sFolio)
         {
-            Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F4), f =>
+            ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F4), f =>
             {
                 DataGridView dgv = Control<DataGridView>(f, "dgvApartados");
                 dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().First(r => r.Cells["Folio"].Value.ToString() == sFolio).Cells[0];
                 Invoca(f, "Elige");
-            });
+            }, DialogResult.Yes);
         }
 
         [Fact]
@@ -60,8 +61,8 @@ namespace EllaZo.Tests
             frmApartados forma = Datos.Forma();
             Datos.Captura(forma, "T07A1");
             Datos.Captura(forma, "T07A2");
-            Datos.ConDialogos(() => Invoca(forma, "btnDescuento_Click", null, null), Datos.Paga("100", ""));
-            Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Datos.Paga("200", "200"));
+            ConDialogos(() => Invoca(forma, "btnDescuento_Click", null, null), Datos.Paga("100", ""), DialogResult.Yes);
+            ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Datos.Paga("200", "200"), DialogResult.Yes);
             Busca(forma, "AP000001");
             Assert.Equal("0.0000", Datos.Celda(forma, 1, "c3"));
             Assert.Equal("580.00", Datos.Texto(forma, "txtTotal"));
@@ -73,7 +74,7 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Apartado();
             Busca(forma, "AP000001");
-            List<string> mensajes = Datos.ConDialogos(() => Invoca(forma, "btnAbonar_Click", null, null), Datos.Paga("300", "300"));
+            List<string> mensajes = ConDialogos(() => Invoca(forma, "btnAbonar_Click", null, null), Datos.Paga("300", "300"), DialogResult.Yes);
             Assert.Contains("Abono realizado", mensajes);
             Assert.Equal("500.0000|341.0000|9", Valor("Empresa", "SELECT CONCAT_WS('|', TOT_PAG, SAL_DOC, STS_DOC) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
             Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblRenCargosAbonos WHERE FOL_REF='AP000001' AND CON_GRL='ACLI'"));
@@ -88,7 +89,7 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Apartado();
             Busca(forma, "AP000001");
-            List<string> mensajes = Datos.ConDialogos(() => Invoca(forma, "btnAbonar_Click", null, null), Datos.Paga("641", "700"));
+            List<string> mensajes = ConDialogos(() => Invoca(forma, "btnAbonar_Click", null, null), Datos.Paga("641", "700"), DialogResult.Yes);
             Assert.Contains("Cuenta saldada", mensajes);
             string sNota = Valor("Empresa", "SELECT FOLIO_NVEN FROM tblApartadosEnc WHERE REF_DOC='AP000001' AND STS_DOC=10");
             Assert.NotEqual("", sNota);
@@ -105,7 +106,7 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Apartado();
             Busca(forma, "AP000001");
-            List<string> mensajes = Datos.ConDialogos(() => Invoca(forma, "btnCancelar_Click", null, null), Datos.Paga("", ""));
+            List<string> mensajes = ConDialogos(() => Invoca(forma, "btnCancelar_Click", null, null), Datos.Paga("", ""), DialogResult.Yes);
             Assert.Contains("Apartado Cancelado", mensajes);
             Assert.Equal("4", Valor("Empresa", "SELECT STS_DOC FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
             Assert.Equal("2", Valor("Empresa", "SELECT COD_STS FROM tblEncCargosAbonos WHERE FOL_DOC='AB000001'"));
@@ -123,11 +124,11 @@ namespace EllaZo.Tests
             Assert.Contains("ESTATUS  ABIERTO", File.ReadAllText(Path.Combine(Datos.Ruta, "Temp", "ApartadoR_AP000001.txt")));
             Ejecuta("Empresa", "UPDATE tblCajas SET IMP_APTICKET=0 WHERE COD_CAJ=907");
             string reporte = null;
-            Datos.ConDialogos(() => Invoca(forma, "btnImprime_Click", null, null), f =>
+            ConDialogos(() => Invoca(forma, "btnImprime_Click", null, null), f =>
             {
                 if (f is frmPreliminar) reporte = Control<TextBox>(f, "txtReporte").Text;
                 f.Close();
-            });
+            }, DialogResult.Yes);
             Assert.Contains("APARTADO AP000001", reporte);
             Assert.Contains("CLIENTA APARTADOS T07", reporte);
             forma.Close();
@@ -139,9 +140,9 @@ namespace EllaZo.Tests
             frmApartados forma = Apartado();
             Ejecuta("Empresa", "UPDATE tblApartadosEnc SET STS_DOC=4 WHERE REF_DOC='AP000001'");
             Control<TextBox>(forma, "txtFolio").Text = "AP000001";
-            Datos.ConDialogos(() => Datos.Tecla(forma, "txtFolio_KeyDown", Keys.Return));
+            ConDialogos(() => Datos.Tecla(forma, "txtFolio_KeyDown", Keys.Return), null, DialogResult.Yes);
             Assert.Equal("CANCELADO", Datos.Texto(forma, "lblEstatus"));
-            Datos.ConDialogos(() => Invoca(forma, "btnGrabar_Click", null, null), f => { f.DialogResult = DialogResult.No; });
+            ConDialogos(() => Invoca(forma, "btnGrabar_Click", null, null), f => { f.DialogResult = DialogResult.No; }, DialogResult.Yes);
             Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblApartadosEnc WHERE COD_CLI='T07C1'"));
             forma.Close();
         }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Dialogos;
 using static Pruebas.Comun.Reflexion;
 
 namespace EllaZo.Tests
@@ -43,11 +44,11 @@ namespace EllaZo.Tests
         public void ClienteBloqueadoSoloPuedeAbonarYVeSuEstatus()
         {
             bool abrioBusqueda = false;
-            List<string> mensajes = Datos.ConDialogos(() => Datos.Forma("T07C2").Close(), f =>
+            List<string> mensajes = ConDialogos(() => Datos.Forma("T07C2").Close(), f =>
             {
                 abrioBusqueda |= f is frmBusquedaAbono;
                 f.Close();
-            });
+            }, DialogResult.Yes);
             Assert.Contains(mensajes, m => m.Contains("BLOQUEADO") && m.Contains("Solamente es posible realizar pagos"));
             Assert.True(abrioBusqueda);
         }
@@ -57,12 +58,12 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Datos.Forma();
             Control<TextBox>(forma, "txtCodigo").Text = "PLANCHA";
-            Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F7), f =>
+            ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F7), f =>
             {
                 DataGridView dgv = Control<DataGridView>(f, "dgvBusqueda");
                 dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].Value.ToString() == "T07A2").Cells[0];
                 Datos.Tecla(f, "dgvBusqueda_KeyDown", Keys.Return);
-            });
+            }, DialogResult.Yes);
             Assert.Equal("PLANCHA T07", Datos.Celda(forma, 0, "C1"));
             forma.Close();
         }
@@ -104,9 +105,9 @@ namespace EllaZo.Tests
             Datos.Captura(forma, "T07A1");
             Datos.Captura(forma, "T07A2");
             Elige(forma, 0);
-            Datos.ConDialogos(() => Invoca(forma, "btnBorrar_Click", null, null), Datos.Responde("T07S", "mala", ""));
+            ConDialogos(() => Invoca(forma, "btnBorrar_Click", null, null), Datos.Responde("T07S", "mala", ""), DialogResult.Yes);
             Assert.Equal(2, Rejilla(forma).Rows.Count);
-            Datos.ConDialogos(() => Invoca(forma, "btnBorrar_Click", null, null), Datos.Responde("T07S", "super7", ""));
+            ConDialogos(() => Invoca(forma, "btnBorrar_Click", null, null), Datos.Responde("T07S", "super7", ""), DialogResult.Yes);
             Assert.Equal(1, Rejilla(forma).Rows.Count);
             Assert.Equal("PLANCHA T07", Datos.Celda(forma, 0, "C1"));
             Assert.Equal("290.00", Datos.Texto(forma, "txtTotal"));
@@ -120,11 +121,11 @@ namespace EllaZo.Tests
             Datos.Captura(forma, "T07A1");
             Datos.Captura(forma, "T07A2");
             Elige(forma, 0);
-            Datos.ConDialogos(() => Invoca(forma, "btnCambiarPrecio_Click", null, null), Datos.Responde("T07S", "super7", "464"));
+            ConDialogos(() => Invoca(forma, "btnCambiarPrecio_Click", null, null), Datos.Responde("T07S", "super7", "464"), DialogResult.Yes);
             Assert.Equal("464.0000", Datos.Celda(forma, 0, "c3"));
             Assert.Equal("400.0000", Datos.Celda(forma, 0, "PCIO_VEN"));
             Elige(forma, 1);
-            Datos.ConDialogos(() => Invoca(forma, "btnDescuento_Click", null, null), Datos.Responde("T07S", "super7", "10"));
+            ConDialogos(() => Invoca(forma, "btnDescuento_Click", null, null), Datos.Responde("T07S", "super7", "10"), DialogResult.Yes);
             Assert.Equal("261.0000", Datos.Celda(forma, 1, "c3"));
             Assert.Equal("D", Rejilla(forma).Rows[1].HeaderCell.Value);
             Assert.Equal("10", Datos.Celda(forma, 1, "cTotFactura"));
@@ -137,7 +138,7 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Datos.Forma();
             Datos.Captura(forma, "T07A1");
-            List<string> mensajes = Datos.ConDialogos(() => Invoca(forma, "btnCambiarPrecio_Click", null, null), Datos.Responde("T07S", "super7", "200"));
+            List<string> mensajes = ConDialogos(() => Invoca(forma, "btnCambiarPrecio_Click", null, null), Datos.Responde("T07S", "super7", "200"), DialogResult.Yes);
             Assert.Contains(mensajes, m => m.Contains("menor que el costo"));
             Assert.Equal("580.0000", Datos.Celda(forma, 0, "c3"));
             forma.Close();
@@ -152,7 +153,7 @@ namespace EllaZo.Tests
             Invoca(forma, "button5_Click", null, null);
             Assert.True(Control<TextBox>(forma, "txtNotas").Visible);
             Control<TextBox>(forma, "txtNotas").Text = "Entrega en tienda";
-            List<string> mensajes = Datos.ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Datos.Paga("200", "250"));
+            List<string> mensajes = ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Datos.Paga("200", "250"), DialogResult.Yes);
             Assert.Contains("Apartado y abono realizado", mensajes);
             Assert.Equal("870.0000|200.0000|670.0000|9|Entrega en tienda", Valor("Empresa", "SELECT CONCAT_WS('|', TOT_DOC, TOT_PAG, SAL_DOC, STS_DOC, NOTA) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
             Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblApartadosRen WHERE REF_DOC='AP000001'"));
@@ -170,9 +171,9 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Datos.Forma();
             Datos.Captura(forma, "T07A1");
-            Datos.ConDialogos(() => Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
+            ConDialogos(() => Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; }, DialogResult.Yes);
             Control<TextBox>(forma, "txtFolio").Text = "AP000001";
-            Datos.ConDialogos(() => Datos.Tecla(forma, "txtFolio_KeyDown", Keys.Return));
+            ConDialogos(() => Datos.Tecla(forma, "txtFolio_KeyDown", Keys.Return), null, DialogResult.Yes);
             Assert.Equal("ABIERTO", Datos.Texto(forma, "lblEstatus"));
             Control<TextBox>(forma, "txtNotas").Text = "Llamar antes";
             Invoca(forma, "btnGrabar_Click", null, null);
@@ -198,7 +199,7 @@ namespace EllaZo.Tests
             Datos.Captura(forma, "T07IE", "2.0000");
             Assert.Equal("200.00", Datos.Texto(forma, "txtSubT"));
             Assert.Equal("242.00", Datos.Texto(forma, "txtTotal"));
-            Datos.ConDialogos(() => Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
+            ConDialogos(() => Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; }, DialogResult.Yes);
             Assert.Equal("200.0000|10.0000", Valor("Empresa", "SELECT CONCAT_WS('|', SUB_DOC, IMPTO_IMPTOT) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
             forma.Close();
         }
@@ -210,11 +211,11 @@ namespace EllaZo.Tests
             frmApartados forma = Datos.Forma();
             Datos.Captura(forma, "T07A1");
             bool pidio = false;
-            Datos.ConDialogos(() => Invoca(forma, "btnCambiarPrecio_Click", null, null), f =>
+            ConDialogos(() => Invoca(forma, "btnCambiarPrecio_Click", null, null), f =>
             {
                 pidio |= f.Controls.Find("txtUsuario", true).Length > 0;
                 Datos.Responde("T07S", "super7", "464")(f);
-            });
+            }, DialogResult.Yes);
             Assert.True(pidio);
             Assert.Equal("464.0000", Datos.Celda(forma, 0, "c3"));
             forma.Close();
@@ -226,7 +227,7 @@ namespace EllaZo.Tests
             frmApartados forma = Datos.Forma();
             Datos.Captura(forma, "T07A1");
             Control<TextBox>(forma, "txtFolio").Text = "AP000005";
-            Datos.ConDialogos(() => Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; });
+            ConDialogos(() => Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; }, DialogResult.Yes);
             Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblApartadosEnc WHERE REF_DOC='AP000005'"));
             Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblApartadosRen WHERE REF_DOC='AP000005'"));
             forma.Close();

@@ -6,6 +6,8 @@ using System.IO;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Dialogos;
+using static Pruebas.Comun.Procesos;
 using static Pruebas.Comun.Reflexion;
 
 namespace EvsaNor.Tests
@@ -17,17 +19,16 @@ namespace EvsaNor.Tests
         public void CuadroBusqueda_FiltraYDevuelveElCodigoElegido()
         {
             Datos.Articulo();
-            Datos.CuandoAbra<FrmBusqueda>(f =>
+            string codigo = null;
+            ConDialogos(() => codigo = ComponentesNetGeneral.CuadroBusqueda("SELECT COD1_ART AS 'Código', DES1_ART AS Nombre FROM tblCatArticulos", Datos.Conexion()), f =>
             {
                 ((TextBox)Campo(f, "txtFiltro")).Text = "PRUEBA OCHO";
                 ((Button)Campo(f, "btnFiltrar")).PerformClick();
                 DataGridView grid = (DataGridView)Campo(f, "dgvBusqueda");
                 Assert.Equal(1, grid.Rows.Count);
                 grid.CurrentCell = grid[1, 0];
-                typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(1, 0) });
+                Invoca(grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(1, 0));
             });
-            string codigo = ComponentesNetGeneral.CuadroBusqueda("SELECT COD1_ART AS 'Código', DES1_ART AS Nombre FROM tblCatArticulos", Datos.Conexion());
             Assert.Equal("T008A", codigo);
         }
 
@@ -69,8 +70,9 @@ namespace EvsaNor.Tests
             string clave = new ComponentesNetGeneral().Base64Encode("secreta8");
             Ejecuta("Empresa", "DELETE FROM tblUsuarios WHERE COD_USU='T008V'",
                 "INSERT INTO tblUsuarios (COD_USU, PASS1_USU, TIP_USU, ESTATUS) VALUES ('T008V', '" + clave + "', 1, 9)");
-            Datos.CuandoAbra<Form>(f => f.Close());
-            Assert.False(ComponentesNetGeneral.ValidarUsuarioYContrasena("T008V", "secreta8", Datos.Conexion()));
+            bool valido = true;
+            Assert.Equal(new[] { "El usuario no tiene acceso a la aplicación" }, ConDialogos(() => valido = ComponentesNetGeneral.ValidarUsuarioYContrasena("T008V", "secreta8", Datos.Conexion()), null));
+            Assert.False(valido);
         }
 
         [Fact]
@@ -82,7 +84,7 @@ namespace EvsaNor.Tests
         [Fact]
         public void ObtieneDSNs_ListaLosDSNDelRegistro()
         {
-            Datos.RegistroOdbc();
+            RegistroOdbc();
             SortedList dsns = ComponentesNetGeneral.ObtieneDSNs();
             Assert.True(dsns.ContainsKey("Empresa"));
             Assert.True(dsns.ContainsKey("Delfin"));
@@ -119,26 +121,28 @@ namespace EvsaNor.Tests
         [Fact]
         public void Teclados_DevuelveLoTecleadoEnElNumerico()
         {
-            Datos.CuandoAbra<FrmTecladoNumerico>(f =>
+            string tecleado = null;
+            ConDialogos(() => tecleado = Teclados.LlamaTeclado(true, false, true, 6, 10, 10), f =>
             {
                 FlowLayoutPanel teclas = (FlowLayoutPanel)Campo(f, "pnlTeclas");
                 foreach (string t in new[] { "1", ".", "5", ".", "0" })
                     ((Button)teclas.Controls["btnTecla" + t]).PerformClick();
                 ((Button)Campo(f, "btnAceptar")).PerformClick();
             });
-            Assert.Equal("1.50", Teclados.LlamaTeclado(true, false, true, 6, 10, 10));
+            Assert.Equal("1.50", tecleado);
             Assert.False(new Teclados().Cancelado);
         }
 
         [Fact]
         public void Teclados_CancelarDevuelveVacio()
         {
-            Datos.CuandoAbra<FrmTeclado>(f =>
+            string tecleado = null;
+            ConDialogos(() => tecleado = Teclados.LlamaTeclado(false, true, false, 10, 10, 10), f =>
             {
                 ((TextBox)Campo(f, "txtCaptura")).Text = "ABC";
                 ((Button)Campo(f, "btnCancelar")).PerformClick();
             });
-            Assert.Equal("", Teclados.LlamaTeclado(false, true, false, 10, 10, 10));
+            Assert.Equal("", tecleado);
             Assert.True(new Teclados().Cancelado);
         }
     }

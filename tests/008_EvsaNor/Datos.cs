@@ -1,8 +1,4 @@
-using System;
 using System.Data.Odbc;
-using System.Diagnostics;
-using System.IO;
-using System.Windows.Forms;
 using static Pruebas.Comun.BaseDatos;
 
 namespace EvsaNor.Tests
@@ -15,11 +11,6 @@ namespace EvsaNor.Tests
         public static OdbcConnection Conexion()
         {
             return new OdbcConnection(Empresa);
-        }
-
-        public static string Raiz
-        {
-            get { return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "..", "..", "..")); }
         }
 
         /// <summary>Un artículo con unidad T8PZ, IVA 16 % (impuesto 81), moneda 80 y precio 100 / 116.</summary>
@@ -44,33 +35,6 @@ namespace EvsaNor.Tests
                 "INSERT INTO tblUndCosPreArt (COD1_ART, COD_UND, EQV_UND, PRE_UND, PRE_IVA, COS_PRO, COS_UCO, COS_REP, IMPTO_IMP) VALUES " +
                     "('T008A', 'T8PZ', 1, 100, 116, 60, 62, 65, 0), ('T008B', 'T8PZ', 1, 50, 58, 30, 30, 30, 0)",
                 "INSERT INTO tblExiPorAlmacen (COD1_ART, COD_ALM, EXI_ALM) VALUES ('T008A', 'T8', 4)");
-        }
-
-        /// <summary>Deja a db/registro_odbc.sh escribir los DSN en el registro de Mono.</summary>
-        public static void RegistroOdbc()
-        {
-            Process p = Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(Raiz, "db", "registro_odbc.sh") + "\"") { UseShellExecute = false });
-            p.WaitForExit();
-        }
-
-        /// <summary>Corre accion sobre la primera forma abierta de tipo T en cuanto aparece (dentro de su ShowDialog).</summary>
-        public static void CuandoAbra<T>(Action<T> accion) where T : Form
-        {
-            Timer t = new Timer { Interval = 100 };
-            t.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f is T && f.Visible)
-                    {
-                        t.Stop();
-                        t.Dispose();
-                        accion((T)f);
-                        return;
-                    }
-                }
-            };
-            t.Start();
         }
     }
 }

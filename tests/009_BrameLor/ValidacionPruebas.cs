@@ -1,22 +1,10 @@
-using System;
 using System.Diagnostics;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using BrameLor;
 using Xunit;
+using static Pruebas.Comun.Procesos;
 
 public class ValidacionPruebas
 {
-    static int PuertoLibre()
-    {
-        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        int puerto = ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        return puerto;
-    }
-
     static bool Valida(int puerto, ref string mensaje, ref string codigo)
     {
         BrameLor.Properties.Settings.Default["UrlServicioLicencias"] = "http://127.0.0.1:" + puerto + "/CertService/CertService.svc";
@@ -29,13 +17,10 @@ public class ValidacionPruebas
     public void ValidaLicencia_ElServidorRechaza_DevuelveFalsoConCodigoYMensaje()
     {
         int puerto = PuertoLibre();
-        string exe = Path.Combine(Path.GetDirectoryName(typeof(ValidacionPruebas).Assembly.Location), "..", "..", "..", "bin", "ServidorLicencias.exe");
-        ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + puerto) { UseShellExecute = false, RedirectStandardOutput = true };
-        using (Process servidor = Process.Start(psi))
+        using (Process servidor = Sustituto("ServidorLicencias.exe", puerto))
         {
             try
             {
-                Assert.StartsWith("Escuchando", servidor.StandardOutput.ReadLine());
                 string mensaje = "", codigo = "";
                 bool valida = Valida(puerto, ref mensaje, ref codigo);
                 servidor.Kill();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using PSInterfacesBasculas.Forms;
 using PS_VariablesGlobales;
@@ -114,14 +113,9 @@ namespace PSInterfacesBasculas.Tests
             frmGeneradorTrama forma = Generador();
             TextBox txtDel = Campo<TextBox>(forma, "txtDel");
             txtDel.Text = "JAMON T1";
-            ConDialogos(() => Campo<Button>(forma, "btnBuscarDel").PerformClick(), f =>
-            {
-                DataGridView rejilla = (DataGridView)f.Controls.Find("dgvBusqueda", true)[0];
-                Assert.Equal(1, rejilla.Rows.Count);
-                rejilla.CurrentCell = rejilla.Rows[0].Cells[0];
-                f.GetType().BaseType.GetMethod("dgvBusqueda_CellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(f, new object[] { rejilla, new DataGridViewCellEventArgs(0, 0) });
-            }, DialogResult.OK);
+            List<string> renglones = null;
+            ConDialogos(() => Campo<Button>(forma, "btnBuscarDel").PerformClick(), f => renglones = Elige(f, "T012A"), DialogResult.OK);
+            Assert.Equal(new[] { "T012A JAMON T12" }, renglones);
             Assert.Equal("T012A", txtDel.Text);
             Assert.Equal("T012A", Globales.sCodigoSeleccionado);
             forma.Close();

@@ -95,8 +95,7 @@ namespace TordaVo.Tests
             frm.Precio = 45m;
             frm.Show();
             Application.DoEvents();
-            typeof(DataGridView).GetMethod("SetCurrentCellAddressCore", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(frm.dgvModificadores, new object[] { 4, Renglon(frm, "T13-POLLO"), true, false, false });
+            Invoca(frm.dgvModificadores, "SetCurrentCellAddressCore", 4, Renglon(frm, "T13-POLLO"), true, false, false);
             Assert.Equal(55m, frm.Precio);
             Invoca(frm, "bttnPrecio_Click", null, System.EventArgs.Empty);
             XmlNode renglon = Renglones(carpeta)[0];
@@ -142,7 +141,7 @@ namespace TordaVo.Tests
         [Fact]
         public void EjemploGrabar_SinArchivoDeModificadoresTermina()
         {
-            string bin = Path.Combine(Path.GetDirectoryName(typeof(VentaPruebas).Assembly.Location), "..", "..", "..", "bin");
+            string bin = Path.Combine(Pruebas.Comun.Procesos.Raiz, "bin");
             File.Delete(Path.Combine(bin, "modificadores.xml"));
             using (Process p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "TordaVoEjemplo.exe") + "\" grabar M1 9 1 T13-F3") { UseShellExecute = false, RedirectStandardOutput = true }))
             {

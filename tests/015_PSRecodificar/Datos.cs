@@ -1,5 +1,3 @@
-using System;
-using System.Reflection;
 using static Pruebas.Comun.BaseDatos;
 
 namespace PSRecodificar.Tests
@@ -47,13 +45,6 @@ namespace PSRecodificar.Tests
         public static void Limpiar()
         {
             Ejecuta("Delfin", "DELETE FROM tblEmpresas WHERE NUM_EMP IN (915, 916)");
-        }
-
-        public static object Llama(object objeto, string metodo, params object[] argumentos)
-        {
-            Type tipo = objeto as Type ?? objeto.GetType();
-            return tipo.GetMethod(metodo, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
-                .Invoke(objeto is Type ? null : objeto, argumentos);
         }
     }
 }

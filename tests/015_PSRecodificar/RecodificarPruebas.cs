@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Windows.Forms;
 using PS_Recodificar;
 using PS_VariablesGlobales;
@@ -23,18 +22,6 @@ namespace PSRecodificar.Tests
             Datos.Limpiar();
         }
 
-        static List<string> IniciarSesion(string usuario, string clave, string empresa)
-        {
-            frmInicio login = new frmInicio();
-            login.Show();
-            Campo<ComboBox>(login, "cmbEmpresas").Text = empresa;
-            Campo<TextBox>(login, "txtUsuario").Text = usuario;
-            Campo<TextBox>(login, "txtContrasena").Text = clave;
-            List<string> mensajes = ConDialogos(() => Campo<Button>(login, "btnAceptar").PerformClick(), null);
-            if (!login.IsDisposed) login.Close();
-            return mensajes;
-        }
-
         static frmActualiza Recodificador()
         {
             Globales.InicializarVariables();
@@ -49,7 +36,7 @@ namespace PSRecodificar.Tests
         [Fact]
         public void IniciaSesionConLaEmpresaDeDelfinYSuConsultorio()
         {
-            Assert.Empty(IniciarSesion("T015U", "t015", "EMPRESA T15"));
+            Assert.Empty(IniciaSesion(new frmInicio(), "EMPRESA T15", "T015U", "t015"));
             Assert.True(Globales.bIngresar);
             Assert.Equal("DSN=Empresa", Globales.sCadenaDeConexionBD);
             Assert.Equal(4, Globales.bytManejadorBD);
@@ -59,16 +46,16 @@ namespace PSRecodificar.Tests
         [Fact]
         public void RechazaContrasenaMalaYUsuarioSinElMenu143()
         {
-            Assert.Equal(new[] { "Contraseña incorrecta" }, IniciarSesion("T015U", "otra", "EMPRESA T15"));
+            Assert.Equal(new[] { "Contraseña incorrecta" }, IniciaSesion(new frmInicio(), "EMPRESA T15", "T015U", "otra"));
             Assert.False(Globales.bIngresar);
-            Assert.Empty(IniciarSesion("T015S", "t015", "EMPRESA T15"));
+            Assert.Empty(IniciaSesion(new frmInicio(), "EMPRESA T15", "T015S", "t015"));
             Assert.False(Globales.bIngresar);
         }
 
         [Fact]
         public void LaContrasenaDeUnaCadenaSqlServerSeDesencripta()
         {
-            Datos.Llama(typeof(frmInicio), "DatosConexion", "916", "CONEXION");
+            Invoca(typeof(frmInicio), "DatosConexion", "916", "CONEXION");
             Assert.Equal(3, Globales.bytManejadorBD);
             Assert.Equal("Provider=SQLOLEDB.1;Password=secreto; Persist Security Info=True; User ID=sa; Initial Catalog=PV; Data Source=servidor", Globales.sCadenaDeConexionBD);
             Assert.Equal("", Globales.sConexionConsultorio);
@@ -78,15 +65,7 @@ namespace PSRecodificar.Tests
         public void BuscaUnArticuloYMuestraSuDescripcion()
         {
             frmActualiza forma = Recodificador();
-            ConDialogos(() => Datos.Llama(forma, "btnBuscar_Click", forma, EventArgs.Empty), f =>
-            {
-                DataGridView rejilla = (DataGridView)f.Controls.Find("dgvBusqueda", true)[0];
-                foreach (DataGridViewRow renglon in rejilla.Rows)
-                    if (renglon.Cells[0].Value.ToString() == "T015A")
-                        rejilla.CurrentCell = renglon.Cells[0];
-                f.GetType().BaseType.GetMethod("dgvBusqueda_CellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(f, new object[] { rejilla, new DataGridViewCellEventArgs(0, rejilla.CurrentCell.RowIndex) });
-            });
+            ConDialogos(() => Invoca(forma, "btnBuscar_Click", forma, EventArgs.Empty), f => Elige(f, "T015A"));
             Assert.Equal("T015A", Campo<TextBox>(forma, "txtCodActual").Text);
             Assert.Equal("ARTICULO T15 A", Campo<Label>(forma, "lblDescrip").Text);
             forma.Close();
@@ -99,21 +78,10 @@ namespace PSRecodificar.Tests
                 "INSERT INTO tblGpoArticulos (COD1_ART, COD_GPO, COD_AGR) VALUES ('T015TA', 915, 9159)",
                 "UPDATE tblParametrosGenerales SET TA_ACT = 1, TA_AGR = 9159");
             frmActualiza forma = Recodificador();
-            List<string> filas = new List<string>();
+            List<string> filas = null;
             try
             {
-                ConDialogos(() => Datos.Llama(forma, "frmActualiza_KeyDown", forma, new KeyEventArgs(Keys.F7)), f =>
-                {
-                    DataGridView rejilla = (DataGridView)f.Controls.Find("dgvBusqueda", true)[0];
-                    foreach (DataGridViewRow renglon in rejilla.Rows)
-                    {
-                        filas.Add(renglon.Cells[0].Value + " " + renglon.Cells[1].Value);
-                        if (renglon.Cells[0].Value.ToString() == "T015B")
-                            rejilla.CurrentCell = renglon.Cells[0];
-                    }
-                    f.GetType().BaseType.GetMethod("dgvBusqueda_CellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                        .Invoke(f, new object[] { rejilla, new DataGridViewCellEventArgs(0, rejilla.CurrentCell.RowIndex) });
-                });
+                ConDialogos(() => Invoca(forma, "frmActualiza_KeyDown", forma, new KeyEventArgs(Keys.F7)), f => filas = Elige(f, "T015B"));
             }
             finally
             {
@@ -132,13 +100,13 @@ namespace PSRecodificar.Tests
             TextBox txtCodActual = Campo<TextBox>(forma, "txtCodActual");
             bool bValido = true;
             txtCodActual.Text = "T015NOEXISTE";
-            Assert.Equal(new[] { "El artículo no existe" }, ConDialogos(() => bValido = (bool)Datos.Llama(forma, "ValidaCodigo"), null));
+            Assert.Equal(new[] { "El artículo no existe" }, ConDialogos(() => bValido = (bool)Invoca(forma, "ValidaCodigo"), null));
             Assert.False(bValido);
             txtCodActual.Text = "T015TA";
-            Assert.Equal(new[] { "El código pertenece a tiempo aire electrónico" }, ConDialogos(() => bValido = (bool)Datos.Llama(forma, "ValidaCodigo"), null));
+            Assert.Equal(new[] { "El código pertenece a tiempo aire electrónico" }, ConDialogos(() => bValido = (bool)Invoca(forma, "ValidaCodigo"), null));
             Assert.False(bValido);
             txtCodActual.Text = "T015A";
-            Assert.True((bool)Datos.Llama(forma, "ValidaCodigo"));
+            Assert.True((bool)Invoca(forma, "ValidaCodigo"));
             Assert.Equal("ARTICULO T15 A", Campo<Label>(forma, "lblDescrip").Text);
             forma.Close();
         }
@@ -147,7 +115,7 @@ namespace PSRecodificar.Tests
         {
             Campo<TextBox>(forma, "txtCodActual").Text = actual;
             Campo<TextBox>(forma, "txtCodigoNuevo").Text = nuevo;
-            return ConDialogos(() => Datos.Llama(forma, "frmActualiza_KeyDown", forma, new KeyEventArgs(Keys.F10)), f =>
+            return ConDialogos(() => Invoca(forma, "frmActualiza_KeyDown", forma, new KeyEventArgs(Keys.F10)), f =>
             {
                 if (f is frmMensaje)
                     ((Button)f.Controls[1]).PerformClick();

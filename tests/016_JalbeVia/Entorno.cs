@@ -3,13 +3,12 @@ using System.Data;
 using System.Data.Odbc;
 using System.Diagnostics;
 using System.IO;
-using System.Net.Sockets;
-using System.Threading;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Procesos;
 
 namespace JalbeVia.Tests
 {
-    // Arranca el servidor sustituto de pago de servicios (puerto 8743, datos nuevos copiados de los
+    // Arranca el servidor sustituto de pago de servicios (en un puerto libre, datos nuevos copiados de los
     // iniciales) y deja en DSN=Empresa las filas propias de las pruebas (cajas 911 y 912); al final lo
     // detiene.
     public class Entorno : IDisposable
@@ -22,11 +21,10 @@ namespace JalbeVia.Tests
         public Entorno()
         {
             File.Delete(Datos);
-            servidor = Process.Start(new ProcessStartInfo("mono", "ServidorPagoServicios.exe 8743 " + Datos) { UseShellExecute = false, WorkingDirectory = Carpeta, RedirectStandardOutput = true });
-            servidor.OutputDataReceived += (s, e) => { };
-            servidor.BeginOutputReadLine();
-            for (int i = 0; i < 100 && !Escucha(); i++) Thread.Sleep(100);
-            JalbeVia.Properties.Settings.Default["JalbeVia_WServicios1_JalbeViaPDS"] = "http://127.0.0.1:8743/JalbeViaPDS.svc";
+            int puerto = PuertoLibre();
+            servidor = Sustituto("ServidorPagoServicios.exe", puerto, Datos);
+            servidor.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
+            JalbeVia.Properties.Settings.Default["JalbeVia_WServicios1_JalbeViaPDS"] = "http://127.0.0.1:" + puerto + "/JalbeViaPDS.svc";
             JalbeVia.Properties.Settings.Default["HostInternet"] = "localhost";
             Ejecuta("Empresa",
                 "DELETE FROM tblCajas WHERE COD_CAJ IN (911, 912)",
@@ -56,12 +54,6 @@ namespace JalbeVia.Tests
             DataTable t = new DataTable();
             using (OdbcDataAdapter a = new OdbcDataAdapter(sql, Conexion)) a.Fill(t);
             return t;
-        }
-
-        static bool Escucha()
-        {
-            try { using (new TcpClient("127.0.0.1", 8743)) return true; }
-            catch (SocketException) { return false; }
         }
 
         public void Dispose()

@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
 using JalbeVia.UserInterfaces;
 using Telerik.WinControls.UI;
 using Xunit;
@@ -85,7 +83,7 @@ namespace JalbeVia.Tests
                 // Volver a entrar al total no le quita ceros a un importe ya capturado.
                 RadTextBox total = Control<RadTextBox>(f, "radTxtTotal");
                 total.Text = "150.00";
-                typeof(frmCaptura).GetMethod("radTxtTotal_Enter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { total, EventArgs.Empty });
+                Invoca(f, "radTxtTotal_Enter", total, EventArgs.Empty);
                 Assert.Equal("150.00", total.Text);
             }
         }

@@ -1,13 +1,11 @@
 using System;
-using System.Data.Common;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using BrivaRex;
-using PS_Conexiones;
 using Xunit;
+using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Procesos;
 
 // Cada prueba arranca su propio sustituto del proveedor (stubs/Multicom, estado nuevo: PV001/1234, saldo
 // 1000.00) en un puerto libre de 127.0.0.1 y lo detiene al final.
@@ -21,13 +19,8 @@ public class MulticomPruebas : IDisposable
 
     public MulticomPruebas()
     {
-        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        int puerto = ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        string exe = Path.Combine(Path.GetDirectoryName(typeof(MulticomPruebas).Assembly.Location), "..", "..", "..", "bin", "Multicom.exe");
-        servidor = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + puerto) { UseShellExecute = false, RedirectStandardOutput = true });
-        Assert.StartsWith("Escuchando", servidor.StandardOutput.ReadLine());
+        int puerto = PuertoLibre();
+        servidor = Sustituto("Multicom.exe", puerto);
         servidor.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
         string baseUrl = "http://127.0.0.1:" + puerto;
         BrivaRex.Properties.Settings.Default["BrivaRex_ServiciosTAE_ServicioTAE"] = baseUrl + "/ServicioTAE.svc";
@@ -135,17 +128,13 @@ public class MulticomPruebas : IDisposable
     [Fact]
     public void Carga_DaDeAltaCompaniasYMontosComoArticulos()
     {
-        string[] claves = { "TEL20", "TEL50", "TEL100", "INT20", "MOV30", "MOV100" };
-        DbConnection cnx = Conexiones.Conexion("DSN=Empresa");
-        foreach (string t in new[] { "tblCatArticulos", "tblPrecios", "tblUndCosPreArt", "tblGpoArticulos" })
-            Conexiones.EjecutaSentencia(cnx, "DELETE FROM " + t + " WHERE COD1_ART IN ('" + string.Join("','", claves) + "')");
-        Conexiones.EjecutaSentencia(cnx, "DELETE FROM tblMontosTA WHERE CLAVE_TA IN ('" + string.Join("','", claves) + "')");
-        Conexiones.EjecutaSentencia(cnx, "DELETE FROM tblEmpresasTA WHERE COD_EMPRESA IN (1, 2)");
-        Conexiones.EjecutaSentencia(cnx, "DELETE FROM tblImpuestos WHERE COD_IMP = 917");
-        Conexiones.EjecutaSentencia(cnx, "INSERT INTO tblImpuestos (COD_IMP, POR_IMP) VALUES (917, 16)");
-        Conexiones.EjecutaSentencia(cnx, "UPDATE tblParametrosGenerales SET TA_CADENA = 0, TA_IMPTO = 917, TA_GRUPO = 7");
-        Conexiones.EjecutaSentencia(cnx, "DELETE FROM tblversion WHERE VER = 999");
-        Conexiones.EjecutaSentencia(cnx, "INSERT INTO tblversion (VER) VALUES (999)");
+        string claves = " IN ('TEL20', 'TEL50', 'TEL100', 'INT20', 'MOV30', 'MOV100')";
+        Ejecuta("Empresa", "DELETE FROM tblCatArticulos WHERE COD1_ART" + claves, "DELETE FROM tblPrecios WHERE COD1_ART" + claves,
+            "DELETE FROM tblUndCosPreArt WHERE COD1_ART" + claves, "DELETE FROM tblGpoArticulos WHERE COD1_ART" + claves,
+            "DELETE FROM tblMontosTA WHERE CLAVE_TA" + claves, "DELETE FROM tblEmpresasTA WHERE COD_EMPRESA IN (1, 2)",
+            "DELETE FROM tblImpuestos WHERE COD_IMP = 917", "INSERT INTO tblImpuestos (COD_IMP, POR_IMP) VALUES (917, 16)",
+            "UPDATE tblParametrosGenerales SET TA_CADENA = 0, TA_IMPTO = 917, TA_GRUPO = 7",
+            "DELETE FROM tblversion WHERE VER = 999", "INSERT INTO tblversion (VER) VALUES (999)");
         try
         {
             Assert.True(m.Carga("DSN=Empresa", "1"));
@@ -153,15 +142,14 @@ public class MulticomPruebas : IDisposable
         }
         finally
         {
-            Conexiones.EjecutaSentencia(cnx, "DELETE FROM tblversion WHERE VER = 999");
+            Ejecuta("Empresa", "DELETE FROM tblversion WHERE VER = 999");
         }
-        Assert.Equal("MOVISTAR", Conexiones.DevuelveValorConSentencia(cnx, "SELECT NOM_EMPRESA FROM tblEmpresasTA WHERE COD_EMPRESA = 2"));
-        Assert.Equal("RECARGA TELCEL 20", Conexiones.DevuelveValorConSentencia(cnx, "SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = 'TEL20'"));
-        Assert.Equal("RECARGA INTERNET AMIGO 50MB $ 20", Conexiones.DevuelveValorConSentencia(cnx, "SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = 'INT20'"));
-        Assert.Equal("1", Conexiones.DevuelveValorConSentencia(cnx, "SELECT COUNT(*) FROM tblPrecios WHERE COD1_ART = 'TEL20'"));
-        Assert.Equal(17.2414m, Convert.ToDecimal(Conexiones.DevuelveValorConSentencia(cnx, "SELECT PRE_ART FROM tblPrecios WHERE COD1_ART = 'TEL20'")));
-        Assert.Equal(100m, Convert.ToDecimal(Conexiones.DevuelveValorConSentencia(cnx, "SELECT MONTO_TA FROM tblMontosTA WHERE CLAVE_TA = 'MOV100' AND COD_EMPRESA = 2")));
-        Assert.Equal("7", Conexiones.DevuelveValorConSentencia(cnx, "SELECT COD_GPO FROM tblGpoArticulos WHERE COD1_ART = 'MOV30'"));
-        cnx.Close();
+        Assert.Equal("MOVISTAR", Valor("Empresa", "SELECT NOM_EMPRESA FROM tblEmpresasTA WHERE COD_EMPRESA = 2"));
+        Assert.Equal("RECARGA TELCEL 20", Valor("Empresa", "SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = 'TEL20'"));
+        Assert.Equal("RECARGA INTERNET AMIGO 50MB $ 20", Valor("Empresa", "SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = 'INT20'"));
+        Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblPrecios WHERE COD1_ART = 'TEL20'"));
+        Assert.Equal(17.2414m, Escalar("Empresa", "SELECT PRE_ART FROM tblPrecios WHERE COD1_ART = 'TEL20'"));
+        Assert.Equal(100m, Escalar("Empresa", "SELECT MONTO_TA FROM tblMontosTA WHERE CLAVE_TA = 'MOV100' AND COD_EMPRESA = 2"));
+        Assert.Equal("7", Valor("Empresa", "SELECT COD_GPO FROM tblGpoArticulos WHERE COD1_ART = 'MOV30'"));
     }
 }

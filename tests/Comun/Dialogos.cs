@@ -11,12 +11,16 @@ namespace Pruebas.Comun
     {
         /// <summary>
         /// Mientras corre la acción, cada diálogo modal que se abre se atiende: las cajas de mensaje se cierran
-        /// (contestadas con respuesta, si se da) y su texto queda en la lista que se devuelve; las demás formas
-        /// se atienden con responder (que las llena y las cierra).
+        /// (contestadas con respuesta, si se da) y su texto queda en la lista que se devuelve; cada una de las demás
+        /// formas, una vez con responder (que las llena y las cierra) fuera del Tick, pues el reloj de Mono no suena
+        /// mientras corre su Tick: así se atienden también los diálogos que abra responder. Si falla, su forma se
+        /// cierra y el error sale al final.
         /// </summary>
         public static List<string> ConDialogos(Action accion, Action<Form> responder, DialogResult respuesta = DialogResult.None)
         {
             List<string> mensajes = new List<string>();
+            HashSet<Form> atendidas = new HashSet<Form>();
+            Exception error = null;
             Timer reloj = new Timer { Interval = 50 };
             reloj.Tick += (s, e) =>
             {
@@ -32,14 +36,45 @@ namespace Pruebas.Comun
                         if (respuesta != DialogResult.None) f.DialogResult = respuesta;
                         f.Close();
                     }
-                    else if (responder != null)
-                        responder(f);
+                    else if (responder != null && atendidas.Add(f))
+                        f.BeginInvoke((Action)(() =>
+                        {
+                            try { responder(f); }
+                            catch (Exception ex) { error = ex; f.Close(); }
+                        }));
                 }
             };
             reloj.Start();
             try { accion(); }
             finally { reloj.Stop(); reloj.Dispose(); }
+            if (error != null) throw error;
             return mensajes;
+        }
+
+        /// <summary>Inicio de sesión de 012 y 015 (frmInicio): empresa, usuario, contraseña y Aceptar; devuelve sus mensajes.</summary>
+        public static List<string> IniciaSesion(Form login, string empresa, string usuario, string clave)
+        {
+            if (!login.Visible) login.Show();
+            Reflexion.Control<ComboBox>(login, "cmbEmpresas").Text = empresa;
+            Reflexion.Control<TextBox>(login, "txtUsuario").Text = usuario;
+            Reflexion.Control<TextBox>(login, "txtContrasena").Text = clave;
+            List<string> mensajes = ConDialogos(() => Reflexion.Control<Button>(login, "btnAceptar").PerformClick(), null);
+            if (!login.IsDisposed) login.Close();
+            return mensajes;
+        }
+
+        /// <summary>En la búsqueda (EvsaNor.FrmBusqueda y sus hijas) da doble clic al código dado; devuelve los renglones que mostraba ("código nombre").</summary>
+        public static List<string> Elige(Form busqueda, string codigo)
+        {
+            DataGridView rejilla = Reflexion.Control<DataGridView>(busqueda, "dgvBusqueda");
+            List<string> renglones = new List<string>();
+            foreach (DataGridViewRow r in rejilla.Rows)
+            {
+                renglones.Add(r.Cells[0].Value + " " + r.Cells[1].Value);
+                if (r.Cells[0].Value.ToString() == codigo) Reflexion.Invoca(rejilla, "SetCurrentCellAddressCore", 0, r.Index, true, false, false);
+            }
+            Reflexion.Invoca(busqueda, "dgvBusqueda_CellDoubleClick", rejilla, new DataGridViewCellEventArgs(0, rejilla.CurrentCell.RowIndex));
+            return renglones;
         }
 
         static List<string> textos = new List<string>();

@@ -22,13 +22,15 @@ namespace Pruebas.Comun
             return (T)Campo(objeto, nombre);
         }
 
-        /// <summary>Llama un método (también privado, también de una clase base) del objeto.</summary>
+        /// <summary>Llama un método (también privado, también de una clase base) del objeto; si el objeto es un Type, uno estático de esa clase.</summary>
         public static object Invoca(object objeto, string metodo, params object[] argumentos)
         {
-            for (Type t = objeto.GetType(); t != null; t = t.BaseType)
+            Type tipo = objeto as Type;
+            BindingFlags alcance = tipo != null ? BindingFlags.Static : BindingFlags.Instance;
+            for (Type t = tipo ?? objeto.GetType(); t != null; t = t.BaseType)
             {
-                MethodInfo m = t.GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                if (m != null) return m.Invoke(objeto, argumentos);
+                MethodInfo m = t.GetMethod(metodo, alcance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (m != null) return m.Invoke(tipo != null ? null : objeto, argumentos);
             }
             throw new MissingMethodException(metodo);
         }
