@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Dialogos;
 
 namespace Pacific.Tests
 {
@@ -134,16 +135,12 @@ namespace Pacific.Tests
             ManagerPedidos manager = new ManagerPedidos(appPath, 1, "");
             manager.AddPedido(Datos.Pedido("T14P0001"));
             Assert.True(manager.UpdateEstatusPedido("T14P0001", EstatusPedido.Cancelado, "USR", 14, ""));
-            string sAviso = null;
-            System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 100 };
-            tmr.Tick += (o, e) =>
-            {
-                foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms)
-                    if (f.Text == "Información") { tmr.Stop(); sAviso = f.Text; f.Close(); return; }
-            };
-            tmr.Start();
-            Assert.False(manager.UpdateEstatusPedido("T14P0001", EstatusPedido.Cancelado, "USR", 14, ""));
-            Assert.Equal("Información", sAviso);
+            bool bCancelo = true;
+            Assert.Equal(new[] { "El Pedido ya fue cancelado anteriormente..." }, ConDialogos(() => bCancelo = manager.UpdateEstatusPedido("T14P0001", EstatusPedido.Cancelado, "USR", 14, ""), null));
+            Assert.False(bCancelo);
+            // Estatus, movimientos de almacén y existencias quedan como tras la primera cancelación.
+            Assert.Equal("3|0|20.0000,0.0000,50.0000,0.0000", Valor("Empresa", "SELECT CONCAT_WS('|', (SELECT STS_PED FROM tblEncPedidos WHERE FOL_PED='T14P0001'), "
+                + "(SELECT COUNT(*) FROM tblGralAlmacen WHERE REF_MOV LIKE 'T14%'), (SELECT GROUP_CONCAT(EXI_ALM ORDER BY COD1_ART, COD_ALM) FROM tblExiPorAlmacen WHERE COD1_ART LIKE 'T14%'))"));
         }
 
         [Fact]

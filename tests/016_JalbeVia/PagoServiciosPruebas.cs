@@ -33,25 +33,23 @@ namespace JalbeVia.Tests
         }
 
         [Fact]
-        public void AbreLaVentanaDeServiciosYDevuelveElFolio()
+        public void AbreLaVentanaDeServiciosConSusMosaicosYDevuelveElFolio()
         {
             clsServicios.folio = "viejo";
             string folio = null;
-            ConDialogos(() => folio = new clsServicios().Servicios(Entorno.Conexion, 911, "CAJPRUEBA", "PSDEMO", "demo"), f => { if (f is Servicios) f.Close(); });
+            string[] mosaicos = null;
+            var mensajes = ConDialogos(() => folio = new clsServicios().Servicios(Entorno.Conexion, 911, "CAJPRUEBA", "PSDEMO", "demo"), f =>
+            {
+                // Los mosaicos son los carriers del servicio activos en la base, pedidos con la cuenta del portal dada.
+                RadPanorama panel = Control<RadPanorama>(f, "radPanBotones");
+                mosaicos = Enumerable.Range(0, panel.Items.Count).Select(i => panel.Items[i].Text + "|" + panel.Items[i].Tag).ToArray();
+                f.Close();
+            });
+            Assert.Equal(new[] { "CFE Luz|101", "Telmex|102", "Agua Municipal|103" }, mosaicos);
+            Assert.Empty(mensajes);
+            // La ventana deja el folio vacío al abrir; cerrada sin pago, eso devuelve.
             Assert.Equal("", folio);
             Assert.Equal(911, clsFunciones.idcaja);
-        }
-
-        [Fact]
-        public void MosaicosSonLosCarriersDelServicioActivosEnLaBase()
-        {
-            using (Servicios s = new Servicios { usuarioPS = "PSDEMO", clavePS = "demo" })
-            {
-                s.Show();
-                RadPanorama panel = Control<RadPanorama>(s, "radPanBotones");
-                Assert.Equal(new[] { "CFE Luz|101", "Telmex|102", "Agua Municipal|103" },
-                    Enumerable.Range(0, panel.Items.Count).Select(i => panel.Items[i].Text + "|" + panel.Items[i].Tag));
-            }
         }
 
         [Fact]
@@ -78,7 +76,7 @@ namespace JalbeVia.Tests
 
                 // Sin teclado en pantalla en este equipo: un aviso, no una excepción.
                 var mensajes = ConDialogos(() => Control<RadToggleButton>(f, "radToggleButton1").IsChecked = true, null);
-                Assert.All(mensajes, m => Assert.Equal("No hay teclado en pantalla en este equipo.", m));
+                Assert.Equal(new[] { "No hay teclado en pantalla en este equipo." }, mensajes);
 
                 // Volver a entrar al total no le quita ceros a un importe ya capturado.
                 RadTextBox total = Control<RadTextBox>(f, "radTxtTotal");
