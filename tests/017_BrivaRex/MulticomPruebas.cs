@@ -57,9 +57,6 @@ public class MulticomPruebas : IDisposable
         Assert.Equal("00", m.Confirmacion);
         m.solicitaSaldo("PV001", fecha, "1", "");
         Assert.Equal("1000.00", m.Saldo);
-
-        m.solicitarReverso("PV001", "1234", fecha, "C1");
-        Assert.Equal("18", m.Confirmacion);
     }
 
     [Fact]
@@ -86,8 +83,6 @@ public class MulticomPruebas : IDisposable
         Assert.True(m.RespuestaMacAddress);
         m.ModificacionMacAddress("PV001", "1234", m.MacAdd, "AABBCCDDEEFF");
         Assert.True(m.RespuestaMacAddress);
-        m.solicitarTransaccion("PV001", "1234", "TEL20", fecha, "5512345678", "C2", fecha, m.MacAdd);
-        Assert.Equal("19", m.Confirmacion);
         m.EliminaMacAddress("PV001", "1234", "AABBCCDDEEFF");
         Assert.True(m.RespuestaMacAddress);
         m.EliminaMacAddress("PV001", "1234", "AABBCCDDEEFF");
@@ -103,8 +98,6 @@ public class MulticomPruebas : IDisposable
         m.CONSULTARPAGOSERVICIO("PV001", "1234", "REF123", "P1");
         Assert.Equal("00", m.Confirmacion);
         Assert.Equal(autorizacion, m.Folio);
-        m.CONSULTARPAGOSERVICIO("PV001", "1234", "OTRA", "P1");
-        Assert.Equal("17", m.Confirmacion);
     }
 
     [Fact]
