@@ -20,29 +20,17 @@ namespace ZenneTra.Tests
         }
 
         [Fact]
-        public void LlenaCombo_AgregaLaColumnaDeTexto()
+        public void LlenaCombosYListas_AgreganLaColumnaPedida()
         {
             ComboBox combo = new ComboBox();
             ControlesNetGeneral.LlenaCombo(combo, Tabla(), "DES", "COD");
             Assert.Equal(new object[] { "UNO", "DOS" }, new ArrayList(combo.Items).ToArray());
-        }
-
-        [Fact]
-        public void LlenaListBox_AgregaLaColumna()
-        {
             ListBox lista = new ListBox();
             ControlesNetGeneral.LlenaListBox(lista, Tabla(), "COD");
             Assert.Equal(new object[] { "1", "2" }, new ArrayList(lista.Items).ToArray());
-        }
-
-        [Fact]
-        public void LlenaComboBDLocal_AgregaLosDSNEnOrden()
-        {
-            ComboBox combo = new ComboBox();
-            SortedList dsns = new SortedList();
-            dsns.Add("Empresa", 1);
-            dsns.Add("Delfin", 1);
-            ControlesNetGeneral.LlenaComboBDLocal(combo, dsns);
+            // Los DSN, en el orden de la lista.
+            combo = new ComboBox();
+            ControlesNetGeneral.LlenaComboBDLocal(combo, new SortedList { { "Empresa", 1 }, { "Delfin", 1 } });
             Assert.Equal(new object[] { "Delfin", "Empresa" }, new ArrayList(combo.Items).ToArray());
         }
 
