@@ -22,15 +22,16 @@ namespace PSInterfacesBasculas.Tests
             File.Delete(sArchivo);
         }
 
-        static List<string> IniciarSesion(string usuario, string clave)
+        /// <summary>Corre el programa como Program.cs con la cuenta dada; devuelve sus mensajes y, de la ventana que abrió tras el inicio, su clase y su agrupación 912 (null si ninguna).</summary>
+        static List<string> Programa(string usuario, string clave, out string ventana)
         {
-            frmInicio login = new frmInicio();
-            login.Show();
-            Campo<ComboBox>(login, "cmbEmpresas").Text = "EMPRESA DEMO";
-            Campo<TextBox>(login, "txtUsuario").Text = usuario;
-            Campo<TextBox>(login, "txtContrasena").Text = clave;
-            List<string> mensajes = ConDialogos(() => Campo<Button>(login, "btnAceptar").PerformClick(), null, DialogResult.OK);
-            if (!login.IsDisposed) login.Close();
+            string abierta = null;
+            List<string> mensajes = Pruebas.Comun.Dialogos.Programa(typeof(frmInicio).Assembly.GetType("PSInterfacesBasculas.Program"), "EMPRESA DEMO", usuario, clave, f =>
+            {
+                abierta = f.GetType().Name + " " + Agrupacion(f).Text;
+                f.Close();
+            });
+            ventana = abierta;
             return mensajes;
         }
 
@@ -44,7 +45,7 @@ namespace PSInterfacesBasculas.Tests
             return forma;
         }
 
-        static TreeNode Agrupacion(frmGeneradorTrama forma)
+        static TreeNode Agrupacion(Form forma)
         {
             return Campo<TreeView>(forma, "tvAgrupaciones").Nodes["912"];
         }
@@ -70,20 +71,20 @@ namespace PSInterfacesBasculas.Tests
         }
 
         [Fact]
-        public void IniciaSesionConLaEmpresaDeDelfin()
+        public void ElProgramaAbreElGeneradorSoloTrasIniciarSesion()
         {
-            Assert.Empty(IniciarSesion("T012U", "t012"));
+            string ventana;
+            Assert.Empty(Programa("T012U", "t012", out ventana));
+            Assert.Equal("frmGeneradorTrama BASCULA T12", ventana);
             Assert.True(Globales.bIngresar);
             Assert.Equal("DSN=Empresa", Globales.sCadenaDeConexionBD);
             Assert.Equal(4, Globales.bytManejadorBD);
-        }
 
-        [Fact]
-        public void RechazaContrasenaMalaYUsuarioSinAcceso()
-        {
-            Assert.Equal(new[] { "Contraseña incorrecta" }, IniciarSesion("T012U", "otra"));
+            Assert.Equal(new[] { "Contraseña incorrecta" }, Programa("T012U", "otra", out ventana));
+            Assert.Null(ventana);
             Assert.False(Globales.bIngresar);
-            Assert.Equal(new[] { "El usuario no tiene acceso a la aplicación" }, IniciarSesion("T012N", "t012"));
+            Assert.Equal(new[] { "El usuario no tiene acceso a la aplicación" }, Programa("T012N", "t012", out ventana));
+            Assert.Null(ventana);
             Assert.False(Globales.bIngresar);
         }
 

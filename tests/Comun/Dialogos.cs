@@ -63,6 +63,27 @@ namespace Pruebas.Comun
             return mensajes;
         }
 
+        /// <summary>
+        /// Corre el Main de Program.cs (frmInicio en Application.Run y luego la ventana principal): se inicia sesión
+        /// en frmInicio en cuanto se muestra y la ventana que abra después se atiende con principal; da los mensajes.
+        /// </summary>
+        public static List<string> Programa(Type programa, string empresa, string usuario, string clave, Action<Form> principal)
+        {
+            List<string> mensajes = new List<string>();
+            Timer reloj = new Timer { Interval = 50 };
+            reloj.Tick += (s, e) =>
+            {
+                Form inicio = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Name == "frmInicio");
+                if (inicio == null) return;
+                reloj.Stop();
+                inicio.BeginInvoke((Action)(() => mensajes.AddRange(IniciaSesion(inicio, empresa, usuario, clave))));
+            };
+            reloj.Start();
+            try { mensajes.AddRange(ConDialogos(() => Reflexion.Invoca(programa, "Main"), principal)); }
+            finally { reloj.Dispose(); }
+            return mensajes;
+        }
+
         /// <summary>En la búsqueda (EvsaNor.FrmBusqueda y sus hijas) da doble clic al código dado; devuelve los renglones que mostraba ("código nombre").</summary>
         public static List<string> Elige(Form busqueda, string codigo)
         {
