@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Windows.Forms;
@@ -18,7 +19,7 @@ namespace TordaVo.Tests
             frm.Show();
             TextBox txtCodigo = (TextBox)Campo(frm, "txtCodigo");
             txtCodigo.Text = strCodigo;
-            Invoca(frm, "txtCodigo_KeyDown", txtCodigo, new KeyEventArgs(Keys.Enter));
+            Tecla(txtCodigo, Keys.Enter);
             Application.DoEvents();
             return frm;
         }
@@ -28,8 +29,27 @@ namespace TordaVo.Tests
         /// </summary>
         private static void Celda(DataGridView grid, int columna, int renglon)
         {
-            typeof(DataGridView).GetMethod("SetCurrentCellAddressCore", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(grid, new object[] { columna, renglon, true, false, false });
+            Invoca(grid, "SetCurrentCellAddressCore", columna, renglon, true, false, false);
+        }
+
+        private static void Tecla(Control control, Keys tecla)
+        {
+            Invoca(control, "OnKeyDown", new KeyEventArgs(tecla));
+        }
+
+        /// <summary>Contesta la búsqueda con doble clic en el código dado y cada FrmMessageBox con Sí (su texto va a preguntas).</summary>
+        private static Action<Form> Responde(string strCodigo, List<string> preguntas = null)
+        {
+            return f =>
+            {
+                if (f is FrmMessageBox)
+                {
+                    if (preguntas != null) preguntas.Add(((Label)Campo(f, "lblMensaje")).Text);
+                    Control<Button>(f, "bttnSi").PerformClick();
+                    return;
+                }
+                Elige(f, strCodigo);
+            };
         }
 
         private static int Renglon(FrmModificadores frm, string strNombre)
@@ -42,10 +62,13 @@ namespace TordaVo.Tests
         }
 
         [Fact]
-        public void AbreEditor_ListasYPaqueteConSusModificadores()
+        public void F9BuscaElPaqueteYLoMuestraConSusModificadores()
         {
             Datos.Semilla();
-            FrmModificadores frm = AbrePaquete("T13-HAMB");
+            FrmModificadores frm = new FrmModificadores();
+            frm.Show();
+            ConDialogos(() => Tecla(frm, Keys.F9), Responde("T13-HAMB"));
+            Assert.Equal("T13-HAMB", ((TextBox)Campo(frm, "txtCodigo")).Text);
             Assert.Contains("ADEREZOS", ((DataGridViewComboBoxColumn)Campo(frm, "Lista")).Items.Cast<object>().Select(o => o.ToString()));
             Assert.Equal("HAMBURGUESA", ((TextBox)Campo(frm, "txtDescripcion")).Text);
             Assert.Equal(5, frm.dgvIngredientes.Rows.Count);
@@ -61,15 +84,20 @@ namespace TordaVo.Tests
         }
 
         [Fact]
-        public void Guardar_EscribeLosModificadoresSinLosNinguno()
+        public void F3QuitaElIngredienteTrasPreguntarYF10GuardaSinLosNinguno()
         {
             Datos.Semilla();
             FrmModificadores frm = AbrePaquete("T13-HAMB");
             frm.dgvIngredientes.Rows[Renglon(frm, "QUESO")].Cells[3].Value = "7.5";
-            Invoca(frm, "GuardaModificadoresActuales");
+            Celda(frm.dgvIngredientes, 1, Renglon(frm, "CEBOLLA"));
+            List<string> preguntas = new List<string>();
+            ConDialogos(() => Tecla(frm, Keys.F3), Responde(null, preguntas));
+            Assert.Equal(new[] { "¿Está seguro que desea quitar" + Environment.NewLine + "el ingrediente?" }, preguntas);
+            Assert.Equal(-1, Renglon(frm, "CEBOLLA"));
+            Tecla(frm, Keys.F10);
             Assert.Equal("7.5000", Valor("Empresa", "SELECT COSTO_ADI FROM tblModificadores WHERE COD_PAQ='T13-HAMB' AND COD_ART='T13-QUESO'"));
             Assert.Equal("913", Valor("Empresa", "SELECT LISTA FROM tblModificadores WHERE COD_PAQ='T13-HAMB' AND COD_ART='T13-ADEREZO'"));
-            Assert.Equal("4", Valor("Empresa", "SELECT COUNT(*) FROM tblModificadores WHERE COD_PAQ='T13-HAMB'"));
+            Assert.Equal("T13-ADEREZO,T13-CARNE,T13-QUESO", Valor("Empresa", "SELECT GROUP_CONCAT(COD_ART ORDER BY COD_ART) FROM tblModificadores WHERE COD_PAQ='T13-HAMB'"));
             Assert.Equal(0, frm.dgvIngredientes.Rows.Count);
             frm.Close();
         }
@@ -150,12 +178,13 @@ namespace TordaVo.Tests
         }
 
         [Fact]
-        public void IntercambiableAgregado_SeGuardaBajoSuComponenteAunqueElRenglonActualSeaOtro()
+        public void F7AgregaElIntercambiableQueSeGuardaBajoSuComponenteAunqueElRenglonActualSeaOtro()
         {
             Datos.Semilla();
             FrmModificadores frm = AbrePaquete("T13-HAMB");
             Celda(frm.dgvIngredientes, 4, Renglon(frm, "CARNE"));
-            frm.dgvIngredientes.CurrentCell.Value = "T13-MOSTAZA";
+            Invoca(frm, "dgvIngredientes_SelectionChanged", frm.dgvIngredientes, EventArgs.Empty);
+            ConDialogos(() => Tecla(frm, Keys.F7), Responde("T13-MOSTAZA"));
             DataGridView dgvSelecciones = (DataGridView)Campo(frm, "dgvSelecciones");
             Assert.Equal(2, dgvSelecciones.Rows.Count);
             Assert.Equal("MOSTAZA", dgvSelecciones.Rows[1].Cells[1].Value);
@@ -179,22 +208,44 @@ namespace TordaVo.Tests
         }
 
         [Fact]
-        public void ListaSeleccionable_SeDefineReemplazaYElimina()
+        public void DefinirListas_CreaCambiaYEliminaListasYElEditorLasVe()
         {
             Datos.Semilla();
-            DataTable ingredientes = new DataTable();
-            ingredientes.Columns.Add("COD_ART");
-            ingredientes.Rows.Add("T13-CATSUP");
-            Assert.True(clsBLL.SetIngredientesAgregadosLista("914", "SALSAS", ingredientes));
-            Assert.True(int.Parse(clsBLL.GetIngredienteMaxCodLista()) >= 915);
-            ingredientes.Rows[0][0] = "T13-MOSTAZA";
-            Assert.True(clsBLL.SetIngredientesAgregadosLista("914", "SALSAS DOS", ingredientes));
-            Assert.Equal("SALSAS DOS", clsBLL.GetListaSeleccionableNombre("914").Rows[0][0]);
-            DataTable lista = clsBLL.GetIngredientesParaAgregarLista("914");
-            Assert.Single(lista.Rows);
-            Assert.Equal("MOSTAZA", lista.Rows[0][1]);
-            Assert.True(clsBLL.DelListaIngredientes("914"));
-            Assert.Equal(0, clsBLL.GetListaSeleccionableNombre("914").Rows.Count);
+            FrmModificadores frm = new FrmModificadores();
+            frm.Show();
+            List<string> preguntas = new List<string>();
+            ConDialogos(() => Invoca(frm, "cmdDefinirListas_Click", null, EventArgs.Empty), f =>
+            {
+                if (!(f is FrmListaIngredientes)) { Responde(null, preguntas)(f); return; }
+                TextBox txtNombre = Control<TextBox>(f, "txtNombre"), txtIngrediente = Control<TextBox>(f, "txtIngrediente");
+                ComboBox cboListas = Control<ComboBox>(f, "cboListas");
+                DataGridView dgvIngredientes = Control<DataGridView>(f, "dgvIngredientes");
+                // Lista nueva (la clave siguiente) con catsup; F10 la guarda y deja otra nueva.
+                Assert.Equal("914", Control<TextBox>(f, "txtCodLista").Text);
+                txtNombre.Text = "SALSAS";
+                txtIngrediente.Text = "T13-CATSUP";
+                Tecla(txtIngrediente, Keys.Enter);
+                Tecla(f, Keys.F10);
+                Assert.Equal("915", Control<TextBox>(f, "txtCodLista").Text);
+                // Se elige, cambia de nombre, gana mostaza y pierde catsup (F3 pregunta); luego se elimina la 913.
+                cboListas.SelectedIndex = cboListas.Items.IndexOf("914 - SALSAS");
+                Assert.Equal("SALSAS T13-CATSUP CATSUP", txtNombre.Text + " " + dgvIngredientes[0, 0].Value + " " + dgvIngredientes[1, 0].Value);
+                txtNombre.Text = "SALSAS DOS";
+                txtIngrediente.Text = "T13-MOSTAZA";
+                Tecla(txtIngrediente, Keys.Enter);
+                Celda(dgvIngredientes, 0, 0);
+                Tecla(f, Keys.F3);
+                Tecla(f, Keys.F10);
+                cboListas.SelectedIndex = cboListas.Items.IndexOf("913 - ADEREZOS");
+                ((Button)Campo(f, "cmdEliminar")).PerformClick();
+                Tecla(f, Keys.Escape);
+            });
+            Assert.Equal(new[] { "¿Está seguro que desea quitar" + Environment.NewLine + "el ingrediente?", "¿Está seguro que desea eliminar" + Environment.NewLine + "la lista?" }, preguntas);
+            Assert.Equal("SALSAS DOS|T13-MOSTAZA", Valor("Empresa", "SELECT CONCAT(N.NOM_LISTA, '|', GROUP_CONCAT(L.COD_ART)) FROM tblListasSeleccNombre N JOIN tblListasSeleccionables L ON L.COD_LISTA = N.COD_LISTA WHERE N.COD_LISTA = 914"));
+            Assert.Equal("0", Valor("Empresa", "SELECT (SELECT COUNT(*) FROM tblListasSeleccNombre WHERE COD_LISTA = 913) + (SELECT COUNT(*) FROM tblListasSeleccionables WHERE COD_LISTA = 913)"));
+            // Al volver, el editor ya ofrece las listas como quedaron.
+            Assert.Equal(new[] { "SALSAS DOS" }, ((DataGridViewComboBoxColumn)Campo(frm, "Lista")).Items.Cast<object>().Select(o => o.ToString()));
+            frm.Close();
         }
     }
 }
