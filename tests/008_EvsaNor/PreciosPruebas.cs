@@ -77,21 +77,12 @@ namespace EvsaNor.Tests
         }
 
         [Fact]
-        public void DevuelvePrecio_PrecioPorVolumen()
-        {
-            Datos.Articulo();
-            Ejecuta("Empresa", "INSERT INTO tblPrecVolum (COD1_ART, COD_UND, PRE_ART, PRE_IVA, CAN_VOL) VALUES ('T008A', 'T8PZ', 80, 92.8, 12)");
-            Assert.Equal(0, Precio("", 12));
-            Assert.Equal(80m, clsDevuelvePrecios.PrecioSinImpuestos());
-            Assert.Equal(0, Precio("", 11));
-            Assert.Equal(100m, clsDevuelvePrecios.PrecioSinImpuestos());
-        }
-
-        [Fact]
         public void DevuelvePrecio_PrecioDelEscalonDeVolumenAlcanzado()
         {
             Datos.Articulo();
             Ejecuta("Empresa", "INSERT INTO tblPrecVolum (COD1_ART, COD_UND, PRE_ART, PRE_IVA, CAN_VOL) VALUES ('T008A', 'T8PZ', 90, 104.4, 5), ('T008A', 'T8PZ', 80, 92.8, 10)");
+            Assert.Equal(0, Precio("", 4));
+            Assert.Equal(100m, clsDevuelvePrecios.PrecioSinImpuestos());
             Assert.Equal(0, Precio("", 6));
             Assert.Equal(90m, clsDevuelvePrecios.PrecioSinImpuestos());
             Assert.Equal(104.4m, clsDevuelvePrecios.PrecioConImpuestos());
