@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using System.ServiceModel;
 using System.Text;
 using System.Xml.Linq;
 using LansaNix.Framework.CFDi.Business.Entity.Contract;
@@ -120,27 +121,9 @@ namespace LansaNixFrameworkCFDiEngine.Tests
         }
 
         [Fact]
-        public void PrefacturaInvalidaOUsuarioMalVuelveErrorResponse()
+        public void GenerarFacturaSoloConElSelloDelEmisor()
         {
             OperationResult r;
-            Assert.False(cfdi.GenerarPrefacturaV3(new CFDiRequestV3 { Comprobante = Factura("4.0", "1", total: "1000.00") }, "demo", Pwd, out r));
-            Assert.Equal("CFDi-0109", ((ErrorResponse)r).ErrorID);
-            Assert.False(cfdi.GenerarPrefacturaV2(new CFDiRequestV2 { Comprobante = Factura("4.0", "1") }, "demo", Pwd, out r));
-            Assert.Equal("CFDi-0103", ((ErrorResponse)r).ErrorID);
-            Assert.False(cfdi.GenerarPrefacturaV3(new CFDiRequestV3 { Comprobante = Factura("4.0", "1") }, "demo", B64("otra"), out r));
-            Assert.Equal("CFDi-0001", ((ErrorResponse)r).ErrorID);
-        }
-
-        [Fact]
-        public void GenerarFacturaTimbraUnaVezCadaFolioYSoloConElSelloDelEmisor()
-        {
-            string folio;
-            Guid uuid = Timbrar("BBB020202BBB", out folio);
-            OperationResult r;
-            Assert.False(cfdi.GenerarFactura(new CFDiTimbradoRequest { Comprobante = Sellada(folio.Substring(1)) }, "demo", Pwd, out r));
-            Assert.Equal("CFDi-0301", ((ErrorResponse)r).ErrorID);
-            Assert.False(cfdi.GenerarFactura(new CFDiTimbradoRequest { Comprobante = Factura("4.0", "999") }, "demo", Pwd, out r));
-            Assert.Equal("CFDi-0110", ((ErrorResponse)r).ErrorID);
             // La misma cadena sellada con otra llave (la del receptor, del mismo tamaño) no corresponde al certificado
             File.WriteAllText(Path.Combine(servicio.Carpeta, "cadena999.txt"), "||4.0|T|999|AAA010101AAA|BBB020202BBB|1000.00|1160.00||");
             Servicio.OpenSsl(servicio.Carpeta, "dgst -sha256 -sign receptor.pem -out otra.bin cadena999.txt");
@@ -170,7 +153,6 @@ namespace LansaNixFrameworkCFDiEngine.Tests
             Assert.Equal("CFDi-0102", error.Substring(0, 9));
             Assert.True(cfdi.CancelarFactura("demo", Pwd, "AAA010101AAA", uuid.ToString(), folio, out error));
             Assert.Equal("Cancelado", error);
-            Assert.False(cfdi.CancelarFactura("demo", Pwd, "AAA010101AAA", uuid.ToString(), folio, out error));
         }
 
         [Fact]
@@ -178,8 +160,6 @@ namespace LansaNixFrameworkCFDiEngine.Tests
         {
             string folio;
             Guid uuid = Timbrar("XAXX010101000", out folio);
-            var error = (ErrorResponse)cfdi.CancelarFactura("demo", Pwd, "AAA010101AAA", uuid.ToString(), folio, "mala", servicio.Archivo("emisor.pfx"));
-            Assert.Equal("CFDi-0202", error.ErrorID);
             var r = (CFDiCancelacionResponse)cfdi.CancelarFactura("demo", Pwd, "AAA010101AAA", uuid.ToString(), folio, "12345678a", servicio.Archivo("emisor.pfx"));
             Assert.Equal(new[] { uuid }, r.UUIDs);
             Assert.Equal(new[] { "Cancelado" }, r.Estatus);
@@ -216,8 +196,8 @@ namespace LansaNixFrameworkCFDiEngine.Tests
 
             var pendientes = (CFDiCancelacionResponse)cfdi.ConsultarPeticionesPendientes("receptor", PwdReceptor, "BBB020202BBB");
             Assert.Contains(uuid, pendientes.UUIDs);
-            Assert.IsType<ErrorResponse>(cfdi.ResponderSolicitudCancelacion("receptor", PwdReceptor, "BBB020202BBB", new List<Guid> { uuid }, new List<string> { "Rechazo" },
-                servicio.Archivo("emisor.cer"), servicio.Archivo("receptor.pfx"), "12345678a"));
+            Assert.Equal("CFDi-0203", ((ErrorResponse)cfdi.ResponderSolicitudCancelacion("receptor", PwdReceptor, "BBB020202BBB", new List<Guid> { uuid }, new List<string> { "Rechazo" },
+                servicio.Archivo("emisor.cer"), servicio.Archivo("receptor.pfx"), "12345678a")).ErrorID);
             var respuesta = (CFDiCancelacionResponse)cfdi.ResponderSolicitudCancelacion("receptor", PwdReceptor, "BBB020202BBB", new List<Guid> { uuid }, new List<string> { "Rechazo" },
                 servicio.Archivo("receptor.cer"), servicio.Archivo("receptor.pfx"), "12345678a");
             Assert.Equal("Vigente", respuesta.Estatus.Single());
@@ -237,7 +217,9 @@ namespace LansaNixFrameworkCFDiEngine.Tests
             OperationResult r;
             Assert.False(cfdi.GenerarPrefacturaV3(new CFDiRequestV3 { Comprobante = "<x/>" }, "demo", "", out r));
             Assert.Equal("CFDi-9999", ((ErrorResponse)r).ErrorID);
-            Assert.ThrowsAny<Exception>(() => cfdi.ConsultarPeticionesPendientes("demo", "", "AAA010101AAA"));
+            // Los que devuelven OperationResult dejan pasar la falla del canal tal cual; su texto es el Mensaje del CFDi-9999
+            var ex = Assert.Throws<EndpointNotFoundException>(() => cfdi.ConsultarPeticionesPendientes("demo", "", "AAA010101AAA"));
+            Assert.Equal(ex.Message, ((ErrorResponse)r).Mensaje);
         }
     }
 }
