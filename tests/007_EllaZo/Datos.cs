@@ -13,7 +13,8 @@ namespace EllaZo.Tests
     static class Datos
     {
         public const string Empresa = "DSN=Empresa";
-        public static readonly string Ruta = Path.Combine(Path.GetTempPath(), "EllaZoPruebas");
+        /// <summary>La carpeta del programa, junto a las pruebas: en /tmp la comparten las corridas de otras copias del proyecto, que reescriben su Delfin.ini.</summary>
+        public static readonly string Ruta = Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "EllaZoPruebas");
 
         /// <summary>Pone los datos T07 y una carpeta del programa con Delfin.ini ([AUTORIZACION] dado).</summary>
         public static void Preparar(string sAutorizacion = "CAMBIO_DE_PRECIO=1\r\nDESCUENTO=1\r\nVALIDA_PCIO=1\r\n")
