@@ -25,14 +25,14 @@ namespace EllaZo.Tests
             Datos.Captura(forma, "T07A1");
             Datos.Captura(forma, "T07A2");
             ConDialogos(() => Invoca(forma, "btnDescuento_Click", null, null), Datos.Paga("10", ""), DialogResult.Yes);
-            ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Datos.Paga("200", "200"), DialogResult.Yes);
+            ConDialogos(() => Tecla(forma, Keys.F10), Datos.Paga("200", "200"), DialogResult.Yes);
             return forma;
         }
 
         /// <summary>F4 y se elige el folio en la búsqueda de apartados del cliente.</summary>
         static void Busca(frmApartados forma, string sFolio)
         {
-            ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F4), f =>
+            ConDialogos(() => Tecla(forma, Keys.F4), f =>
             {
                 DataGridView dgv = Control<DataGridView>(f, "dgvApartados");
                 dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().First(r => r.Cells["Folio"].Value.ToString() == sFolio).Cells[0];
@@ -62,7 +62,7 @@ namespace EllaZo.Tests
             Datos.Captura(forma, "T07A1");
             Datos.Captura(forma, "T07A2");
             ConDialogos(() => Invoca(forma, "btnDescuento_Click", null, null), Datos.Paga("100", ""), DialogResult.Yes);
-            ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Datos.Paga("200", "200"), DialogResult.Yes);
+            ConDialogos(() => Tecla(forma, Keys.F10), Datos.Paga("200", "200"), DialogResult.Yes);
             Busca(forma, "AP000001");
             Assert.Equal("0.0000", Datos.Celda(forma, 1, "c3"));
             Assert.Equal("580.00", Datos.Texto(forma, "txtTotal"));
@@ -140,7 +140,7 @@ namespace EllaZo.Tests
             frmApartados forma = Apartado();
             Ejecuta("Empresa", "UPDATE tblApartadosEnc SET STS_DOC=4 WHERE REF_DOC='AP000001'");
             Control<TextBox>(forma, "txtFolio").Text = "AP000001";
-            ConDialogos(() => Datos.Tecla(forma, "txtFolio_KeyDown", Keys.Return), null, DialogResult.Yes);
+            ConDialogos(() => Tecla(Control<TextBox>(forma, "txtFolio"), Keys.Return), null, DialogResult.Yes);
             Assert.Equal("CANCELADO", Datos.Texto(forma, "lblEstatus"));
             ConDialogos(() => Invoca(forma, "btnGrabar_Click", null, null), f => { f.DialogResult = DialogResult.No; }, DialogResult.Yes);
             Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblApartadosEnc WHERE COD_CLI='T07C1'"));

@@ -58,11 +58,11 @@ namespace EllaZo.Tests
         {
             frmApartados forma = Datos.Forma();
             Control<TextBox>(forma, "txtCodigo").Text = "PLANCHA";
-            ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F7), f =>
+            ConDialogos(() => Tecla(forma, Keys.F7), f =>
             {
                 DataGridView dgv = Control<DataGridView>(f, "dgvBusqueda");
                 dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].Value.ToString() == "T07A2").Cells[0];
-                Datos.Tecla(f, "dgvBusqueda_KeyDown", Keys.Return);
+                Tecla(dgv, Keys.Return);
             }, DialogResult.Yes);
             Assert.Equal("PLANCHA T07", Datos.Celda(forma, 0, "C1"));
             forma.Close();
@@ -153,7 +153,7 @@ namespace EllaZo.Tests
             Invoca(forma, "button5_Click", null, null);
             Assert.True(Control<TextBox>(forma, "txtNotas").Visible);
             Control<TextBox>(forma, "txtNotas").Text = "Entrega en tienda";
-            List<string> mensajes = ConDialogos(() => Datos.Tecla(forma, "frmApartados_KeyDown", Keys.F10), Datos.Paga("200", "250"), DialogResult.Yes);
+            List<string> mensajes = ConDialogos(() => Tecla(forma, Keys.F10), Datos.Paga("200", "250"), DialogResult.Yes);
             Assert.Contains("Apartado y abono realizado", mensajes);
             Assert.Equal("870.0000|200.0000|670.0000|9|Entrega en tienda", Valor("Empresa", "SELECT CONCAT_WS('|', TOT_DOC, TOT_PAG, SAL_DOC, STS_DOC, NOTA) FROM tblApartadosEnc WHERE REF_DOC='AP000001'"));
             Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblApartadosRen WHERE REF_DOC='AP000001'"));
@@ -173,7 +173,7 @@ namespace EllaZo.Tests
             Datos.Captura(forma, "T07A1");
             ConDialogos(() => Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; }, DialogResult.Yes);
             Control<TextBox>(forma, "txtFolio").Text = "AP000001";
-            ConDialogos(() => Datos.Tecla(forma, "txtFolio_KeyDown", Keys.Return), null, DialogResult.Yes);
+            ConDialogos(() => Tecla(Control<TextBox>(forma, "txtFolio"), Keys.Return), null, DialogResult.Yes);
             Assert.Equal("ABIERTO", Datos.Texto(forma, "lblEstatus"));
             Control<TextBox>(forma, "txtNotas").Text = "Llamar antes";
             Invoca(forma, "btnGrabar_Click", null, null);

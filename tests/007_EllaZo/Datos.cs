@@ -57,12 +57,7 @@ namespace EllaZo.Tests
         {
             Control<TextBox>(forma, "txtCantidad").Text = sCantidad;
             Control<TextBox>(forma, "txtCodigo").Text = sCodigo;
-            return ConDialogos(() => Tecla(forma, "txtCodigo_KeyDown", Keys.Return), null, DialogResult.Yes);
-        }
-
-        public static void Tecla(object objeto, string manejador, Keys tecla)
-        {
-            Invoca(objeto, manejador, objeto, new KeyEventArgs(tecla));
+            return ConDialogos(() => Tecla(Control<TextBox>(forma, "txtCodigo"), Keys.Return), null, DialogResult.Yes);
         }
 
         /// <summary>Contesta la captura de pago con lo recibido y las demás ventanas con autorización T07S y el importe.</summary>

@@ -32,11 +32,6 @@ namespace TordaVo.Tests
             Invoca(grid, "SetCurrentCellAddressCore", columna, renglon, true, false, false);
         }
 
-        private static void Tecla(Control control, Keys tecla)
-        {
-            Invoca(control, "OnKeyDown", new KeyEventArgs(tecla));
-        }
-
         /// <summary>Contesta la búsqueda con doble clic en el código dado y cada FrmMessageBox con Sí (su texto va a preguntas).</summary>
         private static Action<Form> Responde(string strCodigo, List<string> preguntas = null)
         {

@@ -81,7 +81,7 @@ namespace PSRecodificar.Tests
             List<string> filas = null;
             try
             {
-                ConDialogos(() => Invoca(forma, "frmActualiza_KeyDown", forma, new KeyEventArgs(Keys.F7)), f => filas = Elige(f, "T015B"));
+                ConDialogos(() => Tecla(forma, Keys.F7), f => filas = Elige(f, "T015B"));
             }
             finally
             {
@@ -115,7 +115,7 @@ namespace PSRecodificar.Tests
         {
             Campo<TextBox>(forma, "txtCodActual").Text = actual;
             Campo<TextBox>(forma, "txtCodigoNuevo").Text = nuevo;
-            return ConDialogos(() => Invoca(forma, "frmActualiza_KeyDown", forma, new KeyEventArgs(Keys.F10)), f =>
+            return ConDialogos(() => Tecla(forma, Keys.F10), f =>
             {
                 if (f is frmMensaje)
                     ((Button)f.Controls[1]).PerformClick();

@@ -34,5 +34,11 @@ namespace Pruebas.Comun
             }
             throw new MissingMethodException(metodo);
         }
+
+        /// <summary>Oprime la tecla en el control (o la forma) por su OnKeyDown: la reciben los manejadores de su KeyDown.</summary>
+        public static void Tecla(Control control, Keys tecla)
+        {
+            Invoca(control, "OnKeyDown", new KeyEventArgs(tecla));
+        }
     }
 }
