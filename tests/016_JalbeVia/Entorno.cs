@@ -1,6 +1,4 @@
 using System;
-using System.Data;
-using System.Data.Odbc;
 using System.Diagnostics;
 using System.IO;
 using static Pruebas.Comun.BaseDatos;
@@ -47,13 +45,6 @@ namespace JalbeVia.Tests
                 "DELETE FROM tblPagoServicios WHERE FOL_SERV LIKE 'PSER9%'",
                 "DELETE FROM tblConceptos WHERE COD_CON = 'PSER'",
                 "INSERT INTO tblConceptos (COD_CON, FOL_CON) VALUES ('PSER', 'PSER900001')");
-        }
-
-        public static DataTable Consulta(string sql)
-        {
-            DataTable t = new DataTable();
-            using (OdbcDataAdapter a = new OdbcDataAdapter(sql, Conexion)) a.Fill(t);
-            return t;
         }
 
         public void Dispose()

@@ -113,8 +113,7 @@ namespace JalbeVia.Tests
 
             Assert.StartsWith("PSER9", folio);
             Assert.Contains("Autorización 00", mensajes.Single());
-            DataRow r = Entorno.Consulta("SELECT EXITOSO, IMPOR_PAGO, COMIS_PAGO, ID_CARRIER, COD_CAJA FROM tblPagoServicios WHERE FOL_SERV = '" + folio + "'").Rows[0];
-            Assert.Equal("1|150.0000|5.0000|102|911", string.Join("|", r.ItemArray));
+            Assert.Equal("1|150.0000|5.0000|102|911", Valor("Empresa", "SELECT CONCAT_WS('|', EXITOSO, IMPOR_PAGO, COMIS_PAGO, ID_CARRIER, COD_CAJA) FROM tblPagoServicios WHERE FOL_SERV = '" + folio + "'"));
             string ticket = File.ReadAllText(Path.Combine(Entorno.Carpeta, "tickets.prn"));
             Assert.Contains("No " + folio + " ", ticket);
             Assert.Contains("Guadalajara.  Jalisco.  Mexico", ticket);
@@ -139,7 +138,7 @@ namespace JalbeVia.Tests
             {
                 System.Collections.Generic.List<string> mensajes;
                 string folio = Paga(911, "PSDEMO", 102, "5512345678", "7", 1, out mensajes);
-                DateTime guardada = (DateTime)Entorno.Consulta("SELECT FEC_SERV FROM tblPagoServicios WHERE FOL_SERV = '" + folio + "'").Rows[0][0];
+                DateTime guardada = (DateTime)Escalar("Empresa", "SELECT FEC_SERV FROM tblPagoServicios WHERE FOL_SERV = '" + folio + "'");
                 Assert.InRange((DateTime.Now - guardada).TotalMinutes, 0, 5);
                 string ticket = File.ReadAllText(Path.Combine(Entorno.Carpeta, "tickets.prn"));
                 string impresa = System.Text.RegularExpressions.Regex.Match(ticket, "No " + folio + " (\\S+ \\S+)").Groups[1].Value;
@@ -158,7 +157,7 @@ namespace JalbeVia.Tests
             System.Collections.Generic.List<string> mensajes;
             string folio = Paga(912, "PSCOMERCIO", 101, "123456789012", "", 4, out mensajes);
             Assert.Contains("Autorización 00", mensajes.Single());
-            Assert.Equal("7.0000", Entorno.Consulta("SELECT COMIS_PAGO FROM tblPagoServicios WHERE FOL_SERV = '" + folio + "'").Rows[0][0].ToString());
+            Assert.Equal("7.0000", Valor("Empresa", "SELECT COMIS_PAGO FROM tblPagoServicios WHERE FOL_SERV = '" + folio + "'"));
             Assert.Contains("<Usuario>COMERCIO77</Usuario>", File.ReadAllText(entorno.Datos));
         }
 
@@ -168,7 +167,7 @@ namespace JalbeVia.Tests
             System.Collections.Generic.List<string> mensajes;
             string folio = Paga(911, "PSDEMO", 102, "55123456789999", "7", 1, out mensajes);
             Assert.Contains("Autorización 11", mensajes.Single());
-            Assert.Equal("0|0.0000", string.Join("|", Entorno.Consulta("SELECT EXITOSO, COMIS_PAGO FROM tblPagoServicios WHERE FOL_SERV = '" + folio + "'").Rows[0].ItemArray));
+            Assert.Equal("0|0.0000", Valor("Empresa", "SELECT CONCAT_WS('|', EXITOSO, COMIS_PAGO) FROM tblPagoServicios WHERE FOL_SERV = '" + folio + "'"));
         }
 
         [Fact]
@@ -176,8 +175,8 @@ namespace JalbeVia.Tests
         {
             Ejecuta("Empresa", "DELETE FROM tblEmpresasSE");
             Assert.True(new clsServicios().ActualizarEmpresasPSE(Entorno.Conexion, "PSDEMO", "demo"));
-            Assert.Equal(new[] { "101 CFE Luz", "102 Telmex", "103 Agua Municipal", "104 Sky" },
-                Entorno.Consulta("SELECT COD_SERV, DES_SERV FROM tblEmpresasSE ORDER BY COD_SERV").Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]));
+            Assert.Equal("101 CFE Luz|102 Telmex|103 Agua Municipal|104 Sky",
+                Valor("Empresa", "SELECT GROUP_CONCAT(CONCAT_WS(' ', COD_SERV, DES_SERV) ORDER BY COD_SERV SEPARATOR '|') FROM tblEmpresasSE"));
         }
 
         [Fact]
