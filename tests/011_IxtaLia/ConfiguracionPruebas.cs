@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
@@ -19,36 +18,27 @@ namespace IxtaLia.Tests
             return f;
         }
 
-        static T C<T>(Form f, string nombre) { return (T)Campo(f, nombre); }
-
-        static void Evento(Form f, string metodo)
-        {
-            f.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
-        }
-
         /// <summary>Carga la configuración y la guarda con el disparador semanal: miércoles a las 18:05, sin pedidos; al volver a abrir se ve igual.</summary>
         [Fact]
         public void CargaYGuarda_PorSemana()
         {
             Datos.Escenario(1, Datos.Url);
-            var mensajes = Mensajes();
             FrmDP003ConfiguracionDependencia f = Abre();
-            Assert.Equal("AC", C<ComboBox>(f, "cmbBDAdministrador").Text);
-            Assert.Equal("Empresa", C<ComboBox>(f, "cmbBDLocal").Text);
-            Assert.True(C<CheckBox>(f, "chkPedidos").Checked);
-            Assert.Equal(Datos.Url, C<TextBox>(f, "txtWebServer").Text);
-            C<CheckBox>(f, "chkPedidos").Checked = false;
-            C<RadioButton>(f, "radPorSemana").Checked = true;
-            C<ComboBox>(f, "cmbPorSemana").Text = "Miércoles";
-            C<DateTimePicker>(f, "dtpPorSemana").Value = new DateTime(2026, 12, 14, 18, 5, 0);
-            C<Button>(f, "btnGuardar").PerformClick();
-            Assert.Equal(new[] { "Datos guardados." }, mensajes.ToArray());
+            Assert.Equal("AC", Campo<ComboBox>(f, "cmbBDAdministrador").Text);
+            Assert.Equal("Empresa", Campo<ComboBox>(f, "cmbBDLocal").Text);
+            Assert.True(Campo<CheckBox>(f, "chkPedidos").Checked);
+            Assert.Equal(Datos.Url, Campo<TextBox>(f, "txtWebServer").Text);
+            Campo<CheckBox>(f, "chkPedidos").Checked = false;
+            Campo<RadioButton>(f, "radPorSemana").Checked = true;
+            Campo<ComboBox>(f, "cmbPorSemana").Text = "Miércoles";
+            Campo<DateTimePicker>(f, "dtpPorSemana").Value = new DateTime(2026, 12, 14, 18, 5, 0);
+            Assert.Equal(new[] { "Datos guardados." }, ConDialogos(() => Campo<Button>(f, "btnGuardar").PerformClick(), null));
             Assert.Equal("0|3|18:05:00", Valor("DP", "SELECT CONCAT(EventoPV, '|', PorSemana, '|', PorDia) FROM tbldp_disparador"));
             Assert.Equal("0|1|" + Datos.Carpeta.Replace('\\', '/'), Valor("DP", "SELECT CONCAT(Enviar_PED, '|', Enviar_NVE, '|', Ruta_Paquetes) FROM tbldp_config"));
             f = Abre();
-            Assert.True(C<RadioButton>(f, "radPorSemana").Checked);
-            Assert.Equal("Miércoles", C<ComboBox>(f, "cmbPorSemana").Text);
-            Assert.Equal("18:05", C<DateTimePicker>(f, "dtpPorSemana").Value.ToString("HH:mm"));
+            Assert.True(Campo<RadioButton>(f, "radPorSemana").Checked);
+            Assert.Equal("Miércoles", Campo<ComboBox>(f, "cmbPorSemana").Text);
+            Assert.Equal("18:05", Campo<DateTimePicker>(f, "dtpPorSemana").Value.ToString("HH:mm"));
             f.Close();
         }
 
@@ -57,16 +47,16 @@ namespace IxtaLia.Tests
         public void CompruebaLosDsn()
         {
             Datos.Escenario(1, Datos.Url);
-            var mensajes = Mensajes();
             FrmDP003ConfiguracionDependencia f = Abre();
-            Evento(f, "cmbBDLocal_Leave");
-            Evento(f, "cmbBDAdministrador_Leave");
-            Assert.Empty(mensajes);
-            C<ComboBox>(f, "cmbBDLocal").Text = "AC";
-            Evento(f, "cmbBDLocal_Leave");
-            C<ComboBox>(f, "cmbBDAdministrador").Text = "Empresa";
-            Evento(f, "cmbBDAdministrador_Leave");
-            Assert.Equal(new[] { "El DSN no corresponte a la base de datos de PV Global.", "El DSN no corresponde a la base de datos de ADMINISTRADOR." }, mensajes.ToArray());
+            Action dejaLosDsn = () =>
+            {
+                Invoca(f, "cmbBDLocal_Leave", null, EventArgs.Empty);
+                Invoca(f, "cmbBDAdministrador_Leave", null, EventArgs.Empty);
+            };
+            Assert.Empty(ConDialogos(dejaLosDsn, null));
+            Campo<ComboBox>(f, "cmbBDLocal").Text = "AC";
+            Campo<ComboBox>(f, "cmbBDAdministrador").Text = "Empresa";
+            Assert.Equal(new[] { "El DSN no corresponte a la base de datos de PV Global.", "El DSN no corresponde a la base de datos de ADMINISTRADOR." }, ConDialogos(dejaLosDsn, null));
             f.Close();
         }
 
@@ -75,21 +65,23 @@ namespace IxtaLia.Tests
         public void ComprobarServicioYTiempoMinimo()
         {
             Datos.Escenario(1, Datos.Url);
-            var mensajes = Mensajes();
             FrmDP003ConfiguracionDependencia f = Abre();
-            Process servidor = Datos.Servidor();
-            try
+            var mensajes = ConDialogos(() =>
             {
-                C<Button>(f, "btnComprobar").PerformClick();
-            }
-            finally
-            {
-                Datos.Detiene(servidor);
-            }
-            C<Button>(f, "btnComprobar").PerformClick();
-            C<TextBox>(f, "txtPortiempo").Text = "15";
-            Evento(f, "txtPortiempo_Leave");
-            Assert.Equal("30", C<TextBox>(f, "txtPortiempo").Text);
+                Process servidor = Datos.Servidor();
+                try
+                {
+                    Campo<Button>(f, "btnComprobar").PerformClick();
+                }
+                finally
+                {
+                    Datos.Detiene(servidor);
+                }
+                Campo<Button>(f, "btnComprobar").PerformClick();
+                Campo<TextBox>(f, "txtPortiempo").Text = "15";
+                Invoca(f, "txtPortiempo_Leave", null, EventArgs.Empty);
+            }, null);
+            Assert.Equal("30", Campo<TextBox>(f, "txtPortiempo").Text);
             Assert.Equal(3, mensajes.Count);
             Assert.StartsWith("Servicio de transferencia corriendo", mensajes[0]);
             Assert.Equal("El servicio se encuenta inactivo.", mensajes[1]);

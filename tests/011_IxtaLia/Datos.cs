@@ -1,15 +1,15 @@
-using System;
 using System.Diagnostics;
 using System.IO;
-using System.Threading;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Procesos;
 
 namespace IxtaLia.Tests
 {
-    /// <summary>Filas propias de las pruebas (claves DP11-*, caja 911) y el sustituto de transferencia en el puerto 8741.</summary>
+    /// <summary>Filas propias de las pruebas (claves DP11-*, caja 911) y el sustituto de transferencia en un puerto libre.</summary>
     static class Datos
     {
-        public const string Url = "http://127.0.0.1:8741/RobotWS/Service.asmx";
+        static readonly int Puerto = PuertoLibre();
+        public static readonly string Url = "http://127.0.0.1:" + Puerto + "/RobotWS/Service.asmx";
         public static readonly string Carpeta = Path.Combine(Path.GetTempPath(), "t011paquetes");
         public static readonly string Recibidos = Path.Combine(Path.GetTempPath(), "t011recibidos");
 
@@ -32,23 +32,17 @@ namespace IxtaLia.Tests
             Ejecuta("DP", "DELETE FROM tbldp_paquetes WHERE Sucursal = '" + Sucursal + "'");
             Ejecuta("AC", "DELETE FROM tblac_paquetes WHERE Sucursal = '" + Sucursal + "'");
             DP_General.ConectaBD("1");
+            // Los DSN en el registro de Mono, de donde la configuración los lista.
             if (!registro)
-            {
-                // Los DSN en el registro de Mono, de donde la configuración los lista.
-                string raiz = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "..", "..", ".."));
-                Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(raiz, "db", "registro_odbc.sh") + "\"") { UseShellExecute = false }).WaitForExit();
-                registro = true;
-            }
+                RegistroOdbc();
+            registro = true;
         }
 
-        /// <summary>Arranca el sustituto de transferencia (bin/ServidorTransferencia.exe) en 8741 con su carpeta; se detiene con Detiene.</summary>
+        /// <summary>Arranca el sustituto de transferencia (bin/ServidorTransferencia.exe) en el puerto de Url con su carpeta; se detiene con Detiene.</summary>
         public static Process Servidor()
         {
             if (Directory.Exists(Recibidos)) Directory.Delete(Recibidos, true);
-            string exe = Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "ServidorTransferencia.exe");
-            Process p = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 8741 \"" + Recibidos + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            p.StandardOutput.ReadLine();
-            return p;
+            return Sustituto("ServidorTransferencia.exe", Puerto, Recibidos);
         }
 
         public static void Detiene(Process p)

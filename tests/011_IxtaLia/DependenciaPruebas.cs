@@ -14,17 +14,19 @@ namespace IxtaLia.Tests
         public void EstatusEnLaAC()
         {
             Datos.Escenario(1, Datos.Url);
-            var mensajes = Mensajes();
             FrmDC002PrincipalDependencia principal = new FrmDC002PrincipalDependencia();
-            principal.Show();
-            Button estatus = (Button)Campo(principal, "btnEstatus");
-            Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = '" + Datos.Sucursal + "'", "INSERT INTO tblac_dependencias (Id_Sucursal, Conexion, Conexion_DP, Estatus) VALUES ('" + Datos.Sucursal + "', 'Empresa', 'DP', 0)");
-            estatus.PerformClick();
-            Ejecuta("AC", "UPDATE tblac_dependencias SET Estatus = 1 WHERE Id_Sucursal = '" + Datos.Sucursal + "'");
-            estatus.PerformClick();
+            var mensajes = ConDialogos(() =>
+            {
+                principal.Show();
+                Button estatus = (Button)Campo(principal, "btnEstatus");
+                Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = '" + Datos.Sucursal + "'", "INSERT INTO tblac_dependencias (Id_Sucursal, Conexion, Conexion_DP, Estatus) VALUES ('" + Datos.Sucursal + "', 'Empresa', 'DP', 0)");
+                estatus.PerformClick();
+                Ejecuta("AC", "UPDATE tblac_dependencias SET Estatus = 1 WHERE Id_Sucursal = '" + Datos.Sucursal + "'");
+                estatus.PerformClick();
+            }, null);
             Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = '" + Datos.Sucursal + "'");
             principal.Close();
-            Assert.Equal(new[] { "La dependencia " + Datos.Sucursal + " está habilitada en la administración central.", "La dependencia " + Datos.Sucursal + " está bloqueada en la administración central." }, mensajes.ToArray());
+            Assert.Equal(new[] { "La dependencia " + Datos.Sucursal + " está habilitada en la administración central.", "La dependencia " + Datos.Sucursal + " está bloqueada en la administración central." }, mensajes);
         }
 
         /// <summary>Ayudantes del lector de paquetes: fecha a yyyyMMdd y copia de un archivo a una carpeta nueva.</summary>

@@ -41,12 +41,13 @@ namespace IxtaLia.Tests
             try
             {
                 Datos.Escenario(1, Datos.Url);
-                var mensajes = Mensajes();
                 FrmDC002PrincipalDependencia principal = new FrmDC002PrincipalDependencia();
-                principal.Show();
-                ((Button)Campo(principal, "btnEnviar")).PerformClick();
+                Assert.Empty(ConDialogos(() =>
+                {
+                    principal.Show();
+                    ((Button)Campo(principal, "btnEnviar")).PerformClick();
+                }, null));
                 principal.Close();
-                Assert.Empty(mensajes);
                 string zip = Directory.GetFiles(Datos.Carpeta, Datos.Sucursal + "_*.zip").Single();
                 Assert.Empty(Directory.GetFiles(Datos.Carpeta, "*.xml"));
                 string nombre = Path.GetFileName(zip);
@@ -76,9 +77,8 @@ namespace IxtaLia.Tests
         [Fact]
         public void Crear_SinServicio_MarcaElPaqueteConError()
         {
-            Datos.Escenario(1, "http://127.0.0.1:8749/RobotWS/Service.asmx");
-            var mensajes = Mensajes();
-            DP_CreaXML.crear();
+            Datos.Escenario(1, "http://127.0.0.1:" + Pruebas.Comun.Procesos.PuertoLibre() + "/RobotWS/Service.asmx");
+            var mensajes = ConDialogos(DP_CreaXML.crear, null);
             string nombre = Path.GetFileName(Directory.GetFiles(Datos.Carpeta, Datos.Sucursal + "_*.zip").Single());
             Assert.StartsWith("2 -- ", Assert.Single(mensajes));
             Assert.Equal("-1", Valor("DP", "SELECT Envio_Recep FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
@@ -99,12 +99,13 @@ namespace IxtaLia.Tests
                 Ejecuta("DP", "UPDATE tbldp_config SET Cnx_BDLocal = ''");
                 DP_General.ConectaBD("1");
                 Ejecuta("DP", "UPDATE tbldp_config SET Cnx_BDLocal = 'Empresa'", "UPDATE tbldp_disparador SET Envio_Archivo = '2026-12-01_2026-12-02_0'");
-                var mensajes = Mensajes();
                 FrmDC002PrincipalDependencia principal = new FrmDC002PrincipalDependencia();
-                principal.Show();
-                typeof(FrmDC002PrincipalDependencia).GetMethod("tmrDisparador_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(principal, new object[] { null, EventArgs.Empty });
+                Assert.Empty(ConDialogos(() =>
+                {
+                    principal.Show();
+                    Invoca(principal, "tmrDisparador_Tick", null, EventArgs.Empty);
+                }, null));
                 principal.Close();
-                Assert.Empty(mensajes);
                 Assert.Equal("", Valor("DP", "SELECT Envio_Archivo FROM tbldp_disparador"));
                 string zip = Directory.GetFiles(Datos.Carpeta, Datos.Sucursal + "_*.zip").Single();
                 string nombre = Path.GetFileName(zip);
@@ -151,7 +152,8 @@ namespace IxtaLia.Tests
             }
         }
 
-        /// <summary>El disparador por tiempo de la pantalla principal: a los 10 minutos no envía; cumplidos los 30, arma y sube el paquete.</summary>
+        /// <summary>El disparador por tiempo de la pantalla principal: a los 10 minutos no envía; cumplidos los 30, arma el paquete (lo que sube
+        /// y marca lo revisa EnviarPaquete).</summary>
         [Fact]
         public void DisparadorPorTiempo_EnviaAlCumplirse()
         {
@@ -160,21 +162,19 @@ namespace IxtaLia.Tests
             {
                 Datos.Escenario(1, Datos.Url);
                 Ejecuta("DP", "UPDATE tbldp_disparador SET PorTiempo = 30");
-                var mensajes = Mensajes();
                 FrmDC002PrincipalDependencia principal = new FrmDC002PrincipalDependencia();
-                principal.Show();
                 FieldInfo ultimo = typeof(FrmDC002PrincipalDependencia).GetField("ultimoEnvio", BindingFlags.NonPublic | BindingFlags.Instance);
-                MethodInfo tick = typeof(FrmDC002PrincipalDependencia).GetMethod("tmrDisparador_Tick", BindingFlags.NonPublic | BindingFlags.Instance);
-                ultimo.SetValue(principal, DateTime.Now.AddMinutes(-10));
-                tick.Invoke(principal, new object[] { null, EventArgs.Empty });
-                Assert.Empty(Directory.GetFiles(Datos.Carpeta, "*.zip"));
-                ultimo.SetValue(principal, DateTime.Now.AddMinutes(-31));
-                tick.Invoke(principal, new object[] { null, EventArgs.Empty });
+                Assert.Empty(ConDialogos(() =>
+                {
+                    principal.Show();
+                    ultimo.SetValue(principal, DateTime.Now.AddMinutes(-10));
+                    Invoca(principal, "tmrDisparador_Tick", null, EventArgs.Empty);
+                    Assert.Empty(Directory.GetFiles(Datos.Carpeta, "*.zip"));
+                    ultimo.SetValue(principal, DateTime.Now.AddMinutes(-31));
+                    Invoca(principal, "tmrDisparador_Tick", null, EventArgs.Empty);
+                }, null));
                 principal.Close();
-                Assert.Empty(mensajes);
-                string nombre = Path.GetFileName(Directory.GetFiles(Datos.Carpeta, Datos.Sucursal + "_*.zip").Single());
-                Assert.True(File.Exists(Path.Combine(Datos.Recibidos, nombre)));
-                Assert.Equal("1", Enviado("tblGralVentas", "REF_DOC", "DP11-NV1"));
+                Assert.Single(Directory.GetFiles(Datos.Carpeta, Datos.Sucursal + "_*.zip"));
             }
             finally
             {
