@@ -26,26 +26,7 @@ namespace BribeVio.Tests
         }
 
         [Fact]
-        public void ConsultarExistencias_DeLasAgrupacionesMarcadasYAlDia()
-        {
-            Ejecuta("Dependencia1", "DELETE FROM tblAgrupacionArt WHERE COD_GPO = 961", "DELETE FROM tblGpoArticulos WHERE COD_GPO = 961",
-                "DELETE FROM tblCatArticulos WHERE COD1_ART LIKE 'T6ART%'", "INSERT INTO tblAgrupacionArt VALUES (961, 'GRUPO T6')",
-                "INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, EXI_ACT) VALUES ('T6ART1', 'ARTICULO T6 UNO', 12), ('T6ART2', 'ARTICULO T6 DOS', 3)",
-                "INSERT INTO tblGpoArticulos VALUES ('T6ART1', 961, 1), ('T6ART2', 961, 2)");
-            using (FrmAC013ConsultarExistencias existencias = new FrmAC013ConsultarExistencias(Datos.Conexion("Dependencia1")))
-            {
-                existencias.Show();
-                DataTable tabla = Consulta(existencias, "trvAgrupacionesExistencias", "dgvExistencias");
-                Assert.Equal("12.0000", Celda(tabla, "T6ART1", "Existencia"));
-                Assert.Equal("ARTICULO T6 DOS", Celda(tabla, "T6ART2", "Descripción"));
-                Ejecuta("Dependencia1", "UPDATE tblCatArticulos SET EXI_ACT = 5 WHERE COD1_ART = 'T6ART1'");
-                Datos.Clic(existencias, "btnConsultar");
-                Assert.Equal("5.0000", Celda((DataTable)((DataGridView)Campo(existencias, "dgvExistencias")).DataSource, "T6ART1", "Existencia"));
-            }
-        }
-
-        [Fact]
-        public void ConsultarExistencias_LasAgrupacionesMarcadasSonSoloDeSuGrupo()
+        public void ConsultarExistencias_DeLasAgrupacionesMarcadasDeSuGrupoYAlDia()
         {
             // El grupo 962 con sus agrupaciones 1 y 2 marcadas; la agrupación 2 del grupo 963 no se marcó.
             Ejecuta("Dependencia1", "DELETE FROM tblAgrupacionArt WHERE COD_GPO IN (962, 963)", "DELETE FROM tblCatAgrupacionArt WHERE COD_GPO IN (962, 963)",
@@ -64,6 +45,11 @@ namespace BribeVio.Tests
                 Datos.Clic(existencias, "btnConsultar");
                 DataTable tabla = (DataTable)((DataGridView)Campo(existencias, "dgvExistencias")).DataSource;
                 Assert.Equal(new[] { "T6AGR1", "T6AGR2" }, tabla.Rows.Cast<DataRow>().Select(r => r["Código"].ToString()).OrderBy(c => c));
+                Assert.Equal("1.0000", Celda(tabla, "T6AGR1", "Existencia"));
+                Assert.Equal("A DOS", Celda(tabla, "T6AGR2", "Descripción"));
+                Ejecuta("Dependencia1", "UPDATE tblCatArticulos SET EXI_ACT = 5 WHERE COD1_ART = 'T6AGR1'");
+                Datos.Clic(existencias, "btnConsultar");
+                Assert.Equal("5.0000", Celda((DataTable)((DataGridView)Campo(existencias, "dgvExistencias")).DataSource, "T6AGR1", "Existencia"));
             }
         }
 
