@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using static Pruebas.Comun.BaseDatos;
+using static Pruebas.Comun.Procesos;
 using static Pruebas.Comun.Reflexion;
 
 namespace BribeVio.Tests
@@ -10,6 +11,10 @@ namespace BribeVio.Tests
     /// <summary>Filas propias de las pruebas (claves T006 / T6) en las bases ac, dp y empresa, y ayudas para manejar las formas.</summary>
     static class Datos
     {
+        static readonly int Puerto = PuertoLibre();
+        /// <summary>El servicio de transferencia (tblac_config.Cnx_WebService) en el puerto de Servidor.</summary>
+        public static readonly string Url = "http://127.0.0.1:" + Puerto + "/RobotWS/AC_Service.asmx";
+
         /// <summary>La sesión como la deja el inicio: DELFIN.INI con la empresa 1 en una carpeta propia y ConectaBD.</summary>
         public static void Sesion()
         {
@@ -34,7 +39,7 @@ namespace BribeVio.Tests
                 "DELETE FROM tblac_dependencias WHERE Id_Sucursal = 'T6'", "INSERT INTO tblac_dependencias VALUES ('T6', 'Empresa', 'DP', 0)",
                 "DELETE FROM tblac_config",
                 "INSERT INTO tblac_config (Cnx_BDCentral, Ruta_Paquetes, Cen_Parametros, Cen_Usuarios, Cen_Folios, Cen_Monedas, Cen_Impuestos, Cen_FormasPago, Cen_Vendedores, Cen_Almacenes, DisparadorManual, Cnx_WebService) VALUES " +
-                "('DSN=Empresa;', '/tmp', " + cen + ", " + disparador + ", 'http://127.0.0.1:8796/RobotWS/AC_Service.asmx')");
+                "('DSN=Empresa;', '/tmp', " + cen + ", " + disparador + ", '" + Url + "')");
             foreach (string o in opciones)
                 Ejecuta("AC", "INSERT INTO tblac_menus (Id_Usuario, Orden_Menu, Id_Opcion) VALUES ('T006U', 1, '" + o + "')");
             Ejecuta("Empresa", "DELETE FROM tblSucursales WHERE COD_SUCU = 'T6'", "INSERT INTO tblSucursales VALUES ('T6', 'SUCURSAL T6', 0)");
@@ -47,13 +52,10 @@ namespace BribeVio.Tests
             return AC_General.CreaConexion("DSN=" + dsn);
         }
 
-        /// <summary>El sustituto del servicio de transferencia (bin/ServidorTransferencia.exe) en el puerto dado, ya escuchando.</summary>
-        public static Process Servidor(string puerto, string carpeta)
+        /// <summary>El sustituto del servicio de transferencia (bin/ServidorTransferencia.exe) en el puerto de Url, ya escuchando.</summary>
+        public static Process Servidor(string carpeta)
         {
-            string exe = Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "..", "..", "..", "bin", "ServidorTransferencia.exe");
-            Process servidor = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + puerto + " \"" + carpeta + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            servidor.StandardOutput.ReadLine();
-            return servidor;
+            return Sustituto("ServidorTransferencia.exe", Puerto, carpeta);
         }
 
         public static void Clic(object forma, string boton)

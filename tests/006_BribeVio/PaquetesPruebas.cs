@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -14,8 +15,6 @@ namespace BribeVio.Tests
     // órdenes de compra / traspasos, por las formas del programa contra las bases y el sustituto del servicio.
     public class PaquetesPruebas
     {
-        const string Url = "http://127.0.0.1:8797/RobotWS/AC_Service.asmx";
-
         static string Carpeta(string nombre)
         {
             string carpeta = Path.Combine(Path.GetTempPath(), nombre);
@@ -42,7 +41,7 @@ namespace BribeVio.Tests
             Datos.Sesion();
             Articulos();
             string paquetes = Carpeta("t22paq"), recibidos = Carpeta("t22srv");
-            Ejecuta("AC", "UPDATE tblac_config SET Ruta_Paquetes = '" + paquetes + "', Cnx_WebService = '" + Url + "'");
+            Ejecuta("AC", "UPDATE tblac_config SET Ruta_Paquetes = '" + paquetes + "'");
             using (FrmAC023Articulos articulos = new FrmAC023Articulos())
             {
                 articulos.Show();
@@ -51,7 +50,7 @@ namespace BribeVio.Tests
                 grupo.Nodes["9221"].Checked = true;
                 Datos.Clic(articulos, "btnAceptar");
             }
-            Process servidor = Datos.Servidor("8797", recibidos);
+            Process servidor = Datos.Servidor(recibidos);
             try
             {
                 using (FrmAC018ActualizarDependencia actualizar = new FrmAC018ActualizarDependencia())
@@ -85,10 +84,10 @@ namespace BribeVio.Tests
             Datos.Sesion();
             // Las bases DP del ejemplo son solo suyas (las pruebas de la parte 2 también las dan a D1 y D2).
             Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Conexion_DP IN ('DPSucursal1', 'DPSucursal2')");
-            Guion("AC", File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(Datos).Assembly.Location), "..", "..", "..", "006_BribeVio", "sucursales.sql")));
+            Guion("AC", File.ReadAllText(Path.Combine(Pruebas.Comun.Procesos.Raiz, "006_BribeVio", "sucursales.sql")));
             string paquetes = Carpeta("t22paq"), recibidos = Carpeta("t22srv");
-            Ejecuta("AC", "UPDATE tblac_config SET Ruta_Paquetes = '" + paquetes + "', Cnx_WebService = '" + Url + "'");
-            Process servidor = Datos.Servidor("8797", recibidos);
+            Ejecuta("AC", "UPDATE tblac_config SET Ruta_Paquetes = '" + paquetes + "'");
+            Process servidor = Datos.Servidor(recibidos);
             try
             {
                 using (FrmAC018ActualizarDependencia actualizar = new FrmAC018ActualizarDependencia())
@@ -115,17 +114,16 @@ namespace BribeVio.Tests
             Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 1);
             Datos.Sesion();
             string paquetes = Carpeta("t22paq"), recibidos = Carpeta("t22srv");
-            Ejecuta("AC", "UPDATE tblac_config SET Ruta_Paquetes = '" + paquetes + "', Cnx_WebService = '" + Url + "'");
+            Ejecuta("AC", "UPDATE tblac_config SET Ruta_Paquetes = '" + paquetes + "'");
             if (Valor("DP", "SELECT COUNT(*) FROM tbldp_disparador") == "0")
                 Ejecuta("DP", "INSERT INTO tbldp_disparador () VALUES ()");
-            System.Collections.Generic.List<string> mensajes = Mensajes();
             using (FrmAC026RecibirTransacciones recibir = new FrmAC026RecibirTransacciones())
             {
                 recibir.Show();
                 ComboBox dependencias = (ComboBox)Campo(recibir, "cmbDependencias");
                 dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6");
                 ((CheckBox)Campo(recibir, "chkIncluirMovimientos")).Checked = true;
-                Datos.Clic(recibir, "btnRecibirPaquete");
+                ConDialogos(() => Datos.Clic(recibir, "btnRecibirPaquete"), null, DialogResult.Yes);
             }
             string hoy = DateTime.Now.ToString("yyyy-MM-dd");
             Assert.Equal(hoy + "_" + hoy + "_1", Valor("DP", "SELECT Envio_Archivo FROM tbldp_disparador"));
@@ -142,7 +140,7 @@ namespace BribeVio.Tests
             File.Delete(Path.Combine(paquetes, nombre + ".xml"));
             Ejecuta("AC", "DELETE FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + ".zip'",
                 "INSERT INTO tblac_paquetes (Nombre_Paquete, Fecha, Conexion, Envio_Recep, Sucursal, Fecha_Crea, Carga, Tam_Bytes, Fecha_Procesa) VALUES ('" + nombre + ".zip', '20260101', 'DSN=DP', 2, 'T6', '20260101', 1, 0, '19000101')");
-            Process servidor = Datos.Servidor("8797", recibidos);
+            Process servidor = Datos.Servidor(recibidos);
             try
             {
                 using (FrmAC039SeleccionArchivos seleccion = new FrmAC039SeleccionArchivos())
@@ -196,70 +194,42 @@ namespace BribeVio.Tests
 
         /// <summary>
         /// Lo que hace el usuario desde Acceder a dependencia (SUCURSAL T6, botón OC y traspasos): dentro de FrmAC036
-        /// hace sus pasos y procesa, continúa y acepta en FrmAC038/FrmAC037, y cierra. (Un temporizador no vuelve a
-        /// dispararse mientras corre su propio Tick: uno para FrmAC036 y otro para las ventanas que abre.)
+        /// hace sus pasos y procesa, continúa y acepta en FrmAC038/FrmAC037, y cierra; da los mensajes.
         /// </summary>
-        static void OCyTraspasos(Action<FrmAC036OCyTraspasos> pasos)
+        static List<string> OCyTraspasos(Action<FrmAC036OCyTraspasos> pasos)
         {
-            bool procesado = false;
-            Timer acepta = new Timer { Interval = 100 };
-            acepta.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f is FrmAC038TablasDesiguales && f.Visible)
-                    {
-                        Datos.Clic(f, "btnContinuar");
-                        return;
-                    }
-                    if (f is FrmAC037Tablas && f.Visible)
-                    {
-                        Datos.Clic(f, "btnAceptar");
-                        return;
-                    }
-                }
-            };
-            Timer usuario = new Timer { Interval = 100 };
-            usuario.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f is FrmAC036OCyTraspasos && f.Visible && !procesado)
-                    {
-                        procesado = true;
-                        pasos((FrmAC036OCyTraspasos)f);
-                        ComboBox almacen = (ComboBox)Campo(f, "cmbAlmacen");
-                        almacen.SelectedIndex = almacen.Items.IndexOf("ALMACEN T22");
-                        Datos.Clic(f, "btnProcesar");
-                        f.Close();
-                        return;
-                    }
-                }
-            };
-            acepta.Start();
-            usuario.Start();
             using (FrmAC003AccederADependencia acceder = new FrmAC003AccederADependencia())
             {
                 acceder.Show();
                 ComboBox dependencias = (ComboBox)Campo(acceder, "cmbDependencia");
                 dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6");
-                Datos.Clic(acceder, "btnOCyTraspasos");
+                return ConDialogos(() => Datos.Clic(acceder, "btnOCyTraspasos"), f =>
+                {
+                    if (f is FrmAC038TablasDesiguales)
+                        Datos.Clic(f, "btnContinuar");
+                    else if (f is FrmAC037Tablas)
+                        Datos.Clic(f, "btnAceptar");
+                    else
+                    {
+                        pasos((FrmAC036OCyTraspasos)f);
+                        ComboBox almacen = (ComboBox)Campo(f, "cmbAlmacen");
+                        almacen.SelectedIndex = almacen.Items.IndexOf("ALMACEN T22");
+                        Datos.Clic(f, "btnProcesar");
+                        f.Close();
+                    }
+                }, DialogResult.Yes);
             }
-            usuario.Stop();
-            acepta.Stop();
         }
 
         [Fact]
         public void OrdenDeCompra_PorMaximoConSubtotalYTotal()
         {
             Inventario("('T22A', 'T22ALM', 2, 10, 4, 3), ('T22B', 'T22ALM', 12, 10, 4, 3)");
-            System.Collections.Generic.List<string> mensajes = Mensajes();
-            OCyTraspasos(delegate (FrmAC036OCyTraspasos f)
+            Assert.Contains("Movimiento Reaizado", OCyTraspasos(delegate (FrmAC036OCyTraspasos f)
             {
                 ((RadioButton)Campo(f, "radOrdenCompra")).PerformClick();
                 ((TextBox)Campo(f, "txtProveedor")).Text = "T22P";
-            });
-            Assert.Contains("Movimiento Reaizado", mensajes);
+            }));
             string folio = Valor("Empresa", "SELECT FOL_OCOM FROM tblOCOMRen WHERE COD1_ART = 'T22A'");
             Assert.Equal("8.0000", Valor("Empresa", "SELECT CAN_ART FROM tblOCOMRen WHERE COD1_ART = 'T22A'"));
             Assert.Equal("", Valor("Empresa", "SELECT FOL_OCOM FROM tblOCOMRen WHERE COD1_ART = 'T22B'"));
@@ -271,12 +241,10 @@ namespace BribeVio.Tests
         public void Traspaso_DeLaMatrizAlAlmacenDeLaDependenciaHastaSuMaximo()
         {
             Inventario("('T22A', 'T22ALM', 10, 10, 4, 3), ('T22B', 'T22ALM', 12, 10, 4, 3), ('T22A', 'T22DEP', 1, 6, 2, 1), ('T22B', 'T22DEP', 6, 6, 2, 1)");
-            System.Collections.Generic.List<string> mensajes = Mensajes();
-            OCyTraspasos(delegate (FrmAC036OCyTraspasos f)
+            Assert.Contains("Movimiento Reaizado", OCyTraspasos(delegate (FrmAC036OCyTraspasos f)
             {
                 ((RadioButton)Campo(f, "radTraspasoAlmacen")).PerformClick();
-            });
-            Assert.Contains("Movimiento Reaizado", mensajes);
+            }));
             // T22A sube de 1 a su máximo 6 y sale de la matriz; T22B ya está en su máximo.
             Assert.Equal("5.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART = 'T22A' AND COD_ALM = 'T22ALM'"));
             Assert.Equal("6.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART = 'T22A' AND COD_ALM = 'T22DEP'"));

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
 using static Pruebas.Comun.Dialogos;
+using static Pruebas.Comun.Procesos;
 using static Pruebas.Comun.Reflexion;
 
 namespace BribeVio.Tests
@@ -16,33 +16,14 @@ namespace BribeVio.Tests
     // Claves propias: T20*, dependencias D1 y D2.
     public class Parte2Pruebas
     {
-        readonly List<string> mensajes = Mensajes();
-
         public Parte2Pruebas()
         {
             Datos.Sesion();
         }
 
-        static T C<T>(object forma, string campo)
-        {
-            return (T)Campo(forma, campo);
-        }
-
         static void Elige(ComboBox combo, string texto)
         {
             combo.SelectedIndex = combo.Items.IndexOf(texto);
-        }
-
-        /// <summary>Un archivo del repositorio (las pruebas corren en tests/006_BribeVio/bin).</summary>
-        static string Raiz(params string[] ruta)
-        {
-            return Path.Combine(new[] { Path.GetDirectoryName(typeof(Datos).Assembly.Location), "..", "..", ".." }.Concat(ruta).ToArray());
-        }
-
-        /// <summary>Los DSN en el registro de Mono, de donde FrmAC030 los lista.</summary>
-        static void DsnEnElRegistro()
-        {
-            Process.Start(new ProcessStartInfo("bash", "\"" + Raiz("db", "registro_odbc.sh") + "\"") { UseShellExecute = false }).WaitForExit();
         }
 
         /// <summary>Los catálogos de las dos dependencias (bases propias de estas pruebas).</summary>
@@ -95,13 +76,16 @@ namespace BribeVio.Tests
             using (FrmAC028Usuarios usuarios = new FrmAC028Usuarios())
             {
                 usuarios.Show();
-                C<TextBox>(usuarios, "txtUsuario").Text = "T20A";
-                Elige(C<ComboBox>(usuarios, "cmbPerfil"), "ADMINISTRADOR");
-                C<TextBox>(usuarios, "txtContrasena").Text = "t20";
-                C<TextBox>(usuarios, "txtRepetirContrasena").Text = "t20";
-                Datos.Clic(usuarios, "btnGrabar");
-                C<TextBox>(usuarios, "txtNombre").Text = "ADMIN T20";
-                Datos.Clic(usuarios, "btnGrabar");
+                Campo<TextBox>(usuarios, "txtUsuario").Text = "T20A";
+                Elige(Campo<ComboBox>(usuarios, "cmbPerfil"), "ADMINISTRADOR");
+                Campo<TextBox>(usuarios, "txtContrasena").Text = "t20";
+                Campo<TextBox>(usuarios, "txtRepetirContrasena").Text = "t20";
+                List<string> mensajes = ConDialogos(() =>
+                {
+                    Datos.Clic(usuarios, "btnGrabar");
+                    Campo<TextBox>(usuarios, "txtNombre").Text = "ADMIN T20";
+                    Datos.Clic(usuarios, "btnGrabar");
+                }, null, DialogResult.Yes);
                 Assert.Equal(new[] { "Falta capturar algún campo", "Grabado con éxito" }, mensajes);
                 Assert.Equal("0", Valor("AC", "SELECT Perfil_Usuario FROM tblac_usuarios WHERE Id_Usuario = 'T20A'"));
                 foreach (string dsn in new[] { "Sucursal1", "Sucursal2" })
@@ -110,7 +94,7 @@ namespace BribeVio.Tests
                     Assert.Equal("Ventas", Valor(dsn, "SELECT NOMBRE_OPCION FROM tblMenusPV WHERE COD_USUARIO = 'T20A'"));
                 }
                 Assert.Equal("t20", Valor("DPSucursal2", "SELECT Passw_Usuario FROM tblDP_Usuarios WHERE Id_Usuario = 'T20A'"));
-                Datos.Clic(usuarios, "btnBorrar");
+                ConDialogos(() => Datos.Clic(usuarios, "btnBorrar"), null, DialogResult.Yes);
             }
             Assert.Equal("0", Valor("AC", "SELECT COUNT(*) FROM tblac_usuarios WHERE Id_Usuario = 'T20A'"));
             Assert.Equal("0", Valor("Sucursal1", "SELECT COUNT(*) FROM tblUsuarios WHERE COD_USU = 'T20A'"));
@@ -131,17 +115,20 @@ namespace BribeVio.Tests
             using (FrmAC028Usuarios usuarios = new FrmAC028Usuarios())
             {
                 usuarios.Show();
-                C<TextBox>(usuarios, "txtUsuario").Text = "T20M";
-                Elige(C<ComboBox>(usuarios, "cmbPerfil"), "ADMINISTRADOR");
-                C<TextBox>(usuarios, "txtNombre").Text = "ADMIN MENUS";
-                C<TextBox>(usuarios, "txtContrasena").Text = "t20";
-                C<TextBox>(usuarios, "txtRepetirContrasena").Text = "t20";
-                Datos.Clic(usuarios, "btnGrabar");
-                Assert.Equal(todas, Valor("AC", menus));
-                Datos.Clic(usuarios, "btnGrabar");
+                Campo<TextBox>(usuarios, "txtUsuario").Text = "T20M";
+                Elige(Campo<ComboBox>(usuarios, "cmbPerfil"), "ADMINISTRADOR");
+                Campo<TextBox>(usuarios, "txtNombre").Text = "ADMIN MENUS";
+                Campo<TextBox>(usuarios, "txtContrasena").Text = "t20";
+                Campo<TextBox>(usuarios, "txtRepetirContrasena").Text = "t20";
+                List<string> mensajes = ConDialogos(() =>
+                {
+                    Datos.Clic(usuarios, "btnGrabar");
+                    Assert.Equal(todas, Valor("AC", menus));
+                    Datos.Clic(usuarios, "btnGrabar");
+                }, null, DialogResult.Yes);
                 Assert.Equal(new[] { "Grabado con éxito", "El usuario ya existe, ¿desea modificarlo?", "Grabado con éxito" }, mensajes);
                 Assert.Equal(todas, Valor("AC", menus));
-                Datos.Clic(usuarios, "btnBorrar");
+                ConDialogos(() => Datos.Clic(usuarios, "btnBorrar"), null, DialogResult.Yes);
             }
         }
 
@@ -150,17 +137,20 @@ namespace BribeVio.Tests
         {
             Ejecuta("AC", "DELETE FROM tblAC_PlantillaMenus WHERE Id_Perfil IN (SELECT Id_Perfil FROM tblac_perfiles WHERE Descripcion_Perfil = 'T20 PERFIL')",
                 "DELETE FROM tblac_perfiles WHERE Descripcion_Perfil = 'T20 PERFIL'");
-            using (FrmAC029PerfilDeUsuario perfiles = new FrmAC029PerfilDeUsuario())
+            List<string> mensajes = ConDialogos(() =>
             {
-                perfiles.Show();
-                Datos.Clic(perfiles, "btnGrabar");
-                C<TextBox>(perfiles, "txtPerfil").Text = "T20 PERFIL";
-                Invoca(perfiles, "txtPerfil_Leave", null, EventArgs.Empty);
-                TreeView arbol = C<TreeView>(perfiles, "trvMenus");
-                arbol.Nodes["btnConfigurar"].Checked = true;
-                arbol.Nodes["btnSalir"].Checked = true;
-                Datos.Clic(perfiles, "btnGrabar");
-            }
+                using (FrmAC029PerfilDeUsuario perfiles = new FrmAC029PerfilDeUsuario())
+                {
+                    perfiles.Show();
+                    Datos.Clic(perfiles, "btnGrabar");
+                    Campo<TextBox>(perfiles, "txtPerfil").Text = "T20 PERFIL";
+                    Invoca(perfiles, "txtPerfil_Leave", null, EventArgs.Empty);
+                    TreeView arbol = Campo<TreeView>(perfiles, "trvMenus");
+                    arbol.Nodes["btnConfigurar"].Checked = true;
+                    arbol.Nodes["btnSalir"].Checked = true;
+                    Datos.Clic(perfiles, "btnGrabar");
+                }
+            }, null, DialogResult.Yes);
             Assert.Equal(new[] { "Falta capturar algún campo", "Grabado con éxito" }, mensajes);
             string id = Valor("AC", "SELECT Id_Perfil FROM tblac_perfiles WHERE Descripcion_Perfil = 'T20 PERFIL'");
             Assert.Equal("btnConfigurar,btnSalir", Valor("AC", "SELECT GROUP_CONCAT(Id_Opcion ORDER BY Orden_Menu) FROM tblAC_PlantillaMenus WHERE Id_Perfil = " + id));
@@ -172,21 +162,24 @@ namespace BribeVio.Tests
         {
             Dependencias();
             Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = 'D2'");
-            DsnEnElRegistro();
-            using (FrmAC030Dependencia dependencia = new FrmAC030Dependencia())
+            RegistroOdbc();
+            List<string> mensajes = ConDialogos(() =>
             {
-                dependencia.Show();
-                Elige(C<ComboBox>(dependencia, "cmbSucursal"), "DEPENDENCIA DOS");
-                Datos.Clic(dependencia, "btnGrabar");
-                Elige(C<ComboBox>(dependencia, "cmbConexion"), "Sucursal1");
-                Elige(C<ComboBox>(dependencia, "cmbConexionDP"), "DPSucursal2");
-                C<CheckBox>(dependencia, "chkEstatus").Checked = true;
-                Datos.Clic(dependencia, "btnGrabar");
-                Elige(C<ComboBox>(dependencia, "cmbConexion"), "Sucursal2");
-                Datos.Clic(dependencia, "btnGrabar");
-                Elige(C<ComboBox>(dependencia, "cmbSucursal"), "DEPENDENCIA UNO");
-                Assert.Equal("DPSucursal1", C<ComboBox>(dependencia, "cmbConexionDP").Text);
-            }
+                using (FrmAC030Dependencia dependencia = new FrmAC030Dependencia())
+                {
+                    dependencia.Show();
+                    Elige(Campo<ComboBox>(dependencia, "cmbSucursal"), "DEPENDENCIA DOS");
+                    Datos.Clic(dependencia, "btnGrabar");
+                    Elige(Campo<ComboBox>(dependencia, "cmbConexion"), "Sucursal1");
+                    Elige(Campo<ComboBox>(dependencia, "cmbConexionDP"), "DPSucursal2");
+                    Campo<CheckBox>(dependencia, "chkEstatus").Checked = true;
+                    Datos.Clic(dependencia, "btnGrabar");
+                    Elige(Campo<ComboBox>(dependencia, "cmbConexion"), "Sucursal2");
+                    Datos.Clic(dependencia, "btnGrabar");
+                    Elige(Campo<ComboBox>(dependencia, "cmbSucursal"), "DEPENDENCIA UNO");
+                    Assert.Equal("DPSucursal1", Campo<ComboBox>(dependencia, "cmbConexionDP").Text);
+                }
+            }, null, DialogResult.Yes);
             Assert.Equal(new[] { "Se necesita que los campos sean seleccionados", "La conexión ya está siendo usada por otra dependencia", "Grabado con éxito" }, mensajes);
             Assert.Equal("Sucursal2 DPSucursal2 1", Valor("AC", "SELECT CONCAT_WS(' ', Conexion, Conexion_DP, Estatus) FROM tblac_dependencias WHERE Id_Sucursal = 'D2'"));
             Assert.Equal("Sucursal1", Valor("AC", "SELECT Conexion FROM tblac_dependencias WHERE Id_Sucursal = 'D1'"));
@@ -196,14 +189,17 @@ namespace BribeVio.Tests
         public void Dependencias_AlEditarNoTomaLaBaseDeOtraDependencia()
         {
             Dependencias();
-            DsnEnElRegistro();
-            using (FrmAC030Dependencia dependencia = new FrmAC030Dependencia())
+            RegistroOdbc();
+            List<string> mensajes = ConDialogos(() =>
             {
-                dependencia.Show();
-                Elige(C<ComboBox>(dependencia, "cmbSucursal"), "DEPENDENCIA DOS");
-                Elige(C<ComboBox>(dependencia, "cmbConexionDP"), "DPSucursal1");
-                Datos.Clic(dependencia, "btnGrabar");
-            }
+                using (FrmAC030Dependencia dependencia = new FrmAC030Dependencia())
+                {
+                    dependencia.Show();
+                    Elige(Campo<ComboBox>(dependencia, "cmbSucursal"), "DEPENDENCIA DOS");
+                    Elige(Campo<ComboBox>(dependencia, "cmbConexionDP"), "DPSucursal1");
+                    Datos.Clic(dependencia, "btnGrabar");
+                }
+            }, null, DialogResult.Yes);
             Assert.Equal(new[] { "La conexión ya está siendo usada por otra dependencia" }, mensajes);
             Assert.Equal("Sucursal2 DPSucursal2", Valor("AC", "SELECT CONCAT_WS(' ', Conexion, Conexion_DP) FROM tblac_dependencias WHERE Id_Sucursal = 'D2'"));
         }
@@ -212,18 +208,21 @@ namespace BribeVio.Tests
         public void ParametrosDeEmpresa_GuardaEnLaDependenciaElegidaYOfreceLaCampanaVigente()
         {
             Catalogos();
-            using (FrmAC004ParametrosDeEmpresa parametros = new FrmAC004ParametrosDeEmpresa(Datos.Conexion("Sucursal1")))
+            List<string> mensajes = ConDialogos(() =>
             {
-                parametros.Show();
-                Assert.Equal("EMPRESA Sucursal1", C<Label>(parametros, "lblNombre").Text);
-                Assert.Contains("REDONDEO VIGENTE", C<ComboBox>(parametros, "cmbCampanaRedondeo").Items.Cast<string>());
-                C<CheckBox>(parametros, "chkLimite").Checked = true;
-                Datos.Clic(parametros, "btnGrabar");
-                C<TextBox>(parametros, "txtNumeroRenglon").Text = "25";
-                C<CheckBox>(parametros, "chkConfiguraFE").Checked = true;
-                C<TextBox>(parametros, "txtPropina").Text = "12.5";
-                Datos.Clic(parametros, "btnGrabar");
-            }
+                using (FrmAC004ParametrosDeEmpresa parametros = new FrmAC004ParametrosDeEmpresa(Datos.Conexion("Sucursal1")))
+                {
+                    parametros.Show();
+                    Assert.Equal("EMPRESA Sucursal1", Campo<Label>(parametros, "lblNombre").Text);
+                    Assert.Contains("REDONDEO VIGENTE", Campo<ComboBox>(parametros, "cmbCampanaRedondeo").Items.Cast<string>());
+                    Campo<CheckBox>(parametros, "chkLimite").Checked = true;
+                    Datos.Clic(parametros, "btnGrabar");
+                    Campo<TextBox>(parametros, "txtNumeroRenglon").Text = "25";
+                    Campo<CheckBox>(parametros, "chkConfiguraFE").Checked = true;
+                    Campo<TextBox>(parametros, "txtPropina").Text = "12.5";
+                    Datos.Clic(parametros, "btnGrabar");
+                }
+            }, null, DialogResult.Yes);
             Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
             Assert.Equal("25 1", Valor("Sucursal1", "SELECT CONCAT_WS(' ', LIM_RENVTA, CFD_FACT) FROM tblParametrosGenerales"));
             Assert.Equal("12.5000", Valor("Sucursal1", "SELECT PORCENT_TIPS FROM tblParamPropinas"));
@@ -237,23 +236,26 @@ namespace BribeVio.Tests
             using (FrmAC005Clientes clientes = new FrmAC005Clientes(Datos.Conexion("Sucursal2")))
             {
                 clientes.Show();
-                C<TextBox>(clientes, "txtCodigo").Text = "T20C";
-                C<TextBox>(clientes, "txtNombre").Text = "ABARROTES T20";
-                C<TextBox>(clientes, "txtRazonSocial").Text = "JUAN PEREZ";
-                C<TextBox>(clientes, "txtCalleNumero").Text = "JUAREZ 10";
-                C<TextBox>(clientes, "txtColonia").Text = "CENTRO";
-                C<TextBox>(clientes, "txtCURP").Text = "PELJ800101HZSRPN09";
-                Datos.Clic(clientes, "btnGrabar");
-                C<TextBox>(clientes, "txtRFC").Text = "PELJ800101AB1";
-                Elige(C<ComboBox>(clientes, "cmbCiudad"), "ZACATECAS");
-                C<TextBox>(clientes, "txtPlazoPago").Text = "30";
-                Datos.Clic(clientes, "btnGrabar");
+                Campo<TextBox>(clientes, "txtCodigo").Text = "T20C";
+                Campo<TextBox>(clientes, "txtNombre").Text = "ABARROTES T20";
+                Campo<TextBox>(clientes, "txtRazonSocial").Text = "JUAN PEREZ";
+                Campo<TextBox>(clientes, "txtCalleNumero").Text = "JUAREZ 10";
+                Campo<TextBox>(clientes, "txtColonia").Text = "CENTRO";
+                Campo<TextBox>(clientes, "txtCURP").Text = "PELJ800101HZSRPN09";
+                List<string> mensajes = ConDialogos(() =>
+                {
+                    Datos.Clic(clientes, "btnGrabar");
+                    Campo<TextBox>(clientes, "txtRFC").Text = "PELJ800101AB1";
+                    Elige(Campo<ComboBox>(clientes, "cmbCiudad"), "ZACATECAS");
+                    Campo<TextBox>(clientes, "txtPlazoPago").Text = "30";
+                    Datos.Clic(clientes, "btnGrabar");
+                }, null, DialogResult.Yes);
                 Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
                 Assert.Equal("ABARROTES T20 1 R2 30", Valor("Sucursal2", "SELECT CONCAT_WS(' ', NOM_COM, COD_CID, COD_RUTA, PLA_CRE) FROM tblCatClientes WHERE COD_CLI = 'T20C' AND FEC_LCRE IS NOT NULL"));
                 Assert.Equal("1", Valor("Sucursal2", "SELECT COD_AGR FROM tblGpoClientes WHERE COD_CLI = 'T20C'"));
                 Assert.Equal("0", Valor("Sucursal1", "SELECT COUNT(*) FROM tblCatClientes"));
-                C<TextBox>(clientes, "txtCodigo").Text = "T20C";
-                Datos.Clic(clientes, "btnBorrar");
+                Campo<TextBox>(clientes, "txtCodigo").Text = "T20C";
+                ConDialogos(() => Datos.Clic(clientes, "btnBorrar"), null, DialogResult.Yes);
             }
             Assert.Equal("0", Valor("Sucursal2", "SELECT COUNT(*) FROM tblCatClientes WHERE COD_CLI = 'T20C'"));
         }
@@ -269,9 +271,9 @@ namespace BribeVio.Tests
                 "tblCatAgrupacionCte", "tblMonedas", "tblTipoImpuesto", "tblImpuestos", "tblTipoConcepto", "tblConceptos", "tblPerfiles", "tblTipoVendedor",
                 "tblTiposAlmacen", "tblCatClientes", "tblGpoClientes" };
             Ejecuta("Sucursal2", tablas.Select(t => "DELETE FROM " + t).ToArray());
-            Guion("Sucursal2", File.ReadAllText(Raiz("db", "datos", "sucursal1.sql")));
+            Guion("Sucursal2", File.ReadAllText(Path.Combine(Raiz, "db", "datos", "sucursal1.sql")));
             Ejecuta("Empresa", "DELETE FROM tblSucursales WHERE COD_SUCU = '01' OR ES_PRINCIPAL <> 0", "DELETE FROM tblCatAlmacenes WHERE COD_ALM = '01'");
-            Guion("Empresa", File.ReadAllText(Raiz("db", "datos", "empresa.sql")));
+            Guion("Empresa", File.ReadAllText(Path.Combine(Raiz, "db", "datos", "empresa.sql")));
             // Cada catálogo con el último dato que pone su cargador (Monedas e Impuestos proponen el código siguiente).
             System.Data.Common.DbConnection sucursal = Datos.Conexion("Sucursal2");
             var catalogos = new (Form forma, string control, string texto)[] { (new FrmAC004ParametrosDeEmpresa(sucursal), "lblComercial", "EMPRESA DEMO"),
@@ -282,26 +284,29 @@ namespace BribeVio.Tests
                 using (forma)
                 {
                     forma.Show();
-                    Assert.Equal(texto, C<Control>(forma, control).Text);
+                    Assert.Equal(texto, Campo<Control>(forma, control).Text);
                 }
-            using (FrmAC005Clientes clientes = new FrmAC005Clientes(Datos.Conexion("Sucursal2")))
+            List<string> mensajes = ConDialogos(() =>
             {
-                clientes.Show();
-                C<TextBox>(clientes, "txtCodigo").Text = "T20E";
-                C<TextBox>(clientes, "txtNombre").Text = "CLIENTE T20";
-                C<TextBox>(clientes, "txtCalleNumero").Text = "JUAREZ 10";
-                C<TextBox>(clientes, "txtColonia").Text = "CENTRO";
-                C<TextBox>(clientes, "txtRFC").Text = "PELJ800101AB1";
-                C<TextBox>(clientes, "txtCURP").Text = "PELJ800101HZSRPN09";
-                C<TextBox>(clientes, "txtPlazoPago").Text = "0";
-                Datos.Clic(clientes, "btnGrabar");
-            }
+                using (FrmAC005Clientes clientes = new FrmAC005Clientes(Datos.Conexion("Sucursal2")))
+                {
+                    clientes.Show();
+                    Campo<TextBox>(clientes, "txtCodigo").Text = "T20E";
+                    Campo<TextBox>(clientes, "txtNombre").Text = "CLIENTE T20";
+                    Campo<TextBox>(clientes, "txtCalleNumero").Text = "JUAREZ 10";
+                    Campo<TextBox>(clientes, "txtColonia").Text = "CENTRO";
+                    Campo<TextBox>(clientes, "txtRFC").Text = "PELJ800101AB1";
+                    Campo<TextBox>(clientes, "txtCURP").Text = "PELJ800101HZSRPN09";
+                    Campo<TextBox>(clientes, "txtPlazoPago").Text = "0";
+                    Datos.Clic(clientes, "btnGrabar");
+                }
+            }, null, DialogResult.Yes);
             Assert.Equal(new[] { "Grabado con éxito" }, mensajes);
             Assert.Equal("1 1", Valor("Sucursal2", "SELECT CONCAT_WS(' ', COD_GPO, COD_AGR) FROM tblGpoClientes WHERE COD_CLI = 'T20E'"));
             using (FrmAC036OCyTraspasos ocyTraspasos = new FrmAC036OCyTraspasos(Datos.Conexion("Sucursal2")))
             {
                 ocyTraspasos.Show();
-                Assert.Equal("ALMACEN GENERAL", C<ComboBox>(ocyTraspasos, "cmbAlmacen").Text);
+                Assert.Equal("ALMACEN GENERAL", Campo<ComboBox>(ocyTraspasos, "cmbAlmacen").Text);
             }
         }
 
@@ -309,15 +314,18 @@ namespace BribeVio.Tests
         public void Almacenes_GuardaElTipoElegido()
         {
             Catalogos();
-            using (FrmAC006Almacenes almacenes = new FrmAC006Almacenes(Datos.Conexion("Sucursal1")))
+            List<string> mensajes = ConDialogos(() =>
             {
-                almacenes.Show();
-                C<TextBox>(almacenes, "txtCodigo").Text = "T20";
-                Datos.Clic(almacenes, "btnGrabar");
-                C<TextBox>(almacenes, "txtDescripcion").Text = "MERMAS T20";
-                Elige(C<ComboBox>(almacenes, "cmbTipoAlmacen"), "MERMAS");
-                Datos.Clic(almacenes, "btnGrabar");
-            }
+                using (FrmAC006Almacenes almacenes = new FrmAC006Almacenes(Datos.Conexion("Sucursal1")))
+                {
+                    almacenes.Show();
+                    Campo<TextBox>(almacenes, "txtCodigo").Text = "T20";
+                    Datos.Clic(almacenes, "btnGrabar");
+                    Campo<TextBox>(almacenes, "txtDescripcion").Text = "MERMAS T20";
+                    Elige(Campo<ComboBox>(almacenes, "cmbTipoAlmacen"), "MERMAS");
+                    Datos.Clic(almacenes, "btnGrabar");
+                }
+            }, null, DialogResult.Yes);
             Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
             Assert.Equal("MERMAS T20 2 S1", Valor("Sucursal1", "SELECT CONCAT_WS(' ', DES_ALM, COD_TIP, COD_SUCU) FROM tblCatAlmacenes WHERE COD_ALM = 'T20'"));
         }
@@ -326,19 +334,22 @@ namespace BribeVio.Tests
         public void Monedas_GuardaLaMonedaYSusDenominaciones()
         {
             Catalogos();
-            using (FrmAC007Monedas monedas = new FrmAC007Monedas(Datos.Conexion("Sucursal1")))
+            List<string> mensajes = ConDialogos(() =>
             {
-                monedas.Show();
-                Assert.Equal("2", C<TextBox>(monedas, "txtCodigo").Text);
-                C<TextBox>(monedas, "txtDescripcion").Text = "DOLARES";
-                C<TextBox>(monedas, "txtTipoCambio").Text = "18.5";
-                Datos.Clic(monedas, "btnGrabar");
-                C<TextBox>(monedas, "txtAbreviacion").Text = "USD";
-                DataGridView denominaciones = C<DataGridView>(monedas, "dgvDenominaciones");
-                denominaciones.Rows[0].Cells[0].Value = "20";
-                denominaciones.Rows[0].Cells[1].Value = "100";
-                Datos.Clic(monedas, "btnGrabar");
-            }
+                using (FrmAC007Monedas monedas = new FrmAC007Monedas(Datos.Conexion("Sucursal1")))
+                {
+                    monedas.Show();
+                    Assert.Equal("2", Campo<TextBox>(monedas, "txtCodigo").Text);
+                    Campo<TextBox>(monedas, "txtDescripcion").Text = "DOLARES";
+                    Campo<TextBox>(monedas, "txtTipoCambio").Text = "18.5";
+                    Datos.Clic(monedas, "btnGrabar");
+                    Campo<TextBox>(monedas, "txtAbreviacion").Text = "USD";
+                    DataGridView denominaciones = Campo<DataGridView>(monedas, "dgvDenominaciones");
+                    denominaciones.Rows[0].Cells[0].Value = "20";
+                    denominaciones.Rows[0].Cells[1].Value = "100";
+                    Datos.Clic(monedas, "btnGrabar");
+                }
+            }, null, DialogResult.Yes);
             Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
             Assert.Equal("DOLARES 18.5000 USD", Valor("Sucursal1", "SELECT CONCAT_WS(' ', DES_MON, TIP_CAM, ABREVIA) FROM tblMonedas WHERE COD_MON = 2"));
             Assert.Equal("20.0000,100.0000", Valor("Sucursal1", "SELECT GROUP_CONCAT(DEN_MON ORDER BY DEN_MON) FROM tblDenominaciones WHERE COD_MON = 2"));
@@ -348,24 +359,27 @@ namespace BribeVio.Tests
         public void UsuariosDeLaDependencia_GuardaConLosMenusDeSuPerfilYSeCancela()
         {
             Catalogos();
-            using (FrmAC008Usuarios usuarios = new FrmAC008Usuarios(Datos.Conexion("Sucursal2")))
+            List<string> mensajes = ConDialogos(() =>
             {
-                usuarios.Show();
-                C<TextBox>(usuarios, "txtCodigo").Text = "T20U";
-                C<TextBox>(usuarios, "txtNombre").Text = "CAJERA T20";
-                C<TextBox>(usuarios, "txtContrasena1").Text = "2020";
-                C<TextBox>(usuarios, "txtContrasena2").Text = "2021";
-                Elige(C<ComboBox>(usuarios, "cmbTipoUsuario"), "GERENTE");
-                C<TextBox>(usuarios, "txtMaxDescuento").Text = "10";
-                C<TextBox>(usuarios, "txtComision").Text = "2";
-                Datos.Clic(usuarios, "btnGrabar");
-                C<TextBox>(usuarios, "txtContrasena2").Text = "2020";
-                Datos.Clic(usuarios, "btnGrabar");
-                Assert.Equal("2 CAJERA T20 10.0000", Valor("Sucursal2", "SELECT CONCAT_WS(' ', TIP_USU, NOM_USU, MAX_DES) FROM tblUsuarios WHERE COD_USU = 'T20U'"));
-                Assert.Equal("Ventas,Reportes", Valor("Sucursal2", "SELECT GROUP_CONCAT(NOMBRE_OPCION ORDER BY ORDEN_MENU) FROM tblMenusPV WHERE COD_USUARIO = 'T20U'"));
-                C<TextBox>(usuarios, "txtCodigo").Text = "T20U";
-                Datos.Clic(usuarios, "btnBorrar");
-            }
+                using (FrmAC008Usuarios usuarios = new FrmAC008Usuarios(Datos.Conexion("Sucursal2")))
+                {
+                    usuarios.Show();
+                    Campo<TextBox>(usuarios, "txtCodigo").Text = "T20U";
+                    Campo<TextBox>(usuarios, "txtNombre").Text = "CAJERA T20";
+                    Campo<TextBox>(usuarios, "txtContrasena1").Text = "2020";
+                    Campo<TextBox>(usuarios, "txtContrasena2").Text = "2021";
+                    Elige(Campo<ComboBox>(usuarios, "cmbTipoUsuario"), "GERENTE");
+                    Campo<TextBox>(usuarios, "txtMaxDescuento").Text = "10";
+                    Campo<TextBox>(usuarios, "txtComision").Text = "2";
+                    Datos.Clic(usuarios, "btnGrabar");
+                    Campo<TextBox>(usuarios, "txtContrasena2").Text = "2020";
+                    Datos.Clic(usuarios, "btnGrabar");
+                    Assert.Equal("2 CAJERA T20 10.0000", Valor("Sucursal2", "SELECT CONCAT_WS(' ', TIP_USU, NOM_USU, MAX_DES) FROM tblUsuarios WHERE COD_USU = 'T20U'"));
+                    Assert.Equal("Ventas,Reportes", Valor("Sucursal2", "SELECT GROUP_CONCAT(NOMBRE_OPCION ORDER BY ORDEN_MENU) FROM tblMenusPV WHERE COD_USUARIO = 'T20U'"));
+                    Campo<TextBox>(usuarios, "txtCodigo").Text = "T20U";
+                    Datos.Clic(usuarios, "btnBorrar");
+                }
+            }, null, DialogResult.Yes);
             Assert.Equal(new[] { "Existe diferencia en las contraseñas", "Guardado con éxito", "¿Deseas cancelar al usuario?" }, mensajes);
             Assert.Equal("9", Valor("Sucursal2", "SELECT ESTATUS FROM tblUsuarios WHERE COD_USU = 'T20U'"));
         }
@@ -374,17 +388,20 @@ namespace BribeVio.Tests
         public void Impuestos_GuardaElTipoYElFactorElegidos()
         {
             Catalogos();
-            using (FrmAC011Impuestos impuestos = new FrmAC011Impuestos(Datos.Conexion("Sucursal1")))
+            List<string> mensajes = ConDialogos(() =>
             {
-                impuestos.Show();
-                Assert.Equal("2", C<TextBox>(impuestos, "txtCodigo").Text);
-                Datos.Clic(impuestos, "btnGrabar");
-                C<TextBox>(impuestos, "txtDescripcion").Text = "IEPS 8";
-                Elige(C<ComboBox>(impuestos, "cmbTipo"), "IEPS");
-                Elige(C<ComboBox>(impuestos, "cmbFactor"), "Tasa");
-                C<TextBox>(impuestos, "txtPorcentaje").Text = "8";
-                Datos.Clic(impuestos, "btnGrabar");
-            }
+                using (FrmAC011Impuestos impuestos = new FrmAC011Impuestos(Datos.Conexion("Sucursal1")))
+                {
+                    impuestos.Show();
+                    Assert.Equal("2", Campo<TextBox>(impuestos, "txtCodigo").Text);
+                    Datos.Clic(impuestos, "btnGrabar");
+                    Campo<TextBox>(impuestos, "txtDescripcion").Text = "IEPS 8";
+                    Elige(Campo<ComboBox>(impuestos, "cmbTipo"), "IEPS");
+                    Elige(Campo<ComboBox>(impuestos, "cmbFactor"), "Tasa");
+                    Campo<TextBox>(impuestos, "txtPorcentaje").Text = "8";
+                    Datos.Clic(impuestos, "btnGrabar");
+                }
+            }, null, DialogResult.Yes);
             Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
             Assert.Equal("IEPS 8 8.0000 2 0 003", Valor("Sucursal1", "SELECT CONCAT_WS(' ', DES_IMP, POR_IMP, TIPO_IMP, EN_IMPORTE, CLAVE_CFDI) FROM tblImpuestos WHERE COD_IMP = 2"));
         }
@@ -393,33 +410,36 @@ namespace BribeVio.Tests
         public void Vendedores_SeCancelaElVendedorYSeBorraElTipoDeLaPestanaDeTipos()
         {
             Catalogos();
-            using (FrmAC009Vendedores vendedores = new FrmAC009Vendedores(Datos.Conexion("Sucursal2")))
+            List<string> mensajes = ConDialogos(() =>
             {
-                vendedores.Show();
-                C<TextBox>(vendedores, "txtCodigo").Text = "T20V";
-                C<TextBox>(vendedores, "txtContrasena").Text = "777";
-                C<TextBox>(vendedores, "txtNombre").Text = "VENDEDOR T20";
-                C<TextBox>(vendedores, "txtDireccion").Text = "CALLE 5";
-                Elige(C<ComboBox>(vendedores, "cmbRuta"), "RUTA NORTE");
-                Elige(C<ComboBox>(vendedores, "cmbTipoVendedor"), "RUTA");
-                Datos.Clic(vendedores, "btnGrabar");
-                Assert.Equal("VENDEDOR T20 1 2 R1", Valor("Sucursal2", "SELECT CONCAT_WS(' ', NOM_VEN, COD_STS, COD_TIP, COD_RUTA) FROM tblVendedores WHERE COD_VEN = 'T20V'"));
-                // Cancelar al vendedor revisa sus ventas en espera (VEN_CAJ).
-                C<TextBox>(vendedores, "txtCodigo").Text = "T20V";
-                C<TextBox>(vendedores, "txtContrasena").Text = "777";
-                C<TextBox>(vendedores, "txtNombre").Text = "VENDEDOR T20";
-                C<TextBox>(vendedores, "txtDireccion").Text = "CALLE 5";
-                C<TextBox>(vendedores, "txtComision").Text = "0";
-                Elige(C<ComboBox>(vendedores, "cmbEstatus"), "CANCELADO");
-                Datos.Clic(vendedores, "btnGrabar");
-                Assert.Equal("2", Valor("Sucursal2", "SELECT COD_STS FROM tblVendedores WHERE COD_VEN = 'T20V'"));
-                C<TabControl>(vendedores, "tbcVendedores").SelectedIndex = 1;
-                C<TextBox>(vendedores, "txtDescripcionTV").Text = "TIPO T20";
-                Datos.Clic(vendedores, "btnGrabar");
-                Assert.Equal("3", Valor("Sucursal2", "SELECT COD_TIP FROM tblTipoVendedor WHERE DES_TIP = 'TIPO T20'"));
-                C<TextBox>(vendedores, "txtCodigoTV").Text = "3";
-                Datos.Clic(vendedores, "btnBorrar");
-            }
+                using (FrmAC009Vendedores vendedores = new FrmAC009Vendedores(Datos.Conexion("Sucursal2")))
+                {
+                    vendedores.Show();
+                    Campo<TextBox>(vendedores, "txtCodigo").Text = "T20V";
+                    Campo<TextBox>(vendedores, "txtContrasena").Text = "777";
+                    Campo<TextBox>(vendedores, "txtNombre").Text = "VENDEDOR T20";
+                    Campo<TextBox>(vendedores, "txtDireccion").Text = "CALLE 5";
+                    Elige(Campo<ComboBox>(vendedores, "cmbRuta"), "RUTA NORTE");
+                    Elige(Campo<ComboBox>(vendedores, "cmbTipoVendedor"), "RUTA");
+                    Datos.Clic(vendedores, "btnGrabar");
+                    Assert.Equal("VENDEDOR T20 1 2 R1", Valor("Sucursal2", "SELECT CONCAT_WS(' ', NOM_VEN, COD_STS, COD_TIP, COD_RUTA) FROM tblVendedores WHERE COD_VEN = 'T20V'"));
+                    // Cancelar al vendedor revisa sus ventas en espera (VEN_CAJ).
+                    Campo<TextBox>(vendedores, "txtCodigo").Text = "T20V";
+                    Campo<TextBox>(vendedores, "txtContrasena").Text = "777";
+                    Campo<TextBox>(vendedores, "txtNombre").Text = "VENDEDOR T20";
+                    Campo<TextBox>(vendedores, "txtDireccion").Text = "CALLE 5";
+                    Campo<TextBox>(vendedores, "txtComision").Text = "0";
+                    Elige(Campo<ComboBox>(vendedores, "cmbEstatus"), "CANCELADO");
+                    Datos.Clic(vendedores, "btnGrabar");
+                    Assert.Equal("2", Valor("Sucursal2", "SELECT COD_STS FROM tblVendedores WHERE COD_VEN = 'T20V'"));
+                    Campo<TabControl>(vendedores, "tbcVendedores").SelectedIndex = 1;
+                    Campo<TextBox>(vendedores, "txtDescripcionTV").Text = "TIPO T20";
+                    Datos.Clic(vendedores, "btnGrabar");
+                    Assert.Equal("3", Valor("Sucursal2", "SELECT COD_TIP FROM tblTipoVendedor WHERE DES_TIP = 'TIPO T20'"));
+                    Campo<TextBox>(vendedores, "txtCodigoTV").Text = "3";
+                    Datos.Clic(vendedores, "btnBorrar");
+                }
+            }, null, DialogResult.Yes);
             Assert.Equal(new[] { "Grabado con éxito", "Registro ya existe... ¿Grabar cambios?", "Grabado con éxito", "Grabado con éxito", "¿Deseas borrar registro?" }, mensajes);
             Assert.Equal("MOSTRADOR,RUTA", Valor("Sucursal2", "SELECT GROUP_CONCAT(DES_TIP ORDER BY COD_TIP) FROM tblTipoVendedor"));
         }
@@ -435,13 +455,13 @@ namespace BribeVio.Tests
                 vendedores.Show();
                 foreach (string usuario in new[] { "ANA T20", "BETO T20" })
                 {
-                    C<TextBox>(vendedores, "txtCodigo").Text = "T20V";
-                    C<TextBox>(vendedores, "txtContrasena").Text = "777";
-                    C<TextBox>(vendedores, "txtNombre").Text = "VENDEDOR T20";
-                    C<TextBox>(vendedores, "txtDireccion").Text = "CALLE 5";
-                    C<TextBox>(vendedores, "txtComision").Text = "0";
-                    Elige(C<ComboBox>(vendedores, "cmbUsuario"), usuario);
-                    Datos.Clic(vendedores, "btnGrabar");
+                    Campo<TextBox>(vendedores, "txtCodigo").Text = "T20V";
+                    Campo<TextBox>(vendedores, "txtContrasena").Text = "777";
+                    Campo<TextBox>(vendedores, "txtNombre").Text = "VENDEDOR T20";
+                    Campo<TextBox>(vendedores, "txtDireccion").Text = "CALLE 5";
+                    Campo<TextBox>(vendedores, "txtComision").Text = "0";
+                    Elige(Campo<ComboBox>(vendedores, "cmbUsuario"), usuario);
+                    ConDialogos(() => Datos.Clic(vendedores, "btnGrabar"), null, DialogResult.Yes);
                     Assert.Equal(usuario == "ANA T20" ? "T20U1" : "T20U2", Valor("Sucursal2", "SELECT COD_USU FROM tblVendedores WHERE COD_VEN = 'T20V'"));
                 }
             }
@@ -451,34 +471,37 @@ namespace BribeVio.Tests
         public void Folios_ConceptoIngresoYSerieDeFacturasConPrefijoPropio()
         {
             Catalogos();
-            using (FrmAC010Folios folios = new FrmAC010Folios(Datos.Conexion("Sucursal1")))
+            List<string> mensajes = ConDialogos(() =>
             {
-                folios.Show();
-                TabControl pestanas = C<TabControl>(folios, "tbcFolios");
-                pestanas.SelectedTab = C<TabPage>(folios, "tbpConceptos");
-                C<TextBox>(folios, "txtCodigoConceptos").Text = "T20D";
-                C<TextBox>(folios, "txtDescripcionConceptos").Text = "DEVOLUCION T20";
-                C<TextBox>(folios, "txtFolioConceptos").Text = "IE00009";
-                C<TextBox>(folios, "txtFolioExtraConceptos").Text = "IE00009";
-                Datos.Clic(folios, "btnGrabar");
-                C<TextBox>(folios, "txtCodigoConceptos").Text = "T20C";
-                C<TextBox>(folios, "txtDescripcionConceptos").Text = "CARGO T20";
-                C<TextBox>(folios, "txtFolioConceptos").Text = "TC00001";
-                C<TextBox>(folios, "txtFolioExtraConceptos").Text = "TC00001";
-                Elige(C<ComboBox>(folios, "cmbTipoMovimientoConceptos"), "CARGOS A CLIENTES");
-                Datos.Clic(folios, "btnGrabar");
-                pestanas.SelectedTab = C<TabPage>(folios, "tbpIngresosRetiros");
-                C<TextBox>(folios, "txtCodigoIR").Text = "T20I";
-                C<TextBox>(folios, "txtDescripcionIR").Text = "RETIRO T20";
-                Elige(C<ComboBox>(folios, "cmbConceptoIR"), "RETIRO DE CAJA");
-                Datos.Clic(folios, "btnGrabar");
-                pestanas.SelectedTab = C<TabPage>(folios, "tbpSeriesFactura");
-                C<TextBox>(folios, "txtcodigoSF").Text = "T2";
-                C<TextBox>(folios, "txtDescripcionSeriesFacturas").Text = "SERIE T20";
-                C<TextBox>(folios, "txtFolioSerieFactura").Text = "FT00001";
-                C<TextBox>(folios, "txtFolioExtraSeriesFacturas").Text = "FT00001";
-                Datos.Clic(folios, "btnGrabar");
-            }
+                using (FrmAC010Folios folios = new FrmAC010Folios(Datos.Conexion("Sucursal1")))
+                {
+                    folios.Show();
+                    TabControl pestanas = Campo<TabControl>(folios, "tbcFolios");
+                    pestanas.SelectedTab = Campo<TabPage>(folios, "tbpConceptos");
+                    Campo<TextBox>(folios, "txtCodigoConceptos").Text = "T20D";
+                    Campo<TextBox>(folios, "txtDescripcionConceptos").Text = "DEVOLUCION T20";
+                    Campo<TextBox>(folios, "txtFolioConceptos").Text = "IE00009";
+                    Campo<TextBox>(folios, "txtFolioExtraConceptos").Text = "IE00009";
+                    Datos.Clic(folios, "btnGrabar");
+                    Campo<TextBox>(folios, "txtCodigoConceptos").Text = "T20C";
+                    Campo<TextBox>(folios, "txtDescripcionConceptos").Text = "CARGO T20";
+                    Campo<TextBox>(folios, "txtFolioConceptos").Text = "TC00001";
+                    Campo<TextBox>(folios, "txtFolioExtraConceptos").Text = "TC00001";
+                    Elige(Campo<ComboBox>(folios, "cmbTipoMovimientoConceptos"), "CARGOS A CLIENTES");
+                    Datos.Clic(folios, "btnGrabar");
+                    pestanas.SelectedTab = Campo<TabPage>(folios, "tbpIngresosRetiros");
+                    Campo<TextBox>(folios, "txtCodigoIR").Text = "T20I";
+                    Campo<TextBox>(folios, "txtDescripcionIR").Text = "RETIRO T20";
+                    Elige(Campo<ComboBox>(folios, "cmbConceptoIR"), "RETIRO DE CAJA");
+                    Datos.Clic(folios, "btnGrabar");
+                    pestanas.SelectedTab = Campo<TabPage>(folios, "tbpSeriesFactura");
+                    Campo<TextBox>(folios, "txtcodigoSF").Text = "T2";
+                    Campo<TextBox>(folios, "txtDescripcionSeriesFacturas").Text = "SERIE T20";
+                    Campo<TextBox>(folios, "txtFolioSerieFactura").Text = "FT00001";
+                    Campo<TextBox>(folios, "txtFolioExtraSeriesFacturas").Text = "FT00001";
+                    Datos.Clic(folios, "btnGrabar");
+                }
+            }, null, DialogResult.Yes);
             Assert.Equal(new[] { "El prefijo IE ya lo usa IEFE", "Grabado con éxito", "Grabado con éxito", "Grabado con éxito" }, mensajes);
             Assert.Equal("CCLI TC00001", Valor("Sucursal1", "SELECT CONCAT_WS(' ', TIP_MOV, FOL_CON) FROM tblConceptos WHERE COD_CON = 'T20C'"));
             Assert.Equal("RCAJ", Valor("Sucursal1", "SELECT COD_CON FROM tblConceptoIE WHERE COD_CIE = 'T20I'"));

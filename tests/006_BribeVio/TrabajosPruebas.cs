@@ -25,12 +25,14 @@ namespace BribeVio.Tests
             Assert.Equal("EMPRESA DEMO", empresas.Text);
             Assert.Equal("DSN=AC", AC_General.conexionGlobal.ConnectionString);
             Assert.Equal("DSN=Empresa", AC_General.conexionPV.ConnectionString);
-            List<string> mensajes = Mensajes();
-            Assert.True(FrmAC001IniciarSesion.ValidaUsuario("T006U", "t6"));
-            Assert.False(FrmAC001IniciarSesion.ValidaUsuario("T006U", "otra"));
-            Assert.False(FrmAC001IniciarSesion.ValidaUsuario("T006B", "t6"));
-            Assert.False(FrmAC001IniciarSesion.ValidaUsuario("T006X", "t6"));
-            Assert.Equal(new[] { "Contraseña incorrecta", "El usuario no tiene acceso a la aplicación", "El usuario no existe" }, mensajes.ToArray());
+            List<string> mensajes = ConDialogos(() =>
+            {
+                Assert.True(FrmAC001IniciarSesion.ValidaUsuario("T006U", "t6"));
+                Assert.False(FrmAC001IniciarSesion.ValidaUsuario("T006U", "otra"));
+                Assert.False(FrmAC001IniciarSesion.ValidaUsuario("T006B", "t6"));
+                Assert.False(FrmAC001IniciarSesion.ValidaUsuario("T006X", "t6"));
+            }, null, DialogResult.Yes);
+            Assert.Equal(new[] { "Contraseña incorrecta", "El usuario no tiene acceso a la aplicación", "El usuario no existe" }, mensajes);
         }
 
         [Fact]
@@ -57,7 +59,6 @@ namespace BribeVio.Tests
             Datos.Sesion();
             PSRegistros.clsRegistros registros = new PSRegistros.clsRegistros();
             Ejecuta("AC", "UPDATE tblac_config SET Cnx_BDCentral = 'DSN=Empresa;Pwd=" + registros.Encriptar("secreto6") + ";'");
-            List<string> mensajes = Mensajes();
             using (FrmAC027ConfiguracionAC configuracion = new FrmAC027ConfiguracionAC(1))
             {
                 configuracion.Show();
@@ -66,9 +67,8 @@ namespace BribeVio.Tests
                 ((CheckBox)Campo(configuracion, "chkFolios")).Checked = false;
                 ((CheckBox)Campo(configuracion, "chkRecepcionDeTransacciones")).Checked = true;
                 ((TextBox)Campo(configuracion, "txtPassBD")).Text = "nueva6";
-                Datos.Clic(configuracion, "btnGuardarConfiguracion");
+                Assert.Contains("Grabado con éxito", ConDialogos(() => Datos.Clic(configuracion, "btnGuardarConfiguracion"), null, DialogResult.Yes));
             }
-            Assert.Contains("Grabado con éxito", mensajes);
             Assert.Equal("DSN=Empresa;Pwd=" + registros.Encriptar("nueva6") + ";", Valor("AC", "SELECT Cnx_BDCentral FROM tblac_config"));
             Assert.Equal("0", Valor("AC", "SELECT Cen_Folios FROM tblac_config"));
             Assert.Equal("1", Valor("AC", "SELECT DisparadorManual FROM tblac_config"));
@@ -82,9 +82,9 @@ namespace BribeVio.Tests
             Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
             Datos.Sesion();
             Ejecuta("AC", "DELETE FROM tblac_config");
-            List<string> mensajes = Mensajes();
-            AC_Guardar.GuardaConfiguracion("DSN=Empresa;", "", 1, 0, 1, 0, 1, 0, 1, 0, 1, 1, 1, 1, 1, 0, "http://127.0.0.1:8796/RobotWS/AC_Service.asmx", AC_General.conexionGlobal);
-            Assert.Equal("http://127.0.0.1:8796/RobotWS/AC_Service.asmx", Valor("AC", "SELECT Cnx_WebService FROM tblac_config"));
+            Assert.Equal(new[] { "Grabado con éxito" }, ConDialogos(() =>
+                AC_Guardar.GuardaConfiguracion("DSN=Empresa;", "", 1, 0, 1, 0, 1, 0, 1, 0, 1, 1, 1, 1, 1, 0, Datos.Url, AC_General.conexionGlobal), null, DialogResult.Yes));
+            Assert.Equal(Datos.Url, Valor("AC", "SELECT Cnx_WebService FROM tblac_config"));
         }
 
         [Fact]
@@ -92,24 +92,21 @@ namespace BribeVio.Tests
         {
             Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
             Datos.Sesion();
-            List<string> mensajes = Mensajes();
             using (FrmAC027ConfiguracionAC configuracion = new FrmAC027ConfiguracionAC(1))
             {
                 configuracion.Show();
-                Assert.Equal("http://127.0.0.1:8796/RobotWS/AC_Service.asmx", ((TextBox)Campo(configuracion, "txtWebService")).Text);
-                Datos.Clic(configuracion, "btnComprobarServicio");
-                Process servidor = Datos.Servidor("8796", Path.GetTempPath());
+                Assert.Equal(Datos.Url, ((TextBox)Campo(configuracion, "txtWebService")).Text);
+                Assert.Equal(new[] { "No está corriendo el servicio" }, ConDialogos(() => Datos.Clic(configuracion, "btnComprobarServicio"), null, DialogResult.Yes));
+                Process servidor = Datos.Servidor(Path.GetTempPath());
                 try
                 {
-                    Datos.Clic(configuracion, "btnComprobarServicio");
+                    Assert.StartsWith("Servicio de transferencia corriendo", Assert.Single(ConDialogos(() => Datos.Clic(configuracion, "btnComprobarServicio"), null, DialogResult.Yes)));
                 }
                 finally
                 {
                     servidor.Kill();
                 }
             }
-            Assert.Equal("No está corriendo el servicio", mensajes[0]);
-            Assert.StartsWith("Servicio de transferencia corriendo", mensajes[1]);
         }
 
         [Fact]
@@ -169,21 +166,19 @@ namespace BribeVio.Tests
         {
             string archivo = Path.Combine(Application.StartupPath, "SolicitudLicencia.txt");
             File.Delete(archivo);
-            List<string> mensajes = Mensajes();
             using (FrmAC032SolicitaLicencia solicitud = new FrmAC032SolicitaLicencia())
             {
                 solicitud.Show();
-                Datos.Clic(solicitud, "btnSolicitar");
+                Assert.Equal("Favor de llenar los campos necesarios.", ConDialogos(() => Datos.Clic(solicitud, "btnSolicitar"), null, DialogResult.Yes)[0]);
                 Assert.False(File.Exists(archivo));
                 ((TextBox)Campo(solicitud, "txtEmpresa")).Text = "EMPRESA T6";
                 ((TextBox)Campo(solicitud, "txtContacto")).Text = "CONTACTO T6";
                 ((TextBox)Campo(solicitud, "txtCorreo")).Text = "t6@example.com";
-                Datos.Clic(solicitud, "btnSolicitar");
+                ConDialogos(() => Datos.Clic(solicitud, "btnSolicitar"), null, DialogResult.Yes);
             }
             try
             {
                 Assert.Contains("Contacto: CONTACTO T6", File.ReadAllText(archivo));
-                Assert.Equal("Favor de llenar los campos necesarios.", mensajes[0]);
             }
             finally
             {
@@ -191,14 +186,30 @@ namespace BribeVio.Tests
             }
         }
 
+        /// <summary>
+        /// Ayuda de la principal, Manual de usuario: Help.ShowHelp con Ayuda/AC_ManualUsuario.chm (bajo Mono lo pasa al visor
+        /// chmsee, que aquí no hay, y su aviso nombra el archivo). El manual PDF de los catálogos no está: el botón avisa.
+        /// </summary>
         [Fact]
-        public void Ayuda_SinElManualDaUnMensaje()
+        public void Ayuda_LaPrincipalAbreElManualYSinElPdfLosCatalogosAvisan()
         {
-            // El manual PDF no está en Ayuda: el botón avisa en lugar de tronar.
-            List<string> mensajes = Mensajes();
-            object forma = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(FrmAC009Vendedores));
-            Invoca(forma, "btnAyuda_Click", null, EventArgs.Empty);
-            Assert.StartsWith("No se encontró el manual", mensajes.Single());
+            Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0, "btnAyuda");
+            Datos.Sesion();
+            using (FrmAC002PrincipalAC principal = new FrmAC002PrincipalAC("T006U"))
+            {
+                principal.Show();
+                Datos.Clic(principal, "btnAyuda");
+                ContextMenuStrip menu = Campo<ContextMenuStrip>(principal, "mnuAyuda");
+                Assert.True(menu.Visible);
+                string aviso = Assert.Single(ConDialogos(() => menu.Items[0].PerformClick(), null));
+                Assert.Contains("\"" + Path.Combine(Application.StartupPath, "Ayuda", "AC_ManualUsuario.chm") + "\"", aviso);
+                menu.Close();
+            }
+            using (FrmAC009Vendedores vendedores = new FrmAC009Vendedores(Datos.Conexion("Dependencia1")))
+            {
+                vendedores.Show();
+                Assert.StartsWith("No se encontró el manual", Assert.Single(ConDialogos(() => Datos.Clic(vendedores, "btnAyuda"), null)));
+            }
         }
     }
 }

@@ -97,38 +97,5 @@ namespace Pruebas.Comun
             Reflexion.Invoca(busqueda, "dgvBusqueda_CellDoubleClick", rejilla, new DataGridViewCellEventArgs(0, rejilla.CurrentCell.RowIndex));
             return renglones;
         }
-
-        static List<string> textos = new List<string>();
-        static Timer cierra;
-
-        /// <summary>Desde aquí contesta cada mensaje (MessageBox) con Sí (o Aceptar) y guarda su texto en la lista (una sola para todas las pruebas).</summary>
-        public static List<string> Mensajes()
-        {
-            textos.Clear();
-            if (cierra != null)
-                return textos;
-            cierra = new Timer { Interval = 50 };
-            cierra.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f.Visible && f.GetType().Name.Contains("MessageBox"))
-                    {
-                        FieldInfo msg = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                        textos.Add(msg != null ? (string)msg.GetValue(f) : f.Text);
-                        List<Button> botones = f.Controls.OfType<Button>().ToList();
-                        Button boton = botones.FirstOrDefault(b => b.DialogResult == DialogResult.Yes || b.Text == "Yes" || b.Text == "Sí")
-                            ?? botones.FirstOrDefault(b => b.DialogResult == DialogResult.OK || b.Text == "OK");
-                        if (boton != null)
-                            boton.PerformClick();
-                        else
-                            f.Close();
-                        return;
-                    }
-                }
-            };
-            cierra.Start();
-            return textos;
-        }
     }
 }
