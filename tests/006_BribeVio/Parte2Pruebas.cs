@@ -260,6 +260,39 @@ namespace BribeVio.Tests
             Assert.Equal("0", Valor("Sucursal2", "SELECT COUNT(*) FROM tblCatClientes WHERE COD_CLI = 'T20C'"));
         }
 
+        /// <summary>Las flechas recorren los clientes por código (PUBLIC no) y dan la vuelta; F6 abre la búsqueda y muestra el elegido.</summary>
+        [Fact]
+        public void Clientes_SeRecorrenConLasFlechasYSeBuscanConF6()
+        {
+            Catalogos();
+            Ejecuta("Sucursal2", "INSERT INTO tblCatClientes (COD_CLI, NOM_CLI, NOM_COM) VALUES ('PUBLIC', 'PUBLICO', 'PUBLICO'), " +
+                "('T20A', 'ANA', 'ABARROTES ANA'), ('T20B', 'BETO', 'FERRETERIA BETO'), ('T20C', 'CARLOS', 'PAPELERIA CARLOS')");
+            using (FrmAC005Clientes clientes = new FrmAC005Clientes(Datos.Conexion("Sucursal2")))
+            {
+                clientes.Show();
+                TextBox codigo = Campo<TextBox>(clientes, "txtCodigo");
+                List<string> vistos = new List<string>();
+                foreach (string boton in new[] { "btnDerecha", "btnDerecha", "btnDerecha", "btnDerecha", "btnIzquierda" })
+                {
+                    Datos.Clic(clientes, boton);
+                    vistos.Add(codigo.Text);
+                }
+                Assert.Equal(new[] { "T20A", "T20B", "T20C", "T20A", "T20C" }, vistos);
+                Assert.Equal("PAPELERIA CARLOS", Campo<TextBox>(clientes, "txtNombre").Text);
+                List<string> lista = null;
+                ConDialogos(() => Tecla(clientes, Keys.F6), f =>
+                {
+                    DataGridView rejilla = Campo<DataGridView>(f, "dgvResultados");
+                    lista = rejilla.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + " " + r.Cells[1].Value).ToList();
+                    rejilla.CurrentCell = rejilla.Rows[1].Cells[0];
+                    Tecla(f, Keys.Return);
+                });
+                Assert.Equal(new[] { "T20A ANA", "T20B BETO", "T20C CARLOS" }, lista);
+                Assert.Equal("T20B", codigo.Text);
+                Assert.Equal("FERRETERIA BETO", Campo<TextBox>(clientes, "txtNombre").Text);
+            }
+        }
+
         /// <summary>
         /// Con lo que traen db/datos/sucursal1.sql (la dependencia) y db/datos/empresa.sql (la sucursal principal de la base
         /// central) abre cada catálogo, el cliente nuevo toma su agrupación y abre OC y traspasos.
