@@ -50,22 +50,7 @@ namespace BribeVio.Tests
                 grupo.Nodes["9221"].Checked = true;
                 Datos.Clic(articulos, "btnAceptar");
             }
-            Process servidor = Datos.Servidor(recibidos);
-            try
-            {
-                using (FrmAC018ActualizarDependencia actualizar = new FrmAC018ActualizarDependencia())
-                {
-                    actualizar.Show();
-                    ComboBox dependencias = (ComboBox)Campo(actualizar, "cmbDependencias");
-                    dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6");
-                    Datos.Clic(actualizar, "btnEnviarPaquete");
-                }
-            }
-            finally
-            {
-                servidor.Kill();
-            }
-            string zip = Directory.GetFiles(recibidos, "AC_*.zip").Single();
+            string zip = Envia("SUCURSAL T6", recibidos);
             string nombre = Path.GetFileName(zip);
             Ionic.Zip.ZipFile.Read(zip).ExtractAll(recibidos);
             string xml = File.ReadAllText(Path.Combine(recibidos, nombre.Replace(".zip", ".xml")));
@@ -76,6 +61,27 @@ namespace BribeVio.Tests
             // Enviado el paquete, lo pendiente se vacía.
             Assert.Equal(0, AC_General.tablaArticulos.Rows.Count);
         }
+        /// <summary>Actualizar dependencia → Enviar paquete a la dependencia elegida, con el sustituto de transferencia guardando en recibidos; el zip que llegó.</summary>
+        static string Envia(string dependencia, string recibidos)
+        {
+            Process servidor = Datos.Servidor(recibidos);
+            try
+            {
+                using (FrmAC018ActualizarDependencia actualizar = new FrmAC018ActualizarDependencia())
+                {
+                    actualizar.Show();
+                    ComboBox dependencias = (ComboBox)Campo(actualizar, "cmbDependencias");
+                    dependencias.SelectedIndex = dependencias.Items.IndexOf(dependencia);
+                    Datos.Clic(actualizar, "btnEnviarPaquete");
+                }
+            }
+            finally
+            {
+                servidor.Kill();
+            }
+            return Directory.GetFiles(recibidos, "AC_*.zip").Single();
+        }
+
         /// <summary>Las dependencias de ejemplo (006_BribeVio/sucursales.sql) tienen cada una su base DP: el paquete que se elige para SUR se nombra y se registra como SUR.</summary>
         [Fact]
         public void EnviarPaquete_ALaDependenciaDeEjemploSurSeNombraSur()
@@ -87,22 +93,7 @@ namespace BribeVio.Tests
             Guion("AC", File.ReadAllText(Path.Combine(Pruebas.Comun.Procesos.Raiz, "006_BribeVio", "sucursales.sql")));
             string paquetes = Carpeta("t22paq"), recibidos = Carpeta("t22srv");
             Ejecuta("AC", "UPDATE tblac_config SET Ruta_Paquetes = '" + paquetes + "'");
-            Process servidor = Datos.Servidor(recibidos);
-            try
-            {
-                using (FrmAC018ActualizarDependencia actualizar = new FrmAC018ActualizarDependencia())
-                {
-                    actualizar.Show();
-                    ComboBox dependencias = (ComboBox)Campo(actualizar, "cmbDependencias");
-                    dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL SUR");
-                    Datos.Clic(actualizar, "btnEnviarPaquete");
-                }
-            }
-            finally
-            {
-                servidor.Kill();
-            }
-            string nombre = Path.GetFileName(Directory.GetFiles(recibidos, "AC_*.zip").Single());
+            string nombre = Path.GetFileName(Envia("SUCURSAL SUR", recibidos));
             Assert.StartsWith("AC_SUR_", nombre);
             Assert.Equal("SUR", Valor("AC", "SELECT Sucursal FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
             Assert.Equal("SUR", Valor("DPSucursal2", "SELECT Sucursal FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
