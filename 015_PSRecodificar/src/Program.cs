@@ -22,6 +22,7 @@ namespace PS_Recodificar
             {
                 frmActualiza frmPrincipal = new frmActualiza();
                 frmPrincipal.ShowDialog();
+                frmPrincipal.Dispose();
             }
         }
     }

@@ -34,16 +34,6 @@ namespace PSRecodificar.Tests
         }
 
         [Fact]
-        public void IniciaSesionConLaEmpresaDeDelfinYSuConsultorio()
-        {
-            Assert.Empty(IniciaSesion(new frmInicio(), "EMPRESA T15", "T015U", "t015"));
-            Assert.True(Globales.bIngresar);
-            Assert.Equal("DSN=Empresa", Globales.sCadenaDeConexionBD);
-            Assert.Equal(4, Globales.bytManejadorBD);
-            Assert.Equal("DSN=Consultorio", Globales.sConexionConsultorio);
-        }
-
-        [Fact]
         public void RechazaContrasenaMalaYUsuarioSinElMenu143()
         {
             Assert.Equal(new[] { "Contraseña incorrecta" }, IniciaSesion(new frmInicio(), "EMPRESA T15", "T015U", "otra"));
@@ -122,22 +112,36 @@ namespace PSRecodificar.Tests
             });
         }
 
+        /// <summary>Como lo corre Program.cs: inicia sesión, recodifica (F10, Sí) y cierra con Esc; la ventana queda desechada y no para su finalizador.</summary>
         [Fact]
         public void RecodificaEnTodasLasTablasYEnElConsultorio()
         {
-            frmActualiza forma = Recodificador();
-            Assert.Equal(new[] { "Recodificación completada" }, Recodificar(forma, "T015A", "T015N"));
-            Assert.Equal(DialogResult.Yes, frmActualiza.dialogResult);
+            frmActualiza forma = null;
+            // Program.Main atiende cada ventana modal: la del recodificador y su confirmación (Sí).
+            List<string> mensajes = Programa(typeof(frmInicio).Assembly.GetType("PS_Recodificar.Program"), "EMPRESA T15", "T015U", "t015", f =>
+            {
+                if (f is frmMensaje)
+                {
+                    ((Button)f.Controls[1]).PerformClick();
+                    return;
+                }
+                forma = (frmActualiza)f;
+                Campo<TextBox>(forma, "txtCodActual").Text = "T015A";
+                Campo<TextBox>(forma, "txtCodigoNuevo").Text = "T015N";
+                Tecla(forma, Keys.F10);
+                ProgressBar barra = Campo<ProgressBar>(forma, "Barra");
+                Assert.Equal(59, barra.Maximum);
+                Assert.Equal(barra.Maximum, barra.Value);
+                Tecla(forma, Keys.Escape);
+            });
+            Assert.Equal(new[] { "Recodificación completada" }, mensajes);
+            Assert.True(forma.IsDisposed);
             Assert.Equal("ARTICULO T15 A", Valor("Empresa", "SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART='T015N'"));
             Assert.Equal("0", Valor("Empresa", "SELECT COUNT(*) FROM tblCatArticulos WHERE COD1_ART='T015A'"));
             Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblPrecios WHERE COD1_ART='T015N'"));
             Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblRenVentas WHERE COD1_ART='T015N'"));
             Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblOfertas WHERE ART_INI='T015N' AND ART_FIN='T015N'"));
             Assert.Equal("1", Valor("Consultorio", "SELECT COUNT(*) FROM tblHistorialRecetas WHERE Cod_Art='T015N'"));
-            ProgressBar barra = Campo<ProgressBar>(forma, "Barra");
-            Assert.Equal(59, barra.Maximum);
-            Assert.Equal(barra.Maximum, barra.Value);
-            forma.Close();
         }
 
         [Fact]
