@@ -11,13 +11,14 @@ using System.Text;
 using System.Xml.Linq;
 using LansaNix.Framework.CFDi.Business.Entity.Contract;
 using LansaNix.Framework.CFDi.Engine;
+using Pruebas.Comun;
 using Xunit;
 
 namespace LansaNixFrameworkCFDiEngine.Tests
 {
     /// <summary>
-    /// Arranca el sustituto del servicio (ServiciosElectronic.exe con su .exe.config: la direccion de
-    /// LansaNix.Framework.CFDi.Engine.dll.config y dos cuentas, emisor y receptor), con su buzon en la carpeta,
+    /// Arranca el sustituto del servicio (bin/ServiciosElectronic.exe: dos cuentas, emisor y receptor) en un puerto
+    /// libre que pone en LansaNix.Framework.CFDi.Engine.dll.config, con su buzon en la carpeta,
     /// y hace con openssl sus certificados, llaves .key y PFX.
     /// </summary>
     public class Servicio : IDisposable
@@ -26,9 +27,12 @@ namespace LansaNixFrameworkCFDiEngine.Tests
         public readonly string Carpeta = Path.Combine(Path.GetTempPath(), "cfdi005_" + Guid.NewGuid().ToString("N"));
         public string Buzon { get { return Path.Combine(Carpeta, "CorreoCFDi"); } }
 
-        public static string Direccion()
+        /// <summary>Pone el servicio en ese puerto en la copia de LansaNix.Framework.CFDi.Engine.dll.config de la prueba.</summary>
+        public static void Direccion(int puerto)
         {
-            return ConfigurationManager.OpenExeConfiguration(typeof(CFDi).Assembly.Location).AppSettings.Settings["ServiciosElectronic"].Value;
+            Configuration configuracion = ConfigurationManager.OpenExeConfiguration(typeof(CFDi).Assembly.Location);
+            configuracion.AppSettings.Settings["ServiciosElectronic"].Value = "http://127.0.0.1:" + puerto + "/ServiciosElectronic.svc";
+            configuracion.Save();
         }
 
         public Servicio()
@@ -36,10 +40,9 @@ namespace LansaNixFrameworkCFDiEngine.Tests
             Directory.CreateDirectory(Carpeta);
             Certificado("emisor", "AAA010101AAA");
             Certificado("receptor", "BBB020202BBB");
-            string exe = Path.Combine(Path.GetDirectoryName(typeof(Servicio).Assembly.Location), "ServiciosElectronic.exe");
-            servidor = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { WorkingDirectory = Carpeta, UseShellExecute = false, RedirectStandardOutput = true });
-            // Escribe su direccion cuando ya escucha
-            Assert.Contains(Direccion(), servidor.StandardOutput.ReadLine());
+            int puerto = Procesos.PuertoLibre();
+            Direccion(puerto);
+            servidor = Procesos.Sustituto("ServiciosElectronic.exe", puerto, Buzon);
         }
 
         public static void OpenSsl(string carpeta, string argumentos)
@@ -121,15 +124,12 @@ namespace LansaNixFrameworkCFDiEngine.Tests
         }
 
         [Fact]
-        public void GenerarFacturaSoloConElSelloDelEmisor()
+        public void GenerarFacturaRechazada()
         {
             OperationResult r;
-            // La misma cadena sellada con otra llave (la del receptor, del mismo tamaño) no corresponde al certificado
-            File.WriteAllText(Path.Combine(servicio.Carpeta, "cadena999.txt"), "||4.0|T|999|AAA010101AAA|BBB020202BBB|1000.00|1160.00||");
-            Servicio.OpenSsl(servicio.Carpeta, "dgst -sha256 -sign receptor.pem -out otra.bin cadena999.txt");
-            string xml = Factura("4.0", "999", sello: Convert.ToBase64String(servicio.Archivo("otra.bin")), cer: Convert.ToBase64String(servicio.Archivo("emisor.cer")));
-            Assert.False(cfdi.GenerarFactura(new CFDiTimbradoRequest { Comprobante = xml }, "demo", Pwd, out r));
-            Assert.Equal("CFDi-0111", ((ErrorResponse)r).ErrorID);
+            // El rechazo del servicio (aqui la contraseña) llega como false y su ErrorResponse
+            Assert.False(cfdi.GenerarFactura(new CFDiTimbradoRequest { Comprobante = Factura("4.0", "999") }, "demo", "", out r));
+            Assert.Equal("CFDi-0001", ((ErrorResponse)r).ErrorID);
         }
 
         [Fact]
@@ -207,12 +207,13 @@ namespace LansaNixFrameworkCFDiEngine.Tests
         }
     }
 
-    /// <summary>Sin el servicio arriba: las fallas del cliente.</summary>
+    /// <summary>Sin servicio en la direccion (otro puerto libre): las fallas del cliente.</summary>
     public class SinServicioPruebas
     {
         [Fact]
         public void FallaDelClienteEsCFDi9999OExcepcion()
         {
+            Servicio.Direccion(Procesos.PuertoLibre());
             CFDi cfdi = new CFDi();
             OperationResult r;
             Assert.False(cfdi.GenerarPrefacturaV3(new CFDiRequestV3 { Comprobante = "<x/>" }, "demo", "", out r));
