@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Data;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
@@ -45,6 +44,15 @@ namespace TordaVo.Tests
                 }
                 Elige(f, strCodigo);
             };
+        }
+
+        /// <summary>Clic en la celda: la rejilla toma el foco (su Enter) y elige el renglón (su SelectionChanged).</summary>
+        private static void Clic(DataGridView grid, int columna, int renglon)
+        {
+            System.Drawing.Rectangle r = grid.GetCellDisplayRectangle(columna, renglon, false);
+            MouseEventArgs m = new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+            grid.Select();
+            Invoca(grid, "OnMouseDown", m);
         }
 
         private static int Renglon(FrmModificadores frm, string strNombre)
@@ -98,36 +106,23 @@ namespace TordaVo.Tests
         }
 
         [Fact]
-        public void CambiarDosVecesElTipo_HabilitaLasCeldasDelUltimo()
+        public void CambiarDosVecesElTipo_HabilitaLasCeldasDelUltimoYEsasSeEditan()
         {
             Datos.Semilla();
             FrmModificadores frm = AbrePaquete("T13-HAMB");
             int queso = Renglon(frm, "QUESO");
+            DataGridViewCellCollection celdas = frm.dgvIngredientes.Rows[queso].Cells;
             Celda(frm.dgvIngredientes, 2, queso);
-            frm.dgvIngredientes.Rows[queso].Cells[2].Value = "Intercambiable";
-            Assert.False(frm.dgvIngredientes.Rows[queso].Cells[4].ReadOnly);
-            frm.dgvIngredientes.Rows[queso].Cells[2].Value = "Seleccionable";
-            Assert.False(frm.dgvIngredientes.Rows[queso].Cells[5].ReadOnly);
-            Assert.True(frm.dgvIngredientes.Rows[queso].Cells[4].ReadOnly);
-            frm.dgvIngredientes.Rows[queso].Cells[2].Value = "Ninguno";
-            Assert.True(frm.dgvIngredientes.Rows[queso].Cells[3].ReadOnly);
-            frm.Close();
-        }
-
-        [Fact]
-        public void ComponenteSeleccionable_SusCeldasAbiertasSeEditanYLasCerradasNo()
-        {
-            Datos.Semilla();
-            FrmModificadores frm = AbrePaquete("T13-HAMB");
-            int pan = Renglon(frm, "PAN");
-            Celda(frm.dgvIngredientes, 2, pan);
-            frm.dgvIngredientes.Rows[pan].Cells[2].Value = "Seleccionable";
-            Celda(frm.dgvIngredientes, 5, pan);
+            celdas[2].Value = "Intercambiable";
+            Assert.False(celdas[4].ReadOnly);
+            celdas[2].Value = "Seleccionable";
+            Assert.True(celdas[4].ReadOnly);
+            Celda(frm.dgvIngredientes, 5, queso);
             Assert.True(frm.dgvIngredientes.BeginEdit(true));
             Assert.IsAssignableFrom<ComboBox>(frm.dgvIngredientes.EditingControl);
             frm.dgvIngredientes.EndEdit();
-            Celda(frm.dgvIngredientes, 4, pan);
-            Assert.False(frm.dgvIngredientes.BeginEdit(true));
+            celdas[2].Value = "Ninguno";
+            Assert.True(celdas[3].ReadOnly);
             frm.Close();
         }
 
@@ -191,15 +186,19 @@ namespace TordaVo.Tests
         }
 
         [Fact]
-        public void QuitarIntercambiable_BorraSoloEse()
+        public void F3EnElIntercambiableLoQuitaTrasPreguntarYF10BorraSoloEse()
         {
             Datos.Semilla();
-            Assert.True(clsBLL.SetIntercambiablesLista("T13-HAMB", "T13-CARNE", "T13-QUESO", "2", "REB"));
-            Assert.True(clsBLL.DelIntercambiablesLista("T13-HAMB", "T13-CARNE", "T13-POLLO"));
-            DataTable lista = clsBLL.GetIntercambiablesLista("T13-HAMB", "T13-CARNE");
-            Assert.Single(lista.Rows);
-            Assert.Equal("T13-QUESO", lista.Rows[0][0]);
-            Assert.Equal("QUESO", lista.Rows[0][1]);
+            Ejecuta("Empresa", "INSERT INTO tblIntercambiables (COD_PAQ, COD_ART, COD_INT, COSTO_ADI, COD_UND) VALUES ('T13-HAMB','T13-CARNE','T13-QUESO',2,'REB')");
+            FrmModificadores frm = AbrePaquete("T13-HAMB");
+            Clic(frm.dgvIngredientes, 1, Renglon(frm, "CARNE"));
+            Clic((DataGridView)Campo(frm, "dgvSelecciones"), 1, 0);
+            List<string> preguntas = new List<string>();
+            ConDialogos(() => Tecla(frm, Keys.F3), Responde(null, preguntas));
+            Assert.Equal(new[] { "¿Está seguro de quitar el" + Environment.NewLine + "ingrediente intercambiable?" }, preguntas);
+            Tecla(frm, Keys.F10);
+            Assert.Equal("T13-QUESO", Valor("Empresa", "SELECT GROUP_CONCAT(COD_INT) FROM tblIntercambiables WHERE COD_PAQ='T13-HAMB'"));
+            frm.Close();
         }
 
         [Fact]
@@ -209,7 +208,7 @@ namespace TordaVo.Tests
             FrmModificadores frm = new FrmModificadores();
             frm.Show();
             List<string> preguntas = new List<string>();
-            ConDialogos(() => Invoca(frm, "cmdDefinirListas_Click", null, EventArgs.Empty), f =>
+            ConDialogos(() => Control<Button>(frm, "cmdDefinirListas").PerformClick(), f =>
             {
                 if (!(f is FrmListaIngredientes)) { Responde(null, preguntas)(f); return; }
                 TextBox txtNombre = Control<TextBox>(f, "txtNombre"), txtIngrediente = Control<TextBox>(f, "txtIngrediente");

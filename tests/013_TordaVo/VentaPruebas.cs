@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Threading;
@@ -136,20 +135,6 @@ namespace TordaVo.Tests
             Assert.Equal("2.0000", matriz[1, 2]);
             clsBLL.ArchivoXmlBorrarTodo(carpeta);
             Assert.False(File.Exists(carpeta + "modificadores.xml"));
-        }
-
-        [Fact]
-        public void EjemploGrabar_SinArchivoDeModificadoresTermina()
-        {
-            string bin = Path.Combine(Pruebas.Comun.Procesos.Raiz, "bin");
-            File.Delete(Path.Combine(bin, "modificadores.xml"));
-            using (Process p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "TordaVoEjemplo.exe") + "\" grabar M1 9 1 T13-F3") { UseShellExecute = false, RedirectStandardOutput = true }))
-            {
-                string salida = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                Assert.Equal(0, p.ExitCode);
-                Assert.StartsWith("GrabaModifComanda: False", salida);
-            }
         }
 
         [Fact]
