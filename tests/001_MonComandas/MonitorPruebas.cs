@@ -59,21 +59,12 @@ namespace MonComandas.Tests
         [Fact]
         public void ArmaElTextoDeCadaComandaPorArea()
         {
-            FrmMonitorComandas monitor = AbreMonitor();
-            Assert.Equal("2.0000 HAMBURGUESA||T01HAMB|1|91\n*sin cebolla|T01HAMB|T01HAMB|1\n1.0000 REFRESCO||T01REF|2|92\n", Ticket(monitor, "T01-1"));
-            Assert.Equal("1.0000 PAQUETE HAMBURGUESA|T01PAQ|T01PAQ|1|91\n->1 HAMBURGUESA|T01PAQ|T01HAMB|1|91\n->1 PAPAS|T01PAQ|T01PAPAS|1|91\n"
-                       + "1.0000 PAQUETE HAMBURGUESA|T01PAQ|T01PAQ|1|92\n->1 REFRESCO|T01PAQ|T01REF|1|92\n", Ticket(monitor, "T01-2"));
-            // Paquete modificable: lo fijo (la hamburguesa) no se imprime; sí lo elegido, cada quien en su área.
-            Assert.Equal("1.0000 COMBO|T01COMBO|T01COMBO|1|91\n->2 PAPAS|T01COMBO|T01PAPAS|1|91\n"
-                       + "1.0000 COMBO|T01COMBO|T01COMBO|1|92\n->1 REFRESCO|T01COMBO|T01REF|1|92\n", Ticket(monitor, "T01-3"));
-            monitor.Close();
-        }
-
-        [Fact]
-        public void UnAreaCuyoCodigoCabeEnOtroTambienSeImprime()
-        {
-            // El refresco del combo pasa al área 1, y "1|" cabe en "91|": el área 1 sale con su renglón.
+            // El refresco pasa al área 1, y "1|" cabe en "91|": el área 1 sale con su renglón junto al 91.
             FrmMonitorComandas monitor = AbreMonitor(-1, "DELETE FROM tblAreasImpresion WHERE COD_AIM=1; INSERT INTO tblAreasImpresion (COD_AIM,TIPO) VALUES (1,1); UPDATE tblCatArticulos SET COD_AIM=1 WHERE COD1_ART='T01REF'");
+            Assert.Equal("2.0000 HAMBURGUESA||T01HAMB|1|91\n*sin cebolla|T01HAMB|T01HAMB|1\n1.0000 REFRESCO||T01REF|2|1\n", Ticket(monitor, "T01-1"));
+            Assert.Equal("1.0000 PAQUETE HAMBURGUESA|T01PAQ|T01PAQ|1|91\n->1 HAMBURGUESA|T01PAQ|T01HAMB|1|91\n->1 PAPAS|T01PAQ|T01PAPAS|1|91\n"
+                       + "1.0000 PAQUETE HAMBURGUESA|T01PAQ|T01PAQ|1|1\n->1 REFRESCO|T01PAQ|T01REF|1|1\n", Ticket(monitor, "T01-2"));
+            // Paquete modificable: lo fijo (la hamburguesa) no se imprime; sí lo elegido, cada quien en su área.
             Assert.Equal("1.0000 COMBO|T01COMBO|T01COMBO|1|91\n->2 PAPAS|T01COMBO|T01PAPAS|1|91\n"
                        + "1.0000 COMBO|T01COMBO|T01COMBO|1|1\n->1 REFRESCO|T01COMBO|T01REF|1|1\n", Ticket(monitor, "T01-3"));
             monitor.Close();

@@ -28,20 +28,7 @@ namespace EvsaNor.Tests
         }
 
         [Fact]
-        public void DevuelvePrecio_AplicaLaFormulaDeLaOfertaDelDia()
-        {
-            Datos.Articulo();
-            Ejecuta("Empresa", "INSERT INTO tblOfertas (CVE_OFR, OFR_ACT, FOR_OFR, FEC_INI, HORA_INI, HORA_FIN) VALUES ('T8OF', 1, 'PL * 0.9', '2000-01-01', '00:00:00', '23:59:59')",
-                "INSERT INTO tblListaDeOfertas (COD1_ART, CVE_OFR) VALUES ('T008A', 'T8OF')",
-                "INSERT INTO tblOfertasUni (CVE_OFR, COD_UND, CANT_LIM) VALUES ('T8OF', 'T8PZ', 0)");
-            Assert.Equal(0, Precio("", 1));
-            Assert.True(clsDevuelvePrecios.ArticuloEstaOfertado());
-            Assert.Equal(90m, clsDevuelvePrecios.PrecioSinImpuestos());
-            Assert.Equal(104.4m, clsDevuelvePrecios.PrecioConImpuestos());
-        }
-
-        [Fact]
-        public void DevuelvePrecio_OfertaSoloLosDiasQueMarca()
+        public void DevuelvePrecio_AplicaLaFormulaDeLaOfertaSoloLosDiasQueMarca()
         {
             Datos.Articulo();
             string hoy = new[] { "ACT_DOM", "ACT_LUN", "ACT_MAR", "ACT_MIE", "ACT_JUE", "ACT_VIE", "ACT_SAB" }[(int)DateTime.Today.DayOfWeek];
@@ -54,6 +41,7 @@ namespace EvsaNor.Tests
             Assert.Equal(116m, clsDevuelvePrecios.PrecioConImpuestos());
             Ejecuta("Empresa", "INSERT INTO tblListaDeOfertas (COD1_ART, CVE_OFR) VALUES ('T008A', 'T8OB')");
             Assert.Equal(0, Precio("", 1));
+            Assert.True(clsDevuelvePrecios.ArticuloEstaOfertado());
             Assert.Equal(80m, clsDevuelvePrecios.PrecioSinImpuestos());
             Assert.Equal(92.8m, clsDevuelvePrecios.PrecioConImpuestos());
         }

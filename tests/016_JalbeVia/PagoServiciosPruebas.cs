@@ -108,27 +108,7 @@ namespace JalbeVia.Tests
         [Fact]
         public void PagaUnServicioConLaCuentaDeLaCaja()
         {
-            System.Collections.Generic.List<string> mensajes;
-            string folio = Paga(911, "PSDEMO", 102, "5512345678", "7", 1, out mensajes);
-
-            Assert.StartsWith("PSER9", folio);
-            Assert.Contains("Autorización 00", mensajes.Single());
-            Assert.Equal("1|150.0000|5.0000|102|911", Valor("Empresa", "SELECT CONCAT_WS('|', EXITOSO, IMPOR_PAGO, COMIS_PAGO, ID_CARRIER, COD_CAJA) FROM tblPagoServicios WHERE FOL_SERV = '" + folio + "'"));
-            string ticket = File.ReadAllText(Path.Combine(Entorno.Carpeta, "tickets.prn"));
-            Assert.Contains("No " + folio + " ", ticket);
-            Assert.Contains("Guadalajara.  Jalisco.  Mexico", ticket);
-            Assert.Contains("Subtotal          0     $0.00    $129.31\n", ticket);
-            Assert.Contains("IVA               0     $0.00     $20.69\n", ticket);
-            Assert.Contains("\x1B" + "d\x05\x1B" + "m", ticket);
-            string datos = File.ReadAllText(entorno.Datos);
-            Assert.Contains("<FolioLocal>" + folio + "</FolioLocal>", datos);
-            Assert.Contains("<Usuario>CAJA901</Usuario>", datos);
-        }
-
-        [Fact]
-        public void PagoDeLaTardeGuardaEImprimeLaHoraDe24Horas()
-        {
-            // El reloj no se mueve: el proceso toma una zona Etc/GMT en la que ahora son las 15 h.
+            // Un pago de la tarde sin mover el reloj: el proceso toma una zona Etc/GMT en la que ahora son las 15 h.
             int horas = (15 - DateTime.UtcNow.Hour + 24) % 24;
             if (horas > 14) horas -= 24;
             string zona = Environment.GetEnvironmentVariable("TZ");
@@ -138,11 +118,24 @@ namespace JalbeVia.Tests
             {
                 System.Collections.Generic.List<string> mensajes;
                 string folio = Paga(911, "PSDEMO", 102, "5512345678", "7", 1, out mensajes);
+
+                Assert.StartsWith("PSER9", folio);
+                Assert.Contains("Autorización 00", mensajes.Single());
+                Assert.Equal("1|150.0000|5.0000|102|911", Valor("Empresa", "SELECT CONCAT_WS('|', EXITOSO, IMPOR_PAGO, COMIS_PAGO, ID_CARRIER, COD_CAJA) FROM tblPagoServicios WHERE FOL_SERV = '" + folio + "'"));
+                // La hora se guarda y se imprime de 24 horas.
                 DateTime guardada = (DateTime)Escalar("Empresa", "SELECT FEC_SERV FROM tblPagoServicios WHERE FOL_SERV = '" + folio + "'");
                 Assert.InRange((DateTime.Now - guardada).TotalMinutes, 0, 5);
                 string ticket = File.ReadAllText(Path.Combine(Entorno.Carpeta, "tickets.prn"));
+                Assert.Contains("No " + folio + " ", ticket);
                 string impresa = System.Text.RegularExpressions.Regex.Match(ticket, "No " + folio + " (\\S+ \\S+)").Groups[1].Value;
                 Assert.InRange((DateTime.ParseExact(impresa, "dd-MM-yyyy HH:mm:ss", null) - guardada).TotalMinutes, 0, 5);
+                Assert.Contains("Guadalajara.  Jalisco.  Mexico", ticket);
+                Assert.Contains("Subtotal          0     $0.00    $129.31\n", ticket);
+                Assert.Contains("IVA               0     $0.00     $20.69\n", ticket);
+                Assert.Contains("\x1B" + "d\x05\x1B" + "m", ticket);
+                string datos = File.ReadAllText(entorno.Datos);
+                Assert.Contains("<FolioLocal>" + folio + "</FolioLocal>", datos);
+                Assert.Contains("<Usuario>CAJA901</Usuario>", datos);
             }
             finally
             {
