@@ -1,4 +1,5 @@
--- Dos dependencias de ejemplo para consultar y vigilar desde la AC (claves CEN y SUR, cada una con su base DP, fechas de hoy):
+-- Dos dependencias de ejemplo para consultar y vigilar desde la AC (claves CEN y SUR, cada una con su base DP, fechas de hoy),
+-- cada una con su almacén y los folios de la entrada de un traspaso que llega de la AC (RMER y EALM):
 -- mariadb --no-defaults --socket=.db/mysqld.sock -uroot < 006_BribeVio/sucursales.sql
 USE ac;
 DELETE FROM tblac_dependencias WHERE Id_Sucursal IN ('CEN', 'SUR');
@@ -8,6 +9,7 @@ DELETE FROM tblSucursales WHERE COD_SUCU IN ('CEN', 'SUR');
 INSERT INTO tblSucursales VALUES ('CEN', 'SUCURSAL CENTRO', 0), ('SUR', 'SUCURSAL SUR', 0);
 
 USE dependencia1;
+DELETE FROM tblCatAlmacenes WHERE COD_ALM = 'CEN'; DELETE FROM tblConceptos WHERE COD_CON = 'RMER'; DELETE FROM tblTipoConcepto WHERE COD_TIP = 'EALM';
 DELETE FROM tblSucursales WHERE COD_SUCU = 'CEN'; DELETE FROM tblEmpresa WHERE COD_EMPRESA = 1; DELETE FROM tblUsuarios WHERE COD_USU IN ('CAJ1', 'CAJ2');
 DELETE FROM tblCajas WHERE COD_CAJ IN (1, 2); DELETE FROM tblAuxCaja WHERE COD_CAJ IN (1, 2); DELETE FROM tblGralVentas WHERE REF_DOC IN ('NV-000045', 'NV-000118', 'NV-000119', 'NV-000120', 'NV-000121');
 DELETE FROM tblAgrupacionArt WHERE COD_GPO IN (1, 2); DELETE FROM tblCatAgrupacionArt WHERE COD_GPO IN (1, 2);
@@ -17,6 +19,9 @@ DELETE FROM tblGpoClientes WHERE COD_CLI IN ('C001', 'C002', 'C003'); DELETE FRO
 DELETE FROM tblGpoProveedor WHERE COD_GPO = 1; DELETE FROM tblAgrProveedor WHERE COD_GPO = 1;
 DELETE FROM tblGpoAgrProveedor WHERE COD_PROV IN ('P01', 'P02'); DELETE FROM tblCatProveedor WHERE COD_PROV IN ('P01', 'P02');
 INSERT INTO tblSucursales VALUES ('CEN', 'SUCURSAL CENTRO', 0);
+INSERT INTO tblCatAlmacenes (COD_ALM, COD_SUCU, DES_ALM, COD_TIP) VALUES ('CEN', 'CEN', 'ALMACEN CENTRO', 1);
+INSERT INTO tblTipoConcepto (COD_TIP, DES_TIP, FOL_TIP, FOL_EXTRA) VALUES ('EALM', 'ENTRADAS DE ALMACEN', 'GE00001', 'GE00001');
+INSERT INTO tblConceptos (COD_CON, DES_CON, TIP_MOV, FOL_CON, FOL_EXTRA) VALUES ('RMER', 'RECEPCION DE MERCANCIA', 'EALM', 'RM00001', 'RM00001');
 INSERT INTO tblEmpresa (COD_EMPRESA, NOM_EMP, NOM_COM) VALUES (1, 'COMERCIAL ALFA SA DE CV', 'ABARROTES CENTRO');
 INSERT INTO tblUsuarios (COD_USU, NOM_USU) VALUES ('CAJ1', 'ANA LOPEZ'), ('CAJ2', 'LUIS PEREZ');
 INSERT INTO tblCajas (COD_CAJ, DES_CAJ, TUR_CAJ, USU_ACT, ULTIMA_NV) VALUES (1, 'CAJA 1', 1, 'CAJ1', 'NV-000120'), (2, 'CAJA 2', 1, 'CAJ2', 'NV-000045');
@@ -39,11 +44,15 @@ INSERT INTO tblCatProveedor (COD_PROV, NOM_PROV, SAL_PROV) VALUES ('P01', 'DISTR
 INSERT INTO tblGpoAgrProveedor VALUES ('P01', 1, 1), ('P02', 1, 2);
 
 USE dependencia2;
+DELETE FROM tblCatAlmacenes WHERE COD_ALM = 'SUR'; DELETE FROM tblConceptos WHERE COD_CON = 'RMER'; DELETE FROM tblTipoConcepto WHERE COD_TIP = 'EALM';
 DELETE FROM tblSucursales WHERE COD_SUCU = 'SUR'; DELETE FROM tblEmpresa WHERE COD_EMPRESA = 1; DELETE FROM tblUsuarios WHERE COD_USU = 'CAJ7';
 DELETE FROM tblCajas WHERE COD_CAJ = 1; DELETE FROM tblAuxCaja WHERE COD_CAJ = 1; DELETE FROM tblGralVentas WHERE REF_DOC = 'NV-000300';
 DELETE FROM tblAgrupacionArt WHERE COD_GPO = 1; DELETE FROM tblCatAgrupacionArt WHERE COD_GPO = 1;
 DELETE FROM tblGpoArticulos WHERE COD1_ART = 'ATUN'; DELETE FROM tblCatArticulos WHERE COD1_ART = 'ATUN';
 INSERT INTO tblSucursales VALUES ('SUR', 'SUCURSAL SUR', 0);
+INSERT INTO tblCatAlmacenes (COD_ALM, COD_SUCU, DES_ALM, COD_TIP) VALUES ('SUR', 'SUR', 'ALMACEN SUR', 1);
+INSERT INTO tblTipoConcepto (COD_TIP, DES_TIP, FOL_TIP, FOL_EXTRA) VALUES ('EALM', 'ENTRADAS DE ALMACEN', 'GE00001', 'GE00001');
+INSERT INTO tblConceptos (COD_CON, DES_CON, TIP_MOV, FOL_CON, FOL_EXTRA) VALUES ('RMER', 'RECEPCION DE MERCANCIA', 'EALM', 'RM00001', 'RM00001');
 INSERT INTO tblEmpresa (COD_EMPRESA, NOM_EMP, NOM_COM) VALUES (1, 'COMERCIAL ALFA SA DE CV', 'ABARROTES SUR');
 INSERT INTO tblUsuarios (COD_USU, NOM_USU) VALUES ('CAJ7', 'MARTA DIAZ');
 INSERT INTO tblCajas (COD_CAJ, DES_CAJ, TUR_CAJ, USU_ACT, ULTIMA_NV) VALUES (1, 'CAJA SUR', 2, 'CAJ7', 'NV-000300');

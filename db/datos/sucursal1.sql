@@ -1,8 +1,9 @@
 -- Lo mínimo de una dependencia para que la AC (006, Acceder a dependencia) abra y grabe sus catálogos: la empresa 1
 -- (Parámetros), un renglón de cada catálogo de Clientes y la agrupación que toma el cliente nuevo, la moneda y el
 -- impuesto de los que Monedas e Impuestos proponen el siguiente código, los tipos de impuesto, los tipos de concepto y
--- los conceptos de ingreso y retiro de caja (Folios), un perfil (Usuarios), una ruta y un tipo de vendedor (Vendedores)
--- y un tipo de almacén (Almacenes). Lo toman sucursal1, sucursal2, dependencia1 y dependencia2 (enlaces a este archivo).
+-- los conceptos de ingreso y retiro de caja (Folios), un perfil (Usuarios), una ruta y un tipo de vendedor (Vendedores),
+-- un tipo de almacén (Almacenes) y el renglón de propinas (Parámetros, con EDICION=3). Lo toman sucursal1, sucursal2,
+-- dependencia1 y dependencia2 (enlaces a este archivo).
 INSERT INTO tblEmpresa (COD_EMPRESA, NOM_EMP, NOM_COM) VALUES (1, 'EMPRESA DEMO', 'EMPRESA DEMO');
 INSERT INTO tblListasPrecios VALUES (1, 'PUBLICO');
 INSERT INTO tblCiudad VALUES (1, 'CIUDAD DE MEXICO');
@@ -20,3 +21,4 @@ INSERT INTO tblConceptos (COD_CON, DES_CON, TIP_MOV, FOL_CON, FOL_EXTRA) VALUES 
 INSERT INTO tblPerfiles VALUES (1, 'CAJERO');
 INSERT INTO tblTipoVendedor VALUES (1, 'MOSTRADOR');
 INSERT INTO tblTiposAlmacen VALUES (1, 'GENERAL');
+INSERT INTO tblParamPropinas VALUES (0, 0, 0);

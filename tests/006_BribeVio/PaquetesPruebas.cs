@@ -34,11 +34,20 @@ namespace BribeVio.Tests
                 "INSERT INTO tblGpoArticulos (COD1_ART, COD_GPO, COD_AGR) VALUES ('T22A', 922, 9221), ('T22B', 922, 9222)");
         }
 
+        /// <summary>Las dependencias de ejemplo (006_BribeVio/sucursales.sql, CEN y SUR, cada una con su base DP) en lugar de las de las pruebas de la parte 2, que toman las mismas bases DP.</summary>
+        static void Ejemplo()
+        {
+            Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Conexion_DP IN ('DPSucursal1', 'DPSucursal2')");
+            Guion("AC", File.ReadAllText(Path.Combine(Pruebas.Comun.Procesos.Raiz, "006_BribeVio", "sucursales.sql")));
+        }
+
+        /// <summary>Los artículos de la agrupación marcada van en el paquete de la dependencia de ejemplo SUR, que se nombra y se registra como SUR.</summary>
         [Fact]
         public void EnviarPaquete_ArticulosDeLaAgrupacionMarcadaLleganAlServicio()
         {
             Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
             Datos.Sesion();
+            Ejemplo();
             Articulos();
             string paquetes = Carpeta("t22paq"), recibidos = Carpeta("t22srv");
             Ejecuta("AC", "UPDATE tblac_config SET Ruta_Paquetes = '" + paquetes + "'");
@@ -50,14 +59,15 @@ namespace BribeVio.Tests
                 grupo.Nodes["9221"].Checked = true;
                 Datos.Clic(articulos, "btnAceptar");
             }
-            string zip = Envia("SUCURSAL T6", recibidos);
+            string zip = Envia("SUCURSAL SUR", recibidos);
             string nombre = Path.GetFileName(zip);
+            Assert.StartsWith("AC_SUR_", nombre);
             Ionic.Zip.ZipFile.Read(zip).ExtractAll(recibidos);
             string xml = File.ReadAllText(Path.Combine(recibidos, nombre.Replace(".zip", ".xml")));
             Assert.Contains("<COD1_ART>T22A</COD1_ART>", xml);
             Assert.DoesNotContain("T22B", xml);
-            Assert.Equal("1", Valor("AC", "SELECT Envio_Recep FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
-            Assert.Equal("2", Valor("DP", "SELECT Envio_Recep FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
+            Assert.Equal("1 SUR", Valor("AC", "SELECT CONCAT_WS(' ', Envio_Recep, Sucursal) FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
+            Assert.Equal("2 SUR", Valor("DPSucursal2", "SELECT CONCAT_WS(' ', Envio_Recep, Sucursal) FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
             // Enviado el paquete, lo pendiente se vacía.
             Assert.Equal(0, AC_General.tablaArticulos.Rows.Count);
         }
@@ -80,23 +90,6 @@ namespace BribeVio.Tests
                 servidor.Kill();
             }
             return Directory.GetFiles(recibidos, "AC_*.zip").Single();
-        }
-
-        /// <summary>Las dependencias de ejemplo (006_BribeVio/sucursales.sql) tienen cada una su base DP: el paquete que se elige para SUR se nombra y se registra como SUR.</summary>
-        [Fact]
-        public void EnviarPaquete_ALaDependenciaDeEjemploSurSeNombraSur()
-        {
-            Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
-            Datos.Sesion();
-            // Las bases DP del ejemplo son solo suyas (las pruebas de la parte 2 también las dan a D1 y D2).
-            Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Conexion_DP IN ('DPSucursal1', 'DPSucursal2')");
-            Guion("AC", File.ReadAllText(Path.Combine(Pruebas.Comun.Procesos.Raiz, "006_BribeVio", "sucursales.sql")));
-            string paquetes = Carpeta("t22paq"), recibidos = Carpeta("t22srv");
-            Ejecuta("AC", "UPDATE tblac_config SET Ruta_Paquetes = '" + paquetes + "'");
-            string nombre = Path.GetFileName(Envia("SUCURSAL SUR", recibidos));
-            Assert.StartsWith("AC_SUR_", nombre);
-            Assert.Equal("SUR", Valor("AC", "SELECT Sucursal FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
-            Assert.Equal("SUR", Valor("DPSucursal2", "SELECT Sucursal FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
         }
 
         [Fact]
@@ -153,39 +146,36 @@ namespace BribeVio.Tests
             Assert.True(File.Exists(Path.Combine(paquetes, nombre + ".xml")));
             Assert.Equal(hoy, Convert.ToDateTime(Valor("AC", "SELECT Fecha_Procesa FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + ".zip'")).ToString("yyyy-MM-dd"));
         }
-        // Almacén T22ALM de la matriz y T22DEP de la dependencia T6 (la misma base Empresa), artículos con
-        // su nivel de inventario, proveedor y los conceptos de folio de órdenes y traspasos.
-        static void Inventario(string existencias)
+        // Con los datos que se entregan (db/datos/empresa.sql: la sucursal principal con su almacén 01, la moneda y los folios de
+        // órdenes y traspasos; sucursales.sql: la dependencia CEN con su almacén y los folios de entrada), los artículos con su
+        // nivel de inventario en el almacén 01 de la base central y, los de existencias dadas, en el almacén CEN de Dependencia1.
+        static void Inventario(string existencias, string existenciasCentro = null)
         {
             Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
             Datos.Sesion();
+            Ejemplo();
             Articulos();
-            Ejecuta("Empresa", "INSERT INTO tblSucursales (COD_SUCU, DES_SUCU, ES_PRINCIPAL) SELECT 'T22M', 'MATRIZ T22', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblSucursales WHERE ES_PRINCIPAL <> 0)",
-                "INSERT INTO tblMonedas (COD_MON, TIP_CAM) SELECT 1, 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblMonedas WHERE COD_MON = 1)",
-                "DELETE FROM tblCatAlmacenes WHERE COD_ALM IN ('T22ALM', 'T22DEP')",
-                "INSERT INTO tblCatAlmacenes (COD_ALM, COD_SUCU, DES_ALM, COD_TIP) SELECT 'T22ALM', COD_SUCU, 'ALMACEN T22', 1 FROM tblSucursales WHERE ES_PRINCIPAL <> 0 LIMIT 1",
-                "INSERT INTO tblCatAlmacenes (COD_ALM, COD_SUCU, DES_ALM, COD_TIP) VALUES ('T22DEP', 'T6', 'ALMACEN T6', 1)",
-                "DELETE FROM tblImpuestos WHERE COD_IMP IN (922, 923)",
+            Ejecuta("Empresa", "DELETE FROM tblImpuestos WHERE COD_IMP IN (922, 923)",
                 "INSERT INTO tblImpuestos (COD_IMP, DES_IMP, POR_IMP, GRAVA_IMP) VALUES (922, 'IVA T22', 16, 0), (923, 'EXENTO T22', 0, 0)",
-                "DELETE FROM tblUndCosPreArt WHERE COD1_ART IN ('T22A', 'T22B')",
-                "INSERT INTO tblUndCosPreArt (COD1_ART, COD_UND, EQV_UND, COS_UCO, COS_PRO) VALUES ('T22A', 'PZA', 1, 9, 9), ('T22B', 'PZA', 1, 11, 11)",
-                "DELETE FROM tblExiPorAlmacen WHERE COD1_ART IN ('T22A', 'T22B')",
-                "INSERT INTO tblExiPorAlmacen (COD1_ART, COD_ALM, EXI_ALM, MAX_ART, REO_ART, MIN_ART) VALUES " + existencias,
                 "DELETE FROM tblCatProveedor WHERE COD_PROV = 'T22P'", "INSERT INTO tblCatProveedor (COD_PROV, NOM_PROV, TIM_ENTREGA) VALUES ('T22P', 'PROVEEDOR T22', 3)",
                 "DELETE FROM tblArtiProveedor WHERE COD1_ART IN ('T22A', 'T22B')",
-                "INSERT INTO tblArtiProveedor (COD1_ART, COD_PROV, COS_PROV, COD_MON, DIAS_ENTR) VALUES ('T22A', 'T22P', 10, 1, 2)",
-                "DELETE FROM tblOComEnc WHERE COD_PROV = 'T22P'", "DELETE FROM tblOCOMRen WHERE COD1_ART IN ('T22A', 'T22B')",
-                "DELETE FROM tblRenAlmacen WHERE COD1_ART IN ('T22A', 'T22B')", "DELETE FROM tblGralAlmacen WHERE COD_ALM IN ('T22ALM', 'T22DEP')",
-                "DELETE FROM tblCostos WHERE COD1_ART IN ('T22A', 'T22B')");
-            foreach (string concepto in new[] { "OCOM", "TALM", "RMER" })
-                Ejecuta("Empresa", "INSERT INTO tblConceptos (COD_CON, FOL_CON) SELECT '" + concepto + "', '" + concepto + "0001' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblConceptos WHERE COD_CON = '" + concepto + "')");
-            foreach (string tipo in new[] { "OCOM", "SALM", "EALM" })
-                Ejecuta("Empresa", "INSERT INTO tblTipoConcepto (COD_TIP, FOL_TIP) SELECT '" + tipo + "', '" + tipo + "0001' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tblTipoConcepto WHERE COD_TIP = '" + tipo + "')");
+                "INSERT INTO tblArtiProveedor (COD1_ART, COD_PROV, COS_PROV, COD_MON, DIAS_ENTR) VALUES ('T22A', 'T22P', 10, 1, 2), ('T22B', 'T22P', 10, 1, 2)",
+                "DELETE FROM tblOComEnc WHERE COD_PROV = 'T22P'", "DELETE FROM tblOCOMRen WHERE COD1_ART IN ('T22A', 'T22B')");
+            Ejecuta("Dependencia1", "DELETE FROM tblCatArticulos WHERE COD1_ART IN ('T22A', 'T22B')",
+                "INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, COD_IMP, IMP2_ART) VALUES ('T22A', 'ARROZ T22', 922, 923), ('T22B', 'FRIJOL T22', 922, 923)");
+            foreach (string dsn in new[] { "Empresa", "Dependencia1" })
+                Ejecuta(dsn, "DELETE FROM tblUndCosPreArt WHERE COD1_ART IN ('T22A', 'T22B')",
+                    "INSERT INTO tblUndCosPreArt (COD1_ART, COD_UND, EQV_UND, COS_UCO, COS_PRO) VALUES ('T22A', 'PZA', 1, 9, 9), ('T22B', 'PZA', 1, 11, 11)",
+                    "DELETE FROM tblExiPorAlmacen WHERE COD1_ART IN ('T22A', 'T22B')", "DELETE FROM tblRenAlmacen WHERE COD1_ART IN ('T22A', 'T22B')",
+                    "DELETE FROM tblCostos WHERE COD1_ART IN ('T22A', 'T22B')");
+            Ejecuta("Empresa", "INSERT INTO tblExiPorAlmacen (COD1_ART, COD_ALM, EXI_ALM, MAX_ART, REO_ART, MIN_ART) VALUES " + existencias);
+            if (existenciasCentro != null)
+                Ejecuta("Dependencia1", "INSERT INTO tblExiPorAlmacen (COD1_ART, COD_ALM, EXI_ALM, MAX_ART, REO_ART, MIN_ART) VALUES " + existenciasCentro);
         }
 
         /// <summary>
-        /// Lo que hace el usuario desde Acceder a dependencia (SUCURSAL T6, botón OC y traspasos): dentro de FrmAC036
-        /// hace sus pasos y procesa, continúa y acepta en FrmAC038/FrmAC037, y cierra; da los mensajes.
+        /// Lo que hace el usuario desde Acceder a dependencia (SUCURSAL CENTRO, botón OC y traspasos): dentro de FrmAC036
+        /// hace sus pasos y procesa desde el almacén general, continúa y acepta en FrmAC038/FrmAC037, y cierra; da los mensajes.
         /// </summary>
         static List<string> OCyTraspasos(Action<FrmAC036OCyTraspasos> pasos)
         {
@@ -193,7 +183,7 @@ namespace BribeVio.Tests
             {
                 acceder.Show();
                 ComboBox dependencias = (ComboBox)Campo(acceder, "cmbDependencia");
-                dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL T6");
+                dependencias.SelectedIndex = dependencias.Items.IndexOf("SUCURSAL CENTRO");
                 return ConDialogos(() => Datos.Clic(acceder, "btnOCyTraspasos"), f =>
                 {
                     if (f is FrmAC038TablasDesiguales)
@@ -204,7 +194,7 @@ namespace BribeVio.Tests
                     {
                         pasos((FrmAC036OCyTraspasos)f);
                         ComboBox almacen = (ComboBox)Campo(f, "cmbAlmacen");
-                        almacen.SelectedIndex = almacen.Items.IndexOf("ALMACEN T22");
+                        almacen.SelectedIndex = almacen.Items.IndexOf("ALMACEN GENERAL");
                         Datos.Clic(f, "btnProcesar");
                         f.Close();
                     }
@@ -212,36 +202,49 @@ namespace BribeVio.Tests
             }
         }
 
-        [Fact]
-        public void OrdenDeCompra_PorMaximoConSubtotalYTotal()
+        static List<string> OrdenDeCompra()
         {
-            Inventario("('T22A', 'T22ALM', 2, 10, 4, 3), ('T22B', 'T22ALM', 12, 10, 4, 3)");
-            Assert.Contains("Movimiento Reaizado", OCyTraspasos(delegate (FrmAC036OCyTraspasos f)
+            return OCyTraspasos(delegate (FrmAC036OCyTraspasos f)
             {
                 ((RadioButton)Campo(f, "radOrdenCompra")).PerformClick();
                 ((TextBox)Campo(f, "txtProveedor")).Text = "T22P";
-            }));
-            string folio = Valor("Empresa", "SELECT FOL_OCOM FROM tblOCOMRen WHERE COD1_ART = 'T22A'");
-            Assert.Equal("8.0000", Valor("Empresa", "SELECT CAN_ART FROM tblOCOMRen WHERE COD1_ART = 'T22A'"));
-            Assert.Equal("", Valor("Empresa", "SELECT FOL_OCOM FROM tblOCOMRen WHERE COD1_ART = 'T22B'"));
-            // Encabezado: importe 8 x 10, IVA 16 %, subtotal y total.
-            Assert.Equal("80.0000|12.8000|80.0000|92.8000", Valor("Empresa", "SELECT CONCAT(IMP_OCOM, '|', IVA_OCOM, '|', SUB_OCOM, '|', TOT_OCOM) FROM tblOComEnc WHERE FOL_OCOM = '" + folio + "'"));
+            });
         }
 
+        /// <summary>Dos órdenes seguidas toman los folios consecutivos de OCOM, cada una con sus renglones (por máximo), subtotal y total.</summary>
+        [Fact]
+        public void OrdenDeCompra_PorMaximoConFoliosConsecutivos()
+        {
+            Inventario("('T22A', '01', 2, 10, 4, 3), ('T22B', '01', 12, 10, 4, 3)");
+            string folio = Valor("Empresa", "SELECT FOL_CON FROM tblConceptos WHERE COD_CON = 'OCOM'");
+            Assert.Contains("Movimiento Reaizado", OrdenDeCompra());
+            Ejecuta("Empresa", "UPDATE tblExiPorAlmacen SET MAX_ART = 15 WHERE COD1_ART = 'T22B'");
+            Assert.Contains("Movimiento Reaizado", OrdenDeCompra());
+            string siguiente = PS_Folios.clsFolios.Siguiente(folio, 1);
+            Assert.Equal(folio + " 8.0000|" + siguiente + " 3.0000", Valor("Empresa", "SELECT GROUP_CONCAT(CONCAT_WS(' ', FOL_OCOM, CAN_ART) ORDER BY COD1_ART SEPARATOR '|') FROM tblOCOMRen WHERE COD1_ART IN ('T22A', 'T22B')"));
+            // Encabezados: importe 8 x 10 y 3 x 10, IVA 16 %, subtotal y total.
+            Assert.Equal("80.0000|12.8000|80.0000|92.8000", Valor("Empresa", "SELECT CONCAT(IMP_OCOM, '|', IVA_OCOM, '|', SUB_OCOM, '|', TOT_OCOM) FROM tblOComEnc WHERE FOL_OCOM = '" + folio + "'"));
+            Assert.Equal("34.8000", Valor("Empresa", "SELECT TOT_OCOM FROM tblOComEnc WHERE FOL_OCOM = '" + siguiente + "'"));
+        }
+
+        /// <summary>El traspaso del almacén general al de la dependencia CEN (su base) graba los dos lados con sus folios y mueve la existencia.</summary>
         [Fact]
         public void Traspaso_DeLaMatrizAlAlmacenDeLaDependenciaHastaSuMaximo()
         {
-            Inventario("('T22A', 'T22ALM', 10, 10, 4, 3), ('T22B', 'T22ALM', 12, 10, 4, 3), ('T22A', 'T22DEP', 1, 6, 2, 1), ('T22B', 'T22DEP', 6, 6, 2, 1)");
+            Inventario("('T22A', '01', 10, 10, 4, 3), ('T22B', '01', 12, 10, 4, 3)", "('T22A', 'CEN', 1, 6, 2, 1), ('T22B', 'CEN', 6, 6, 2, 1)");
+            string salida = Valor("Empresa", "SELECT FOL_CON FROM tblConceptos WHERE COD_CON = 'TALM'"), entrada = Valor("Dependencia1", "SELECT FOL_CON FROM tblConceptos WHERE COD_CON = 'RMER'");
             Assert.Contains("Movimiento Reaizado", OCyTraspasos(delegate (FrmAC036OCyTraspasos f)
             {
                 ((RadioButton)Campo(f, "radTraspasoAlmacen")).PerformClick();
             }));
             // T22A sube de 1 a su máximo 6 y sale de la matriz; T22B ya está en su máximo.
-            Assert.Equal("5.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART = 'T22A' AND COD_ALM = 'T22ALM'"));
-            Assert.Equal("6.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART = 'T22A' AND COD_ALM = 'T22DEP'"));
-            Assert.Equal("12.0000", Valor("Empresa", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART = 'T22B' AND COD_ALM = 'T22ALM'"));
-            Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblRenAlmacen WHERE COD1_ART = 'T22A' AND CAN_REN = 5"));
-            Assert.Equal("-5.0000|5.0000", Valor("Empresa", "SELECT GROUP_CONCAT(CAN_COS ORDER BY CAN_COS SEPARATOR '|') FROM tblCostos WHERE COD1_ART = 'T22A'"));
+            Assert.Equal("5.0000|12.0000", Valor("Empresa", "SELECT GROUP_CONCAT(EXI_ALM ORDER BY COD1_ART SEPARATOR '|') FROM tblExiPorAlmacen WHERE COD1_ART IN ('T22A', 'T22B')"));
+            Assert.Equal("6.0000", Valor("Dependencia1", "SELECT EXI_ALM FROM tblExiPorAlmacen WHERE COD1_ART = 'T22A' AND COD_ALM = 'CEN'"));
+            Assert.Equal(salida + " 5.0000", Valor("Empresa", "SELECT CONCAT_WS(' ', REF_MOV, CAN_REN) FROM tblRenAlmacen WHERE COD1_ART = 'T22A'"));
+            Assert.Equal(entrada + " 5.0000", Valor("Dependencia1", "SELECT CONCAT_WS(' ', REF_MOV, CAN_REN) FROM tblRenAlmacen WHERE COD1_ART = 'T22A'"));
+            Assert.Equal(salida + " " + entrada, Valor("Dependencia1", "SELECT CONCAT_WS(' ', REF_TRA, REF_MOV) FROM tblGralAlmacen WHERE REF_MOV = '" + entrada + "'"));
+            Assert.Equal("-5.0000", Valor("Empresa", "SELECT CAN_COS FROM tblCostos WHERE COD1_ART = 'T22A'"));
+            Assert.Equal("5.0000", Valor("Dependencia1", "SELECT CAN_COS FROM tblCostos WHERE COD1_ART = 'T22A'"));
         }
     }
 }

@@ -58,6 +58,8 @@ namespace IxtaLia.Tests
                 Assert.NotNull(d.SelectSingleNode("//Facturas[Datos_Generales_Factura/foliofact='DP11-F1']"));
                 Assert.NotNull(d.SelectSingleNode("//Devolucion_Cliente"));
                 Assert.Equal("empresa", d.SelectSingleNode("//DatosVersion/basedatosGB").InnerText);
+                // La versión y el RFC de la empresa que trae db/datos/empresa.sql.
+                Assert.Equal("1 XAXX010101000", d.SelectSingleNode("//DatosVersion/version").InnerText + " " + d.SelectSingleNode("//DatosVersion/SAP").InnerText);
                 Assert.Equal("1", Valor("DP", "SELECT Envio_Recep FROM tbldp_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
                 Assert.Equal("DSN=DP", Valor("AC", "SELECT Conexion FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + "'"));
                 Assert.Equal("1", Enviado("tblGralVentas", "REF_DOC", "DP11-NV1"));

@@ -40,8 +40,3 @@ INSERT INTO tblRenAlmacen (REF_MOV, COD_ALM, COD1_ART, CAN_REN, COD_UND) VALUES 
 INSERT INTO tblEncDevolucion (FOL_DEV, COD_CON, FOL_GRL, REF_DOC, COD_CLI, FEC_DEV, FEC_REG, HORA_REG, TOT_DEV, COD_ALM, COD_SUCU, ENVIADO)
   VALUES ('DP11-D1', 'DEV', 'G5', 'DP11-NV1', 'C1', '2026-12-01', '2026-12-01', '14:00:00', 58, 'A1', '01', 0);
 INSERT INTO tblRenDevolucion (FOL_DEV, FOL_GRL, CAN_DEV, COD1_ART, COD_UND, PCIO_ART) VALUES ('DP11-D1', 'G5', 1, 'ART1', 'PZA', 50);
--- La versión del punto de venta (un renglón) si aún no hay.
-INSERT INTO tblversion (VER) SELECT 1 FROM DUAL WHERE NOT EXISTS (SELECT * FROM tblversion);
--- La empresa 1 y una sucursal principal (la que da nombre al paquete) si aún no hay.
-INSERT IGNORE INTO tblEmpresa (COD_EMPRESA, NOM_EMP) VALUES (1, 'EMPRESA DEMO');
-INSERT INTO tblSucursales (COD_SUCU, DES_SUCU, ES_PRINCIPAL) SELECT '01', 'MATRIZ', 1 FROM DUAL WHERE NOT EXISTS (SELECT * FROM tblSucursales WHERE ES_PRINCIPAL <> 0);
