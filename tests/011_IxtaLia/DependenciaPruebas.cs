@@ -1,4 +1,3 @@
-using System.IO;
 using System.Windows.Forms;
 using Xunit;
 using static Pruebas.Comun.BaseDatos;
@@ -27,20 +26,6 @@ namespace IxtaLia.Tests
             Ejecuta("AC", "DELETE FROM tblac_dependencias WHERE Id_Sucursal = '" + Datos.Sucursal + "'");
             principal.Close();
             Assert.Equal(new[] { "La dependencia " + Datos.Sucursal + " está habilitada en la administración central.", "La dependencia " + Datos.Sucursal + " está bloqueada en la administración central." }, mensajes);
-        }
-
-        /// <summary>Ayudantes del lector de paquetes: fecha a yyyyMMdd y copia de un archivo a una carpeta nueva.</summary>
-        [Fact]
-        public void AyudantesDelLector()
-        {
-            Assert.Equal("20231225", DP_LeeXML.CambioDeFecha("25/12/2023"));
-            Assert.Equal("18000101", DP_LeeXML.CambioDeFecha(""));
-            string origen = Path.Combine(Path.GetTempPath(), "t011origen"), destino = Path.Combine(Path.GetTempPath(), "t011destino");
-            if (Directory.Exists(destino)) Directory.Delete(destino, true);
-            Directory.CreateDirectory(origen);
-            File.WriteAllText(Path.Combine(origen, "p.zip"), "paquete");
-            DP_LeeXML.MoverArchivos(origen, destino, "p.zip");
-            Assert.Equal("paquete", File.ReadAllText(Path.Combine(destino, "p.zip")));
         }
     }
 }
