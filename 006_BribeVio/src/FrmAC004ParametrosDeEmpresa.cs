@@ -52,6 +52,12 @@ namespace BribeVio
             txtMinutos.Enabled = chkActiva.Checked;
         }
 
+        private void chkIncluirPropina_CheckedChanged(object sender, EventArgs e)
+        {
+            txtPropina.Enabled = chkIncluirPropina.Checked;
+            txtCargaAPartida.Enabled = chkIncluirPropina.Checked;
+        }
+
         private void rdbPrevio_CheckedChanged(object sender, EventArgs e)
         {
             chbPermitir.Enabled = rdbPrevio.Checked;
@@ -151,6 +157,7 @@ namespace BribeVio
             this.chkIncluirPropina = Casilla(ff, "chkIncluirPropina", "Incluir propina", 10, 66);
             this.txtPropina = FrmACDisenio.Campo<TextBox>(ff, "txtPropina", "Porcentaje de propina:", 10, 89, 80);
             this.txtCargaAPartida = FrmACDisenio.Campo<TextBox>(ff, "txtCargaAPartida", "Cargar a partir de:", 10, 116, 80);
+            this.chkIncluirPropina.CheckedChanged += new EventHandler(this.chkIncluirPropina_CheckedChanged);
             GroupBox redondeo = Grupo("Redondeo y caducidad", 15, 460, 110);
             this.cmbCampanaRedondeo = FrmACDisenio.Campo<ComboBox>(redondeo, "cmbCampanaRedondeo", "Campaña de redondeo:", 10, 20, 200);
             this.chkActiva = Casilla(redondeo, "chkActiva", "Caducidad de la sesión activa", 10, 47);

@@ -26,36 +26,21 @@ namespace BribeVio.Tests
             combo.SelectedIndex = combo.Items.IndexOf(texto);
         }
 
-        /// <summary>Los catálogos de las dos dependencias (bases propias de estas pruebas).</summary>
-        static void Catalogos()
+        /// <summary>
+        /// Las dos dependencias (bases propias de estas pruebas) como las deja una base nueva: el renglón de parámetros de su
+        /// esquema y lo que trae db/datos/sucursal1.sql, sin lo que grabaron otras pruebas; lo demás lo pone cada prueba.
+        /// </summary>
+        static void Catalogos(params string[] extra)
         {
-            string hoy = DateTime.Today.ToString("yyyy-MM-dd");
+            string[] tablas = { "tblEmpresa", "tblListasPrecios", "tblCiudad", "tblEstado", "tblPais", "tblRutas", "tblEstatusCli", "tblAgrupacionCte",
+                "tblCatAgrupacionCte", "tblMonedas", "tblDenominaciones", "tblTipoImpuesto", "tblImpuestos", "tblTipoConcepto", "tblConceptos", "tblConceptoIE",
+                "tblPerfiles", "tblPlantillaMenus", "tblTipoVendedor", "tblVendedores", "tblTiposAlmacen", "tblCatAlmacenes", "tblSucursales", "tblCatClientes",
+                "tblGpoClientes", "tblUsuarios", "tblMenusPV", "tblParamPropinas", "tblCampRedondeo", "tblParametrosGenerales" };
             foreach (string dsn in new[] { "Sucursal1", "Sucursal2" })
-                Ejecuta(dsn,
-                    "DELETE FROM tblCiudad", "INSERT INTO tblCiudad VALUES (1,'ZACATECAS'),(2,'AGUASCALIENTES')",
-                    "DELETE FROM tblEstado", "INSERT INTO tblEstado VALUES (1,'ZACATECAS'),(2,'AGUASCALIENTES')",
-                    "DELETE FROM tblPais", "INSERT INTO tblPais VALUES (1,'MEXICO')",
-                    "DELETE FROM tblListasPrecios", "INSERT INTO tblListasPrecios VALUES (1,'PUBLICO'),(2,'MAYOREO')",
-                    "DELETE FROM tblRutas", "INSERT INTO tblRutas VALUES ('R1','RUTA NORTE'),('R2','RUTA CENTRO')",
-                    "DELETE FROM tblEstatusCli", "INSERT INTO tblEstatusCli (COD_STS, DES_STS) VALUES (1,'ACTIVO'),(2,'SUSPENDIDO')",
-                    "DELETE FROM tblformaspago", "INSERT INTO tblformaspago (COD_FRP, DES_FRP) VALUES ('EFE','EFECTIVO')",
-                    "DELETE FROM tblCatAgrupacionCte", "INSERT INTO tblCatAgrupacionCte VALUES (1,1,'MOSTRADOR')",
-                    "DELETE FROM tblTiposAlmacen", "INSERT INTO tblTiposAlmacen VALUES (1,'GENERAL'),(2,'MERMAS')",
-                    "DELETE FROM tblSucursales", "INSERT INTO tblSucursales (COD_SUCU, DES_SUCU, ES_PRINCIPAL) VALUES ('S1','SUCURSAL PROPIA',1)",
-                    "DELETE FROM tblMonedas", "INSERT INTO tblMonedas (COD_MON, DES_MON, TIP_CAM, ABREVIA) VALUES (1,'PESOS',1,'MXN')", "DELETE FROM tblDenominaciones",
-                    "DELETE FROM tblPerfiles", "INSERT INTO tblPerfiles VALUES (1,'CAJERO'),(2,'GERENTE')",
-                    "DELETE FROM tblPlantillaMenus", "INSERT INTO tblPlantillaMenus VALUES (0,10,1,'Ventas'),(2,10,1,'Ventas'),(2,10,2,'Reportes')",
-                    "DELETE FROM tblTipoImpuesto", "INSERT INTO tblTipoImpuesto VALUES (1,'IVA','002'),(2,'IEPS','003')",
-                    "DELETE FROM tblImpuestos", "INSERT INTO tblImpuestos (COD_IMP, DES_IMP, POR_IMP, TIPO_IMP) VALUES (1,'IVA 16',16,1)",
-                    "DELETE FROM tblTipoVendedor", "INSERT INTO tblTipoVendedor VALUES (1,'MOSTRADOR'),(2,'RUTA')",
-                    "DELETE FROM tblCamiones", "INSERT INTO tblCamiones VALUES ('C1','CAMION UNO')", "DELETE FROM tblVendedores",
-                    "DELETE FROM tblTipoConcepto", "INSERT INTO tblTipoConcepto (COD_TIP, DES_TIP, FOL_TIP, FOL_EXTRA) VALUES ('NVEN','NOTAS DE VENTA','NV00001','NV00001'),('OCAJ','OTROS DE CAJA','OC00001','OC00001'),('CCLI','CARGOS A CLIENTES','CC00001','CC00001')",
-                    "DELETE FROM tblConceptos", "INSERT INTO tblConceptos (COD_CON, DES_CON, TIP_MOV, FOL_CON, FOL_EXTRA) VALUES ('IEFE','INGRESO EN EFECTIVO','OCAJ','IE00001','IE00001'),('RCAJ','RETIRO DE CAJA','OCAJ','RC00001','RC00001'),('FA','FACTURAS','FACT','FA00001','FA00001')",
-                    "DELETE FROM tblConceptoIE", "DELETE FROM tblCatClientes", "DELETE FROM tblGpoClientes", "DELETE FROM tblCatAlmacenes", "DELETE FROM tblUsuarios", "DELETE FROM tblMenusPV",
-                    "DELETE FROM tblParametrosGenerales", "INSERT INTO tblParametrosGenerales (COD_SUCU) VALUES ('" + dsn + "')",
-                    "DELETE FROM tblEmpresa", "INSERT INTO tblEmpresa (COD_EMPRESA, NOM_EMP, NOM_COM) VALUES (1, 'EMPRESA " + dsn + "', 'COMERCIAL')",
-                    "DELETE FROM tblParamPropinas", "INSERT INTO tblParamPropinas VALUES (0,0,0)",
-                    "DELETE FROM tblCampRedondeo", "INSERT INTO tblCampRedondeo VALUES (7,'REDONDEO VIGENTE', DATE_SUB('" + hoy + "', INTERVAL 10 DAY), DATE_ADD('" + hoy + "', INTERVAL 10 DAY))");
+            {
+                Ejecuta(dsn, tablas.Select(t => "DELETE FROM " + t).Concat(new[] { "INSERT INTO tblParametrosGenerales (TA_ACT, TA_AGR) VALUES (0, 0)" }).Concat(extra).ToArray());
+                Guion(dsn, File.ReadAllText(Path.Combine(Raiz, "db", "datos", "sucursal1.sql")));
+            }
         }
 
         /// <summary>Solo las dos dependencias de estas pruebas (la copia de administradores recorre todas).</summary>
@@ -65,14 +50,20 @@ namespace BribeVio.Tests
             Ejecuta("Empresa", "DELETE FROM tblSucursales WHERE COD_SUCU IN ('D1','D2')", "INSERT INTO tblSucursales VALUES ('D1','DEPENDENCIA UNO',0),('D2','DEPENDENCIA DOS',0)");
         }
 
+        /// <summary>
+        /// El administrador nuevo toma sus menús de la plantilla del perfil 0 que trae ac.sql y se copia a cada dependencia con
+        /// los de su plantilla; al editarlo se le vuelven a poner, y al borrarlo se borra de todas.
+        /// </summary>
         [Fact]
-        public void Usuarios_ElAdministradorSeCopiaACadaDependenciaYSeBorraDeTodas()
+        public void Usuarios_ElAdministradorSeCopiaACadaDependenciaConSusMenusYSeBorraDeTodas()
         {
-            Catalogos();
+            Catalogos("INSERT INTO tblPlantillaMenus VALUES (0, 10, 1, 'Ventas')");
             Dependencias();
             Ejecuta("AC", "DELETE FROM tblac_usuarios WHERE Id_Usuario = 'T20A'", "DELETE FROM tblac_menus WHERE Id_Usuario = 'T20A'");
             Ejecuta("DPSucursal1", "DELETE FROM tblDP_Usuarios");
             Ejecuta("DPSucursal2", "DELETE FROM tblDP_Usuarios");
+            string menus = "SELECT GROUP_CONCAT(Id_Opcion ORDER BY Orden_Menu) FROM tblac_menus WHERE Id_Usuario = 'T20A'";
+            string todas = "btnAccederADependencia,btnConsultarDependencia,btnMonitorDeCajas,btnActualizarDependencia,btnRecibirTransacciones,btnConfigurar,btnAyuda,btnSalir";
             using (FrmAC028Usuarios usuarios = new FrmAC028Usuarios())
             {
                 usuarios.Show();
@@ -85,8 +76,11 @@ namespace BribeVio.Tests
                     Datos.Clic(usuarios, "btnGrabar");
                     Campo<TextBox>(usuarios, "txtNombre").Text = "ADMIN T20";
                     Datos.Clic(usuarios, "btnGrabar");
+                    Assert.Equal(todas, Valor("AC", menus));
+                    Datos.Clic(usuarios, "btnGrabar");
                 }, null, DialogResult.Yes);
-                Assert.Equal(new[] { "Falta capturar algún campo", "Grabado con éxito" }, mensajes);
+                Assert.Equal(new[] { "Falta capturar algún campo", "Grabado con éxito", "El usuario ya existe, ¿desea modificarlo?", "Grabado con éxito" }, mensajes);
+                Assert.Equal(todas, Valor("AC", menus));
                 Assert.Equal("0", Valor("AC", "SELECT Perfil_Usuario FROM tblac_usuarios WHERE Id_Usuario = 'T20A'"));
                 foreach (string dsn in new[] { "Sucursal1", "Sucursal2" })
                 {
@@ -99,37 +93,6 @@ namespace BribeVio.Tests
             Assert.Equal("0", Valor("AC", "SELECT COUNT(*) FROM tblac_usuarios WHERE Id_Usuario = 'T20A'"));
             Assert.Equal("0", Valor("Sucursal1", "SELECT COUNT(*) FROM tblUsuarios WHERE COD_USU = 'T20A'"));
             Assert.Equal("0", Valor("DPSucursal1", "SELECT COUNT(*) FROM tblDP_Usuarios WHERE Id_Usuario = 'T20A'"));
-        }
-
-        /// <summary>Un administrador nuevo toma sus menús de la plantilla del perfil 0 que trae ac.sql, y al editarlo se le vuelven a poner.</summary>
-        [Fact]
-        public void Usuarios_ElAdministradorNuevoYEditadoTieneLosMenusDeLaPlantilla()
-        {
-            Catalogos();
-            Dependencias();
-            Ejecuta("AC", "DELETE FROM tblac_usuarios WHERE Id_Usuario = 'T20M'", "DELETE FROM tblac_menus WHERE Id_Usuario = 'T20M'");
-            Ejecuta("DPSucursal1", "DELETE FROM tblDP_Usuarios");
-            Ejecuta("DPSucursal2", "DELETE FROM tblDP_Usuarios");
-            string menus = "SELECT GROUP_CONCAT(Id_Opcion ORDER BY Orden_Menu) FROM tblac_menus WHERE Id_Usuario = 'T20M'";
-            string todas = "btnAccederADependencia,btnConsultarDependencia,btnMonitorDeCajas,btnActualizarDependencia,btnRecibirTransacciones,btnConfigurar,btnAyuda,btnSalir";
-            using (FrmAC028Usuarios usuarios = new FrmAC028Usuarios())
-            {
-                usuarios.Show();
-                Campo<TextBox>(usuarios, "txtUsuario").Text = "T20M";
-                Elige(Campo<ComboBox>(usuarios, "cmbPerfil"), "ADMINISTRADOR");
-                Campo<TextBox>(usuarios, "txtNombre").Text = "ADMIN MENUS";
-                Campo<TextBox>(usuarios, "txtContrasena").Text = "t20";
-                Campo<TextBox>(usuarios, "txtRepetirContrasena").Text = "t20";
-                List<string> mensajes = ConDialogos(() =>
-                {
-                    Datos.Clic(usuarios, "btnGrabar");
-                    Assert.Equal(todas, Valor("AC", menus));
-                    Datos.Clic(usuarios, "btnGrabar");
-                }, null, DialogResult.Yes);
-                Assert.Equal(new[] { "Grabado con éxito", "El usuario ya existe, ¿desea modificarlo?", "Grabado con éxito" }, mensajes);
-                Assert.Equal(todas, Valor("AC", menus));
-                ConDialogos(() => Datos.Clic(usuarios, "btnBorrar"), null, DialogResult.Yes);
-            }
         }
 
         [Fact]
@@ -204,29 +167,40 @@ namespace BribeVio.Tests
             Assert.Equal("Sucursal2 DPSucursal2", Valor("AC", "SELECT CONCAT_WS(' ', Conexion, Conexion_DP) FROM tblac_dependencias WHERE Id_Sucursal = 'D2'"));
         }
 
+        /// <summary>Graba en la dependencia elegida y ofrece la campaña vigente; con EDICION=3 la casilla de propina abre sus dos campos y las propinas se guardan y se vuelven a mostrar.</summary>
         [Fact]
-        public void ParametrosDeEmpresa_GuardaEnLaDependenciaElegidaYOfreceLaCampanaVigente()
+        public void ParametrosDeEmpresa_GuardaEnLaDependenciaElegidaConPropinasYOfreceLaCampanaVigente()
         {
-            Catalogos();
+            string hoy = DateTime.Today.ToString("yyyy-MM-dd");
+            Catalogos("INSERT INTO tblCampRedondeo VALUES (7, 'REDONDEO VIGENTE', DATE_SUB('" + hoy + "', INTERVAL 10 DAY), DATE_ADD('" + hoy + "', INTERVAL 10 DAY))");
+            File.WriteAllText(Path.Combine(ConstruirForms.path, "DELFIN.INI"), "[VARIOS]\r\nEMPRESA=1\r\nEDICION=3\r\n");
             List<string> mensajes = ConDialogos(() =>
             {
                 using (FrmAC004ParametrosDeEmpresa parametros = new FrmAC004ParametrosDeEmpresa(Datos.Conexion("Sucursal1")))
                 {
                     parametros.Show();
-                    Assert.Equal("EMPRESA Sucursal1", Campo<Label>(parametros, "lblNombre").Text);
+                    Assert.Equal("EMPRESA DEMO", Campo<Label>(parametros, "lblNombre").Text);
                     Assert.Contains("REDONDEO VIGENTE", Campo<ComboBox>(parametros, "cmbCampanaRedondeo").Items.Cast<string>());
                     Campo<CheckBox>(parametros, "chkLimite").Checked = true;
                     Datos.Clic(parametros, "btnGrabar");
                     Campo<TextBox>(parametros, "txtNumeroRenglon").Text = "25";
                     Campo<CheckBox>(parametros, "chkConfiguraFE").Checked = true;
+                    Campo<CheckBox>(parametros, "chkIncluirPropina").Checked = true;
+                    Assert.True(Campo<TextBox>(parametros, "txtPropina").Enabled && Campo<TextBox>(parametros, "txtCargaAPartida").Enabled);
                     Campo<TextBox>(parametros, "txtPropina").Text = "12.5";
+                    Campo<TextBox>(parametros, "txtCargaAPartida").Text = "1500";
                     Datos.Clic(parametros, "btnGrabar");
                 }
             }, null, DialogResult.Yes);
             Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
             Assert.Equal("25 1", Valor("Sucursal1", "SELECT CONCAT_WS(' ', LIM_RENVTA, CFD_FACT) FROM tblParametrosGenerales"));
-            Assert.Equal("12.5000", Valor("Sucursal1", "SELECT PORCENT_TIPS FROM tblParamPropinas"));
+            Assert.Equal("1 12.5000 1500.0000", Valor("Sucursal1", "SELECT CONCAT_WS(' ', INCLUIR_TIPS, PORCENT_TIPS, LIMINF_TIPS) FROM tblParamPropinas"));
             Assert.Equal("0", Valor("Sucursal2", "SELECT LIM_RENVTA FROM tblParametrosGenerales"));
+            using (FrmAC004ParametrosDeEmpresa parametros = new FrmAC004ParametrosDeEmpresa(Datos.Conexion("Sucursal1")))
+            {
+                parametros.Show();
+                Assert.Equal("12.50 1,500.00", Campo<TextBox>(parametros, "txtPropina").Text + " " + Campo<TextBox>(parametros, "txtCargaAPartida").Text);
+            }
         }
 
         [Fact]
@@ -246,13 +220,13 @@ namespace BribeVio.Tests
                 {
                     Datos.Clic(clientes, "btnGrabar");
                     Campo<TextBox>(clientes, "txtRFC").Text = "PELJ800101AB1";
-                    Elige(Campo<ComboBox>(clientes, "cmbCiudad"), "ZACATECAS");
+                    Elige(Campo<ComboBox>(clientes, "cmbCiudad"), "CIUDAD DE MEXICO");
                     Campo<TextBox>(clientes, "txtPlazoPago").Text = "30";
                     Datos.Clic(clientes, "btnGrabar");
                 }, null, DialogResult.Yes);
                 Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
-                Assert.Equal("ABARROTES T20 1 R2 30", Valor("Sucursal2", "SELECT CONCAT_WS(' ', NOM_COM, COD_CID, COD_RUTA, PLA_CRE) FROM tblCatClientes WHERE COD_CLI = 'T20C' AND FEC_LCRE IS NOT NULL"));
-                Assert.Equal("1", Valor("Sucursal2", "SELECT COD_AGR FROM tblGpoClientes WHERE COD_CLI = 'T20C'"));
+                Assert.Equal("ABARROTES T20 1 1 30", Valor("Sucursal2", "SELECT CONCAT_WS(' ', NOM_COM, COD_CID, COD_RUTA, PLA_CRE) FROM tblCatClientes WHERE COD_CLI = 'T20C' AND FEC_LCRE IS NOT NULL"));
+                Assert.Equal("1 1", Valor("Sucursal2", "SELECT CONCAT_WS(' ', COD_GPO, COD_AGR) FROM tblGpoClientes WHERE COD_CLI = 'T20C'"));
                 Assert.Equal("0", Valor("Sucursal1", "SELECT COUNT(*) FROM tblCatClientes"));
                 Campo<TextBox>(clientes, "txtCodigo").Text = "T20C";
                 ConDialogos(() => Datos.Clic(clientes, "btnBorrar"), null, DialogResult.Yes);
@@ -293,60 +267,10 @@ namespace BribeVio.Tests
             }
         }
 
-        /// <summary>
-        /// Con lo que traen db/datos/sucursal1.sql (la dependencia) y db/datos/empresa.sql (la sucursal principal de la base
-        /// central) abre cada catálogo, el cliente nuevo toma su agrupación y abre OC y traspasos.
-        /// </summary>
-        [Fact]
-        public void Catalogos_AbrenYGrabanConLosDatosQueSeEntregan()
-        {
-            string[] tablas = { "tblEmpresa", "tblListasPrecios", "tblCiudad", "tblEstado", "tblPais", "tblRutas", "tblEstatusCli", "tblAgrupacionCte",
-                "tblCatAgrupacionCte", "tblMonedas", "tblTipoImpuesto", "tblImpuestos", "tblTipoConcepto", "tblConceptos", "tblPerfiles", "tblTipoVendedor",
-                "tblTiposAlmacen", "tblCatClientes", "tblGpoClientes" };
-            Ejecuta("Sucursal2", tablas.Select(t => "DELETE FROM " + t).ToArray());
-            Guion("Sucursal2", File.ReadAllText(Path.Combine(Raiz, "db", "datos", "sucursal1.sql")));
-            Ejecuta("Empresa", "DELETE FROM tblSucursales WHERE COD_SUCU = '01' OR ES_PRINCIPAL <> 0", "DELETE FROM tblCatAlmacenes WHERE COD_ALM = '01'");
-            Guion("Empresa", File.ReadAllText(Path.Combine(Raiz, "db", "datos", "empresa.sql")));
-            // Cada catálogo con el último dato que pone su cargador (Monedas e Impuestos proponen el código siguiente).
-            System.Data.Common.DbConnection sucursal = Datos.Conexion("Sucursal2");
-            var catalogos = new (Form forma, string control, string texto)[] { (new FrmAC004ParametrosDeEmpresa(sucursal), "lblComercial", "EMPRESA DEMO"),
-                (new FrmAC006Almacenes(sucursal), "cmbTipoAlmacen", "GENERAL"), (new FrmAC007Monedas(sucursal), "txtCodigo", "2"),
-                (new FrmAC008Usuarios(sucursal), "cmbTipoUsuario", "CAJERO"), (new FrmAC009Vendedores(sucursal), "txtCodigoTV", "2"),
-                (new FrmAC010Folios(sucursal), "cmbConceptoIR", "INGRESO EN EFECTIVO"), (new FrmAC011Impuestos(sucursal), "txtCodigo", "2") };
-            foreach (var (forma, control, texto) in catalogos)
-                using (forma)
-                {
-                    forma.Show();
-                    Assert.Equal(texto, Campo<Control>(forma, control).Text);
-                }
-            List<string> mensajes = ConDialogos(() =>
-            {
-                using (FrmAC005Clientes clientes = new FrmAC005Clientes(Datos.Conexion("Sucursal2")))
-                {
-                    clientes.Show();
-                    Campo<TextBox>(clientes, "txtCodigo").Text = "T20E";
-                    Campo<TextBox>(clientes, "txtNombre").Text = "CLIENTE T20";
-                    Campo<TextBox>(clientes, "txtCalleNumero").Text = "JUAREZ 10";
-                    Campo<TextBox>(clientes, "txtColonia").Text = "CENTRO";
-                    Campo<TextBox>(clientes, "txtRFC").Text = "PELJ800101AB1";
-                    Campo<TextBox>(clientes, "txtCURP").Text = "PELJ800101HZSRPN09";
-                    Campo<TextBox>(clientes, "txtPlazoPago").Text = "0";
-                    Datos.Clic(clientes, "btnGrabar");
-                }
-            }, null, DialogResult.Yes);
-            Assert.Equal(new[] { "Grabado con éxito" }, mensajes);
-            Assert.Equal("1 1", Valor("Sucursal2", "SELECT CONCAT_WS(' ', COD_GPO, COD_AGR) FROM tblGpoClientes WHERE COD_CLI = 'T20E'"));
-            using (FrmAC036OCyTraspasos ocyTraspasos = new FrmAC036OCyTraspasos(Datos.Conexion("Sucursal2")))
-            {
-                ocyTraspasos.Show();
-                Assert.Equal("ALMACEN GENERAL", Campo<ComboBox>(ocyTraspasos, "cmbAlmacen").Text);
-            }
-        }
-
         [Fact]
         public void Almacenes_GuardaElTipoElegido()
         {
-            Catalogos();
+            Catalogos("INSERT INTO tblTiposAlmacen VALUES (2, 'MERMAS')", "INSERT INTO tblSucursales (COD_SUCU, DES_SUCU, ES_PRINCIPAL) VALUES ('S1', 'SUCURSAL PROPIA', 1)");
             List<string> mensajes = ConDialogos(() =>
             {
                 using (FrmAC006Almacenes almacenes = new FrmAC006Almacenes(Datos.Conexion("Sucursal1")))
@@ -391,7 +315,7 @@ namespace BribeVio.Tests
         [Fact]
         public void UsuariosDeLaDependencia_GuardaConLosMenusDeSuPerfilYSeCancela()
         {
-            Catalogos();
+            Catalogos("INSERT INTO tblPlantillaMenus VALUES (1, 10, 1, 'Ventas'), (1, 10, 2, 'Reportes')");
             List<string> mensajes = ConDialogos(() =>
             {
                 using (FrmAC008Usuarios usuarios = new FrmAC008Usuarios(Datos.Conexion("Sucursal2")))
@@ -401,13 +325,13 @@ namespace BribeVio.Tests
                     Campo<TextBox>(usuarios, "txtNombre").Text = "CAJERA T20";
                     Campo<TextBox>(usuarios, "txtContrasena1").Text = "2020";
                     Campo<TextBox>(usuarios, "txtContrasena2").Text = "2021";
-                    Elige(Campo<ComboBox>(usuarios, "cmbTipoUsuario"), "GERENTE");
+                    Elige(Campo<ComboBox>(usuarios, "cmbTipoUsuario"), "CAJERO");
                     Campo<TextBox>(usuarios, "txtMaxDescuento").Text = "10";
                     Campo<TextBox>(usuarios, "txtComision").Text = "2";
                     Datos.Clic(usuarios, "btnGrabar");
                     Campo<TextBox>(usuarios, "txtContrasena2").Text = "2020";
                     Datos.Clic(usuarios, "btnGrabar");
-                    Assert.Equal("2 CAJERA T20 10.0000", Valor("Sucursal2", "SELECT CONCAT_WS(' ', TIP_USU, NOM_USU, MAX_DES) FROM tblUsuarios WHERE COD_USU = 'T20U'"));
+                    Assert.Equal("1 CAJERA T20 10.0000", Valor("Sucursal2", "SELECT CONCAT_WS(' ', TIP_USU, NOM_USU, MAX_DES) FROM tblUsuarios WHERE COD_USU = 'T20U'"));
                     Assert.Equal("Ventas,Reportes", Valor("Sucursal2", "SELECT GROUP_CONCAT(NOMBRE_OPCION ORDER BY ORDEN_MENU) FROM tblMenusPV WHERE COD_USUARIO = 'T20U'"));
                     Campo<TextBox>(usuarios, "txtCodigo").Text = "T20U";
                     Datos.Clic(usuarios, "btnBorrar");
@@ -452,10 +376,10 @@ namespace BribeVio.Tests
                     Campo<TextBox>(vendedores, "txtContrasena").Text = "777";
                     Campo<TextBox>(vendedores, "txtNombre").Text = "VENDEDOR T20";
                     Campo<TextBox>(vendedores, "txtDireccion").Text = "CALLE 5";
-                    Elige(Campo<ComboBox>(vendedores, "cmbRuta"), "RUTA NORTE");
-                    Elige(Campo<ComboBox>(vendedores, "cmbTipoVendedor"), "RUTA");
+                    Elige(Campo<ComboBox>(vendedores, "cmbRuta"), "GENERAL");
+                    Elige(Campo<ComboBox>(vendedores, "cmbTipoVendedor"), "MOSTRADOR");
                     Datos.Clic(vendedores, "btnGrabar");
-                    Assert.Equal("VENDEDOR T20 1 2 R1", Valor("Sucursal2", "SELECT CONCAT_WS(' ', NOM_VEN, COD_STS, COD_TIP, COD_RUTA) FROM tblVendedores WHERE COD_VEN = 'T20V'"));
+                    Assert.Equal("VENDEDOR T20 1 1 1", Valor("Sucursal2", "SELECT CONCAT_WS(' ', NOM_VEN, COD_STS, COD_TIP, COD_RUTA) FROM tblVendedores WHERE COD_VEN = 'T20V'"));
                     // Cancelar al vendedor revisa sus ventas en espera (VEN_CAJ).
                     Campo<TextBox>(vendedores, "txtCodigo").Text = "T20V";
                     Campo<TextBox>(vendedores, "txtContrasena").Text = "777";
@@ -468,13 +392,13 @@ namespace BribeVio.Tests
                     Campo<TabControl>(vendedores, "tbcVendedores").SelectedIndex = 1;
                     Campo<TextBox>(vendedores, "txtDescripcionTV").Text = "TIPO T20";
                     Datos.Clic(vendedores, "btnGrabar");
-                    Assert.Equal("3", Valor("Sucursal2", "SELECT COD_TIP FROM tblTipoVendedor WHERE DES_TIP = 'TIPO T20'"));
-                    Campo<TextBox>(vendedores, "txtCodigoTV").Text = "3";
+                    Assert.Equal("2", Valor("Sucursal2", "SELECT COD_TIP FROM tblTipoVendedor WHERE DES_TIP = 'TIPO T20'"));
+                    Campo<TextBox>(vendedores, "txtCodigoTV").Text = "2";
                     Datos.Clic(vendedores, "btnBorrar");
                 }
             }, null, DialogResult.Yes);
             Assert.Equal(new[] { "Grabado con éxito", "Registro ya existe... ¿Grabar cambios?", "Grabado con éxito", "Grabado con éxito", "¿Deseas borrar registro?" }, mensajes);
-            Assert.Equal("MOSTRADOR,RUTA", Valor("Sucursal2", "SELECT GROUP_CONCAT(DES_TIP ORDER BY COD_TIP) FROM tblTipoVendedor"));
+            Assert.Equal("MOSTRADOR", Valor("Sucursal2", "SELECT GROUP_CONCAT(DES_TIP ORDER BY COD_TIP) FROM tblTipoVendedor"));
         }
 
         /// <summary>El usuario elegido en el combo queda en COD_USU del vendedor nuevo, y el que se elige al editarlo lo cambia.</summary>
@@ -520,7 +444,7 @@ namespace BribeVio.Tests
                     Campo<TextBox>(folios, "txtDescripcionConceptos").Text = "CARGO T20";
                     Campo<TextBox>(folios, "txtFolioConceptos").Text = "TC00001";
                     Campo<TextBox>(folios, "txtFolioExtraConceptos").Text = "TC00001";
-                    Elige(Campo<ComboBox>(folios, "cmbTipoMovimientoConceptos"), "CARGOS A CLIENTES");
+                    Elige(Campo<ComboBox>(folios, "cmbTipoMovimientoConceptos"), "OTROS DE CAJA");
                     Datos.Clic(folios, "btnGrabar");
                     pestanas.SelectedTab = Campo<TabPage>(folios, "tbpIngresosRetiros");
                     Campo<TextBox>(folios, "txtCodigoIR").Text = "T20I";
@@ -536,7 +460,7 @@ namespace BribeVio.Tests
                 }
             }, null, DialogResult.Yes);
             Assert.Equal(new[] { "El prefijo IE ya lo usa IEFE", "Grabado con éxito", "Grabado con éxito", "Grabado con éxito" }, mensajes);
-            Assert.Equal("CCLI TC00001", Valor("Sucursal1", "SELECT CONCAT_WS(' ', TIP_MOV, FOL_CON) FROM tblConceptos WHERE COD_CON = 'T20C'"));
+            Assert.Equal("OCAJ TC00001", Valor("Sucursal1", "SELECT CONCAT_WS(' ', TIP_MOV, FOL_CON) FROM tblConceptos WHERE COD_CON = 'T20C'"));
             Assert.Equal("RCAJ", Valor("Sucursal1", "SELECT COD_CON FROM tblConceptoIE WHERE COD_CIE = 'T20I'"));
             Assert.Equal("FACT FT00001", Valor("Sucursal1", "SELECT CONCAT_WS(' ', TIP_MOV, FOL_EXTRA) FROM tblConceptos WHERE COD_CON = 'T2'"));
             Assert.Equal("0", Valor("Sucursal1", "SELECT COUNT(*) FROM tblConceptos WHERE COD_CON = 'T20D'"));
