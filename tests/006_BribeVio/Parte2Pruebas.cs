@@ -36,10 +36,11 @@ namespace BribeVio.Tests
                 "tblCatAgrupacionCte", "tblMonedas", "tblDenominaciones", "tblTipoImpuesto", "tblImpuestos", "tblTipoConcepto", "tblConceptos", "tblConceptoIE",
                 "tblPerfiles", "tblPlantillaMenus", "tblTipoVendedor", "tblVendedores", "tblTiposAlmacen", "tblCatAlmacenes", "tblSucursales", "tblCatClientes",
                 "tblGpoClientes", "tblUsuarios", "tblMenusPV", "tblParamPropinas", "tblCampRedondeo", "tblParametrosGenerales" };
+            string datos = File.ReadAllText(Path.Combine(Raiz, "db", "datos", "sucursal1.sql"));
             foreach (string dsn in new[] { "Sucursal1", "Sucursal2" })
             {
                 Ejecuta(dsn, tablas.Select(t => "DELETE FROM " + t).Concat(new[] { "INSERT INTO tblParametrosGenerales (TA_ACT, TA_AGR) VALUES (0, 0)" }).Concat(extra).ToArray());
-                Guion(dsn, File.ReadAllText(Path.Combine(Raiz, "db", "datos", "sucursal1.sql")));
+                Guion(dsn, datos);
             }
         }
 
