@@ -9,9 +9,10 @@ RAIZ=$(cd "$(dirname "$0")" && pwd)
 export ODBCINI=${ODBCINI:-$RAIZ/db/odbc.ini} LANG=es_MX.UTF-8 MONO_IOMAP=all
 if [ -z "${DISPLAY:-}" ]; then
   export DISPLAY=:77
-  if ! xdpyinfo -display :77 >/dev/null 2>&1 && [ ! -e /tmp/.X11-unix/X77 ]; then
+  if ! xdpyinfo -display :77 >/dev/null 2>&1; then
+    rm -f /tmp/.X77-lock /tmp/.X11-unix/X77
     (Xvfb :77 -screen 0 1280x1024x24 >/dev/null 2>&1 &)
-    sleep 1
+    for i in $(seq 50); do xdpyinfo -display :77 >/dev/null 2>&1 && break; sleep 0.2; done
   fi
 fi
 cd "$RAIZ/bin"
