@@ -33,6 +33,8 @@ namespace Pruebas.Comun
                 if (!p.HasExited) p.Kill();
                 throw new InvalidOperationException(exe + " no arrancó: " + primera);
             }
+            // Si la prueba que lo arrancó falla antes de detenerlo, no queda vivo después de la corrida.
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { if (!p.HasExited) p.Kill(); } catch (InvalidOperationException) { } };
             return p;
         }
 
