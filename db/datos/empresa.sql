@@ -8,3 +8,5 @@ INSERT INTO tblversion VALUES (1);
 INSERT INTO tblMonedas (COD_MON, DES_MON, TIP_CAM, ABREVIA) VALUES (1, 'PESOS', 1, 'MXN');
 INSERT INTO tblTipoConcepto (COD_TIP, DES_TIP, FOL_TIP, FOL_EXTRA) VALUES ('OCOM', 'ORDENES DE COMPRA', 'GO00001', 'GO00001'), ('SALM', 'SALIDAS DE ALMACEN', 'GS00001', 'GS00001'), ('EALM', 'ENTRADAS DE ALMACEN', 'GE00001', 'GE00001');
 INSERT INTO tblConceptos (COD_CON, DES_CON, TIP_MOV, FOL_CON, FOL_EXTRA) VALUES ('OCOM', 'ORDEN DE COMPRA', 'OCOM', 'OC00001', 'OC00001'), ('TALM', 'TRASPASO DE ALMACEN', 'SALM', 'TA00001', 'TA00001'), ('RMER', 'RECEPCION DE MERCANCIA', 'EALM', 'RM00001', 'RM00001');
+-- La sucursal de los parámetros generales es la principal: la toman la orden de compra de la AC (006) y el paquete de 011.
+UPDATE tblParametrosGenerales SET COD_SUCU = '01';
