@@ -84,6 +84,8 @@ namespace BribeVio
             //-->Llena Arbol
             AC_General.ArbolActualizacionOCT(trvAgrupaciones, "SELECT * FROM tblagrupacionart", "SELECT * FROM tblcatagrupacionart WHERE COD_GPO = ", AC_General.conexionPV);
             trvAgrupaciones.ExpandAll();
+            //-->Deja la forma como el Click de Administrador (con el foco, la primera opción), que Mono no da al entrar
+            radAdministrador_Click(radAdministrador, EventArgs.Empty);
         }
         /// <summary>
         /// Evento del GroupBox Origen que se efectua cuando este se entra

@@ -147,24 +147,27 @@ namespace BribeVio.Tests
             Assert.Equal(hoy, Convert.ToDateTime(Valor("AC", "SELECT Fecha_Procesa FROM tblac_paquetes WHERE Nombre_Paquete = '" + nombre + ".zip'")).ToString("yyyy-MM-dd"));
         }
         // Con los datos que se entregan (db/datos/empresa.sql: la sucursal principal con su almacén 01, la moneda y los folios de
-        // órdenes y traspasos; sucursales.sql: la dependencia CEN con su almacén y los folios de entrada), los artículos con su
-        // nivel de inventario en el almacén 01 de la base central y, los de existencias dadas, en el almacén CEN de Dependencia1.
+        // órdenes y traspasos; sucursales.sql: la dependencia CEN con su almacén y sus folios), los artículos con su
+        // nivel de inventario en el almacén 01 de la base central y, los de existencias dadas, en el almacén CEN de Dependencia1
+        // (sin órdenes ni movimientos de almacén anteriores en ella).
         static void Inventario(string existencias, string existenciasCentro = null)
         {
             Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
             Datos.Sesion();
             Ejemplo();
             Articulos();
-            Ejecuta("Empresa", "DELETE FROM tblImpuestos WHERE COD_IMP IN (922, 923)",
-                "INSERT INTO tblImpuestos (COD_IMP, DES_IMP, POR_IMP, GRAVA_IMP) VALUES (922, 'IVA T22', 16, 0), (923, 'EXENTO T22', 0, 0)",
-                "DELETE FROM tblCatProveedor WHERE COD_PROV = 'T22P'", "INSERT INTO tblCatProveedor (COD_PROV, NOM_PROV, TIM_ENTREGA) VALUES ('T22P', 'PROVEEDOR T22', 3)",
+            Ejecuta("Empresa", "DELETE FROM tblCatProveedor WHERE COD_PROV = 'T22P'", "INSERT INTO tblCatProveedor (COD_PROV, NOM_PROV, TIM_ENTREGA) VALUES ('T22P', 'PROVEEDOR T22', 3)",
                 "DELETE FROM tblArtiProveedor WHERE COD1_ART IN ('T22A', 'T22B')",
                 "INSERT INTO tblArtiProveedor (COD1_ART, COD_PROV, COS_PROV, COD_MON, DIAS_ENTR) VALUES ('T22A', 'T22P', 10, 1, 2), ('T22B', 'T22P', 10, 1, 2)",
-                "DELETE FROM tblOComEnc WHERE COD_PROV = 'T22P'", "DELETE FROM tblOCOMRen WHERE COD1_ART IN ('T22A', 'T22B')");
-            Ejecuta("Dependencia1", "DELETE FROM tblCatArticulos WHERE COD1_ART IN ('T22A', 'T22B')",
+                "DELETE FROM tblOComEnc WHERE COD_PROV IN ('T22P', 'P01')");
+            Ejecuta("Dependencia1", "DELETE FROM tblCatArticulos WHERE COD1_ART IN ('T22A', 'T22B')", "DELETE FROM tblOComEnc", "DELETE FROM tblOCOMRen", "DELETE FROM tblGralAlmacen", "DELETE FROM tblRenAlmacen",
+                "DELETE FROM tblArtiProveedor WHERE COD1_ART IN ('T22A', 'T22B')",
+                "INSERT INTO tblArtiProveedor (COD1_ART, COD_PROV, COS_PROV, COD_MON, DIAS_ENTR) VALUES ('T22A', 'P01', 10, 1, 2), ('T22B', 'P01', 10, 1, 2)",
                 "INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, COD_IMP, IMP2_ART) VALUES ('T22A', 'ARROZ T22', 922, 923), ('T22B', 'FRIJOL T22', 922, 923)");
             foreach (string dsn in new[] { "Empresa", "Dependencia1" })
-                Ejecuta(dsn, "DELETE FROM tblUndCosPreArt WHERE COD1_ART IN ('T22A', 'T22B')",
+                Ejecuta(dsn, "DELETE FROM tblImpuestos WHERE COD_IMP IN (922, 923)",
+                    "INSERT INTO tblImpuestos (COD_IMP, DES_IMP, POR_IMP, GRAVA_IMP) VALUES (922, 'IVA T22', 16, 0), (923, 'EXENTO T22', 0, 0)",
+                    "DELETE FROM tblOCOMRen WHERE COD1_ART IN ('T22A', 'T22B')", "DELETE FROM tblUndCosPreArt WHERE COD1_ART IN ('T22A', 'T22B')",
                     "INSERT INTO tblUndCosPreArt (COD1_ART, COD_UND, EQV_UND, COS_UCO, COS_PRO) VALUES ('T22A', 'PZA', 1, 9, 9), ('T22B', 'PZA', 1, 11, 11)",
                     "DELETE FROM tblExiPorAlmacen WHERE COD1_ART IN ('T22A', 'T22B')", "DELETE FROM tblRenAlmacen WHERE COD1_ART IN ('T22A', 'T22B')",
                     "DELETE FROM tblCostos WHERE COD1_ART IN ('T22A', 'T22B')");
@@ -175,9 +178,9 @@ namespace BribeVio.Tests
 
         /// <summary>
         /// Lo que hace el usuario desde Acceder a dependencia (SUCURSAL CENTRO, botón OC y traspasos): dentro de FrmAC036
-        /// hace sus pasos y procesa desde el almacén general, continúa y acepta en FrmAC038/FrmAC037, y cierra; da los mensajes.
+        /// hace sus pasos y procesa desde el almacén dado, continúa y acepta en FrmAC038/FrmAC037, y cierra; da los mensajes.
         /// </summary>
-        static List<string> OCyTraspasos(Action<FrmAC036OCyTraspasos> pasos)
+        static List<string> OCyTraspasos(Action<FrmAC036OCyTraspasos> pasos, string origen = "ALMACEN GENERAL")
         {
             using (FrmAC003AccederADependencia acceder = new FrmAC003AccederADependencia())
             {
@@ -194,7 +197,7 @@ namespace BribeVio.Tests
                     {
                         pasos((FrmAC036OCyTraspasos)f);
                         ComboBox almacen = (ComboBox)Campo(f, "cmbAlmacen");
-                        almacen.SelectedIndex = almacen.Items.IndexOf("ALMACEN GENERAL");
+                        almacen.SelectedIndex = almacen.Items.IndexOf(origen);
                         Datos.Clic(f, "btnProcesar");
                         f.Close();
                     }
@@ -202,16 +205,13 @@ namespace BribeVio.Tests
             }
         }
 
+        /// <summary>Con lo que la forma trae marcado al abrir (Administrador y Orden de Compra), sin tocar los botones de opción.</summary>
         static List<string> OrdenDeCompra()
         {
-            return OCyTraspasos(delegate (FrmAC036OCyTraspasos f)
-            {
-                ((RadioButton)Campo(f, "radOrdenCompra")).PerformClick();
-                ((TextBox)Campo(f, "txtProveedor")).Text = "T22P";
-            });
+            return OCyTraspasos(f => ((TextBox)Campo(f, "txtProveedor")).Text = "T22P");
         }
 
-        /// <summary>Dos órdenes seguidas toman los folios consecutivos de OCOM, cada una con sus renglones (por máximo), subtotal y total.</summary>
+        /// <summary>Dos órdenes seguidas toman los folios consecutivos de OCOM, cada una con sus renglones (por máximo), subtotal, total y la sucursal principal.</summary>
         [Fact]
         public void OrdenDeCompra_PorMaximoConFoliosConsecutivos()
         {
@@ -225,6 +225,34 @@ namespace BribeVio.Tests
             // Encabezados: importe 8 x 10 y 3 x 10, IVA 16 %, subtotal y total.
             Assert.Equal("80.0000|12.8000|80.0000|92.8000", Valor("Empresa", "SELECT CONCAT(IMP_OCOM, '|', IVA_OCOM, '|', SUB_OCOM, '|', TOT_OCOM) FROM tblOComEnc WHERE FOL_OCOM = '" + folio + "'"));
             Assert.Equal("34.8000", Valor("Empresa", "SELECT TOT_OCOM FROM tblOComEnc WHERE FOL_OCOM = '" + siguiente + "'"));
+            Assert.Equal("01|01", Valor("Empresa", "SELECT GROUP_CONCAT(COD_SUCU SEPARATOR '|') FROM tblOComEnc WHERE COD_PROV = 'T22P'"));
+        }
+
+        /// <summary>
+        /// Desde la dependencia CEN, con sus folios de sucursales.sql: dos órdenes toman los consecutivos con su prefijo, en su base
+        /// y en la central; dentro de ella, un traspaso graba los dos lados con sus folios.
+        /// </summary>
+        [Fact]
+        public void Dependencia_OrdenesConSuPrefijoYTraspasoConSusFolios()
+        {
+            Inventario("('T22A', '01', 10, 10, 4, 3)", "('T22A', 'CEN', 1, 6, 2, 1), ('T22B', 'CEN', 2, 6, 2, 1)");
+            Action<FrmAC036OCyTraspasos> orden = f =>
+            {
+                ((RadioButton)Campo(f, "radDependencia")).PerformClick();
+                ((TextBox)Campo(f, "txtProveedor")).Text = "P01";
+            };
+            Assert.Contains("Movimiento Reaizado", OCyTraspasos(orden, "ALMACEN CENTRO"));
+            Ejecuta("Dependencia1", "UPDATE tblExiPorAlmacen SET MAX_ART = 9 WHERE COD1_ART = 'T22B'");
+            Assert.Contains("Movimiento Reaizado", OCyTraspasos(orden, "ALMACEN CENTRO"));
+            foreach (string dsn in new[] { "Empresa", "Dependencia1" })
+                Assert.Equal("OCCEN00001 GOCEN00001 CEN|OCCEN00002 GOCEN00002 CEN", Valor(dsn, "SELECT GROUP_CONCAT(CONCAT_WS(' ', FOL_OCOM, FOL_GRL, COD_SUCU) ORDER BY FOL_OCOM SEPARATOR '|') FROM tblOComEnc WHERE COD_PROV = 'P01'"));
+
+            Assert.Contains("Movimiento Reaizado", OCyTraspasos(delegate (FrmAC036OCyTraspasos f)
+            {
+                ((RadioButton)Campo(f, "radDependencia")).PerformClick();
+                ((RadioButton)Campo(f, "radTraspasoAlmacen")).PerformClick();
+            }, "ALMACEN CENTRO"));
+            Assert.Equal("TA00001 GS00001 RM00001|RM00001 GE00001 TA00001", Valor("Dependencia1", "SELECT GROUP_CONCAT(CONCAT_WS(' ', REF_MOV, FOL_GRL, REF_TRA) ORDER BY COD_CON DESC SEPARATOR '|') FROM tblGralAlmacen"));
         }
 
         /// <summary>El traspaso del almacén general al de la dependencia CEN (su base) graba los dos lados con sus folios y mueve la existencia.</summary>
