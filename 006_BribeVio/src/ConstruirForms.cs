@@ -39,6 +39,7 @@ namespace BribeVio
             FrmAC026RecibirTransacciones consultarDependencia = new FrmAC026RecibirTransacciones();
 
             consultarDependencia.ShowDialog();
+            consultarDependencia.Dispose();
         }
 
         public static void ConstruyeFrmConsultarDependencia()
@@ -46,6 +47,7 @@ namespace BribeVio
             FrmAC012ConsultarDependencia consultarDependencia = new FrmAC012ConsultarDependencia();
 
             consultarDependencia.ShowDialog();
+            consultarDependencia.Dispose();
         }
 
         public static void ConstruyeFrmConsultarExistencias(DbConnection conexion)
@@ -53,6 +55,7 @@ namespace BribeVio
             FrmAC013ConsultarExistencias consultarExistencias = new FrmAC013ConsultarExistencias(conexion);
 
             consultarExistencias.ShowDialog();
+            consultarExistencias.Dispose();
         }
 
         public static void ConstruyeFrmConsultarSaldoDeClientes(DbConnection conexion)
@@ -60,6 +63,7 @@ namespace BribeVio
             FrmAC014ConsultarSaldoDeClientes consultarSaldoClientes = new FrmAC014ConsultarSaldoDeClientes(conexion);
 
             consultarSaldoClientes.ShowDialog();
+            consultarSaldoClientes.Dispose();
         }
 
         public static void ConstruyeFrmConsultarSaldoDeProveedores(DbConnection conexion)
@@ -67,6 +71,7 @@ namespace BribeVio
             FrmAC015ConsultarSaldoDeProveedores consultarSaldoDeProveedores = new FrmAC015ConsultarSaldoDeProveedores(conexion);
 
             consultarSaldoDeProveedores.ShowDialog();
+            consultarSaldoDeProveedores.Dispose();
         }
 
         //Forms Modulo Dependencias:
@@ -74,6 +79,7 @@ namespace BribeVio
         {
             FrmAC003AccederADependencia accederDependencia = new FrmAC003AccederADependencia();
             accederDependencia.ShowDialog();
+            accederDependencia.Dispose();
         }
 
         //Forms Modulo Principal:
@@ -84,6 +90,7 @@ namespace BribeVio
             // it.
             principalAC.WindowState = FormWindowState.Maximized;
             principalAC.ShowDialog();
+            principalAC.Dispose();
         }
 
         public static void ConstruyeFrmMonitorDeCajas()
@@ -91,6 +98,7 @@ namespace BribeVio
             FrmAC016MonitorDeCajas principalAC = new FrmAC016MonitorDeCajas();
             principalAC.WindowState = FormWindowState.Maximized;
             principalAC.ShowDialog();
+            principalAC.Dispose();
         }
 
         /// <summary>
@@ -108,6 +116,7 @@ namespace BribeVio
         {
             FrmAC018ActualizarDependencia principalAC = new FrmAC018ActualizarDependencia();
             principalAC.ShowDialog();
+            principalAC.Dispose();
         }
 
         //Forms Modulo Actualizar Catalogos:
@@ -115,30 +124,35 @@ namespace BribeVio
         {
             FrmAC022Politicas politicas = new FrmAC022Politicas();
             politicas.ShowDialog();
+            politicas.Dispose();
         }
 
         public static void ConstruyeFrmFormatosDeDocumentos()
         {
             FrmAC019FormatosDeDocumentos formatosDeDocumentos = new FrmAC019FormatosDeDocumentos();
             formatosDeDocumentos.ShowDialog();
+            formatosDeDocumentos.Dispose();
         }
 
         public static void ConstruyeFrmPrecios()
         {
             FrmAC020Precios precios = new FrmAC020Precios();
             precios.ShowDialog();
+            precios.Dispose();
         }
 
         public static void ConstruyeFrmProveedores()
         {
             FrmAC024Proveedores proveedores = new FrmAC024Proveedores();
             proveedores.ShowDialog();
+            proveedores.Dispose();
         }
 
         public static void ConstruyeFrmClientes()
         {
             FrmAC021Clientes clientes = new FrmAC021Clientes();
             clientes.ShowDialog();
+            clientes.Dispose();
         }
 
         //Forms Modulo Configuración:
@@ -147,6 +161,7 @@ namespace BribeVio
             // The existe flag is passed through unchanged to the configuration screen.
             FrmAC027ConfiguracionAC configurar = new FrmAC027ConfiguracionAC(existe);
             configurar.ShowDialog();
+            configurar.Dispose();
         }
 
         //Forms Modulo Usuarios:
@@ -154,18 +169,21 @@ namespace BribeVio
         {
             FrmAC028Usuarios usuarios = new FrmAC028Usuarios();
             usuarios.ShowDialog();
+            usuarios.Dispose();
         }
 
         public static void ConstruyeFrmDependencia()
         {
             FrmAC030Dependencia dependencia = new FrmAC030Dependencia();
             dependencia.ShowDialog();
+            dependencia.Dispose();
         }
 
         public static void ConstruyeFrmPerfilDeUsuario()
         {
             FrmAC029PerfilDeUsuario perfiles = new FrmAC029PerfilDeUsuario();
             perfiles.ShowDialog();
+            perfiles.Dispose();
         }
 
         //Forms Actualizar Catálogo:
@@ -173,6 +191,7 @@ namespace BribeVio
         {
             FrmAC023Articulos articulos = new FrmAC023Articulos();
             articulos.ShowDialog();
+            articulos.Dispose();
         }
 
         //Form Consultar Paquete:
@@ -181,6 +200,7 @@ namespace BribeVio
             FrmAC025ConsultarPaquete consultarPaquete = new FrmAC025ConsultarPaquete();
             consultarPaquete.WindowState = FormWindowState.Maximized;
             consultarPaquete.ShowDialog();
+            consultarPaquete.Dispose();
         }
 
         //Forms Acceder dependencia
@@ -188,12 +208,14 @@ namespace BribeVio
         {
             FrmAC004ParametrosDeEmpresa parEmpresa = new FrmAC004ParametrosDeEmpresa(conexion);
             parEmpresa.ShowDialog();
+            parEmpresa.Dispose();
         }
 
         public static void ConstruyeFrmParametrosClientes(DbConnection conexion)
         {
             FrmAC005Clientes parClientes = new FrmAC005Clientes(conexion);
             parClientes.ShowDialog();
+            parClientes.Dispose();
 
         }
 
@@ -201,36 +223,42 @@ namespace BribeVio
         {
             FrmAC006Almacenes parAlmacenes = new FrmAC006Almacenes(conexion);
             parAlmacenes.ShowDialog();
+            parAlmacenes.Dispose();
         }
 
         public static void ConstruyeFrmMonedas(DbConnection conexion)
         {
             FrmAC007Monedas parMonedas = new FrmAC007Monedas(conexion);
             parMonedas.ShowDialog();
+            parMonedas.Dispose();
         }
 
         public static void ConstruyeFrmParametrosUsuarios(DbConnection conexion)
         {
             FrmAC008Usuarios parUsuarios = new FrmAC008Usuarios(conexion);
             parUsuarios.ShowDialog();
+            parUsuarios.Dispose();
         }
 
         public static void ConstruyeFrmVendedores(DbConnection conexion)
         {
             FrmAC009Vendedores parVendedores = new FrmAC009Vendedores(conexion);
             parVendedores.ShowDialog();
+            parVendedores.Dispose();
         }
 
         public static void ConstruyeFrmFolios(DbConnection conexion)
         {
             FrmAC010Folios parFolios = new FrmAC010Folios(conexion);
             parFolios.ShowDialog();
+            parFolios.Dispose();
         }
 
         public static void ConstruyeFrmImpuestos(DbConnection conexion)
         {
             FrmAC011Impuestos parImpuestos = new FrmAC011Impuestos(conexion);
             parImpuestos.ShowDialog();
+            parImpuestos.Dispose();
         }
         //************************************************************
         //********* CARGADO DE CONTROLES DE LOS FORMS ****************
@@ -274,6 +302,7 @@ namespace BribeVio
         {
             FrmAC035Busqueda frmbuscar = new FrmAC035Busqueda(sentencia, entero, conexion);
             frmbuscar.ShowDialog();
+            frmbuscar.Dispose();
         }
 
         //Forms Modulo Consultar Dependencias:
@@ -317,6 +346,7 @@ namespace BribeVio
         {
             FrmAC032SolicitaLicencia solicitaLicencia = new FrmAC032SolicitaLicencia();
             solicitaLicencia.ShowDialog();
+            solicitaLicencia.Dispose();
         }
 
         //Forms Modulo Principal:
@@ -1531,6 +1561,7 @@ namespace BribeVio
             }
             FrmAC036OCyTraspasos ocyTraspasos = new FrmAC036OCyTraspasos(conexion);
             ocyTraspasos.ShowDialog();
+            ocyTraspasos.Dispose();
         }
     }
 }

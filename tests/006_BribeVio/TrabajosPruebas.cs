@@ -92,21 +92,27 @@ namespace BribeVio.Tests
         {
             Datos.Escenario("1, 1, 1, 1, 1, 1, 1, 1", 0);
             Datos.Sesion();
-            using (FrmAC027ConfiguracionAC configuracion = new FrmAC027ConfiguracionAC(1))
+            // Como la abre el menú principal; al salir queda liberada (si no, Mono la volvía a acomodar al cerrar el programa).
+            Form configuracion = null;
+            Process servidor = null;
+            try
             {
-                configuracion.Show();
-                Assert.Equal(Datos.Url, ((TextBox)Campo(configuracion, "txtWebService")).Text);
-                Assert.Equal(new[] { "No está corriendo el servicio" }, ConDialogos(() => Datos.Clic(configuracion, "btnComprobarServicio"), null, DialogResult.Yes));
-                Process servidor = Datos.Servidor(Path.GetTempPath());
-                try
+                List<string> mensajes = ConDialogos(() => ConstruirForms.ConstruyeFrmConfiguracionAC(1), f =>
                 {
-                    Assert.StartsWith("Servicio de transferencia corriendo", Assert.Single(ConDialogos(() => Datos.Clic(configuracion, "btnComprobarServicio"), null, DialogResult.Yes)));
-                }
-                finally
-                {
-                    servidor.Kill();
-                }
+                    configuracion = f;
+                    Assert.Equal(Datos.Url, ((TextBox)Campo(f, "txtWebService")).Text);
+                    Datos.Clic(f, "btnComprobarServicio");
+                    servidor = Datos.Servidor(Path.GetTempPath());
+                    Datos.Clic(f, "btnComprobarServicio");
+                    Datos.Clic(f, "btnSalir");
+                }, DialogResult.Yes);
+                Assert.Collection(mensajes, m => Assert.Equal("No está corriendo el servicio", m), m => Assert.StartsWith("Servicio de transferencia corriendo", m));
             }
+            finally
+            {
+                servidor?.Kill();
+            }
+            Assert.True(configuracion.IsDisposed);
         }
 
         [Fact]
