@@ -49,8 +49,8 @@ namespace MonComandas
                 string copiaCadena = sCadenaDeConexion;
 
                 string[] aCadena = copiaCadena.Split(new Char[] { ';' });
-                // Fewer than six ';'-separated fields falls back to Windows authentication, but
-                // servidor and baseDatos are still empty at this point.
+                // Fewer than six ';'-separated fields falls back to Windows authentication on the
+                // string as given, which keeps its own server and database settings.
                 if (aCadena.Length >= 6)
                 {
                     // Fixed positional parsing: field 5 must be at least 13 characters long, since
@@ -89,8 +89,7 @@ namespace MonComandas
                 }
                 else
                 {
-                    nuevaCadenDeConexion = "Server=" + servidor
-                    + ";" + baseDatos
+                    nuevaCadenDeConexion = copiaCadena.TrimEnd(';')
                     + ";Trusted_Connection=Yes;";
                 }
 
