@@ -231,7 +231,7 @@ namespace MonComandas
                     iUltRenglon = Convert.ToInt32(strToken[3]);
             }
 
-            iRenglones = iUltRenglon;
+            iRenglones = lines.Length;
 
             string strSQL = "";
             List<string> lineasDelRenglon = new List<string>();
@@ -396,6 +396,8 @@ namespace MonComandas
                     {
                         dgridviewComanda.Rows.Clear();
                         obtenerDetalleComanda();
+                        habilitaBotonCerrarComanda(false);
+                        habilitaBotonCerrarComanda(true);
                     }
                 }
             }

@@ -133,11 +133,15 @@ namespace MonComandas.Tests
 
             FrmMostrarComanda frm2 = AbiertoDe("T01-2");
             Assert.Equal(1, frm2.dgridviewComanda.Rows.Count);
+            Control<Button>(frm2, "bttnPrepararTodos").PerformClick();
+            Assert.True(Control<Button>(frm2, "bttnCerrarComanda").Enabled);
             Ejecuta("Empresa", "INSERT INTO tblComandas (FOLIO,COD_MESA,NUM_COM,NUM_CTA,NUM_REN,COD1_ART,CAN_ART) VALUES ('T01-2','7',2,1,2,'T01HAMB',3)");
             Invoca(monitor, "tmrRevisaComandas_Tick", monitor, EventArgs.Empty);
             Invoca(frm2, "tmrRevisaNvosArts_Tick", frm2, EventArgs.Empty);
             Assert.Equal(2, frm2.dgridviewComanda.Rows.Count);
             Assert.Equal("3.0000", frm2.dgridviewComanda.Rows[1].Cells[2].Value);
+            // Lo nuevo aún no está preparado: la comanda no se puede cerrar.
+            Assert.False(Control<Button>(frm2, "bttnCerrarComanda").Enabled);
             monitor.Close();
         }
 
