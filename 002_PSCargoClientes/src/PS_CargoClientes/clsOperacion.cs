@@ -121,7 +121,11 @@ namespace PS_CargoClientes
                if (rstCliente.Rows.Count == 0) 
                {
                    lsSql = "INSERT INTO tblEncCargosAbonos (FOL_DOC,FOL_GRL,COD_CON,CON_CEP,CON_GRL,COD_CLI,FEC_DOC,FEC_REG,SAL_DOC,HORA_DOC,COD_USU,IMP_DOC,IVA_DOC,POR_IMP,COD_STS,NOTA,PLA_PAG,COD_CAJ,COD_SUCU,CONTAB,FOL_LIQ,ENVIADO) VALUES ('" + sFolio + "','" + sFolioGlobal + "','" + EscapaTexto(sConce) + "','" + EscapaTexto(sConce) + "','CCLI','" + EscapaTexto(sCliente) + "'," + Formatos.GenerarFecha(gloFecha, Globales.bytManejadorBD) + "," + Formatos.GenerarFecha(System.DateTime.Now, Globales.bytManejadorBD) + "," + ldblIVA + "," + Formatos.GenerarHora(gloHora, Globales.bytManejadorBD) + ",'" + clsCargoClientes.sUsuReg + "'," + ldblIVA + "," + ldblTotNeto + "," + ldblTIVA + "," + Estatus + ",' '," + iPlazo + "," + clsCargoClientes.iCajaCXC + ",'" + clsCargoClientes.sCodSucu + "',0,'',0);";
-                   Ejecuta(lsSql);
+                   if (!Ejecuta(lsSql))
+                   {
+                       MessageBox.Show("No es posible grabar el movimiento", "Cargo a clientes", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                       return;
+                   }
                    liGraba = 1;
                }
                else
@@ -167,12 +171,13 @@ namespace PS_CargoClientes
             return iTablaReferida;
         }
 
-        private void Ejecuta(string sentencia)
+        private bool Ejecuta(string sentencia)
         {
             DbConnection cnxBaseDatos = null;
             cnxBaseDatos = Conexiones.Conexion(Globales.sCadenaDeConexionBD, Globales.bytManejadorBD);
-            Conexiones.EjecutaSentencia(cnxBaseDatos, sentencia);
+            bool bResultado = Conexiones.EjecutaSentencia(cnxBaseDatos, sentencia);
             cnxBaseDatos.Close();
+            return bResultado;
         }
 
         /// <summary>
