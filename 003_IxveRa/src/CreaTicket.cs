@@ -636,10 +636,13 @@ namespace IxveRa
                 // A PortException ends the call without printing the line or telling the caller.
                 return;
             }
-
-            if (sPort != null)
+            finally
             {
-                Factory.I.ReleasePort(sPort);
+                if (sPort != null)
+                {
+                    Factory.I.ReleasePort(sPort);
+                    sPort = null;
+                }
             }
         }
         #endregion
