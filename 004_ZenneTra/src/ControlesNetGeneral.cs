@@ -144,9 +144,9 @@ namespace ZenneTra
 
         public static void LimpiaGridView(DataGridView grid)
         {
-            while (grid.Rows.Count > 0)
+            while (grid.Rows.Count > 0 && !grid.Rows[0].IsNewRow)
             {
-                grid.Rows.Remove(grid.CurrentRow);
+                grid.Rows.RemoveAt(0);
             }
         }
         
