@@ -211,6 +211,8 @@ namespace LansaNix.Framework.CFDi.Engine
            }
        }
 
+       private static string datosSignerCompartido;
+
        /// <summary>
        /// Genera un sello valido,
        /// los datos se reciben en base 64.
@@ -231,11 +233,14 @@ namespace LansaNix.Framework.CFDi.Engine
                if (PKISigner.InstanceSigner == null)
                {
                    // Only the first call creates the shared signer; once it exists, later calls
-                   // reuse it and their certificate, key and password arguments are not used on
-                   // this path.
+                   // reuse it only when their certificate, key and password match the ones it was
+                   // created with.
                    PKISigner.GenerateInstance(certificateB64, privateKeyB64, passwordPrivateKeyB64, true);
+                   datosSignerCompartido = certificateB64 + "|" + privateKeyB64 + "|" + passwordPrivateKeyB64;
                }
-               sello = PKISigner.InstanceSigner.GenerateSeal(cadenaOriginal);
+               sello = datosSignerCompartido == certificateB64 + "|" + privateKeyB64 + "|" + passwordPrivateKeyB64
+                   ? PKISigner.InstanceSigner.GenerateSeal(cadenaOriginal)
+                   : new PKISigner(certificateB64, privateKeyB64, passwordPrivateKeyB64, true).GenerateSeal(cadenaOriginal);
            }
            catch
            {
