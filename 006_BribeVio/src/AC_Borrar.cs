@@ -409,8 +409,27 @@ namespace BribeVio
                         DataTable registroMovtos;
                         sqlSelect = "SELECT COD_VEN FROM tblRenVentas WHERE COD_VEN = '" + EscapaTexto(codigo) + "'";
                         registroMovtos = EvsaNor.ComponentesNetGeneral.ObtieneDatosParaDataTable(sqlSelect, conexion);
-                        // A seller with no sales lines is never deleted by this path; deletion
-                        // happens only once sales exist.
+                        // A seller with no sales lines is deleted after one confirmation; with
+                        // sales lines the user chooses how they are handled.
+                        if (registroMovtos.Rows.Count == 0)
+                        {
+                            DialogResult borrarVendedor = MessageBox.Show("¿Deseas borrar registro?", 
+                                "Catálogos", MessageBoxButtons.YesNo);
+                            if (borrarVendedor == DialogResult.Yes)
+                            {
+                                sqlBorra = "UPDATE tblEncPedidos SET COD_VEN = 'BORR' WHERE COD_VEN = '" + EscapaTexto(codigo) + "'";
+                                comando.CommandText = sqlBorra;
+                                conexion.Open();
+                                comando.ExecuteReader();
+                                conexion.Close();
+
+                                sqlBorra = "DELETE FROM tblVendedores WHERE COD_VEN = '" + EscapaTexto(codigo) + "'";
+                                comando.CommandText = sqlBorra;
+                                conexion.Open();
+                                comando.ExecuteReader();
+                                conexion.Close();
+                            }
+                        }
                         if (registroMovtos.Rows.Count != 0)
                         {
                             //Preguntar si es reasignar o eliminar definitivamente

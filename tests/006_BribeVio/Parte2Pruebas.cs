@@ -390,6 +390,10 @@ namespace BribeVio.Tests
                     Elige(Campo<ComboBox>(vendedores, "cmbEstatus"), "CANCELADO");
                     Datos.Clic(vendedores, "btnGrabar");
                     Assert.Equal("2", Valor("Sucursal2", "SELECT COD_STS FROM tblVendedores WHERE COD_VEN = 'T20V'"));
+                    // Sin ventas, mesa ni venta en espera se borra con una confirmación.
+                    Campo<TextBox>(vendedores, "txtCodigo").Text = "T20V";
+                    Datos.Clic(vendedores, "btnBorrar");
+                    Assert.Equal("0", Valor("Sucursal2", "SELECT COUNT(*) FROM tblVendedores WHERE COD_VEN = 'T20V'"));
                     Campo<TabControl>(vendedores, "tbcVendedores").SelectedIndex = 1;
                     Campo<TextBox>(vendedores, "txtDescripcionTV").Text = "TIPO T20";
                     Datos.Clic(vendedores, "btnGrabar");
@@ -398,7 +402,7 @@ namespace BribeVio.Tests
                     Datos.Clic(vendedores, "btnBorrar");
                 }
             }, null, DialogResult.Yes);
-            Assert.Equal(new[] { "Grabado con éxito", "Registro ya existe... ¿Grabar cambios?", "Grabado con éxito", "Grabado con éxito", "¿Deseas borrar registro?" }, mensajes);
+            Assert.Equal(new[] { "Grabado con éxito", "Registro ya existe... ¿Grabar cambios?", "Grabado con éxito", "¿Deseas borrar registro?", "Grabado con éxito", "¿Deseas borrar registro?" }, mensajes);
             Assert.Equal("MOSTRADOR", Valor("Sucursal2", "SELECT GROUP_CONCAT(DES_TIP ORDER BY COD_TIP) FROM tblTipoVendedor"));
         }
 
