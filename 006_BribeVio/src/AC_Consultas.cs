@@ -201,7 +201,8 @@ namespace BribeVio
             AC_General.conexionPV.Open();
             DbDataReader dr2 = comando.ExecuteReader();
             // Each row overwrites resultadon, so the first column of the last row read is
-            // returned. With no rows, the value left over from an earlier call is returned.
+            // returned. With no rows, null is returned.
+            resultadon = null;
             while (dr2.Read())
             {
                 string resultado;
