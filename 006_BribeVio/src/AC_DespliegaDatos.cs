@@ -43,7 +43,7 @@ namespace BribeVio
                 {
                     AC_Borrar.BorraTreeView(arbol);
                     DataTable usuario = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT Id_Perfil, Descripcion_Perfil FROM tblAC_Perfiles WHERE Descripcion_Perfil = '" +
-                    perfil.Text + "'", AC_General.conexionGlobal);
+                    perfil.Text.Replace("'", "''") + "'", AC_General.conexionGlobal);
 
                     // Busca el perfil en la base de datos
                     codigo.Text = usuario.Rows[0]["Id_Perfil"].ToString();
@@ -91,7 +91,7 @@ namespace BribeVio
             // Si hay almacenes y el código es diferente a vacío entonces asigna los datos a sus respectivos TextBox
             if (codigo.Text != "" && existe != 0)
             {
-                DataTable almacen = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT * FROM tblCatAlmacenes WHERE COD_ALM = '" + codigo.Text + "'", conexion);
+                DataTable almacen = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT * FROM tblCatAlmacenes WHERE COD_ALM = '" + codigo.Text.Replace("'", "''") + "'", conexion);
                 descripcion.Text = almacen.Rows[0]["DES_ALM"].ToString();
 
                 tipoAlmacen.Text = ComponentesNetGeneral.ObtieneDatoParaComboBox("DES_TIP", "tblTiposAlmacen", "COD_TIP", almacen.Rows[0]["COD_TIP"].ToString(), conexion);
@@ -203,13 +203,22 @@ namespace BribeVio
                     plazoPago.Text = cliente.Rows[contador]["PLA_CRE"].ToString();
 
                     string fechaIng = cliente.Rows[contador]["FEC_ING"].ToString();
-                    fechaIngreso.Text = fechaIng.Substring(0, 10);
+                    if (fechaIng != "")
+                    {
+                        fechaIngreso.Value = Convert.ToDateTime(cliente.Rows[contador]["FEC_ING"]).Date;
+                    }
 
                     string fechaVen = cliente.Rows[contador]["FEC_UVEN"].ToString();
-                    fechaUltimaVenta.Text = fechaVen.Substring(0, 10);
+                    if (fechaVen != "")
+                    {
+                        fechaUltimaVenta.Value = Convert.ToDateTime(cliente.Rows[contador]["FEC_UVEN"]).Date;
+                    }
 
                     string fechaPag = cliente.Rows[contador]["FEC_UPAG"].ToString();
-                    fechaUltimoPago.Text = fechaPag.Substring(0, 10);
+                    if (fechaPag != "")
+                    {
+                        fechaUltimoPago.Value = Convert.ToDateTime(cliente.Rows[contador]["FEC_UPAG"]).Date;
+                    }
 
                     porcentajeDescuento.Text = Convert.ToDouble(cliente.Rows[contador]["POR_DES"]).ToString("#,##0.00#");
 
@@ -270,7 +279,7 @@ namespace BribeVio
 
                     if (Convert.ToInt32(cliente.Rows[contador]["LIM_CRE"]) > 0)
                     {
-                        creditoDisponible.Text = (Convert.ToDouble(cliente.Rows[contador]["LIM_CRE"]) - Convert.ToDouble(cliente.Rows[contador]["SAL_CLI"])).ToString("#,##0.00#");
+                        creditoDisponible.Text = (Convert.ToDouble(cliente.Rows[contador]["LIM_CRE"]) - (cliente.Rows[contador]["SAL_CLI"] == DBNull.Value ? 0 : Convert.ToDouble(cliente.Rows[contador]["SAL_CLI"]))).ToString("#,##0.00#");
                     }
                     else
                     {
@@ -314,7 +323,7 @@ namespace BribeVio
 
                 // Busca todos los datos relacionados con la moneda
                 DataTable moneda = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_MON, DES_MON, TIP_CAM, ABREVIA FROM tblMonedas WHERE COD_MON = '" +
-                    codigo.Text + "'", conexion);
+                    codigo.Text.Replace("'", "''") + "'", conexion);
 
                 codigo.Text = moneda.Rows[0]["COD_MON"].ToString();
                 descripcion.Text = moneda.Rows[0]["DES_MON"].ToString();
@@ -371,7 +380,7 @@ namespace BribeVio
             {
                 if (existe != 0 || codigo.Text != "")
                 {
-                    DataTable folios = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_TIP, DES_TIP, FOL_TIP, FOL_EXTRA, GENERA_ARCH FROM tblTipoConcepto WHERE COD_TIP = '" + codigo.Text + "'", conexion);
+                    DataTable folios = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_TIP, DES_TIP, FOL_TIP, FOL_EXTRA, GENERA_ARCH FROM tblTipoConcepto WHERE COD_TIP = '" + codigo.Text.Replace("'", "''") + "'", conexion);
                     
                     // Despliega los datos del concepto en texto
                     codigo.Text = folios.Rows[0]["COD_TIP"].ToString();
@@ -401,7 +410,7 @@ namespace BribeVio
 
             if (pestana == 2 && existe != 0 && codigoConceptos.Text != "")
             {
-                DataTable folios = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT * FROM tblConceptos WHERE COD_CON = '" + codigoConceptos.Text + "'", conexion);
+                DataTable folios = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT * FROM tblConceptos WHERE COD_CON = '" + codigoConceptos.Text.Replace("'", "''") + "'", conexion);
 
                 // Llena la tabla de los datos pertinentes
                 codigoConceptos.Text = folios.Rows[0]["COD_CON"].ToString();
@@ -451,7 +460,7 @@ namespace BribeVio
 
             if (pestana == 3 && existe != 0 && codigoIR.Text != "")
             {
-                DataTable conceptosIngExp = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_CIE, DES_CIE, COD_CON FROM tblConceptoIE WHERE COD_CIE = '" + codigoIR.Text + "'", conexion);
+                DataTable conceptosIngExp = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_CIE, DES_CIE, COD_CON FROM tblConceptoIE WHERE COD_CIE = '" + codigoIR.Text.Replace("'", "''") + "'", conexion);
                 
                 codigoIR.Text = conceptosIngExp.Rows[0]["COD_CIE"].ToString();
                 desIR.Text = conceptosIngExp.Rows[0]["DES_CIE"].ToString();
@@ -474,7 +483,7 @@ namespace BribeVio
 
             if (pestana == 4 && existe != 0 && codigoSF.Text != "")
             {
-                DataTable folios = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_CON, DES_CON, FOL_CON, FOL_EXTRA FROM tblConceptos WHERE COD_CON = '" + codigoSF.Text + "'", conexion);
+                DataTable folios = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_CON, DES_CON, FOL_CON, FOL_EXTRA FROM tblConceptos WHERE COD_CON = '" + codigoSF.Text.Replace("'", "''") + "'", conexion);
 
                 codigoSF.Text = folios.Rows[0]["COD_CON"].ToString();
                 desSF.Text = folios.Rows[0]["DES_CON"].ToString();
@@ -493,7 +502,7 @@ namespace BribeVio
             if (existe != 0 || codigo.Text != "")
             {
                 // Busca los datos del impuesto correspondiente a ese código
-                DataTable impuesto = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_IMP, DES_IMP, POR_IMP, GRAVA_IMP, INTEGRA_IMP, TIPO_IMP, EN_IMPORTE FROM tblImpuestos WHERE COD_IMP = " + codigo.Text, conexion);
+                DataTable impuesto = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_IMP, DES_IMP, POR_IMP, GRAVA_IMP, INTEGRA_IMP, TIPO_IMP, EN_IMPORTE FROM tblImpuestos WHERE COD_IMP = " + Convert.ToInt32(codigo.Text), conexion);
 
                 // Busca el porcentaje o la inclusión de cada uno de los impuestos
                 string factorImpuesto = impuesto.Rows[0]["EN_IMPORTE"].ToString();
@@ -530,14 +539,14 @@ namespace BribeVio
         {   // FUNCION PARA DESPLEGAR USUARIOS (AC008)
             if (existe != 0)
             {
-                if (ComponentesNetGeneral.BuscaRegistroConVariasCondiciones("SELECT ESTATUS FROM tblUsuarios WHERE COD_USU = '" + codigo.Text + "'", conexion) != "9")
+                if (ComponentesNetGeneral.BuscaRegistroConVariasCondiciones("SELECT ESTATUS FROM tblUsuarios WHERE COD_USU = '" + codigo.Text.Replace("'", "''") + "'", conexion) != "9")
                 {
                     // Si el código está vacío no despliega nada.
                     // Si por el contrario el código de usuario no está vacío, entonces despliega los datos pertinentes en base al código.
                     if (codigo.Text != "")
                     {
                         // Almacena en un DataTable los datos del usuario
-                        DataTable usuario = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_USU, PASS1_USU, PASS2_USU, NOM_USU, MAX_DES, COM_USU, TIP_USU FROM tblUsuarios WHERE COD_USU = '" + codigo.Text + "'", conexion);
+                        DataTable usuario = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_USU, PASS1_USU, PASS2_USU, NOM_USU, MAX_DES, COM_USU, TIP_USU FROM tblUsuarios WHERE COD_USU = '" + codigo.Text.Replace("'", "''") + "'", conexion);
 
                         // Muestra los datos correspondientes al código de usuario
                         codigo.Text = usuario.Rows[0]["COD_USU"].ToString();
@@ -580,7 +589,7 @@ namespace BribeVio
                 {
                     // Busca los datos del vendedor
                     DataTable vendedor = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_VEN, PASS_VEN, NOM_VEN, DIR_VEN, TEL_VEN, COD_STS, COD_RUTA, COD_TIP, NUM_CAM, COM_VEN, COD_USU FROM tblVendedores WHERE COD_VEN = '" +
-                        codigo.Text + "'", conexion);
+                        codigo.Text.Replace("'", "''") + "'", conexion);
 
                     codigo.Text = vendedor.Rows[0]["COD_VEN"].ToString();
                     contrasena.Text = vendedor.Rows[0]["PASS_VEN"].ToString();
