@@ -236,11 +236,14 @@ namespace BribeVio
                 // routes.
                 ruta.Items.Clear();
                 ControlesNetGeneral.LlenaCombo(ruta, dt, "DES_RUTA", "COD_RUTA");
-                // Indexes row 0 directly, so an empty tblRutas throws here. Camiones below checks
+                // Row 0 is read only when tblRutas has rows. Camiones below checks
                 // the row count first.
-                ruta.Text = dt.Rows[0]["DES_RUTA"].ToString();
-                // ValueMember gets the code value of the first row, not a column name.
-                ruta.ValueMember = dt.Rows[0]["COD_RUTA"].ToString();
+                if (dt.Rows.Count != 0)
+                {
+                    ruta.Text = dt.Rows[0]["DES_RUTA"].ToString();
+                    // ValueMember gets the code value of the first row, not a column name.
+                    ruta.ValueMember = dt.Rows[0]["COD_RUTA"].ToString();
+                }
 
                 //Usuarios
                 usuarios.Items.Clear();

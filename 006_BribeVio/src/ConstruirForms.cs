@@ -1068,8 +1068,11 @@ namespace BribeVio
         {
             DataTable tablaml = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_RUTA, DES_RUTA FROM tblRutas ORDER BY DES_RUTA", conexion);
             ControlesNetGeneral.LlenaCombo(ruta, tablaml, "DES_RUTA", "COD_RUTA");
-            ruta.Text = tablaml.Rows[0]["DES_RUTA"].ToString();
-            ruta.ValueMember = tablaml.Rows[0]["COD_RUTA"].ToString();
+            if (tablaml.Rows.Count != 0)
+            {
+                ruta.Text = tablaml.Rows[0]["DES_RUTA"].ToString();
+                ruta.ValueMember = tablaml.Rows[0]["COD_RUTA"].ToString();
+            }
 
             tablaml = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_USU, NOM_USU FROM tblusuarios ORDER BY NOM_USU", conexion);
             ControlesNetGeneral.LlenaCombo(cmbUsuario, tablaml, "NOM_USU", "COD_USU");
