@@ -93,8 +93,7 @@ namespace BribeVio
 
             if (e.KeyCode == Keys.F10)
             {
-                AC_Guardar.GuardaFrmAC010Folios(pestana, txtCodigo.Text, txtDescripcion.Text, txtFolio.Text, txtFolioExtra.Text, chkGeneraArchivo.Checked, txtCodigoConceptos.Text, txtDescripcionConceptos.Text, txtFolioConceptos.Text, txtFolioExtraConceptos.Text, cmbTipoMovimientoConceptos.ValueMember.ToString(), txtCodigoIR.Text, txtDescripcionIR.Text, cmbConceptoIR.ValueMember.ToString(), txtcodigoSF.Text, txtDescripcionSeriesFacturas.Text, txtFolioSerieFactura.Text, txtFolioExtraSeriesFacturas.Text, chkApartados.Checked,chkCfdi.Checked,chkComplemento.Checked, false, this.conexion);
-                AC_Limpiar.LimpiarFrmAC010Folios(pestana, txtCodigo, txtDescripcion, txtFolio, txtFolioExtra, chkGeneraArchivo, txtCodigoConceptos, txtDescripcionConceptos, txtFolioConceptos, txtFolioExtraConceptos, cmbTipoMovimientoConceptos, txtCodigoIR, txtDescripcionIR, cmbConceptoIR, txtcodigoSF, txtDescripcionSeriesFacturas, txtFolioSerieFactura, txtFolioExtraSeriesFacturas);
+                btnGrabar_Click(sender, EventArgs.Empty);
             }
         }
 
@@ -268,7 +267,7 @@ namespace BribeVio
         {
             if (e.KeyCode == Keys.Enter && txtCodigoConceptos.Text != "")
             {
-                int s = ComponentesNetGeneral.CuentaRegistroConVariasCondiciones("SELECT COUNT(*) FROM tblConceptos WHERE COD_CON = '" + EscapaTexto(txtCodigoConceptos.Text) + "'", this.conexion);
+                int s = ComponentesNetGeneral.CuentaRegistroConVariasCondiciones("SELECT COUNT(*) FROM tblConceptos WHERE COD_CON = '" + EscapaTexto(txtCodigoConceptos.Text) + "' AND TIP_MOV <> 'FACT' AND TIP_MOV <> 'IFIS' AND TIP_MOV <> 'PEDI' AND TIP_MOV <> 'LIQU'", this.conexion);
                 AC_DespliegaDatos.DespliegaFrmAC010Folios(pestana, s, txtCodigo, txtDescripcion, txtFolio, txtFolioExtra, chkGeneraArchivo, txtCodigoConceptos, txtDescripcionConceptos, txtFolioConceptos, txtFolioExtraConceptos, cmbTipoMovimientoConceptos, txtCodigoIR, txtDescripcionIR, cmbConceptoIR, txtcodigoSF, txtDescripcionSeriesFacturas, txtFolioSerieFactura, txtFolioExtraSeriesFacturas, chkApartados, chkCfdi, chkComplemento, this.conexion);
             }
         }
@@ -396,6 +395,9 @@ namespace BribeVio
 
         private void cmbTipoMovimientoConceptos_SelectedIndexChanged(object sender, EventArgs e)
         {
+            object codigo = AC_General.Valor(conexion, "SELECT COD_TIP FROM tblTipoConcepto WHERE DES_TIP = ?", cmbTipoMovimientoConceptos.Text);
+            if (codigo != null)
+                cmbTipoMovimientoConceptos.ValueMember = codigo.ToString();
             ValidaCombo();
         }
 
@@ -462,6 +464,12 @@ namespace BribeVio
                                 chkComplemento.Checked = false;
                             }
                         }
+                    }
+                    else
+                    {
+                        chkCfdi.Visible = false;
+                        chkCfdi.Checked = false;
+                        chkComplemento.Checked = false;
                     }
                     // CCLI concepts never carry the payment complement, so that box is cleared and
                     // hidden. For other types it can be ticked only while CFDI is checked.

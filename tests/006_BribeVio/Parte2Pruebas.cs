@@ -432,7 +432,8 @@ namespace BribeVio.Tests
         [Fact]
         public void Folios_ConceptoIngresoYSerieDeFacturasConPrefijoPropio()
         {
-            Catalogos();
+            Catalogos("UPDATE tblParametrosGenerales SET CFD_FACT = 1",
+                "INSERT INTO tblTipoConcepto (COD_TIP, DES_TIP, FOL_TIP, FOL_EXTRA) VALUES ('CCLI', 'CARGOS A CLIENTES', 'CC00001', 'CC00001')");
             List<string> mensajes = ConDialogos(() =>
             {
                 using (FrmAC010Folios folios = new FrmAC010Folios(Datos.Conexion("Sucursal1")))
@@ -449,7 +450,11 @@ namespace BribeVio.Tests
                     Campo<TextBox>(folios, "txtDescripcionConceptos").Text = "CARGO T20";
                     Campo<TextBox>(folios, "txtFolioConceptos").Text = "TC00001";
                     Campo<TextBox>(folios, "txtFolioExtraConceptos").Text = "TC00001";
+                    // El CFDI se ofrece según el tipo elegido.
+                    Elige(Campo<ComboBox>(folios, "cmbTipoMovimientoConceptos"), "CARGOS A CLIENTES");
+                    Assert.True(Campo<CheckBox>(folios, "chkCfdi").Visible);
                     Elige(Campo<ComboBox>(folios, "cmbTipoMovimientoConceptos"), "OTROS DE CAJA");
+                    Assert.False(Campo<CheckBox>(folios, "chkCfdi").Visible);
                     Datos.Clic(folios, "btnGrabar");
                     pestanas.SelectedTab = Campo<TabPage>(folios, "tbpIngresosRetiros");
                     Campo<TextBox>(folios, "txtCodigoIR").Text = "T20I";
