@@ -173,7 +173,7 @@ namespace BribeVio
 
         private void radPorNombre_CheckedChanged(object sender, EventArgs e)
         {
-            dgvSaldoClientes.Sort(dgvSaldoClientes.Columns["Descripción"], ListSortDirection.Ascending);
+            dgvSaldoClientes.Sort(dgvSaldoClientes.Columns["Nombre"], ListSortDirection.Ascending);
         }
 
         private void radPorSaldo_CheckedChanged(object sender, EventArgs e)
