@@ -148,10 +148,9 @@ namespace BribeVio
 
             int contador = 0;
 
-            // Assumes the picker's short-date text is dd/MM/yyyy, so "dd/MM/yyyy" is rearranged to
-            // "yyyy-MM-dd". Any other culture format yields a wrong date or an out-of-range
-            // Substring.
-            AC_creaXML.FechaCliente_21 = dtpFecClientes.Text.Substring(6, 4) + "-" + dtpFecClientes.Text.Substring(3, 2) + "-" + dtpFecClientes.Text.Substring(0, 2);
+            // The selected date is written in yyyy-MM-dd form, whatever the regional short-date
+            // format of the machine.
+            AC_creaXML.FechaCliente_21 = dtpFecClientes.Value.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
 
             if (chkListaDePrecios.Checked == true)
             {

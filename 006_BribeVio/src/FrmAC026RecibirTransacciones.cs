@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Data.Common;
 using System.Data.Odbc;
 using System.Data.SqlClient;
+using System.Globalization;
 using EvsaNor;
 using BribeVio.Properties;
 
@@ -339,12 +340,10 @@ namespace BribeVio
             string strAl;
             string strEnvio_Archivo;
 
-            // The DateTimePicker Text is expected in dd/MM/yyyy form, so the pieces are reordered
-            // into yyyy-MM-dd, for example "dd/MM/yyyy" becomes "yyyy-MM-dd". A regional
-            // short-date format with another order gives wrong parts, and text shorter than ten
-            // characters makes Substring throw.
-            strDel = this.dtpDel.Text.Substring(6, 4) + "-" + this.dtpDel.Text.Substring(3, 2) + "-" + dtpDel.Text.Substring(0, 2);
-            strAl = dtpAl.Text.Substring(6, 4) + "-" + dtpAl.Text.Substring(3, 2) + "-" + dtpAl.Text.Substring(0, 2);
+            // The selected dates are written in yyyy-MM-dd form, whatever the regional
+            // short-date format of the machine.
+            strDel = this.dtpDel.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            strAl = dtpAl.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             
             if (chkIncluirMovimientos.Checked)
             {
@@ -411,7 +410,12 @@ namespace BribeVio
                 string strDSN;
                 // The combo box index is used directly as a row index here, so the combo must list
                 // branches in the same order as tblac_Dependencias. With no selection,
-                // SelectedIndex is -1 and this line throws.
+                // SelectedIndex is -1 and the user is asked to choose a branch.
+                if (cmbDependencias.SelectedIndex < 0)
+                {
+                    MessageBox.Show("Seleccione una dependencia", "Archivos", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return;
+                }
                 strDSN = tblnDependencia.Rows[cmbDependencias.SelectedIndex]["Conexion_Dp"].ToString();
 
                 // Conexion_Dp holds an ODBC data source name, and the connection reaches the
