@@ -255,14 +255,14 @@ namespace EvsaNor
         public static int IncrementaId(string tabla, string parametroid, DbConnection conexion)
         {
             string cadena;
-            cadena = "SELECT COUNT(" + parametroid + ")  FROM " + tabla;
+            cadena = "SELECT MAX(" + parametroid + ")  FROM " + tabla;
             DbCommand comando = conexion.CreateCommand();
             comando.CommandText = cadena;
             conexion.Open();
             DbDataReader lectura = comando.ExecuteReader();
             while (lectura.Read())
             {
-                id = System.Convert.ToInt32((lectura.GetValue(0)).ToString());
+                id = lectura.IsDBNull(0) ? 0 : System.Convert.ToInt32(lectura.GetValue(0));
             }
             conexion.Close();
             id = id + 1;
@@ -428,7 +428,10 @@ namespace EvsaNor
             else if (conexion.ConnectionString.IndexOf("Password=") >= 0)
             {
                 factory = DbProviderFactories.GetFactory("System.Data.SqlClient");
-                Conexion2 = new SqlConnection(conexion.ConnectionString.Substring(conexion.ConnectionString.IndexOf("Password=")));
+                DbConnectionStringBuilder cadenaSql = new DbConnectionStringBuilder();
+                cadenaSql.ConnectionString = conexion.ConnectionString;
+                cadenaSql.Remove("Provider");
+                Conexion2 = new SqlConnection(cadenaSql.ConnectionString);
             }
             else if (conexion.ConnectionString.IndexOf("Pwd=") >= 0)
             {
@@ -720,9 +723,13 @@ namespace EvsaNor
             ZipFile sourceZip = ZipFile.Read(path + archivo);
             {
                 // here, we extract every entry, but we could extract based on entry name, size, date, etc. 
+                string raiz = Path.GetFullPath(Path.Combine(path, ".")).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 
                 foreach (ZipEntry ZEntry in sourceZip)
                 {
+                    string destino = Path.GetFullPath(Path.Combine(raiz, ZEntry.FileName));
+                    if (!destino.StartsWith(raiz, StringComparison.OrdinalIgnoreCase))
+                        continue;
                     // Método "Extract", pasándole dos parámetros, el nombre del fichero extraído y la   
                     // acción que tendrá lugar cuando exista el archivo anterior, en este caso sobreescritura   
                     ZEntry.Extract(path, ExtractExistingFileAction.OverwriteSilently);
