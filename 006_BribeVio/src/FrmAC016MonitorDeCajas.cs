@@ -102,7 +102,9 @@ namespace BribeVio
 
         private void dgvCajas_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-
+            // Header double-clicks report row -1 and open nothing.
+            if (e.RowIndex < 0)
+                return;
             // An empty first cell means there is nothing to open.
             if (dgvCajas.Rows[0].Cells[0].Value.ToString() == "")
                 return;

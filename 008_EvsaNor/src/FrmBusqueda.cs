@@ -304,6 +304,12 @@ namespace EvsaNor
 
         private void dgvBusqueda_CellDoubleClick(System.Object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
+            // Header double-clicks report row -1 and do not select anything.
+            if (e.RowIndex < 0 || dgvBusqueda.CurrentCell == null)
+            {
+                return;
+            }
+
             // Column 0 is returned whatever column was clicked.
             ComponentesNetGeneral.idBusqueda = dgvBusqueda[0, dgvBusqueda.CurrentCell.RowIndex].Value.ToString();
             // Set before Close so FormClosed keeps the selection.
@@ -325,6 +331,10 @@ namespace EvsaNor
             if (e.KeyCode == Keys.Return)
             {
                 int colIndex = dgvBusqueda.CurrentCellAddress.X;
+                if (colIndex < 0 || dgvBusqueda.CurrentCell == null)
+                {
+                    return;
+                }
                 nombre = dgvBusqueda.Columns[colIndex].Name.ToString();
 
                 ComponentesNetGeneral.idBusqueda = dgvBusqueda[0, dgvBusqueda.CurrentCell.RowIndex].Value.ToString();

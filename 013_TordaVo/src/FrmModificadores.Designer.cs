@@ -73,6 +73,9 @@ namespace TordaVo
 
 		private void dgvIngredientes_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
 		{
+			// Header double-clicks report row -1 and edit nothing.
+			if (e.RowIndex < 0)
+				return;
 			string entradaUsuario = string.Empty;
 
 			switch (e.ColumnIndex)
