@@ -325,8 +325,8 @@ namespace PSDefinicionImpuestos
                 aArreglo = strCadenaConexion.Split(';');
                 if (aArreglo.Length >= 6)
                 {
-                    // Part 1 must be at least 10 characters long or Substring throws.
-                    sCadenaAux = aArreglo[1].Substring(10);
+                    // When part 1 is shorter than 10 characters, sCadenaAux is left empty.
+                    sCadenaAux = aArreglo[1].Length >= 10 ? aArreglo[1].Substring(10) : "";
                     string[] parts = aArreglo[1].Split('=');
                     sPassword = aArreglo[1].Substring(parts[0].Length + 1);
                     // An empty stored password leaves sPassword as "", so field 1 is dropped from
