@@ -30,9 +30,14 @@ namespace IxtaLia
 
             DP_General.conexionGlobal.Open();
 
-            DbDataReader registros = comando.ExecuteReader();
-
-            DP_General.conexionGlobal.Close();
+            try
+            {
+                DbDataReader registros = comando.ExecuteReader();
+            }
+            finally
+            {
+                DP_General.conexionGlobal.Close();
+            }
         }
 
         public static void GuardaCambios1(string cadena)
@@ -43,9 +48,14 @@ namespace IxtaLia
 
             DP_General.conexionGlobal1.Open();
 
-            DbDataReader registros = comando.ExecuteReader();
-
-            DP_General.conexionGlobal1.Close();
+            try
+            {
+                DbDataReader registros = comando.ExecuteReader();
+            }
+            finally
+            {
+                DP_General.conexionGlobal1.Close();
+            }
         }
 
         public static void LlenaLista(string numer, string respuesta)
@@ -61,9 +71,14 @@ namespace IxtaLia
 
             conexionadministrador.Open();
 
-            DbDataReader registros = comando.ExecuteReader();
-
-            conexionadministrador.Close();
+            try
+            {
+                DbDataReader registros = comando.ExecuteReader();
+            }
+            finally
+            {
+                conexionadministrador.Close();
+            }
 
         }
 
