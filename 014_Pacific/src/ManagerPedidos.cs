@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Collections;
+using System.Globalization;
 using System.Windows.Forms;
 using PS_ValidarArticulo;
 using PS_FuncionesVB;
@@ -307,11 +308,11 @@ namespace Pacific
 
             while (bandera == false)
             {
+                bool encabezadoGuardado = false;
                 try
                 {
-                    // Decimals are joined with the thread's current culture, so under a culture
-                    // that uses a comma decimal separator (12,50) the SQL would get an extra value
-                    // and fail, which then lands in the retry loop.
+                    // Decimals are written with the invariant culture, so the SQL always gets a
+                    // point as the decimal separator whatever the thread's culture is.
                     database.ExecuteCommand("INSERT INTO tblEncPedidos (FOL_PED, FEC_PED, COD_RUTA, COD_CLI, COD_VEN, HORA_DOC, STS_PED, NUM_CAM, COD_ALM, SUB_PED, IVA_PED, TOT_PED, NOTA, REF_PED, COD_SUCU, IMPTO_IMPTOT, IMPTO_INT, TIPO_PED, CAM_PED, ENVIADO, FOL_REF, VEN_ENT, FOL_FACTURA) VALUES ('"
                         + EscapeSql(pedido.Folio) + "', "
                         + PS_Formatos.Formatos.GenerarFecha(fechaEmi, proveedorBd) + ",'"
@@ -322,38 +323,39 @@ namespace Pacific
                         + System.Convert.ToByte(EstatusPedido.En_Preparacion) + ",'"
                         + EscapeSql(pedido.Vehiculo) + "', '"
                         + EscapeSql(pedido.Almacen) + "', "
-                        + pedido.Totales.SubTotal + ", "
-                        + pedido.Totales.Iva + ", "
-                        + pedido.Totales.Total + ",'"
+                        + pedido.Totales.SubTotal.ToString(CultureInfo.InvariantCulture) + ", "
+                        + pedido.Totales.Iva.ToString(CultureInfo.InvariantCulture) + ", "
+                        + pedido.Totales.Total.ToString(CultureInfo.InvariantCulture) + ",'"
                         + EscapeSql(pedido.Nota) + "', '"
                         + EscapeSql(pedido.Referencia) + "', '"
                         + EscapeSql(pedido.Sucursal) + "', "
-                        + pedido.ImpuestoTotalenImporte + ","
-                        + pedido.ImpuestoIntegrado + ","
+                        + pedido.ImpuestoTotalenImporte.ToString(CultureInfo.InvariantCulture) + ","
+                        + pedido.ImpuestoIntegrado.ToString(CultureInfo.InvariantCulture) + ","
                         + pedido.Tipo + ","
-                        + pedido.Cambio
+                        + pedido.Cambio.ToString(CultureInfo.InvariantCulture)
                         + ",0,'','','')"
                         );
+                    encabezadoGuardado = true;
 
                     // Lines are inserted one by one without a transaction; if a line fails after
-                    // the header was written, the retry uses a new folio and the header and
-                    // earlier lines under the old folio remain.
+                    // the header was written, the header and earlier lines under the old folio
+                    // are deleted before the retry uses a new folio.
                     foreach (DetallePedido detallePedido in pedido.Detalles)
                     {
                         database.ExecuteCommand("INSERT INTO tblRenPedidos (FOL_PED, COD1_ART, COD_UND, PCIO_UNI, CAN_HNH, CAN_PRE, CAN_CAR, CAN_ENT, IMP1_ART, IMP2_ART, PRE_ART, POR_DES, IMPTO_IMP, COD_RUTA,STS_PED,CAN_BACK) VALUES ('"
                                                 + EscapeSql(pedido.Folio) + "', '"
                                                 + EscapeSql(detallePedido.Codigo1Articulo) + "','"
                                                 + EscapeSql(detallePedido.Unidad) + "',"
-                                                + detallePedido.PrecioUnitario + ","
-                                                + detallePedido.CantidadHandHeld + ","
-                                                + detallePedido.CantidadPreventa + ","
-                                                + detallePedido.CantidadCargada + ","
-                                                + detallePedido.CantidadEntregada + ","
-                                                + detallePedido.Impuesto1 + ","
-                                                + detallePedido.Impuesto2 + ","
-                                                + detallePedido.PreciosinImpuesto + ","
-                                                + detallePedido.PorcentajeDescuento + ","
-                                                + detallePedido.ImpuestoExento + ",'"
+                                                + detallePedido.PrecioUnitario.ToString(CultureInfo.InvariantCulture) + ","
+                                                + detallePedido.CantidadHandHeld.ToString(CultureInfo.InvariantCulture) + ","
+                                                + detallePedido.CantidadPreventa.ToString(CultureInfo.InvariantCulture) + ","
+                                                + detallePedido.CantidadCargada.ToString(CultureInfo.InvariantCulture) + ","
+                                                + detallePedido.CantidadEntregada.ToString(CultureInfo.InvariantCulture) + ","
+                                                + detallePedido.Impuesto1.ToString(CultureInfo.InvariantCulture) + ","
+                                                + detallePedido.Impuesto2.ToString(CultureInfo.InvariantCulture) + ","
+                                                + detallePedido.PreciosinImpuesto.ToString(CultureInfo.InvariantCulture) + ","
+                                                + detallePedido.PorcentajeDescuento.ToString(CultureInfo.InvariantCulture) + ","
+                                                + detallePedido.ImpuestoExento.ToString(CultureInfo.InvariantCulture) + ",'"
                                                 + EscapeSql(pedido.Ruta) + "',"
                                                 + System.Convert.ToByte(EstatusPedido.En_Preparacion) + ",0);");
                     }
@@ -366,6 +368,18 @@ namespace Pacific
                 }
                 catch
                 {
+                    if (encabezadoGuardado)
+                    {
+                        try
+                        {
+                            database.ExecuteCommand("DELETE FROM tblRenPedidos WHERE FOL_PED='" + EscapeSql(pedido.Folio) + "';");
+                            database.ExecuteCommand("DELETE FROM tblEncPedidos WHERE FOL_PED='" + EscapeSql(pedido.Folio) + "';");
+                        }
+                        catch
+                        {
+                        }
+                    }
+
                     // cont is a byte; it is reset at 40, so it never gets near overflow.
                     cont = Convert.ToByte(cont + 1);
 

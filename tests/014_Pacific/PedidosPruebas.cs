@@ -15,10 +15,12 @@ namespace Pacific.Tests
             string appPath = Datos.Siembra();
             ManagerPedidos manager = new ManagerPedidos(appPath, 1, "DSN=Delfin");
             PedidoED pedido = Datos.Pedido("T14P0001");
+            pedido.Nota = @"Casa 3\B";
             manager.AddPedido(pedido);
             Assert.Equal("T14P0002", Valor("Empresa", "SELECT FOL_TIP FROM tblTipoConcepto WHERE COD_TIP='PEDI'"));
 
             PedidoED leido = manager.GetPedido("T14P0001", TypePedido.EntregaDomicilio);
+            Assert.Equal(@"Casa 3\B", leido.Nota);
             Assert.Equal((byte)EstatusPedido.En_Preparacion, leido.Estatus);
             Assert.Equal(360m, leido.Totales.Total);
             Assert.Equal(2, leido.Detalles.Count);
