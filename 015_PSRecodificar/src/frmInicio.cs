@@ -312,7 +312,7 @@ namespace PS_Recodificar
 					string sPasswordDesencriptado;
 					int iLength_sParrafos;
 
-					string Parrafoterminacion_PASSWORD = sParrafos[1].Substring(10,sParrafos[1].Length-10);
+					string Parrafoterminacion_PASSWORD = sParrafos[1].Length >= 10 ? sParrafos[1].Substring(10,sParrafos[1].Length-10) : "";
 					sPassword_Parrafos = sParrafos[1].Split('=');
 					iLength_Password_Parrafos = sPassword_Parrafos[0].Length;
 					// Takes everything after the first '='. For "Password=abc" the key length is
@@ -374,7 +374,7 @@ namespace PS_Recodificar
 						string sPasswordDesencriptado;
 						int iLength_sParrafos;
 
-						string Parrafoterminacion_PASSWORD = sParrafos[1].Substring(10,sParrafos[1].Length-10);
+						string Parrafoterminacion_PASSWORD = sParrafos[1].Length >= 10 ? sParrafos[1].Substring(10,sParrafos[1].Length-10) : "";
 						sPassword_Parrafos = sParrafos[1].Split('=');
 						iLength_Password_Parrafos = sPassword_Parrafos[0].Length;
 						sPasswordEncriptado = sParrafos[1].Substring(iLength_Password_Parrafos + 1, sParrafos[1].Length-(iLength_Password_Parrafos+1));
