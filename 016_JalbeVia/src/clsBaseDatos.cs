@@ -203,12 +203,11 @@ namespace JalbeVia
             {
                 MessageBox.Show("No es posible obtener carriers." + Environment.NewLine + Environment.NewLine + ex.Message + " --- " + ex.InnerException,
                                  "MENSAJE", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-
+                return dtCarriers;
             }
 
 
-            // Reached even after the catch above; if dc is null the result is an empty table with
-            // no columns.
+            // Not reached after the catch above, which returns an empty table with no columns.
             if (dc != null)
             {
                 //consultamos la db local
@@ -367,17 +366,28 @@ namespace JalbeVia
 
                 {
                     // Drops the trailing comma. With zero rows only the space after VALUES is
-                    // removed, the statement is left with no row groups, and the insert fails
-                    // after the delete has already run.
+                    // removed, the statement is left with no row groups, and the insert fails,
+                    // which leaves the delete uncommitted.
                     string queryN = query.Remove(query.Length - 1);
                     queryN += ";";
+                    conexionglobal.Close();
+                    conexionglobal.Open();
+                    DbTransaction transaccion = conexionglobal.BeginTransaction();
+                    DbCommand comando = conexionglobal.CreateCommand();
+                    comando.Transaction = transaccion;
                     // Lets the DELETE with no WHERE clause run on MySQL when safe-update mode is
                     // on.
-                    FuncionEjecucion("SET SQL_SAFE_UPDATES=0;", conexionglobal);
+                    comando.CommandText = "SET SQL_SAFE_UPDATES=0;";
+                    comando.ExecuteNonQuery();
                     //limpiamos tas las empresas de se 
-                    FuncionEjecucion("DELETE FROM tblEmpresasSE;", conexionglobal);
+                    comando.CommandText = "DELETE FROM tblEmpresasSE;";
+                    comando.ExecuteNonQuery();
                     //se ejecuta la insersion nueva
-                    FuncionEjecucion(queryN, conexionglobal, valores.ToArray());
+                    comando.CommandText = queryN;
+                    AgregaParametros(comando, valores.ToArray());
+                    comando.ExecuteNonQuery();
+                    transaccion.Commit();
+                    conexionglobal.Close();
                     //si se va bien, mandamos true
                     bandera = true;
                 }
