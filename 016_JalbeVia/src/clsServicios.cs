@@ -51,7 +51,7 @@ namespace JalbeVia
         public void LeerDatosRegistro()
         {
             RegistryKey RegKeyLocalMachine = Registry.LocalMachine;
-            if (es64)
+            if (Is64bitOS)
             {
                 RegKeyLocalMachine = RegKeyLocalMachine.OpenSubKey(@"SOFTWARE\Wow6432Node\RedEfectiva\Cliente", false);
             }
@@ -171,7 +171,7 @@ namespace JalbeVia
         {
             clsBaseDatos conexion = new clsBaseDatos();
             conexion.ConectaBD(ConexionGlobal);
-            funcion.InsertaCarriers(usuarioPS, clavePS);
+            conexion.InsertaCarriers(usuarioPS, clavePS);
             return folio;
         }
     }
