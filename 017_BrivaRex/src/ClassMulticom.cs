@@ -147,7 +147,7 @@ namespace BrivaRex
             XmlDocument responseXML = new XmlDocument(); 
             responseXML.LoadXml(respuestaXML);
             sXmlrecibido = respuestaXML;
-            if (sURLN == "https://h2h.m3rcurio.com")
+            if (sURLN == "https://h2h.m3rcurio.com" && responseXML.SelectSingleNode("//RESPUESTA") != null)
             {
                 Confirmacion = responseXML.SelectSingleNode("//RESPUESTA/Confirmacion").InnerText;
                 Descripcion = responseXML.SelectSingleNode("//RESPUESTA/Descripcion").InnerText;
@@ -167,7 +167,7 @@ namespace BrivaRex
 
             int posicionI = sXML.IndexOf("<Folio>")+7;
             int posicionF = sXML.IndexOf("</Folio>");
-            string sFolio = sXML.Substring(posicionI, posicionF - posicionI);
+            string sFolio = (posicionI > 6 && posicionF >= posicionI) ? sXML.Substring(posicionI, posicionF - posicionI) : "";
             switch (iCodError)
 	        {
                 case 0:
@@ -677,6 +677,7 @@ namespace BrivaRex
                 sNombreRecarga = NombreCatalogo(sCADPRECIO, sNombreRecarga, precioVenta.ToString());
 
                 sComando = "UPDATE tblCatArticulos SET DES1_ART='" + sNombreRecarga.Replace("'", "''") + "' WHERE COD1_ART='" + sClave + "'";
+                Conexiones.EjecutaSentencia(conexionDB, sComando);
             }
         
         }

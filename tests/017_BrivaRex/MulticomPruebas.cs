@@ -131,6 +131,8 @@ public class MulticomPruebas : IDisposable
         try
         {
             Assert.True(m.Carga("DSN=Empresa", "1"));
+            // La segunda carga pone otra vez el nombre del catálogo a los artículos que ya existen.
+            Ejecuta("Empresa", "UPDATE tblCatArticulos SET DES1_ART = 'NOMBRE ANTERIOR' WHERE COD1_ART = 'TEL20'");
             Assert.True(m.Carga("DSN=Empresa", "1"));
         }
         finally
