@@ -15,7 +15,7 @@ namespace BribeVio
     {
         #region Crear XML
         /// <summary>
-        /// Arma el paquete de actualización de una dependencia (falta en el primer commit; escrito desde FrmAC018
+        /// Arma el paquete de actualización de una dependencia (según FrmAC018
         /// y el formato de paquete de la dependencia, DP_CreaXML de 011): un XML con las secciones marcadas en
         /// las pantallas 019-024, tomadas del punto de venta central; se comprime junto con los formatos de
         /// documentos en la carpeta de paquetes, se registra en tblac_paquetes y en tbldp_paquetes de la

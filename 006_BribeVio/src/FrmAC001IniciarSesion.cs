@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace BribeVio
 {
     /// <summary>
-    /// Inicio de sesión de la AC (falta en el primer commit; escrita desde su cargador
+    /// Inicio de sesión de la AC (según su cargador
     /// ConstruirForms.CargaIniciarSesion): empresa de DELFIN.INI, usuario y contraseña de tblac_usuarios.
     /// Al aceptar deja el usuario en Usuario y se cierra; Program abre entonces la pantalla principal.
     /// </summary>

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace BribeVio
 {
     /// <summary>
-    /// Pantalla principal de la AC (falta en el primer commit; escrita desde ConstruirForms.ConstruyeFrmPrincipalAC
+    /// Pantalla principal de la AC (según ConstruirForms.ConstruyeFrmPrincipalAC
     /// y CargaFrmPrincipal). Cada botón se enciende si tblac_menus tiene para el usuario una opción con el
     /// nombre del botón, y abre su pantalla por ConstruirForms.
     /// </summary>

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace BribeVio
 {
     /// <summary>
-    /// Acceder a una dependencia (falta en el primer commit; escrita desde ConstruirForms.CargaFrmAccederADependencia):
+    /// Acceder a una dependencia (según ConstruirForms.CargaFrmAccederADependencia):
     /// se elige la sucursal y su DSN, y cada botón abre el catálogo de esa base; tblAC_Config.Cen_* enciende
     /// los botones de lo que está centralizado.
     /// </summary>

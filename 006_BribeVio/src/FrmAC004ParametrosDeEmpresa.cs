@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace BribeVio
 {
     /// <summary>
-    /// Parámetros de empresa de una dependencia (falta en el primer commit; escrita desde
+    /// Parámetros de empresa de una dependencia (según
     /// ConstruirForms.cargaFrmParametrosDeEmpresa y AC_Guardar.GuardaFrmAC004ParametrosDeEmpresa). Graba
     /// tblParametrosGenerales y tblParamPropinas con sus valores como parámetros (GuardaFrmAC004ParametrosDeEmpresa
     /// recibe las sentencias ya armadas, sin parámetros, y ya no se llama).

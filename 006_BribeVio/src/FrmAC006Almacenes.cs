@@ -8,7 +8,7 @@ using EvsaNor;
 namespace BribeVio
 {
     /// <summary>
-    /// Almacenes de una dependencia (falta en el primer commit; escrita desde ConstruirForms.cargaFrmAlmacenes,
+    /// Almacenes de una dependencia (según ConstruirForms.cargaFrmAlmacenes,
     /// AC_DespliegaDatos.DespliegaFrmAC006Almacenes, AC_Guardar.GuardafrmAC006Almacenes, AC_Borrar.EliminaAlmacenes
     /// y AC_Limpiar.LimpiarFrmAC006Almacenes).
     /// </summary>

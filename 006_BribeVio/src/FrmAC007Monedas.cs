@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace BribeVio
 {
     /// <summary>
-    /// Monedas y sus denominaciones en una dependencia (falta en el primer commit; escrita desde
+    /// Monedas y sus denominaciones en una dependencia (según
     /// ConstruirForms.cargaFrmMonedas, AC_DespliegaDatos.DespliegaFrmAC007Monedas, AC_Guardar.GuardaFrmAC007Monedas,
     /// AC_Borrar.EliminaMonedas y AC_Limpiar.LimpiarFrmAC007Monedas). Las denominaciones van en una rejilla de cinco columnas.
     /// </summary>

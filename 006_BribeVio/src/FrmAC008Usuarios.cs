@@ -8,7 +8,7 @@ using EvsaNor;
 namespace BribeVio
 {
     /// <summary>
-    /// Usuarios del punto de venta de una dependencia (falta en el primer commit; escrita desde
+    /// Usuarios del punto de venta de una dependencia (según
     /// ConstruirForms.CargaFrmUsuariosAccederADependencia, AC_DespliegaDatos.DespliegaFrmAC008Usuarios,
     /// AC_Guardar.GuardaFrmAC008Usuarios, AC_Borrar.EliminaUsuarios (cancela, ESTATUS 9) y AC_Limpiar.LimpiarFrmAC008Usuarios).
     /// </summary>

@@ -8,7 +8,7 @@ using EvsaNor;
 namespace BribeVio
 {
     /// <summary>
-    /// Impuestos de una dependencia (falta en el primer commit; escrita desde ConstruirForms.cargaFrmImpuestos,
+    /// Impuestos de una dependencia (según ConstruirForms.cargaFrmImpuestos,
     /// AC_DespliegaDatos.DespliegaFrmAC011Impuestos, AC_Guardar.GuardaFrmAC011Impuestos, AC_Borrar.EliminaImpuestos y
     /// AC_Limpiar.LimpiarFrmAC011Impuestos). El factor es la lista del SAT: 0 tasa, 1 cuota (importe), 2 exento.
     /// </summary>

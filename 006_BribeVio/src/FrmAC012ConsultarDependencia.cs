@@ -8,7 +8,7 @@ using EvsaNor;
 namespace BribeVio
 {
     /// <summary>
-    /// Consultar una dependencia (falta en el primer commit; escrita desde ConstruirForms.CargaFrmConsultarDependencia):
+    /// Consultar una dependencia (según ConstruirForms.CargaFrmConsultarDependencia):
     /// se elige la sucursal y se consultan sus existencias o los saldos de sus clientes y proveedores.
     /// </summary>
     public class FrmAC012ConsultarDependencia : Form

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace BribeVio
 {
     /// <summary>
-    /// Consulta de existencias de la dependencia (falta en el primer commit; escrita desde quien la abre y la
+    /// Consulta de existencias de la dependencia (según quien la abre y la
     /// limpia, ConstruirForms.cargaFrmConsultarExistencias y AC_Limpiar.LimpiarFrmAC013ConsularExistencias, como
     /// su gemela FrmAC014): existencia, código y descripción de los artículos de las agrupaciones marcadas.
     /// </summary>

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace BribeVio
 {
     /// <summary>
-    /// Consulta del saldo de proveedores de la dependencia (falta en el primer commit; escrita desde quien la abre y la
+    /// Consulta del saldo de proveedores de la dependencia (según quien la abre y la
     /// limpia, ConstruirForms.cargaFrmConsultarSaldoProveedores y AC_Limpiar.LimpiarFrmAC015ConsultarSaldoProveedores,
     /// como su gemela FrmAC014): saldo, código y nombre de los proveedores de las agrupaciones marcadas, y su orden.
     /// </summary>

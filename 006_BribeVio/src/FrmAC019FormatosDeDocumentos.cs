@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace BribeVio
 {
     /// <summary>
-    /// Formatos de documentos del paquete de actualización (falta en el primer commit; escrita desde
+    /// Formatos de documentos del paquete de actualización (según
     /// ConstruirForms.cargaFrmFormatosDeDocumentos y FrmAC018): los archivos marcados de la carpeta Formatos.
     /// </summary>
     public class FrmAC019FormatosDeDocumentos : Form

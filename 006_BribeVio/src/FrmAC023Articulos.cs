@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace BribeVio
 {
     /// <summary>
-    /// Opciones de artículos del paquete de actualización (falta en el primer commit; escrita desde
+    /// Opciones de artículos del paquete de actualización (según
     /// ConstruirForms.cargaFrmArticulos y sus pares FrmAC021/FrmAC024): agrupaciones marcadas, opciones y fecha.
     /// </summary>
     public class FrmAC023Articulos : Form

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace BribeVio
 {
     /// <summary>
-    /// Lo que lleva el paquete pendiente (falta en el primer commit; escrita desde
+    /// Lo que lleva el paquete pendiente (según
     /// ConstruirForms.CargaFrmConsultarPaquete): una lista por pantalla de opciones y los árboles de agrupaciones.
     /// </summary>
     public class FrmAC025ConsultarPaquete : Form

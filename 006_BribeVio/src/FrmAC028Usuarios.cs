@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace BribeVio
 {
     /// <summary>
-    /// Usuarios de la AC (falta en el primer commit; escrita desde ConstruirForms.cargaFrmUsuarios,
+    /// Usuarios de la AC (según ConstruirForms.cargaFrmUsuarios,
     /// AC_DespliegaDatos.DespliegaFrmAC028Usuarios, AC_Guardar.GuardaFrmAC028Usuarios, AC_Borrar.BorraUsuario y
     /// AC_Limpiar.LimpiarFrmAC028Usuarios). Los administradores (perfil 0) se copian a cada dependencia.
     /// </summary>

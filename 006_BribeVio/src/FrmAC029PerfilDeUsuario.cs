@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace BribeVio
 {
     /// <summary>
-    /// Perfiles de usuario de la AC y su árbol de opciones (falta en el primer commit; escrita desde
+    /// Perfiles de usuario de la AC y su árbol de opciones (según
     /// ConstruirForms.cargaFrmPerfiles, AC_DespliegaDatos.DespliegaFrmAC029PerfilDeUsuario,
     /// AC_Guardar.GuardaFrmAC029PerfilDeUsuario, AC_Borrar.EliminaPerfil y AC_Limpiar.LimpiarFrmAC029Perfiles).
     /// </summary>

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace BribeVio
 {
     /// <summary>
-    /// Dependencias (falta en el primer commit; escrita desde ConstruirForms.CargaFrmDependencia,
+    /// Dependencias (según ConstruirForms.CargaFrmDependencia,
     /// AC_DespliegaDatos.DespliegaFrmAC030Dependencia, AC_Guardar.GuardaFrmAC030Dependencia y
     /// AC_Borrar.EliminaDependencia): a cada sucursal le toca el DSN de su base y el de su DP, y si está bloqueada.
     /// </summary>

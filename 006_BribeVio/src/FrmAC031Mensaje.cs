@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace BribeVio
 {
     /// <summary>
-    /// Mensaje de perfiles (falta en el primer commit; escrita desde ConstruirForms.CargaFrmMensaje): pregunta
+    /// Mensaje de perfiles (según ConstruirForms.CargaFrmMensaje): pregunta
     /// a qué se aplica la acción sobre el perfil: 1 a los usuarios, 2 al perfil, 3 a ambos (0 = cancelar).
     /// Sin usuarios con ese perfil, solo queda el botón del perfil.
     /// </summary>

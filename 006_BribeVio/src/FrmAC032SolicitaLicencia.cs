@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace BribeVio
 {
     /// <summary>
-    /// Solicitud de licencia (falta en el primer commit; escrita desde ConstruirForms.ConstruyeFrmSolicitaLicencia):
+    /// Solicitud de licencia (según ConstruirForms.ConstruyeFrmSolicitaLicencia):
     /// pide los datos del cliente y los deja en SolicitudLicencia.txt, junto al programa, para enviarlos al
     /// distribuidor. No concede ni activa nada.
     /// </summary>

@@ -8,7 +8,7 @@ using EvsaNor;
 namespace BribeVio
 {
     /// <summary>
-    /// Búsqueda (falta en el primer commit; escrita desde sus llamadas): muestra el resultado de la
+    /// Búsqueda (según sus llamadas): muestra el resultado de la
     /// sentencia y deja en codigoBuscado y datoBuscado la primera columna del renglón elegido (como
     /// entero si la clave es numérica). Escape o cerrar dejan la búsqueda vacía.
     /// </summary>

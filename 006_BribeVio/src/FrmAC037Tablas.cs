@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace BribeVio
 {
     /// <summary>
-    /// Pantalla que falta en el primer commit, escrita desde quien la abre (FrmAC036): muestra los artículos con
+    /// Pantalla que abre FrmAC036: muestra los artículos con
     /// las cantidades a comprar o traspasar y deja FrmAC036OCyTraspasos.continuar en verdadero solo si se acepta.
     /// </summary>
     public class FrmAC037Tablas : Form

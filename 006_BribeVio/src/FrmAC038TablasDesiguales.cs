@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace BribeVio
 {
     /// <summary>
-    /// Pantalla que falta en el primer commit, escrita desde quien la abre (FrmAC036): los artículos del origen
+    /// Pantalla que abre FrmAC036: los artículos del origen
     /// que se traspasan, los que tiene el almacén de la dependencia y los que no coinciden (no están en el
     /// destino y no se traspasan); deja FrmAC036OCyTraspasos.continuar1 en verdadero solo si se continúa.
     /// </summary>

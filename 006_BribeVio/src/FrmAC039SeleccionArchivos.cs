@@ -9,7 +9,7 @@ using EvsaNor;
 namespace BribeVio
 {
     /// <summary>
-    /// Lee los paquetes de transacciones que subieron las dependencias (falta en el primer commit; escrita desde
+    /// Lee los paquetes de transacciones que subieron las dependencias (según
     /// FrmAC026 "Leer Archivos" y el paquete de DP_CreaXML de 011): lista los de tblac_paquetes con Envio_Recep 2
     /// sin procesar, baja del servicio de transferencia los elegidos a la carpeta de paquetes, los descomprime,
     /// muestra cuántas transacciones trae cada uno y los marca procesados (Fecha_Procesa, Carga 0).

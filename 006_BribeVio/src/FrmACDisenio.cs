@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace BribeVio
 {
     /// <summary>
-    /// Acomodo de los controles de las pantallas que faltan en el primer commit (FrmAC004, 006, 007, 008,
+    /// Acomodo de los controles de las pantallas escritas en código (FrmAC004, 006, 007, 008,
     /// 011, 028, 029, 030): una etiqueta y su control por renglón, y los botones (también los de las demás).
     /// </summary>
     static class FrmACDisenio

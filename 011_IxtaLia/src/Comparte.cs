@@ -1,4 +1,4 @@
-// El primer commit importa este espacio de nombres en la configuración sin usar nada de él.
+// La configuración importa este espacio de nombres sin usar nada de él.
 namespace IxtaLia.Comparte
 {
 }

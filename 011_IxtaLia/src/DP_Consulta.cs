@@ -7,7 +7,7 @@ namespace IxtaLia
 {
     /// <summary>
     /// Consultas a la BD de la dependencia y a la de la administración, y los valores de la configuración que
-    /// lee FrmDP003 (falta en el primer commit; escrita desde sus llamadas).
+    /// lee FrmDP003 (según sus llamadas).
     /// </summary>
     public static class DP_Consulta
     {

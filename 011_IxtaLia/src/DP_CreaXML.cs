@@ -33,7 +33,7 @@ namespace IxtaLia
         public static string nombreEmpresa = "";
         public static string sAlmacen = "";
         public static string url = "";
-        //Servicio web de transferencia y lector del archivo que se le sube (faltan en el primer commit)
+        //Servicio web de transferencia y lector del archivo que se le sube
         public static Tranferencia.Service obtiene = new Tranferencia.Service();
         public static TransferFile transferencia = new TransferFile();
 

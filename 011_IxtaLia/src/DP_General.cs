@@ -7,7 +7,7 @@ namespace IxtaLia
 {
     /// <summary>
     /// Conexiones y banderas que comparten las pantallas y el armado de paquetes de la dependencia
-    /// (falta en el primer commit; escrita desde sus llamadas).
+    /// (según sus llamadas).
     /// </summary>
     public static class DP_General
     {

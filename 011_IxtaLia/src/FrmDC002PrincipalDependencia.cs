@@ -7,7 +7,7 @@ using EvsaNor;
 namespace IxtaLia
 {
     /// <summary>
-    /// Pantalla principal de la dependencia (falta en el primer commit; escrita desde sus llamadas): arma y sube el
+    /// Pantalla principal de la dependencia (según sus llamadas): arma y sube el
     /// paquete de transacciones pendientes cuando lo pide el disparador (tbldp_disparador) o el botón, reenvía el
     /// rango de fechas que pide la AC (tbldp_disparador.Envio_Archivo, escrito por FrmAC026RecibirTransacciones),
     /// consulta el estatus de la sucursal en la AC y abre la configuración. Mientras la configuración está abierta

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace IxtaLia
 {
     /// <summary>
-    /// Avance del armado del paquete (falta en el primer commit; escrita desde sus llamadas en DP_CreaXML): una
+    /// Avance del armado del paquete (según sus llamadas en DP_CreaXML): una
     /// forma por etapa; valor es la etapa (0 a 6), delfin..delfin6 la etapa en curso, y DP_General.vista/palomita
     /// las etapas terminadas y las que se incluyeron en el paquete.
     /// </summary>

@@ -1,6 +1,6 @@
 namespace BribeVio.Properties {
     
-    // Recursos de la AC (faltan en el primer commit): las 17 imágenes que piden las pantallas, en
+    // Recursos de la AC: las 17 imágenes que piden las pantallas, en
     // blanco hasta tener las originales.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -4,8 +4,8 @@ namespace BribeVio.Tranferencia {
     using System.Web.Services;
     using System.Web.Services.Protocols;
 
-    // Proxy del servicio web de transferencia de la AC (referencia web que falta en el primer commit),
-    // escrito desde sus llamadas: la dirección sale del ajuste BribeVio_Tranferencia_AC_Service.
+    // Proxy del servicio web de transferencia de la AC (referencia web),
+    // según sus llamadas: la dirección sale del ajuste BribeVio_Tranferencia_AC_Service.
     [WebServiceBinding(Name = "AC_ServiceSoap", Namespace = "http://tempuri.org/")]
     public class AC_Service : SoapHttpClientProtocol {
 

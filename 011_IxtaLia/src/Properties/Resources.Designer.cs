@@ -1,6 +1,6 @@
 namespace IxtaLia.Properties {
     
-    // Recursos de la dependencia (faltan en el primer commit): las 2 imágenes que pide la pantalla de
+    // Recursos de la dependencia: las 2 imágenes que pide la pantalla de
     // configuración, en blanco hasta tener las originales.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

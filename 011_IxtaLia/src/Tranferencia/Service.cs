@@ -2,8 +2,8 @@ namespace IxtaLia.Tranferencia {
     using System.Web.Services;
     using System.Web.Services.Protocols;
 
-    // Proxy del servicio web de transferencia de paquetes (referencia web que falta en el primer commit),
-    // escrito desde sus llamadas: la dirección la pone quien lo usa (tbldp_config.Cnx_WebService o la
+    // Proxy del servicio web de transferencia de paquetes (referencia web),
+    // según sus llamadas: la dirección la pone quien lo usa (tbldp_config.Cnx_WebService o la
     // que se teclea en la configuración).
     [WebServiceBinding(Name = "ServiceSoap", Namespace = "http://tempuri.org/")]
     public class Service : SoapHttpClientProtocol {
