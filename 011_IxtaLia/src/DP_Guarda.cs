@@ -32,7 +32,7 @@ namespace IxtaLia
 
             try
             {
-                DbDataReader registros = comando.ExecuteReader();
+                comando.ExecuteReader();
             }
             finally
             {
@@ -50,7 +50,7 @@ namespace IxtaLia
 
             try
             {
-                DbDataReader registros = comando.ExecuteReader();
+                comando.ExecuteReader();
             }
             finally
             {
@@ -73,7 +73,7 @@ namespace IxtaLia
 
             try
             {
-                DbDataReader registros = comando.ExecuteReader();
+                comando.ExecuteReader();
             }
             finally
             {
