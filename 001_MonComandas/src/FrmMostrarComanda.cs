@@ -365,11 +365,9 @@ namespace MonComandas
                 string sDespachasComidas = ConectarBD.DevuelveValorConSentencia(FrmIniciarSesion.conexionDB, strSQLComidasCantidades); 
                 string sDespachasPaquetes = ConectarBD.DevuelveValorConSentencia(FrmIniciarSesion.conexionDB, strSQLComidasPaquetes);
 
-                if (Convert.ToInt32("0" + sTotalComidas.ToString()) + Convert.ToInt32("0" + sTotalPaquetes.ToString()) ==
-                    Convert.ToInt32("0" + sDespachasComidas.ToString()) + Convert.ToInt32("0" + sDespachasPaquetes.ToString()))
-                {
-                    bttnCerrarComanda.Enabled = true;
-                }
+                // Off again when lines arrive after everything was prepared.
+                bttnCerrarComanda.Enabled = Convert.ToInt32("0" + sTotalComidas.ToString()) + Convert.ToInt32("0" + sTotalPaquetes.ToString()) ==
+                    Convert.ToInt32("0" + sDespachasComidas.ToString()) + Convert.ToInt32("0" + sDespachasPaquetes.ToString());
             }
             else
                 bttnCerrarComanda.Enabled = false;
@@ -396,7 +394,6 @@ namespace MonComandas
                     {
                         dgridviewComanda.Rows.Clear();
                         obtenerDetalleComanda();
-                        habilitaBotonCerrarComanda(false);
                         habilitaBotonCerrarComanda(true);
                     }
                 }
