@@ -12,8 +12,8 @@ namespace BribeVio
         {
             // Almacena en un arreglo temporal los datos que estan en la tabla de usuarios en base al código
             // proporcionado
-            DataTable usuario = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT Id_Usuario, Perfil_Usuario, Nombre_Usuario, Passw_Usuario, Estatus_Usuario FROM tblac_usuarios WHERE Id_Usuario = '" +
-                codigo + "'", AC_General.conexionGlobal);
+            DataTable usuario = AC_General.Consulta(AC_General.conexionGlobal, "SELECT Id_Usuario, Perfil_Usuario, Nombre_Usuario, Passw_Usuario, Estatus_Usuario FROM tblac_usuarios WHERE Id_Usuario = ?",
+                codigo);
 
             // Se busca en la table de tblac_perfiles la descripcion del perfil pues en la tabla de 
             // usuarios solo esta guardado el código        

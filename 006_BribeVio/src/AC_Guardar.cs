@@ -120,7 +120,7 @@ namespace BribeVio
                     string hoy = "";
                     DateTime hoyFecha = DateTime.Today;
                     hoy = hoyFecha.ToString("yyyy-MM-dd");
-                    string auxPerfil2 = ComponentesNetGeneral.BuscaRegistroConVariasCondiciones("SELECT Perfil_Usuario FROM tblAC_Usuarios WHERE Id_Usuario = '" + idUsuario + "'", AC_General.conexionGlobal);
+                    string auxPerfil2 = Convert.ToString(AC_General.Valor(AC_General.conexionGlobal, "SELECT Perfil_Usuario FROM tblAC_Usuarios WHERE Id_Usuario = ?", idUsuario));
                     if (opcion != 0)
                     {
                         #region Si ya existe el usuario y el botón "Nuevo" no está seleccionado
@@ -133,25 +133,25 @@ namespace BribeVio
                         {
                             if (respuesta == DialogResult.Yes)
                             {
-                                int auxPerfil2b = Convert.ToInt32((ComponentesNetGeneral.BuscaRegistroConVariasCondiciones("SELECT Perfil_Usuario FROM tblac_usuarios WHERE Id_Usuario = '" + idUsuario + "'", AC_General.conexionGlobal)));
-                                hoy = ComponentesNetGeneral.BuscaRegistroConVariasCondiciones("SELECT FechaAlta_Usuario FROM tblAC_Usuarios WHERE Id_Usuario = '" + idUsuario + "'", AC_General.conexionGlobal).Substring(0, 10);
+                                int auxPerfil2b = Convert.ToInt32(AC_General.Valor(AC_General.conexionGlobal, "SELECT Perfil_Usuario FROM tblac_usuarios WHERE Id_Usuario = ?", idUsuario));
+                                hoy = Convert.ToString(AC_General.Valor(AC_General.conexionGlobal, "SELECT FechaAlta_Usuario FROM tblAC_Usuarios WHERE Id_Usuario = ?", idUsuario)).Substring(0, 10);
                                 hoy = hoy.Substring(6, 4) + "-" + hoy.Substring(3, 2) + "-" + hoy.Substring(0, 2);
-                                instruccion = "UPDATE tblac_usuarios SET Id_Usuario = '" + idUsuario + "', Perfil_Usuario = " + auxPerfil + ", " +
-                                              "Nombre_Usuario = '" + nombre + "', " +
-                                              "Passw_Usuario = '" + contrasena + "', " +
-                                              "FechaAlta_Usuario = '" + hoy + "', Estatus_Usuario = " + estaActivo + " WHERE Id_Usuario = '" + idUsuario + "'";
-                                cmdComando.CommandText = instruccion;
+                                instruccion = "UPDATE tblac_usuarios SET Id_Usuario = ?, Perfil_Usuario = " + auxPerfil + ", " +
+                                              "Nombre_Usuario = ?, " +
+                                              "Passw_Usuario = ?, " +
+                                              "FechaAlta_Usuario = '" + hoy + "', Estatus_Usuario = " + estaActivo + " WHERE Id_Usuario = ?";
+                                cmdComando = PS_Folios.Conexion.Comando(AC_General.conexionGlobal, instruccion, idUsuario, nombre, contrasena, idUsuario);
                                 AC_General.conexionGlobal.Open();
                                 cmdComando.ExecuteReader();
                                 AC_General.conexionGlobal.Close();
-                                ComponentesNetGeneral.BuscaRegistroConVariasCondiciones("DELETE FROM tblac_menus WHERE Id_Usuario = '" + idUsuario + "'", AC_General.conexionGlobal);
+                                AC_General.Ejecuta(AC_General.conexionGlobal, "DELETE FROM tblac_menus WHERE Id_Usuario = ?", idUsuario);
                                 DataTable dsOpcionesMenu = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT Orden_Menu, Id_Opcion FROM tblAC_PlantillaMenus WHERE Id_Perfil = " + auxPerfil, AC_General.conexionGlobal);
                                 for (int agregarOpcion = 0; agregarOpcion < dsOpcionesMenu.Rows.Count; agregarOpcion++)
                                 {
-                                    instruccion = "INSERT INTO tblac_menus (Id_Usuario, Orden_Menu, Id_Opcion) VALUES ('" + idUsuario + "', " +
+                                    instruccion = "INSERT INTO tblac_menus (Id_Usuario, Orden_Menu, Id_Opcion) VALUES (?, " +
                                         "" + Convert.ToInt32(dsOpcionesMenu.Rows[agregarOpcion]["Orden_Menu"]) + ", '" +
                                         "" + dsOpcionesMenu.Rows[agregarOpcion]["Id_Opcion"] + "')";
-                                    cmdComando.CommandText = instruccion;
+                                    cmdComando = PS_Folios.Conexion.Comando(AC_General.conexionGlobal, instruccion, idUsuario);
                                     AC_General.conexionGlobal.Open();
                                     cmdComando.ExecuteReader();
                                     AC_General.conexionGlobal.Close();
@@ -177,18 +177,18 @@ namespace BribeVio
                                             estatusAdmin = 9;
                                         }
                                         bool bandTablas = true;
-                                        if (ComponentesNetGeneral.CuentaRegistroConVariasCondiciones("SELECT COUNT(*) FROM tblUsuarios WHERE COD_USU = '" + idUsuario + "'", cnx) != 0)
+                                        if (Convert.ToInt32(AC_General.Valor(cnx, "SELECT COUNT(*) FROM tblUsuarios WHERE COD_USU = ?", idUsuario)) != 0)
                                         {
-                                            instruccion = "UPDATE tblUsuarios SET COD_USU = '" + idUsuario + "'," +
-                                                          " NOM_USU = '" + nombre + "', ESTATUS = " + estatusAdmin + ", TIP_USU = " + auxPerfil + ", " +
-                                                          " PASS1_USU = '" + contrasena + "', PASS2_USU = '" + repiteContrasena + "', COM_USU = 0.0000, MAX_DES = 0.0000 WHERE COD_USU = '" + idUsuario + "'";
+                                            instruccion = "UPDATE tblUsuarios SET COD_USU = ?," +
+                                                          " NOM_USU = ?, ESTATUS = " + estatusAdmin + ", TIP_USU = " + auxPerfil + ", " +
+                                                          " PASS1_USU = ?, PASS2_USU = ?, COM_USU = 0.0000, MAX_DES = 0.0000 WHERE COD_USU = ?";
+                                            cmdComando = PS_Folios.Conexion.Comando(cnx, instruccion, idUsuario, nombre, contrasena, repiteContrasena, idUsuario);
                                         }
                                         else
                                         {
-                                            instruccion = "INSERT INTO tblUsuarios (COD_USU, NOM_USU, ESTATUS, TIP_USU, PASS1_USU, PASS2_USU, COM_USU, MAX_DES) VALUES('" + idUsuario + "', '" + nombre + "', " + estatusAdmin + ", " + auxPerfil + ", '" + contrasena + "', '" + repiteContrasena + "', 0.0000, 0.0000)";
+                                            instruccion = "INSERT INTO tblUsuarios (COD_USU, NOM_USU, ESTATUS, TIP_USU, PASS1_USU, PASS2_USU, COM_USU, MAX_DES) VALUES(?, ?, " + estatusAdmin + ", " + auxPerfil + ", ?, ?, 0.0000, 0.0000)";
+                                            cmdComando = PS_Folios.Conexion.Comando(cnx, instruccion, idUsuario, nombre, contrasena, repiteContrasena);
                                         }
-                                        cmdComando = cnx.CreateCommand();
-                                        cmdComando.CommandText = instruccion;
                                         cnx.Open();
                                         try
                                         {
@@ -199,7 +199,7 @@ namespace BribeVio
                                             bandTablas = false;
                                         }
                                         cnx.Close();
-                                        if (ComponentesNetGeneral.CuentaRegistroConVariasCondiciones("SELECT COUNT(*) FROM tblUsuarios WHERE COD_USU = '" + idUsuario + "'", cnx) == 0)
+                                        if (Convert.ToInt32(AC_General.Valor(cnx, "SELECT COUNT(*) FROM tblUsuarios WHERE COD_USU = ?", idUsuario)) == 0)
                                         {
                                             if (!bandTablas)
                                             {
@@ -242,9 +242,8 @@ namespace BribeVio
                                                                     tablaEscritorio = "tblMenusCA";
                                                                     break;
                                                             }
-                                                            instruccion = "DELETE FROM " + tablaEscritorio + " WHERE COD_USUARIO = '" + idUsuario + "'";
-                                                            cmdComando = cnx.CreateCommand();
-                                                            cmdComando.CommandText = instruccion;
+                                                            instruccion = "DELETE FROM " + tablaEscritorio + " WHERE COD_USUARIO = ?";
+                                                            cmdComando = PS_Folios.Conexion.Comando(cnx, instruccion, idUsuario);
                                                             cnx.Open();
                                                             try
                                                             {
@@ -272,10 +271,9 @@ namespace BribeVio
                                                                         for (int opciones = 0; opciones < dsMenus.Rows.Count; opciones++)
                                                                         {
                                                                             instruccion = "INSERT INTO " + tablaEscritorio + " (COD_USUARIO, ORDEN_MENU, NOMBRE_OPCION) " +
-                                                                                "VALUES ('" + idUsuario + "', " + Convert.ToInt32(dsMenus.Rows[opciones]["ORDEN_MENU"]) +
-                                                                                ", '" + dsMenus.Rows[opciones]["NOMBRE_OPCION"] + "')";
-                                                                            cmdComando = cnx.CreateCommand();
-                                                                            cmdComando.CommandText = instruccion;
+                                                                                "VALUES (?, " + Convert.ToInt32(dsMenus.Rows[opciones]["ORDEN_MENU"]) +
+                                                                                ", ?)";
+                                                                            cmdComando = PS_Folios.Conexion.Comando(cnx, instruccion, idUsuario, dsMenus.Rows[opciones]["NOMBRE_OPCION"]);
                                                                             cnx.Open();
                                                                             try
                                                                             {
@@ -331,20 +329,18 @@ namespace BribeVio
                                         dbProviderFactory = DbProviderFactories.GetFactory("System.Data.Odbc");
                                         cnx2 = dbProviderFactory.CreateConnection();
                                         cnx2.ConnectionString = strConexion;
-                                        if (ComponentesNetGeneral.CuentaRegistroConVariasCondiciones("SELECT COUNT(*) FROM tblDP_Usuarios WHERE Id_Usuario = '" + idUsuario + "'", cnx2) != 0)
+                                        if (Convert.ToInt32(AC_General.Valor(cnx2, "SELECT COUNT(*) FROM tblDP_Usuarios WHERE Id_Usuario = ?", idUsuario)) != 0)
                                         {
-                                            instruccion = "DELETE FROM tblDP_Usuarios WHERE Id_Usuario = '" + idUsuario + "'";
-                                            cmdComando = cnx2.CreateCommand();
-                                            cmdComando.CommandText = instruccion;
+                                            instruccion = "DELETE FROM tblDP_Usuarios WHERE Id_Usuario = ?";
+                                            cmdComando = PS_Folios.Conexion.Comando(cnx2, instruccion, idUsuario);
                                             cnx2.Open();
                                             cmdComando.ExecuteReader();
                                             cnx2.Close();
                                         }
                                         instruccion = "INSERT INTO tblDP_Usuarios (Id_Usuario, Nombre_Usuario, Passw_Usuario, " +
-                                        "Fecha_AltaUsuario, Estatus_Usuario, Perfil_Usuario) VALUES ('" + idUsuario + "', '" + nombre + "', " +
-                                        "'" + contrasena + "', '" + hoy + "', " + estaActivo + ", " + auxPerfil + ")";
-                                        cmdComando = cnx2.CreateCommand();
-                                        cmdComando.CommandText = instruccion;
+                                        "Fecha_AltaUsuario, Estatus_Usuario, Perfil_Usuario) VALUES (?, ?, " +
+                                        "?, '" + hoy + "', " + estaActivo + ", " + auxPerfil + ")";
+                                        cmdComando = PS_Folios.Conexion.Comando(cnx2, instruccion, idUsuario, nombre, contrasena);
                                         cnx2.Open();
                                         try
                                         {
@@ -374,11 +370,10 @@ namespace BribeVio
                                         dbProviderFactory2 = DbProviderFactories.GetFactory("System.Data.Odbc");
                                         cnx2 = dbProviderFactory2.CreateConnection();
                                         cnx2.ConnectionString = strConexion2;
-                                        if (ComponentesNetGeneral.CuentaRegistroConVariasCondiciones("SELECT COUNT(*) FROM tblUsuarios WHERE COD_USU = '" + idUsuario + "'", cnx2) != 0)
+                                        if (Convert.ToInt32(AC_General.Valor(cnx2, "SELECT COUNT(*) FROM tblUsuarios WHERE COD_USU = ?", idUsuario)) != 0)
                                         {
-                                            instruccion = "DELETE FROM tblUsuarios WHERE COD_USU = '" + idUsuario + "'";
-                                            DbCommand cmdComando2 = cnx2.CreateCommand();
-                                            cmdComando2.CommandText = instruccion;
+                                            instruccion = "DELETE FROM tblUsuarios WHERE COD_USU = ?";
+                                            DbCommand cmdComando2 = PS_Folios.Conexion.Comando(cnx2, instruccion, idUsuario);
                                             cnx2.Open();
                                             cmdComando2.ExecuteReader();
                                             cnx2.Close();
@@ -410,9 +405,8 @@ namespace BribeVio
                                                         tablaEscritorio2 = "tblMenusCA";
                                                         break;
                                                 }
-                                                instruccion = "DELETE FROM " + tablaEscritorio2 + " WHERE COD_USUARIO = '" + idUsuario + "'";
-                                                cmdComando2 = cnx2.CreateCommand();
-                                                cmdComando2.CommandText = instruccion;
+                                                instruccion = "DELETE FROM " + tablaEscritorio2 + " WHERE COD_USUARIO = ?";
+                                                cmdComando2 = PS_Folios.Conexion.Comando(cnx2, instruccion, idUsuario);
                                                 cnx2.Open();
                                                 cmdComando2.ExecuteReader();
                                                 cnx2.Close();
@@ -423,9 +417,8 @@ namespace BribeVio
                                             dbProviderFactory2 = DbProviderFactories.GetFactory("System.Data.Odbc");
                                             cnx3 = dbProviderFactory2.CreateConnection();
                                             cnx3.ConnectionString = strConexion2;
-                                            instruccion = "DELETE FROM tblDP_Usuarios WHERE Id_Usuario = '" + idUsuario + "'";
-                                            cmdComando2 = cnx3.CreateCommand();
-                                            cmdComando2.CommandText = instruccion;
+                                            instruccion = "DELETE FROM tblDP_Usuarios WHERE Id_Usuario = ?";
+                                            cmdComando2 = PS_Folios.Conexion.Comando(cnx3, instruccion, idUsuario);
                                             cnx3.Open();
                                             cmdComando2.ExecuteReader();
                                             cnx3.Close();
@@ -442,9 +435,9 @@ namespace BribeVio
                     {
                         #region Cuando se crea usuario nuevo
                         instruccion = "INSERT INTO tblAC_Usuarios (Id_Usuario, Nombre_Usuario, Passw_Usuario, " +
-                                      "FechaAlta_Usuario, Estatus_Usuario, Perfil_Usuario) VALUES ('" + idUsuario + "', '" + nombre + "', " +
-                                      "'" + contrasena + "', '" + hoy + "', " + estaActivo + ", " + auxPerfil + ")";
-                        cmdComando.CommandText = instruccion;
+                                      "FechaAlta_Usuario, Estatus_Usuario, Perfil_Usuario) VALUES (?, ?, " +
+                                      "?, '" + hoy + "', " + estaActivo + ", " + auxPerfil + ")";
+                        cmdComando = PS_Folios.Conexion.Comando(AC_General.conexionGlobal, instruccion, idUsuario, nombre, contrasena);
                         AC_General.conexionGlobal.Open();
                         cmdComando.ExecuteReader();
                         AC_General.conexionGlobal.Close();
@@ -452,10 +445,10 @@ namespace BribeVio
                         DataTable dsOpcionesMenu = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT Orden_Menu, Id_Opcion FROM tblAC_PlantillaMenus WHERE Id_Perfil = " + auxPerfil, AC_General.conexionGlobal);
                         for (int agregarOpcion = 0; agregarOpcion < dsOpcionesMenu.Rows.Count; agregarOpcion++)
                         {
-                            instruccion = "INSERT INTO tblac_menus (Id_Usuario, Orden_Menu, Id_Opcion) VALUES ('" + idUsuario + "', " +
+                            instruccion = "INSERT INTO tblac_menus (Id_Usuario, Orden_Menu, Id_Opcion) VALUES (?, " +
                                 "" + Convert.ToInt32(dsOpcionesMenu.Rows[agregarOpcion]["Orden_Menu"]) + ", '" +
                                 "" + dsOpcionesMenu.Rows[agregarOpcion]["Id_Opcion"] + "')";
-                            cmdComando.CommandText = instruccion;
+                            cmdComando = PS_Folios.Conexion.Comando(AC_General.conexionGlobal, instruccion, idUsuario);
                             AC_General.conexionGlobal.Open();
                             cmdComando.ExecuteReader();
                             AC_General.conexionGlobal.Close();
@@ -481,9 +474,8 @@ namespace BribeVio
                                     estatusAdmin = 9;
                                 }
                                 bool bandTablas = true;
-                                instruccion = "INSERT INTO tblUsuarios (COD_USU, NOM_USU, ESTATUS, TIP_USU, PASS1_USU, PASS2_USU, COM_USU, MAX_DES) VALUES('" + idUsuario + "', '" + nombre + "', " + estatusAdmin + ", " + auxPerfil + ", '" + contrasena + "', '" + repiteContrasena + "', 0.0000, 0.0000)";
-                                cmdComando = cnx.CreateCommand();
-                                cmdComando.CommandText = instruccion;
+                                instruccion = "INSERT INTO tblUsuarios (COD_USU, NOM_USU, ESTATUS, TIP_USU, PASS1_USU, PASS2_USU, COM_USU, MAX_DES) VALUES(?, ?, " + estatusAdmin + ", " + auxPerfil + ", ?, ?, 0.0000, 0.0000)";
+                                cmdComando = PS_Folios.Conexion.Comando(cnx, instruccion, idUsuario, nombre, contrasena, repiteContrasena);
                                 cnx.Open();
                                 try
                                 {
@@ -540,10 +532,9 @@ namespace BribeVio
                                                 for (int opciones = 0; opciones < dsMenus.Rows.Count; opciones++)
                                                 {
                                                     instruccion = "INSERT INTO " + tablaEscritorio + " (COD_USUARIO, ORDEN_MENU, NOMBRE_OPCION) " +
-                                                        "VALUES ('" + idUsuario + "', " + Convert.ToInt32(dsMenus.Rows[opciones]["ORDEN_MENU"]) +
-                                                        ", '" + dsMenus.Rows[opciones]["NOMBRE_OPCION"] + "')";
-                                                    cmdComando = cnx.CreateCommand();
-                                                    cmdComando.CommandText = instruccion;
+                                                        "VALUES (?, " + Convert.ToInt32(dsMenus.Rows[opciones]["ORDEN_MENU"]) +
+                                                        ", ?)";
+                                                    cmdComando = PS_Folios.Conexion.Comando(cnx, instruccion, idUsuario, dsMenus.Rows[opciones]["NOMBRE_OPCION"]);
                                                     cnx.Open();
                                                     try
                                                     {
@@ -576,10 +567,9 @@ namespace BribeVio
                                         cnx2 = dbProviderFactory.CreateConnection();
                                         cnx2.ConnectionString = strConexion;
                                         instruccion = "INSERT INTO tblDP_Usuarios (Id_Usuario, Nombre_Usuario, Passw_Usuario, " +
-                                        "Fecha_AltaUsuario, Estatus_Usuario, Perfil_Usuario) VALUES ('" + idUsuario + "', '" + nombre + "', " +
-                                        "'" + contrasena + "', '" + hoy + "', " + estaActivo + ", " + auxPerfil + ")";
-                                        cmdComando = cnx2.CreateCommand();
-                                        cmdComando.CommandText = instruccion;
+                                        "Fecha_AltaUsuario, Estatus_Usuario, Perfil_Usuario) VALUES (?, ?, " +
+                                        "?, '" + hoy + "', " + estaActivo + ", " + auxPerfil + ")";
+                                        cmdComando = PS_Folios.Conexion.Comando(cnx2, instruccion, idUsuario, nombre, contrasena);
                                         cnx2.Open();
                                         try
                                         {
@@ -796,19 +786,19 @@ namespace BribeVio
             string auxiliarUltimoPago = "" + ultimoPago.Year + "-" + ultimoPago.Month + "-" + ultimoPago.Day;
             string strComando;
             DbCommand cmdComando = conexion.CreateCommand();
-            if (ComponentesNetGeneral.CuentaRegistroConVariasCondiciones("SELECT COUNT(*) FROM tblCatClientes WHERE COD_CLI = '" + codigo + "'", conexion) != 0)
+            if (Convert.ToInt32(AC_General.Valor(conexion, "SELECT COUNT(*) FROM tblCatClientes WHERE COD_CLI = ?", codigo)) != 0)
             {
                 DialogResult dres = MessageBox.Show("Registro ya existe... ¿Grabar cambios?", "AC", MessageBoxButtons.YesNoCancel);
                 if (dres == DialogResult.Yes)
                 {
-                    strComando = "UPDATE tblCatClientes SET NOM_COM = '" + nombre + "', CALL_NUM = '" + calle + "', COL_CLI = '" + colonia +
-                    "', COP_CLI = '" + cp + "', COD_CID = '" + cd + "', COD_EST = '" + edo + "', COD_PAIS = '" + pais + "', COD_LISTA = " + Convert.ToInt32(listaPrecios) +
-                    ", TEL1_CLI = '" + tel1 + "', TEL2_CLI = '" + tel2 + "', FAX_CLI = '" + tel3 + "', RFC_CLI = '" + rfc + "', CURP_CLI = '" + curp +
-                    "', GPO_CLI = '" + gpo + "', COD_RUTA = '" + ruta + "', MAIL_CLI = '" + mail + "', LIM_CRE = " + Convert.ToDouble(limiteCredito) + ", PLA_CRE = " + Convert.ToInt32(plazoPago) +
+                    strComando = "UPDATE tblCatClientes SET NOM_COM = ?, CALL_NUM = ?, COL_CLI = ?" +
+                    ", COP_CLI = ?, COD_CID = ?, COD_EST = ?, COD_PAIS = ?, COD_LISTA = " + Convert.ToInt32(listaPrecios) +
+                    ", TEL1_CLI = ?, TEL2_CLI = ?, FAX_CLI = ?, RFC_CLI = ?, CURP_CLI = ?" +
+                    ", GPO_CLI = ?, COD_RUTA = ?, MAIL_CLI = ?, LIM_CRE = " + Convert.ToDouble(limiteCredito) + ", PLA_CRE = " + Convert.ToInt32(plazoPago) +
                     ", FEC_ING = '" + auxiliarIngreso + "', FEC_UPAG = '" + auxiliarUltimoPago + "', FEC_UVEN = '" + auxiliarFechaUltimaVenta + "', POR_DES = " + Convert.ToDouble(porcentajeDesc) +
                     ", COD_STS = " + Convert.ToInt32(estatus) + ", SAL_CLI = " + Convert.ToDouble(saldoActual) + ", " +
-                    "NOM_CLI='" + nombreC + "', NUM_EXT='" + numext + "', NUM_INT='" + numint + "' WHERE COD_CLI  = '" + codigo + "'";
-                    cmdComando.CommandText = strComando;
+                    "NOM_CLI=?, NUM_EXT=?, NUM_INT=? WHERE COD_CLI  = ?";
+                    cmdComando = PS_Folios.Conexion.Comando(conexion, strComando, nombre, calle, colonia, cp, cd, edo, pais, tel1, tel2, tel3, rfc, curp, gpo, ruta, mail, nombreC, numext, numint, codigo);
                     conexion.Open();
                     cmdComando.ExecuteReader();
                     conexion.Close();
@@ -820,20 +810,20 @@ namespace BribeVio
                 "COD_PAIS, TEL1_CLI, TEL2_CLI, FAX_CLI, RFC_CLI, MAIL_CLI, GPO_CLI, LIM_CRE, PLA_CRE, FEC_ING, FEC_UVEN, " +
                 "FEC_UPAG, POR_DES, COD_STS, SAL_CLI, COD_RUTA, COD_LISTA, CURP_CLI, NOM_CLI, NUM_EXT, NUM_INT, " +
                 "ARCHIVO, CONTACTO1, CONTACTO2, CONTACTO3, CONTACTO4, FEC_LCRE, PUESTO1, PUESTO2, PUESTO3, PUESTO4, MAIL_CFD, " +
-                "METODO_PAGO, CUENTA_PAGO, DP_CLI, RIF_CFDI, ID_CTAPAGO) VALUES ( '" + codigo + "', '" + nombre + "', '" + calle + "', '" + colonia + "', '" + cp + "', " +
-                "'" + cd + "', '" + edo + "', '" + pais + "', '" + tel1 + "', '" + tel2 + "', '" + tel3 + "', " +
-                "'" + rfc + "', '" + mail + "', '" + gpo + "', " + Convert.ToDouble(limiteCredito) + ", " + Convert.ToInt32(plazoPago) + ", " +
+                "METODO_PAGO, CUENTA_PAGO, DP_CLI, RIF_CFDI, ID_CTAPAGO) VALUES ( ?, ?, ?, ?, ?, " +
+                "?, ?, ?, ?, ?, ?, " +
+                "?, ?, ?, " + Convert.ToDouble(limiteCredito) + ", " + Convert.ToInt32(plazoPago) + ", " +
                 "'" + auxiliarIngreso + "', '" + auxiliarFechaUltimaVenta + "', '" + auxiliarUltimoPago + "', " + Convert.ToDouble(porcentajeDesc) + ", " + Convert.ToInt32(estatus) + ", " +
-                "" + Convert.ToDouble(saldoActual) + ", '" + ruta + "', " + Convert.ToInt32(listaPrecios) + ", '" + curp + "', '" + nombreC + "', '" + numext + "', '" + numint + ""
-                + "', '','','','','', '" + auxiliarIngreso + "', '', '', '', '', '', 0, '', '', '', 0)";
-                cmdComando.CommandText = strComando;
+                "" + Convert.ToDouble(saldoActual) + ", ?, " + Convert.ToInt32(listaPrecios) + ", ?, ?, ?, ?"
+                + ", '','','','','', '" + auxiliarIngreso + "', '', '', '', '', '', 0, '', '', '', 0)";
+                cmdComando = PS_Folios.Conexion.Comando(conexion, strComando, codigo, nombre, calle, colonia, cp, cd, edo, pais, tel1, tel2, tel3, rfc, mail, gpo, ruta, curp, nombreC, numext, numint);
                 conexion.Open();
                 cmdComando.ExecuteReader();
                 conexion.Close();
                 DataTable dsAgrupaciones = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT * FROM tblCatAgrupacionCte ORDER BY COD_AGR", conexion);
-                strComando = "INSERT INTO tblGpoClientes (COD_CLI, COD_GPO, COD_AGR) VALUES ('" + codigo + "', " +
+                strComando = "INSERT INTO tblGpoClientes (COD_CLI, COD_GPO, COD_AGR) VALUES (?, " +
                 Convert.ToInt32(dsAgrupaciones.Rows[0]["COD_GPO"]) + ", " + Convert.ToInt32(dsAgrupaciones.Rows[0]["COD_AGR"]) + ")";
-                cmdComando.CommandText = strComando;
+                cmdComando = PS_Folios.Conexion.Comando(conexion, strComando, codigo);
                 conexion.Open();
                 cmdComando.ExecuteReader();
                 conexion.Close();
@@ -1332,7 +1322,7 @@ namespace BribeVio
             bool creadousuario = false;
             if (AC_General.ValidarUsuarioPassword(codigo, contrasena1, contrasena2, conexion))
             {
-                DataTable DsUsuario = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COD_USU, TIP_USU FROM tblUsuarios WHERE COD_USU = '" + codigo + "'", conexion);
+                DataTable DsUsuario = AC_General.Consulta(conexion, "SELECT COD_USU, TIP_USU FROM tblUsuarios WHERE COD_USU = ?", codigo);
                 if (DsUsuario.Rows.Count != 0)
                 {
                     if (DsUsuario.Rows[0]["TIP_USU"].ToString() != tipoUsuario)
@@ -1346,9 +1336,9 @@ namespace BribeVio
                     }
                     if (creadousuario)
                     {
-                        ejecuta = "UPDATE tblUsuarios SET NOM_USU = '" + nombre + "', PASS1_USU = '" + contrasena1 + "', PASS2_USU = '" + contrasena2 + "', " +
-                            "COM_USU = '" + comision + "', TIP_USU = " + Convert.ToInt32(tipoUsuario) + ", MAX_DES = " + Convert.ToDouble(maxDes) + " WHERE COD_USU = '" + codigo + "'";
-                        cmdComando.CommandText = ejecuta;
+                        ejecuta = "UPDATE tblUsuarios SET NOM_USU = ?, PASS1_USU = ?, PASS2_USU = ?, " +
+                            "COM_USU = ?, TIP_USU = " + Convert.ToInt32(tipoUsuario) + ", MAX_DES = " + Convert.ToDouble(maxDes) + " WHERE COD_USU = ?";
+                        cmdComando = PS_Folios.Conexion.Comando(conexion, ejecuta, nombre, contrasena1, contrasena2, comision, codigo);
                         conexion.Open();
                         cmdComando.ExecuteReader();
                         conexion.Close();
@@ -1359,9 +1349,9 @@ namespace BribeVio
                         DialogResult drest = MessageBox.Show("Registro ya existe... ¿Guardar cambios?", "Usuario", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                         if (drest == DialogResult.Yes)
                         {
-                            ejecuta = "UPDATE tblUsuarios SET NOM_USU ='" + nombre + "', PASS1_USU = '" + contrasena1 + "', PASS2_USU = '" + contrasena2 + "', " +
-                          "COM_USU = '" + comision + "', TIP_USU = " + Convert.ToInt32(tipoUsuario) + ", MAX_DES = " + Convert.ToDouble(maxDes) + " WHERE COD_USU = '" + codigo + "'";
-                            cmdComando.CommandText = ejecuta;
+                            ejecuta = "UPDATE tblUsuarios SET NOM_USU =?, PASS1_USU = ?, PASS2_USU = ?, " +
+                          "COM_USU = ?, TIP_USU = " + Convert.ToInt32(tipoUsuario) + ", MAX_DES = " + Convert.ToDouble(maxDes) + " WHERE COD_USU = ?";
+                            cmdComando = PS_Folios.Conexion.Comando(conexion, ejecuta, nombre, contrasena1, contrasena2, comision, codigo);
                             conexion.Open();
                             cmdComando.ExecuteReader();
                             conexion.Close();
@@ -1376,8 +1366,8 @@ namespace BribeVio
                 else
                 {
                     ejecuta = "INSERT INTO tblUsuarios (COD_USU, ESTATUS, NOM_USU, PASS1_USU, PASS2_USU, COM_USU, TIP_USU, MAX_DES) " +
-                    "VALUES ('" + codigo + "', 0, '" + nombre + "', '" + contrasena1 + "', '" + contrasena2 + "', " + Convert.ToDouble(comision) + ", " + Convert.ToInt32(tipoUsuario) + ", " + Convert.ToDouble(maxDes) + ")";
-                    cmdComando.CommandText = ejecuta;
+                    "VALUES (?, 0, ?, ?, ?, " + Convert.ToDouble(comision) + ", " + Convert.ToInt32(tipoUsuario) + ", " + Convert.ToDouble(maxDes) + ")";
+                    cmdComando = PS_Folios.Conexion.Comando(conexion, ejecuta, codigo, nombre, contrasena1, contrasena2);
                     conexion.Open();
                     cmdComando.ExecuteReader();
                     conexion.Close();

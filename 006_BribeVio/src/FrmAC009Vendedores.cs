@@ -59,8 +59,12 @@ namespace BribeVio
                         ConstruirForms.ConstruyeFrmBusqueda("SELECT COD_TIP, DES_TIP FROM tblTipoVendedor", true, conexion);
                         txtCodigoTV.Text = FrmAC035Busqueda.datoBuscado.ToString();
                         int existe = 0;
-                        AC_DespliegaDatos.DespliegaFrmAC009Vendedores(false, existe, txtCodigo, txtContrasena, txtNombre, txtDireccion, txtTelefono1, cmbRuta, cmbTipoVendedor, cmbEstatus, cmbVehiculo,
+                        // A search result of "0" clears the form instead of displaying a type.
+                        if (txtCodigoTV.Text != "0")
+                            AC_DespliegaDatos.DespliegaFrmAC009Vendedores(false, existe, txtCodigo, txtContrasena, txtNombre, txtDireccion, txtTelefono1, cmbRuta, cmbTipoVendedor, cmbEstatus, cmbVehiculo,
                                 txtComision, txtCodigoTV, txtDescripcionTV, cmbUsuario, conexion);
+                        else
+                            AC_Limpiar.LimpiarFrmAC009Vendedores(vendedores, txtCodigo, txtContrasena, txtNombre, txtDireccion, txtTelefono1, cmbRuta, cmbTipoVendedor, cmbEstatus, cmbVehiculo, cmbUsuario, txtComision, txtCodigoTV, txtDescripcionTV, conexion);
                     }
                     break;
                 // Unlike btnGrabar_Click, F10 saves without checking that the required fields are

@@ -193,8 +193,11 @@ namespace BribeVio
         {
 
             // The grid is cleared before each refill. Under Mono removing the grid's rows does not
-            // delete them from the bound table, so the table is emptied first.
+            // delete them from the bound table, so the table is emptied first, with the codes and
+            // DSNs kept at the same row indexes.
             tablaDatos.Clear();
+            CodigosCajas.Clear();
+            conn.Clear();
             ControlesNetGeneral.LimpiaGridView(dgvCajas);
             if (radDependencia.Checked)
             {

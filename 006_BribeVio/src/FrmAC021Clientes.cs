@@ -145,6 +145,10 @@ namespace BribeVio
             AC_General.tablaClientes1.Columns.Add("opciones");
             AC_General.tablaClientes2.Columns.Add("COD_GPO");
             AC_General.tablaClientes2.Columns.Add("COD_AGR");
+            // The tree and the option flags are rebuilt too, so a replaced package keeps nothing
+            // from the earlier accept.
+            AC_General.Clientes.Nodes.Clear();
+            AC_creaXML.ListaPrecios_21 = AC_creaXML.Ruta_21 = AC_creaXML.DatosCreditos_21 = AC_creaXML.Estatus_21 = AC_creaXML.Contactos_21 = false;
 
             int contador = 0;
 

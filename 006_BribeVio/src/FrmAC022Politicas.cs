@@ -293,6 +293,9 @@ namespace BribeVio
 
             AC_General.tablaPoliticas1.Columns.Add("politicas");
             AC_General.tablaPoliticas2.Columns.Add("restaurantes");
+            // The flags are set again from the boxes, so one unticked since an earlier accept is not kept.
+            AC_creaXML.Puntos_22 = AC_creaXML.Ticket_22 = AC_creaXML.Autorizaciones_22 = AC_creaXML.Unidades_22 = AC_creaXML.FormasdePago_22 = AC_creaXML.Servicios_22 = false;
+            AC_creaXML.PerfilesdeUsuarios_22 = AC_creaXML.GruposdePlatillos_22 = AC_creaXML.PlatillosporGrupo_22 = AC_creaXML.AreasdeMesas_22 = AC_creaXML.Notas_22 = AC_creaXML.Motivos_22 = false;
 
             // p and r count the rows added so far to each table, so Rows[p] and Rows[r] are always
             // the row just added. Example: with Puntos and Unidades checked, Puntos lands in row 0

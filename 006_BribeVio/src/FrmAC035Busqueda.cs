@@ -10,7 +10,7 @@ namespace BribeVio
     /// <summary>
     /// Búsqueda (según sus llamadas): muestra el resultado de la
     /// sentencia y deja en codigoBuscado y datoBuscado la primera columna del renglón elegido (como
-    /// entero si la clave es numérica). Escape o cerrar dejan la búsqueda vacía.
+    /// entero si la clave es numérica). Escape o cerrar dejan la búsqueda vacía (datoBuscado 0 si es numérica).
     /// </summary>
     public class FrmAC035Busqueda : Form
     {
@@ -26,7 +26,7 @@ namespace BribeVio
         {
             this.entero = entero;
             codigoBuscado = "";
-            datoBuscado = "";
+            datoBuscado = entero ? (object)0 : "";
             Text = "Búsqueda";
             ClientSize = new Size(520, 400);
             StartPosition = FormStartPosition.CenterScreen;

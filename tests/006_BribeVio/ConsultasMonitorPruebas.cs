@@ -123,6 +123,8 @@ namespace BribeVio.Tests
                 Invoca(monitor, "OnTimerTick", null, EventArgs.Empty);
                 // Cada vuelta del reloj vuelve a llenar la rejilla: la caja sigue en un solo renglón, con el importe nuevo.
                 Assert.Equal("400.00", Assert.Single(FrmAC016MonitorDeCajas.tablaDatos.Select("Caja = 'CAJA T6'"))["Importe en Caja"].ToString());
+                // Los códigos de las cajas se llenan de nuevo con la rejilla, renglón por renglón.
+                Assert.Equal(FrmAC016MonitorDeCajas.tablaDatos.Rows.Count, FrmAC016MonitorDeCajas.CodigosCajas.Rows.Count);
                 monitor.Close();
                 Assert.False(((Timer)Campo(monitor, "lee")).Enabled);
             }

@@ -71,6 +71,40 @@ namespace BribeVio.Tests
             // Enviado el paquete, lo pendiente se vacía.
             Assert.Equal(0, AC_General.tablaArticulos.Rows.Count);
         }
+        /// <summary>
+        /// Clientes y políticas del paquete, aceptados y luego reemplazados sin Lista de precios ni Unidades: el paquete ya no
+        /// las lleva y el grupo marcado queda una sola vez.
+        /// </summary>
+        [Fact]
+        public void PaqueteReemplazado_NoLlevaLoQueSeDesmarco()
+        {
+            Datos.Sesion();
+            Ejecuta("Empresa", "DELETE FROM tblAgrupacionCte WHERE COD_GPO = 923", "DELETE FROM tblCatAgrupacionCte WHERE COD_GPO = 923",
+                "INSERT INTO tblAgrupacionCte VALUES (923, 'GRUPO T23')", "INSERT INTO tblCatAgrupacionCte VALUES (923, 9231, 'MAYOREO T23')");
+            foreach (bool marcada in new[] { true, false })
+                ConDialogos(() =>
+                {
+                    using (FrmAC021Clientes clientes = new FrmAC021Clientes())
+                    using (FrmAC022Politicas politicas = new FrmAC022Politicas())
+                    {
+                        clientes.Show();
+                        Campo<CheckBox>(clientes, "chkListaDePrecios").Checked = marcada;
+                        TreeNode grupo = Campo<TreeView>(clientes, "trvAgrupacionesClientes").Nodes["923"];
+                        grupo.Checked = grupo.Nodes["9231"].Checked = true;
+                        Datos.Clic(clientes, "btnAceptar");
+                        politicas.Show();
+                        Campo<CheckBox>(politicas, "chkUnidades").Checked = marcada;
+                        Datos.Clic(politicas, "btnAceptar");
+                    }
+                }, null, DialogResult.Yes);
+            Type creaXML = typeof(AC_General).Assembly.GetType("BribeVio.AC_creaXML");
+            Assert.False((bool)creaXML.GetField("ListaPrecios_21").GetValue(null));
+            Assert.False((bool)creaXML.GetField("Unidades_22").GetValue(null));
+            Assert.Equal("GRUPO T23", Assert.Single(AC_General.Clientes.Nodes.Cast<TreeNode>()).Text);
+            AC_General.Clientes.Nodes.Clear();
+            AC_General.tablaClientes1 = new System.Data.DataTable();
+        }
+
         /// <summary>Actualizar dependencia → Enviar paquete a la dependencia elegida, con el sustituto de transferencia guardando en recibidos; el zip que llegó.</summary>
         static string Envia(string dependencia, string recibidos)
         {

@@ -60,40 +60,45 @@ namespace BribeVio.Tests
         {
             Catalogos("INSERT INTO tblPlantillaMenus VALUES (0, 10, 1, 'Ventas')");
             Dependencias();
-            Ejecuta("AC", "DELETE FROM tblac_usuarios WHERE Id_Usuario = 'T20A'", "DELETE FROM tblac_menus WHERE Id_Usuario = 'T20A'");
+            Ejecuta("AC", "DELETE FROM tblac_usuarios WHERE Id_Usuario = 'T20''A'", "DELETE FROM tblac_menus WHERE Id_Usuario = 'T20''A'");
             Ejecuta("DPSucursal1", "DELETE FROM tblDP_Usuarios");
             Ejecuta("DPSucursal2", "DELETE FROM tblDP_Usuarios");
-            string menus = "SELECT GROUP_CONCAT(Id_Opcion ORDER BY Orden_Menu) FROM tblac_menus WHERE Id_Usuario = 'T20A'";
+            string menus = "SELECT GROUP_CONCAT(Id_Opcion ORDER BY Orden_Menu) FROM tblac_menus WHERE Id_Usuario = 'T20''A'";
             string todas = "btnAccederADependencia,btnConsultarDependencia,btnMonitorDeCajas,btnActualizarDependencia,btnRecibirTransacciones,btnConfigurar,btnAyuda,btnSalir";
             using (FrmAC028Usuarios usuarios = new FrmAC028Usuarios())
             {
                 usuarios.Show();
-                Campo<TextBox>(usuarios, "txtUsuario").Text = "T20A";
+                Campo<TextBox>(usuarios, "txtUsuario").Text = "T20'A";
                 Elige(Campo<ComboBox>(usuarios, "cmbPerfil"), "ADMINISTRADOR");
-                Campo<TextBox>(usuarios, "txtContrasena").Text = "t20";
-                Campo<TextBox>(usuarios, "txtRepetirContrasena").Text = "t20";
+                Campo<TextBox>(usuarios, "txtContrasena").Text = "t'20";
+                Campo<TextBox>(usuarios, "txtRepetirContrasena").Text = "t'20";
                 List<string> mensajes = ConDialogos(() =>
                 {
                     Datos.Clic(usuarios, "btnGrabar");
-                    Campo<TextBox>(usuarios, "txtNombre").Text = "ADMIN T20";
+                    Campo<TextBox>(usuarios, "txtNombre").Text = "ADMIN D'T20";
                     Datos.Clic(usuarios, "btnGrabar");
                     Assert.Equal(todas, Valor("AC", menus));
                     Datos.Clic(usuarios, "btnGrabar");
                 }, null, DialogResult.Yes);
                 Assert.Equal(new[] { "Falta capturar algún campo", "Grabado con éxito", "El usuario ya existe, ¿desea modificarlo?", "Grabado con éxito" }, mensajes);
                 Assert.Equal(todas, Valor("AC", menus));
-                Assert.Equal("0", Valor("AC", "SELECT Perfil_Usuario FROM tblac_usuarios WHERE Id_Usuario = 'T20A'"));
+                Assert.Equal("0", Valor("AC", "SELECT Perfil_Usuario FROM tblac_usuarios WHERE Id_Usuario = 'T20''A'"));
                 foreach (string dsn in new[] { "Sucursal1", "Sucursal2" })
                 {
-                    Assert.Equal("ADMIN T20", Valor(dsn, "SELECT NOM_USU FROM tblUsuarios WHERE COD_USU = 'T20A' AND ESTATUS = 0"));
-                    Assert.Equal("Ventas", Valor(dsn, "SELECT NOMBRE_OPCION FROM tblMenusPV WHERE COD_USUARIO = 'T20A'"));
+                    Assert.Equal("ADMIN D'T20", Valor(dsn, "SELECT NOM_USU FROM tblUsuarios WHERE COD_USU = 'T20''A' AND ESTATUS = 0"));
+                    Assert.Equal("Ventas", Valor(dsn, "SELECT NOMBRE_OPCION FROM tblMenusPV WHERE COD_USUARIO = 'T20''A'"));
                 }
-                Assert.Equal("t20", Valor("DPSucursal2", "SELECT Passw_Usuario FROM tblDP_Usuarios WHERE Id_Usuario = 'T20A'"));
+                Assert.Equal("t'20", Valor("DPSucursal2", "SELECT Passw_Usuario FROM tblDP_Usuarios WHERE Id_Usuario = 'T20''A'"));
+                // La clave con comilla se vuelve a mostrar con Enter.
+                Datos.Clic(usuarios, "btnNuevo");
+                Campo<TextBox>(usuarios, "txtUsuario").Text = "T20'A";
+                Tecla(Campo<TextBox>(usuarios, "txtUsuario"), Keys.Enter);
+                Assert.Equal("ADMIN D'T20 t'20", Campo<TextBox>(usuarios, "txtNombre").Text + " " + Campo<TextBox>(usuarios, "txtContrasena").Text);
                 ConDialogos(() => Datos.Clic(usuarios, "btnBorrar"), null, DialogResult.Yes);
             }
-            Assert.Equal("0", Valor("AC", "SELECT COUNT(*) FROM tblac_usuarios WHERE Id_Usuario = 'T20A'"));
-            Assert.Equal("0", Valor("Sucursal1", "SELECT COUNT(*) FROM tblUsuarios WHERE COD_USU = 'T20A'"));
-            Assert.Equal("0", Valor("DPSucursal1", "SELECT COUNT(*) FROM tblDP_Usuarios WHERE Id_Usuario = 'T20A'"));
+            Assert.Equal("0", Valor("AC", "SELECT COUNT(*) FROM tblac_usuarios WHERE Id_Usuario = 'T20''A'"));
+            Assert.Equal("0", Valor("Sucursal1", "SELECT COUNT(*) FROM tblUsuarios WHERE COD_USU = 'T20''A'"));
+            Assert.Equal("0", Valor("DPSucursal1", "SELECT COUNT(*) FROM tblDP_Usuarios WHERE Id_Usuario = 'T20''A'"));
         }
 
         [Fact]
@@ -212,7 +217,7 @@ namespace BribeVio.Tests
             {
                 clientes.Show();
                 Campo<TextBox>(clientes, "txtCodigo").Text = "T20C";
-                Campo<TextBox>(clientes, "txtNombre").Text = "ABARROTES T20";
+                Campo<TextBox>(clientes, "txtNombre").Text = "ABARROTES D'T20";
                 Campo<TextBox>(clientes, "txtRazonSocial").Text = "JUAN PEREZ";
                 Campo<TextBox>(clientes, "txtCalleNumero").Text = "JUAREZ 10";
                 Campo<TextBox>(clientes, "txtColonia").Text = "CENTRO";
@@ -226,7 +231,7 @@ namespace BribeVio.Tests
                     Datos.Clic(clientes, "btnGrabar");
                 }, null, DialogResult.Yes);
                 Assert.Equal(new[] { "Favor de llenar los campos necesarios.", "Grabado con éxito" }, mensajes);
-                Assert.Equal("ABARROTES T20 1 1 30", Valor("Sucursal2", "SELECT CONCAT_WS(' ', NOM_COM, COD_CID, COD_RUTA, PLA_CRE) FROM tblCatClientes WHERE COD_CLI = 'T20C' AND FEC_LCRE IS NOT NULL"));
+                Assert.Equal("ABARROTES D'T20 1 1 30", Valor("Sucursal2", "SELECT CONCAT_WS(' ', NOM_COM, COD_CID, COD_RUTA, PLA_CRE) FROM tblCatClientes WHERE COD_CLI = 'T20C' AND FEC_LCRE IS NOT NULL"));
                 Assert.Equal("1 1", Valor("Sucursal2", "SELECT CONCAT_WS(' ', COD_GPO, COD_AGR) FROM tblGpoClientes WHERE COD_CLI = 'T20C'"));
                 Assert.Equal("0", Valor("Sucursal1", "SELECT COUNT(*) FROM tblCatClientes"));
                 Campo<TextBox>(clientes, "txtCodigo").Text = "T20C";
@@ -323,7 +328,7 @@ namespace BribeVio.Tests
                 {
                     usuarios.Show();
                     Campo<TextBox>(usuarios, "txtCodigo").Text = "T20U";
-                    Campo<TextBox>(usuarios, "txtNombre").Text = "CAJERA T20";
+                    Campo<TextBox>(usuarios, "txtNombre").Text = "CAJERA D'T20";
                     Campo<TextBox>(usuarios, "txtContrasena1").Text = "2020";
                     Campo<TextBox>(usuarios, "txtContrasena2").Text = "2021";
                     Elige(Campo<ComboBox>(usuarios, "cmbTipoUsuario"), "CAJERO");
@@ -332,7 +337,7 @@ namespace BribeVio.Tests
                     Datos.Clic(usuarios, "btnGrabar");
                     Campo<TextBox>(usuarios, "txtContrasena2").Text = "2020";
                     Datos.Clic(usuarios, "btnGrabar");
-                    Assert.Equal("1 CAJERA T20 10.0000", Valor("Sucursal2", "SELECT CONCAT_WS(' ', TIP_USU, NOM_USU, MAX_DES) FROM tblUsuarios WHERE COD_USU = 'T20U'"));
+                    Assert.Equal("1 CAJERA D'T20 10.0000", Valor("Sucursal2", "SELECT CONCAT_WS(' ', TIP_USU, NOM_USU, MAX_DES) FROM tblUsuarios WHERE COD_USU = 'T20U'"));
                     Assert.Equal("Ventas,Reportes", Valor("Sucursal2", "SELECT GROUP_CONCAT(NOMBRE_OPCION ORDER BY ORDEN_MENU) FROM tblMenusPV WHERE COD_USUARIO = 'T20U'"));
                     Campo<TextBox>(usuarios, "txtCodigo").Text = "T20U";
                     Datos.Clic(usuarios, "btnBorrar");
@@ -400,8 +405,12 @@ namespace BribeVio.Tests
                     Assert.Equal("2", Valor("Sucursal2", "SELECT COD_TIP FROM tblTipoVendedor WHERE DES_TIP = 'TIPO T20'"));
                     Campo<TextBox>(vendedores, "txtCodigoTV").Text = "2";
                     Datos.Clic(vendedores, "btnBorrar");
+                    // F6 con la búsqueda cancelada limpia la pestaña, como el botón Buscar.
+                    Campo<TextBox>(vendedores, "txtDescripcionTV").Text = "TIPO T20";
+                    Tecla(vendedores, Keys.F6);
+                    Assert.Equal("2 ", Campo<TextBox>(vendedores, "txtCodigoTV").Text + " " + Campo<TextBox>(vendedores, "txtDescripcionTV").Text);
                 }
-            }, null, DialogResult.Yes);
+            }, f => f.Close(), DialogResult.Yes);
             Assert.Equal(new[] { "Grabado con éxito", "Registro ya existe... ¿Grabar cambios?", "Grabado con éxito", "¿Deseas borrar registro?", "Grabado con éxito", "¿Deseas borrar registro?" }, mensajes);
             Assert.Equal("MOSTRADOR", Valor("Sucursal2", "SELECT GROUP_CONCAT(DES_TIP ORDER BY COD_TIP) FROM tblTipoVendedor"));
         }
