@@ -98,6 +98,10 @@ namespace PSCargoClientes.Tests
             Elige(forma, "cmbImporte", "IEPS T02");
             Invoca(forma, "Calculo");
             Assert.Equal("10.81", Control<Label>(forma, "txtTotal").Text);
+            // Un importe borrado o que no es número queda en cero al salir de la caja.
+            Control<TextBox>(forma, "txtImporte").Text = "abc";
+            Invoca(forma, "Calculo");
+            Assert.Equal("0.00 0.00", Control<TextBox>(forma, "txtImporte").Text + " " + Control<Label>(forma, "txtTotal").Text);
             forma.Close();
         }
 
@@ -172,6 +176,8 @@ namespace PSCargoClientes.Tests
             Elige(forma, "cmbConcepto", "CARGO T02 SIN EXTRA");
             Assert.Equal(new[] { "Revisa foliación extra para los conceptos de cargo a clientes" }, ConDialogos(() => f10.PerformClick(), null));
             Elige(forma, "cmbConcepto", "CARGO T02");
+            Assert.Equal(new[] { "Favor de introducir el importe para el cargo" }, ConDialogos(() => f10.PerformClick(), null));
+            Control<TextBox>(forma, "txtImporte").Text = "abc";
             Assert.Equal(new[] { "Favor de introducir el importe para el cargo" }, ConDialogos(() => f10.PerformClick(), null));
             Assert.Equal(0L, Convert.ToInt64(Escalar("Empresa", "SELECT COUNT(*) FROM tblEncCargosAbonos WHERE COD_CLI LIKE 'T02C%'")));
             forma.Close();

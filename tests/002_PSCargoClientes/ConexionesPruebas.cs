@@ -48,6 +48,9 @@ namespace PSCargoClientes.Tests
             // El código 3 rehace la cadena por posición; la clave desconocida hace fallar al abrir, así que queda null.
             Assert.Null(Conexiones.Conexion("Provider=SQLOLEDB.1; Password=secreto; Persist Security Info=True; User ID=sa; Catalogo=PV; Data Source=127.0.0.1,1", 3));
             Assert.Equal("Server=127.0.0.1,1;Catalogo=PV;Persist Security Info=False;User ID=sa;Password=secreto;", Conexiones.sCadenaDeConexionGlobal);
+            // Con menos de seis partes (la cadena de confianza) se quedan el servidor y la base de quien llama.
+            Assert.Null(Conexiones.Conexion("Provider=SQLOLEDB.1; Integrated Security=SSPI; Initial Catalog=PV; Data Source=127.0.0.1,1; Connect Timeout=1", 3));
+            Assert.Equal("integrated security=SSPI;initial catalog=PV;data source=127.0.0.1,1;connect timeout=1", Conexiones.sCadenaDeConexionGlobal);
         }
     }
 }

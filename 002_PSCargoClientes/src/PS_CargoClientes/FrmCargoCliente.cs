@@ -559,8 +559,10 @@ namespace PS_CargoClientes
                 return false;
             }
             // Only the exact text "0.00" counts as zero. Calculo rewrites the amount in that
-            // format when the box is left.
-            if (txtImporte.Text.Length == 0 || txtImporte.Text == "0.00")
+            // format when the box is left; F10 can come before that, so text that is not a
+            // number counts as no amount too.
+            decimal cantidad;
+            if (txtImporte.Text.Length == 0 || txtImporte.Text == "0.00" || !decimal.TryParse(txtImporte.Text, out cantidad))
             {
                 MessageBox.Show("Favor de introducir el importe para el cargo", "Concepto", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 txtImporte.Focus();
@@ -785,11 +787,13 @@ namespace PS_CargoClientes
         /// <summary>
         /// With no tax text the total is forced to 0.00. The amount is always rewritten with two
         /// decimals, e.g. "100" becomes "100.00", which is the form the zero check and the total
-        /// check compare against.
+        /// check compare against; an empty or non-numeric amount becomes "0.00".
         /// </summary>
         private void Calculo()
         {
             decimal importe = 0;
+            decimal cantidad;
+            decimal.TryParse(txtImporte.Text, out cantidad);
             if (cmbImporte.Text == "")
                 txtTotal.Text = "0.00";
             else
@@ -800,9 +804,9 @@ namespace PS_CargoClientes
                 else
                     intImpuesto = cmbImporte.SelectedIndex;
                 importe = Convert.ToDecimal(Impuestos.Rows[intImpuesto]["POR_IMP"].ToString());
-                txtTotal.Text = String.Format("{0:0.00}", operacion.SumaIva(Convert.ToDecimal(txtImporte.Text), importe));                
+                txtTotal.Text = String.Format("{0:0.00}", operacion.SumaIva(cantidad, importe));                
             }
-            txtImporte.Text = String.Format("{0:0.00}", Convert.ToDecimal(txtImporte.Text));
+            txtImporte.Text = String.Format("{0:0.00}", cantidad);
         }
 
         private void cmbImporte_Leave(object sender, EventArgs e)

@@ -66,8 +66,12 @@ namespace PS_Conexiones
                 }
                 else
                 {
-                    // With fewer than six fields, server and database stay empty.
-                    sNuevaCadena = "Server=" + sServer + ";" + sDataBase + ";Trusted_Connection=Yes;";
+                    // With fewer than six fields (a trusted string) the caller's server and database
+                    // are kept; only the OLE DB provider, which SqlClient does not take, is dropped.
+                    DbConnectionStringBuilder cadenaSql = new DbConnectionStringBuilder();
+                    cadenaSql.ConnectionString = sCadenaDeConexion;
+                    cadenaSql.Remove("Provider");
+                    sNuevaCadena = cadenaSql.ConnectionString;
                 }
 
                 sCadenaDeConexion = sNuevaCadena;

@@ -75,9 +75,12 @@ namespace PS_Conexiones
                 }
                 else
                 {
-                    // With fewer than six parts, sBaseDatos and sServer are still empty here, so
-                    // only Trusted_Connection is requested.
-                    sCadenaDeConexion = "Server=" + sBaseDatos + ";" + sServer + ";Trusted_Connection=Yes;";
+                    // With fewer than six parts (a trusted string) the caller's server and database
+                    // are kept; only the OLE DB provider, which SqlClient does not take, is dropped.
+                    DbConnectionStringBuilder cadenaSql = new DbConnectionStringBuilder();
+                    cadenaSql.ConnectionString = sCadenaDeConexion;
+                    cadenaSql.Remove("Provider");
+                    sCadenaDeConexion = cadenaSql.ConnectionString;
                 }
             }
             // Any failure to get the provider or open the connection ends in a null return and the
