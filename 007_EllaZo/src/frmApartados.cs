@@ -1720,7 +1720,8 @@ namespace EllaZo
             PS_FormasVB.PSProyectos tipoPantalla = PS_FormasVB.PSProyectos.PS_PuntoDeVenta;
 
             // --- Determina si se requiere autorización del usuario
-            if (PS_ArchivosTexto.ArchivosTexto.LeerArchivoINI("AUTORIZACION", "CAMBIO_DE_PRECIO", Apartado.sRutaApp + "\\Delfin.ini") == "(error)" || Convert.ToInt16(PS_ArchivosTexto.ArchivosTexto.LeerArchivoINI("AUTORIZACION", "CAMBIO_DE_PRECIO", Apartado.sRutaApp + "\\Delfin.ini")) == 1)
+            //     (sin la clave, "(error)", o con un valor que no es número, se pide)
+            if (!short.TryParse(PS_ArchivosTexto.ArchivosTexto.LeerArchivoINI("AUTORIZACION", "CAMBIO_DE_PRECIO", Apartado.sRutaApp + "\\Delfin.ini"), out short iCambioDePrecio) || iCambioDePrecio == 1)
             {
                 autoriza.MostrarPasswordAutorizacion(Apartado.sCadenaConexion, false, tipoPantalla, PS_FormasVB.PSOpcionesDeAutorizacion.PS_AutorizarCambioDePrecio);
                 Autorizado = autoriza.AutorizacionExitosa;
@@ -1867,7 +1868,8 @@ namespace EllaZo
             }
 
             // --- Determina si se requiere autorización del usuario
-            if (Convert.ToInt16(PS_ArchivosTexto.ArchivosTexto.LeerArchivoINI("AUTORIZACION", "DESCUENTO", Apartado.sRutaApp + "\\Delfin.ini")) == 1)
+            //     (sin la clave o con un valor que no es número se pide, como en el cambio de precio)
+            if (!short.TryParse(PS_ArchivosTexto.ArchivosTexto.LeerArchivoINI("AUTORIZACION", "DESCUENTO", Apartado.sRutaApp + "\\Delfin.ini"), out short iDescuento) || iDescuento == 1)
             {
                 autoriza.MostrarPasswordAutorizacion(Apartado.sCadenaConexion, false, tipoPantalla, PS_FormasVB.PSOpcionesDeAutorizacion.PS_AutorizarCambioDePrecio);
                 Autorizado = autoriza.AutorizacionExitosa;

@@ -57,7 +57,8 @@ namespace EllaZo.Tests
         [Fact]
         public void MuestraUnApartadoConDescuentoDelCienPorCiento()
         {
-            Datos.Preparar("CAMBIO_DE_PRECIO=1\r\nDESCUENTO=1\r\n");
+            // Sin la clave DESCUENTO el descuento pide la autorización, como con DESCUENTO=1.
+            Datos.Preparar("CAMBIO_DE_PRECIO=1\r\n");
             frmApartados forma = Datos.Forma();
             Datos.Captura(forma, "T07A1");
             Datos.Captura(forma, "T07A2");
