@@ -106,6 +106,18 @@ namespace PSInterfacesBasculas.Tests
             Assert.Equal(new[] { "CARNES T12", "QUESOS T12" }, new[] { agrupacion.Nodes[0].Text, agrupacion.Nodes[1].Text });
             Assert.Equal(2, agrupacion.Nodes.Count);
             forma.Close();
+            // Un TA_AGR que ningún artículo usa no deja fuera ningún subgrupo.
+            Ejecuta("Empresa", "UPDATE tblParametrosGenerales SET TA_AGR = 9128");
+            try
+            {
+                forma = Generador();
+            }
+            finally
+            {
+                Ejecuta("Empresa", "UPDATE tblParametrosGenerales SET TA_AGR = 0");
+            }
+            Assert.Equal(3, Agrupacion(forma).Nodes.Count);
+            forma.Close();
         }
 
         [Fact]

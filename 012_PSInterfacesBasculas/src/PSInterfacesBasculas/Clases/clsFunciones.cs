@@ -53,10 +53,10 @@ namespace PSInterfacesBasculas.Clases
                     ta_agr = bdFunciones.sBusca("SELECT TA_AGR FROM tblParametrosGenerales");
                     if (ta_agr != null && ta_agr != "" && ta_agr != "0")
                     {
-                        // If no article uses the TA_AGR code, dtBloqueado is empty and Rows[0]
-                        // throws.
+                        // If no article uses the TA_AGR code, dtBloqueado is empty and no sub-group
+                        // is left out.
                         dtBloqueado = bdFunciones.dtBusca("SELECT DISTINCT(COD_AGR) FROM tblGpoArticulos WHERE COD_AGR =" + Convert.ToInt16(ta_agr));
-                        dtGrupos = bdFunciones.dtBusca(cmdGrupo + cod_agr + " AND (COD_AGR <> " + Convert.ToInt16(dtBloqueado.Rows[0]["COD_AGR"].ToString()) + ")");
+                        dtGrupos = bdFunciones.dtBusca(cmdGrupo + cod_agr + (dtBloqueado.Rows.Count == 0 ? "" : " AND (COD_AGR <> " + Convert.ToInt16(dtBloqueado.Rows[0]["COD_AGR"].ToString()) + ")"));
                     }
                     else
                     {
