@@ -250,7 +250,7 @@ namespace TordaVo
 		private void dgvIngredientes_SelectionChanged(object sender, EventArgs e)
 		{
 			this.dgvSelecciones.Rows.Clear();
-			if (this.dgvIngredientes.Rows[this.dgvIngredientes.CurrentRow.Index].Cells[2].Value != null && this.dgvIngredientes.Rows[this.dgvIngredientes.CurrentRow.Index].Cells[2].Value.ToString() == "Intercambiable")
+			if (this.dgvIngredientes.CurrentRow != null && this.dgvIngredientes.Rows[this.dgvIngredientes.CurrentRow.Index].Cells[2].Value != null && this.dgvIngredientes.Rows[this.dgvIngredientes.CurrentRow.Index].Cells[2].Value.ToString() == "Intercambiable")
 			{
 				this.cmdProductos.Enabled = true;
 				this.MuestraListaIntercambiables(this.txtCodigo.Text, this.dgvIngredientes.Rows[this.dgvIngredientes.CurrentRow.Index].Cells[0].Value.ToString());
@@ -471,7 +471,8 @@ namespace TordaVo
 				    return;
 
 			    case 114:
-				    this.EliminaIngredienteActual();
+				    if (this.cmdBorrar.Enabled)
+					    this.EliminaIngredienteActual();
 				    return;
 
 			    case 115:
@@ -868,6 +869,7 @@ namespace TordaVo
 			this.txtDescripcion.Text = string.Empty;
 			this.dgvIngredientes.Rows.Clear();
 			this.dgvSelecciones.Rows.Clear();
+			this.HabilitaBotonesEdicion(false);
 			System.Threading.Thread.Sleep(250);
 			Application.DoEvents();
 			this.txtCodigo.Focus();

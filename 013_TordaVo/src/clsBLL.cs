@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Xml;
 
 namespace TordaVo
@@ -342,7 +343,9 @@ namespace TordaVo
             }
 
             bool blnExiste = false;
-            foreach (XmlNode nodo in arch.SelectNodes("//ROW"))
+            // The rows are copied first: removing a node while SelectNodes is still being read would
+            // end the walk there.
+            foreach (XmlNode nodo in arch.SelectNodes("//ROW").Cast<XmlNode>().ToList())
             {
                 // Every ROW with that line number is removed, because a line can hold many
                 // ingredient rows.

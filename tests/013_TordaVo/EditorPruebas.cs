@@ -105,6 +105,24 @@ namespace TordaVo.Tests
             frm.Close();
         }
 
+        /// <summary>Sin receta (al abrir y tras F2) Borrar está apagado y F3 no pregunta ni quita nada; F2 vacía la rejilla.</summary>
+        [Fact]
+        public void SinRecetaF3NoQuitaNadaYF2LimpiaLaRejilla()
+        {
+            Datos.Semilla();
+            List<string> preguntas = new List<string>();
+            FrmModificadores frm = new FrmModificadores();
+            frm.Show();
+            ConDialogos(() => Tecla(frm, Keys.F3), Responde(null, preguntas));
+            frm.Close();
+            frm = AbrePaquete("T13-HAMB");
+            Tecla(frm, Keys.F2);
+            Assert.Equal(0, frm.dgvIngredientes.Rows.Count);
+            ConDialogos(() => Tecla(frm, Keys.F3), Responde(null, preguntas));
+            Assert.Empty(preguntas);
+            frm.Close();
+        }
+
         [Fact]
         public void CambiarDosVecesElTipo_HabilitaLasCeldasDelUltimoYEsasSeEditan()
         {
