@@ -302,9 +302,10 @@ namespace Pacific
             byte proveedorBd = database.ProviderNumber;
 
             // bandera stays false until both the header and all lines insert without an exception;
-            // the while keeps retrying until then.
+            // the while keeps retrying until then, for three rounds of 40 failures.
             bool bandera = false;
             byte cont = 0;
+            byte vueltas = 0;
 
             while (bandera == false)
             {
@@ -385,9 +386,12 @@ namespace Pacific
 
                     // Every 40th consecutive failure requests the folio with true (the same call
                     // used after a successful save) and starts the count again; the other failures
-                    // request it with false.
+                    // request it with false. A failure that outlasts three rounds is not a taken
+                    // folio, and goes to the caller.
                     if (cont >= 40)
                     {
+                        if (++vueltas == 3)
+                            throw;
                         pedido.Folio = FunctionStatic.RegresaFolioGrl(true, "PEDI", appPath, companyId, conexionDelfinEmpresas);
                         cont = 0;
                     }

@@ -51,6 +51,20 @@ namespace Pacific.Tests
             manager.AddPedido(otro);
             Assert.Equal("T14P0002", otro.Folio);
             Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblEncPedidos WHERE FOL_PED LIKE 'T14%'"));
+            // Una falla que no es de folio (un renglón que la base rechaza siempre) llega al que llama tras tres vueltas y no deja el pedido.
+            Ejecuta("Empresa", "ALTER TABLE tblRenPedidos ADD CONSTRAINT t14_rechazo CHECK (COD1_ART <> 'T14RECHAZO')");
+            try
+            {
+                PedidoED rechazado = Datos.Pedido("T14P0100");
+                rechazado.Detalles[1].Codigo1Articulo = "T14RECHAZO";
+                System.Threading.Tasks.Task alta = System.Threading.Tasks.Task.Run(() => manager.AddPedido(rechazado));
+                Assert.IsType<System.Data.Odbc.OdbcException>(Assert.Throws<AggregateException>(() => alta.Wait(60000)).InnerException);
+            }
+            finally
+            {
+                Ejecuta("Empresa", "ALTER TABLE tblRenPedidos DROP CONSTRAINT t14_rechazo");
+            }
+            Assert.Equal("2", Valor("Empresa", "SELECT COUNT(*) FROM tblEncPedidos WHERE FOL_PED LIKE 'T14%'"));
         }
 
         [Fact]
