@@ -492,7 +492,7 @@ namespace JalbeVia
                 folioenv = ((PS_Folios.clsFolios)objFolios).GeneraFolio(false, foliocode, clsBaseDatos.conexionglobal.ConnectionString, 1, false);
 
                 existefolio = funcionesbd.sBuscaFolio(folioenv);
-                if (existefolio != null || existefolio != "")
+                if (existefolio == null || existefolio == "")
                 {
                     try
                     {
