@@ -114,7 +114,7 @@ namespace BribeVio
                 if (contrasena == repiteContrasena)
                 {
                     string instruccion;
-                    DbCommand cmdComando = AC_General.conexionGlobal.CreateCommand();
+                    DbCommand cmdComando;
                     DialogResult respuesta;
                     int auxPerfil = Convert.ToInt32((AC_Consultas.ConsultaIdPerfil(perfil)));
                     string hoy = "";
@@ -785,7 +785,7 @@ namespace BribeVio
             string auxiliarIngreso = "" + ingreso.Year + "-" + ingreso.Month + "-" + ingreso.Day;
             string auxiliarUltimoPago = "" + ultimoPago.Year + "-" + ultimoPago.Month + "-" + ultimoPago.Day;
             string strComando;
-            DbCommand cmdComando = conexion.CreateCommand();
+            DbCommand cmdComando;
             if (Convert.ToInt32(AC_General.Valor(conexion, "SELECT COUNT(*) FROM tblCatClientes WHERE COD_CLI = ?", codigo)) != 0)
             {
                 DialogResult dres = MessageBox.Show("Registro ya existe... ¿Grabar cambios?", "AC", MessageBoxButtons.YesNoCancel);
@@ -1317,7 +1317,7 @@ namespace BribeVio
         public static void GuardaFrmAC008Usuarios(string codigo, string contrasena1, string contrasena2, string nombre, string maxDes, string comision, string tipoUsuario, DbConnection conexion)
         {
             string ejecuta;
-            DbCommand cmdComando = conexion.CreateCommand();
+            DbCommand cmdComando;
             bool compararUsuario = false;
             bool creadousuario = false;
             if (AC_General.ValidarUsuarioPassword(codigo, contrasena1, contrasena2, conexion))

@@ -561,8 +561,7 @@ namespace PS_CargoClientes
             // Only the exact text "0.00" counts as zero. Calculo rewrites the amount in that
             // format when the box is left; F10 can come before that, so text that is not a
             // number counts as no amount too.
-            decimal cantidad;
-            if (txtImporte.Text.Length == 0 || txtImporte.Text == "0.00" || !decimal.TryParse(txtImporte.Text, out cantidad))
+            if (txtImporte.Text.Length == 0 || txtImporte.Text == "0.00" || !decimal.TryParse(txtImporte.Text, out _))
             {
                 MessageBox.Show("Favor de introducir el importe para el cargo", "Concepto", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 txtImporte.Focus();
