@@ -677,7 +677,7 @@ namespace EvsaNor
 
             if (rstSQL.Rows.Count != 0)
             {
-                if (Convert.ToDouble(rstSQL.Rows[0]["POR_DES"].ToString()) > 0)
+                if (rstSQL.Rows[0]["POR_DES"].ToString() != "" && Convert.ToDouble(rstSQL.Rows[0]["POR_DES"].ToString()) > 0)
                 {
                     cDescuentoDelCliente = Convert.ToDecimal(rstSQL.Rows[0]["POR_DES"].ToString());
                     if (cDescuentoDelCliente > 0)
@@ -700,10 +700,9 @@ namespace EvsaNor
                                 }
                                 else
                                 {
-                                    // This divides the price with tax, not the amount after the
-                                    // fixed tax was removed, so the fixed tax is not subtracted in
-                                    // this branch.
-                                    cOperador1 = cPrecioConImpuesto / (1 + (cPorcentajeImpuesto1 / 100));
+                                    // With compounding, the amount after the fixed tax was
+                                    // removed is divided by each rate in turn.
+                                    cOperador1 = cPrecioSinImpuesto / (1 + (cPorcentajeImpuesto1 / 100));
                                     cPrecioSinImpuesto = cOperador1 / (1 + (cPorcentajeImpuesto2 / 100));
                                 }
                         

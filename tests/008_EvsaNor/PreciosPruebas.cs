@@ -65,6 +65,19 @@ namespace EvsaNor.Tests
         }
 
         [Fact]
+        public void DevuelvePrecio_DescuentoDelClienteConImpuestoPorImporteYDosImpuestosEncadenados()
+        {
+            Datos.Articulo();
+            // 100 con 16 % y después 8 % encadenado, más 5 por pieza: 130.28; con 10 % de descuento 117.252
+            Ejecuta("Empresa", "UPDATE tblImpuestos SET GRAVA_IMP = 1 WHERE COD_IMP = 81", "UPDATE tblImpuestos SET POR_IMP = 8 WHERE COD_IMP = 80",
+                "UPDATE tblUndCosPreArt SET PRE_IVA = 130.28, IMPTO_IMP = 5 WHERE COD1_ART = 'T008A'",
+                "INSERT INTO tblCatClientes (COD_CLI, POR_DES) VALUES ('T008C', 10)");
+            Assert.Equal(0, Precio("T008C", 1));
+            Assert.Equal(117.252m, clsDevuelvePrecios.PrecioConImpuestos());
+            Assert.Equal(89.60m, Math.Round(clsDevuelvePrecios.PrecioSinImpuestos(), 2));
+        }
+
+        [Fact]
         public void DevuelvePrecio_PrecioDelEscalonDeVolumenAlcanzado()
         {
             Datos.Articulo();
