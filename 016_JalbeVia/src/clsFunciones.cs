@@ -206,6 +206,7 @@ namespace JalbeVia
                     string fecha = fechaactual.ToString("yyyy-MM-dd HH:mm:ss"); //"2013-03-21 12:13:30"
 
                     string folioN = folio(fecha, comision);
+                    if (folioN == "") return;
                     string folioEnv = folioEnvia(folioN);
                     string auto = "";
                     string descripResp = "";
@@ -658,6 +659,7 @@ namespace JalbeVia
         private string folioEnvia(string folio)
         {
             string res = "";
+            folio = folio.PadLeft(10, '0');
             for (int i = 0; i < 10; i++)
             {
                 int x = 0;

@@ -164,6 +164,25 @@ namespace JalbeVia.Tests
         }
 
         [Fact]
+        public void SinFolioLibreNoPideElPagoYUnFolioCortoSiSePaga()
+        {
+            string anterior = Valor("Empresa", "SELECT FOL_CON FROM tblConceptos WHERE COD_CON = 'PSER'");
+            Ejecuta("Empresa", "UPDATE tblConceptos SET FOL_CON = 'PSER91' WHERE COD_CON = 'PSER'",
+                "INSERT INTO tblPagoServicios (FOL_SERV, FEC_SERV) VALUES ('PSER91', NOW()), ('PSER92', NOW()), ('PSER93', NOW()), ('PSER94', NOW())");
+            try
+            {
+                System.Collections.Generic.List<string> mensajes;
+                // Cuatro folios ocupados seguidos: tras tres vueltas avisa que no hay folio y no pide el pago.
+                Assert.Equal("", Paga(911, "PSDEMO", 102, "5512345678", "7", 1, out mensajes));
+                Assert.DoesNotContain("Autorización", mensajes.Single());
+                // El siguiente libre, de menos de diez caracteres, sí se paga.
+                Assert.Equal("PSER95", Paga(911, "PSDEMO", 102, "5512345678", "7", 1, out mensajes));
+                Assert.Contains("Autorización 00", mensajes.Single());
+            }
+            finally { Ejecuta("Empresa", "UPDATE tblConceptos SET FOL_CON = '" + anterior + "' WHERE COD_CON = 'PSER'"); }
+        }
+
+        [Fact]
         public void ActualizaLaTablaDeEmpresasDelServicio()
         {
             Ejecuta("Empresa", "DELETE FROM tblEmpresasSE");
