@@ -148,9 +148,9 @@ namespace BribeVio
                                 DataTable dsOpcionesMenu = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT Orden_Menu, Id_Opcion FROM tblAC_PlantillaMenus WHERE Id_Perfil = " + auxPerfil, AC_General.conexionGlobal);
                                 for (int agregarOpcion = 0; agregarOpcion < dsOpcionesMenu.Rows.Count; agregarOpcion++)
                                 {
-                                    instruccion = "INSERT INTO tblac_menus (Id_Usuario, Orden_Menu, Id_Opcion) VALUES (?, " +
+                                    instruccion = "INSERT INTO tblac_menus (Id_Usuario, Orden_Menu, Id_Opcion, Id_Perfil) VALUES (?, " +
                                         "" + Convert.ToInt32(dsOpcionesMenu.Rows[agregarOpcion]["Orden_Menu"]) + ", '" +
-                                        "" + dsOpcionesMenu.Rows[agregarOpcion]["Id_Opcion"] + "')";
+                                        "" + dsOpcionesMenu.Rows[agregarOpcion]["Id_Opcion"] + "', " + auxPerfil + ")";
                                     cmdComando = PS_Folios.Conexion.Comando(AC_General.conexionGlobal, instruccion, idUsuario);
                                     AC_General.conexionGlobal.Open();
                                     cmdComando.ExecuteReader();
@@ -445,9 +445,9 @@ namespace BribeVio
                         DataTable dsOpcionesMenu = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT Orden_Menu, Id_Opcion FROM tblAC_PlantillaMenus WHERE Id_Perfil = " + auxPerfil, AC_General.conexionGlobal);
                         for (int agregarOpcion = 0; agregarOpcion < dsOpcionesMenu.Rows.Count; agregarOpcion++)
                         {
-                            instruccion = "INSERT INTO tblac_menus (Id_Usuario, Orden_Menu, Id_Opcion) VALUES (?, " +
+                            instruccion = "INSERT INTO tblac_menus (Id_Usuario, Orden_Menu, Id_Opcion, Id_Perfil) VALUES (?, " +
                                 "" + Convert.ToInt32(dsOpcionesMenu.Rows[agregarOpcion]["Orden_Menu"]) + ", '" +
-                                "" + dsOpcionesMenu.Rows[agregarOpcion]["Id_Opcion"] + "')";
+                                "" + dsOpcionesMenu.Rows[agregarOpcion]["Id_Opcion"] + "', " + auxPerfil + ")";
                             cmdComando = PS_Folios.Conexion.Comando(AC_General.conexionGlobal, instruccion, idUsuario);
                             AC_General.conexionGlobal.Open();
                             cmdComando.ExecuteReader();
@@ -667,10 +667,10 @@ namespace BribeVio
                         {
                             if (dsOpcionesMenu.Rows.Count == 0)
                             {
-                                strInsert = "INSERT INTO tblAC_Menus (Id_Usuario, Orden_Menu, Id_Opcion) VALUES ('" +
-                                    "" + dsUsuarios.Rows[agregarMenu]["Id_Usuario"] + "', " + Convert.ToInt32(nodoEvaluado.Tag) +
-                                    ", '" + nodoEvaluado.Name + "')";
-                                cmdComando3.CommandText = strInsert;
+                                strInsert = "INSERT INTO tblAC_Menus (Id_Usuario, Orden_Menu, Id_Opcion, Id_Perfil) VALUES (?, " +
+                                    "" + Convert.ToInt32(nodoEvaluado.Tag) +
+                                    ", '" + nodoEvaluado.Name + "', " + codigo + ")";
+                                cmdComando3 = PS_Folios.Conexion.Comando(AC_General.conexionGlobal, strInsert, dsUsuarios.Rows[agregarMenu]["Id_Usuario"].ToString());
                                 AC_General.conexionGlobal.Open();
                                 cmdComando3.ExecuteReader();
                                 AC_General.conexionGlobal.Close();

@@ -720,6 +720,7 @@ namespace BribeVio
 
             tablaArticulos = new DataTable();
             tablaArticulos2 = new DataTable();
+            AgrupacionesArticulos = null;
 
             tablaArticulos.Columns.Add("opciones");
             tablaArticulos2.Columns.Add("COD_GPO");
@@ -1149,6 +1150,7 @@ namespace BribeVio
                 varPrecios = ComponentesNetGeneral.ObtieneDatosParaDataTable("SELECT COS_REP,COS_PRO,COS_UCO FROM tblUndCosPreArt WHERE COD_UND='" + tablaTR.Rows[row]["COD_UND"].ToString() + "' AND COD1_ART='" + tablaTR.Rows[row]["COD1_ART"].ToString() + "';", conexionOrigen);
 
                 decCantidad = Convert.ToDecimal(tablaTR.Rows[row]["CantidadATraspasar"].ToString());
+                decPromedio = 0;
                 if (varPrecios.Rows.Count > 0)
                 {
                     decPromedio = Convert.ToDecimal(varPrecios.Rows[0]["COS_PRO"].ToString());
@@ -1307,7 +1309,7 @@ namespace BribeVio
                     OCOM_IMP_OCOM += SubTotalArt;
                     double ImpArt = Impuesto1Art + Impuesto2Art;
                     OCOM_IVA_OCOM += ImpArt;
-                    OCOM_DES_OCOM += DescuentoTotal;
+                    OCOM_DES_OCOM += DescuentoTotal * OCOM_CAN_ART;
                     //Graba Artículos
                     GuardaCambios("INSERT INTO TblOComRen (FOL_OCOM, COD1_ART, CAN_ART, COD_UND, EQV_UND, BACKORDER, IMP1_REG, IMP2_REG, GRAVA_IMP1, IMPORTE, CAN_SURT, POR_ARANCEL, IMP_ARANCEL, COS_UNI, DESCUENTO1, DESCUENTO2, DESCUENTO3, DESCUENTO4, DESCUENTO5, DESCUENTO6, TIM_ENTREGA, COS_COM, IMP1_IMP, IMP2_IMP) VALUES ('" + OCOM_FOL_OCOM + "', '" + OCOM_COD_ART + "', " + OCOM_CAN_ART + ", '" + OCOM_UNI_MED + "', " + OCOM_EQV_UND + ", " + OCOM_BACKORDER + ", " + OCOM_POR_IMP1 + ", " + OCOM_POR_IMP2 + ", " + OCOM_GRAVA_IMP1 + ", " + ImporteArt + ", " + OCOM_CAN_SURT + ", " + OCOM_POR_ARANCEL + ", " + OCOM_IMP_ARANCEL + ", " + OCOM_COS_UNI + ", " + Descuento1 + ", " + Descuento2 + ", " + Descuento3 + ", " + Descuento4 + ", " + Descuento5 + ", " + Descuento6 + ", " + OCOM_TIM_ENTREGA + ", " + CostoNeto + ", " + Impuesto1Art + ", " + Impuesto2Art + ")", conexionOrigen);
                     if (chkDestino.Checked == true || radDependencia.Checked == true)
@@ -1543,7 +1545,7 @@ namespace BribeVio
                             if (ComponentesNetGeneral.CuentaRegistroConVariasCondiciones("SELECT COD_ESTATUS FROM tblOcomEnc WHERE FOL_OCOM ='" + TablaDatos.Rows[i1]["FOL_OCOM"].ToString() + "'", conexion) == 4)
                             {
 
-                                ordenadosABackOrder = Convert.ToDecimal(TablaDatos.Rows[i1]["BACKORDER"].ToString()) / Convert.ToDecimal(TablaDatos.Rows[i1]["EQV_UND"].ToString()) / EquivalenciaOrd;
+                                ordenadosABackOrder = Convert.ToDecimal(TablaDatos.Rows[i1]["BACKORDER"].ToString()) * Convert.ToDecimal(TablaDatos.Rows[i1]["EQV_UND"].ToString()) / EquivalenciaOrd;
                                 ValorOrdenados = ValorOrdenados + ordenadosABackOrder;
                             }
                         }
@@ -1569,7 +1571,7 @@ namespace BribeVio
                                     //*** conviertiendo en Unidad Base
                                     EquivalenciaPedido = Convert.ToDecimal(ComponentesNetGeneral.BuscaRegistroConVariasCondiciones("SELECT EQV_UND FROM tblUndCospreArt WHERE (COD_UND ='" + TablaPedidos.Rows[i1]["COD_UND"] + "') AND (COD1_ART ='" + TablaPedidos.Rows[i1]["COD1_ART"].ToString() + "')", conexion));
                                     CantidadBase = Convert.ToDecimal(TablaPedidos.Rows[i1]["CAN_BACK"].ToString()) * EquivalenciaPedido;
-                                    ValorPedidos = ValorPedidos + CantidadBase / EquivalenciaPedido;
+                                    ValorPedidos = ValorPedidos + CantidadBase / EquivalenciaOrd;
                                 }
                             }
                         }

@@ -263,6 +263,45 @@ namespace BribeVio.Tests
         }
 
         /// <summary>
+        /// Una orden abierta de una caja (12 piezas) y un pedido de cliente de dos cajas cuentan en piezas: 2 + 12 - 24 deja -10 y se
+        /// piden 40 para llegar al máximo 30; el descuento del proveedor (10 % de 10) va por cada pieza en el encabezado.
+        /// </summary>
+        [Fact]
+        public void OrdenDeCompra_PendientesEnOtraUnidadYDescuentoPorPieza()
+        {
+            Inventario("('T22A', '01', 2, 30, 4, 3)");
+            Ejecuta("Empresa", "INSERT INTO tblUndCosPreArt (COD1_ART, COD_UND, EQV_UND) VALUES ('T22A', 'CJA', 12)",
+                "UPDATE tblArtiProveedor SET DESCTO1 = 10 WHERE COD1_ART = 'T22A' AND COD_PROV = 'T22P'",
+                "INSERT INTO tblOComEnc (FOL_OCOM, COD_PROV, COD_ESTATUS) VALUES ('T22OC', 'T22P', 4)",
+                "INSERT INTO tblOCOMRen (FOL_OCOM, COD1_ART, CAN_ART, COD_UND, EQV_UND, BACKORDER) VALUES ('T22OC', 'T22A', 1, 'CJA', 12, 1)",
+                "DELETE FROM tblRenPedidos WHERE FOL_PED = 'T22PED'", "DELETE FROM tblEncPedidos WHERE FOL_PED = 'T22PED'",
+                "INSERT INTO tblEncPedidos (FOL_PED, STS_PED) VALUES ('T22PED', 6)",
+                "INSERT INTO tblRenPedidos (COD1_ART, FOL_PED, COD_UND, STS_PED, CAN_BACK) VALUES ('T22A', 'T22PED', 'CJA', 5, 2)");
+            Assert.Contains("Movimiento Reaizado", OrdenDeCompra());
+            Ejecuta("Empresa", "DELETE FROM tblRenPedidos WHERE FOL_PED = 'T22PED'", "DELETE FROM tblEncPedidos WHERE FOL_PED = 'T22PED'");
+            Assert.Equal("40.0000", Valor("Empresa", "SELECT CAN_ART FROM tblOCOMRen WHERE COD1_ART = 'T22A' AND FOL_OCOM <> 'T22OC'"));
+            Assert.Equal("400.0000|40.0000|360.0000", Valor("Empresa", "SELECT CONCAT(IMP_OCOM, '|', DES_OCOM, '|', SUB_OCOM) FROM tblOComEnc WHERE COD_PROV = 'T22P' AND FOL_OCOM <> 'T22OC'"));
+        }
+
+        /// <summary>Tras procesar con una agrupación marcada, al desmarcarla se vuelve a procesar con todos los artículos del almacén.</summary>
+        [Fact]
+        public void OrdenDeCompra_SinAgrupacionesTrasUnaConAgrupacionTomaTodos()
+        {
+            Inventario("('T22A', '01', 2, 10, 4, 3), ('T22B', '01', 2, 10, 4, 3)");
+            string folio = Valor("Empresa", "SELECT FOL_CON FROM tblConceptos WHERE COD_CON = 'OCOM'");
+            List<string> mensajes = OCyTraspasos(delegate (FrmAC036OCyTraspasos f)
+            {
+                ((TextBox)Campo(f, "txtProveedor")).Text = "T22P";
+                TreeNode grupo = ((TreeView)Campo(f, "trvAgrupaciones")).Nodes["922"];
+                grupo.Checked = grupo.Nodes["9221"].Checked = true;
+                Datos.Clic(f, "btnProcesar");
+                grupo.Checked = grupo.Nodes["9221"].Checked = false;
+            });
+            Assert.Equal(2, mensajes.Count(m => m == "Movimiento Reaizado"));
+            Assert.Equal(folio + " T22A|" + PS_Folios.clsFolios.Siguiente(folio, 1) + " T22B", Valor("Empresa", "SELECT GROUP_CONCAT(CONCAT_WS(' ', FOL_OCOM, COD1_ART) ORDER BY FOL_OCOM SEPARATOR '|') FROM tblOCOMRen WHERE COD1_ART IN ('T22A', 'T22B')"));
+        }
+
+        /// <summary>
         /// Desde la dependencia CEN, con sus folios de sucursales.sql: dos órdenes toman los consecutivos con su prefijo, en su base
         /// y en la central; dentro de ella, un traspaso graba los dos lados con sus folios.
         /// </summary>
@@ -307,6 +346,16 @@ namespace BribeVio.Tests
             Assert.Equal(salida + " " + entrada, Valor("Dependencia1", "SELECT CONCAT_WS(' ', REF_TRA, REF_MOV) FROM tblGralAlmacen WHERE REF_MOV = '" + entrada + "'"));
             Assert.Equal("-5.0000", Valor("Empresa", "SELECT CAN_COS FROM tblCostos WHERE COD1_ART = 'T22A'"));
             Assert.Equal("5.0000", Valor("Dependencia1", "SELECT CAN_COS FROM tblCostos WHERE COD1_ART = 'T22A'"));
+        }
+
+        /// <summary>En el traspaso, el artículo sin renglón de costo en la matriz para su unidad no toma el costo del artículo anterior.</summary>
+        [Fact]
+        public void Traspaso_ArticuloSinCostoNoTomaElDelAnterior()
+        {
+            Inventario("('T22A', '01', 10, 10, 4, 3), ('T22B', '01', 10, 10, 4, 3)", "('T22A', 'CEN', 1, 6, 2, 1), ('T22B', 'CEN', 1, 6, 2, 1)");
+            Ejecuta("Empresa", "DELETE FROM tblUndCosPreArt WHERE COD1_ART = 'T22B'");
+            Assert.Contains("Movimiento Reaizado", OCyTraspasos(f => ((RadioButton)Campo(f, "radTraspasoAlmacen")).PerformClick()));
+            Assert.Equal("T22A 5.0000 9.0000|T22B 5.0000 0.0000", Valor("Empresa", "SELECT GROUP_CONCAT(CONCAT_WS(' ', COD1_ART, CAN_REN, COS_UNI) ORDER BY COD1_ART SEPARATOR '|') FROM tblRenAlmacen WHERE COD1_ART IN ('T22A', 'T22B')"));
         }
     }
 }

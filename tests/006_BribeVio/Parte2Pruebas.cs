@@ -126,6 +126,38 @@ namespace BribeVio.Tests
             Ejecuta("AC", "DELETE FROM tblAC_PlantillaMenus WHERE Id_Perfil = " + id, "DELETE FROM tblac_perfiles WHERE Id_Perfil = " + id);
         }
 
+        /// <summary>La opción que se agrega a un perfil le llega al usuario que se dio de alta con él.</summary>
+        [Fact]
+        public void Perfiles_LaOpcionNuevaLlegaALosUsuariosDelPerfil()
+        {
+            Ejecuta("AC", "DELETE FROM tblAC_PlantillaMenus WHERE Id_Perfil = 920", "DELETE FROM tblac_perfiles WHERE Id_Perfil = 920",
+                "DELETE FROM tblac_usuarios WHERE Id_Usuario = 'T20''P'", "DELETE FROM tblac_menus WHERE Id_Usuario = 'T20''P'",
+                "INSERT INTO tblac_perfiles VALUES (920, 'T20 PERFIL M')", "INSERT INTO tblAC_PlantillaMenus VALUES (920, 8, 'btnSalir', 'Salir', 0)");
+            ConDialogos(() =>
+            {
+                using (FrmAC028Usuarios usuarios = new FrmAC028Usuarios())
+                {
+                    usuarios.Show();
+                    Campo<TextBox>(usuarios, "txtUsuario").Text = "T20'P";
+                    Elige(Campo<ComboBox>(usuarios, "cmbPerfil"), "T20 PERFIL M");
+                    Campo<TextBox>(usuarios, "txtNombre").Text = "CAJERO T20";
+                    Campo<TextBox>(usuarios, "txtContrasena").Text = Campo<TextBox>(usuarios, "txtRepetirContrasena").Text = "t20";
+                    Datos.Clic(usuarios, "btnGrabar");
+                }
+                using (FrmAC029PerfilDeUsuario perfiles = new FrmAC029PerfilDeUsuario())
+                {
+                    perfiles.Show();
+                    Campo<TextBox>(perfiles, "txtPerfil").Text = "T20 PERFIL M";
+                    Invoca(perfiles, "txtPerfil_Leave", null, EventArgs.Empty);
+                    Campo<TreeView>(perfiles, "trvMenus").Nodes["btnConfigurar"].Checked = true;
+                    Datos.Clic(perfiles, "btnGrabar");
+                }
+            }, null, DialogResult.Yes);
+            Assert.Equal("btnConfigurar,btnSalir", Valor("AC", "SELECT GROUP_CONCAT(Id_Opcion ORDER BY Orden_Menu) FROM tblac_menus WHERE Id_Usuario = 'T20''P'"));
+            Ejecuta("AC", "DELETE FROM tblAC_PlantillaMenus WHERE Id_Perfil = 920", "DELETE FROM tblac_perfiles WHERE Id_Perfil = 920",
+                "DELETE FROM tblac_usuarios WHERE Id_Usuario = 'T20''P'", "DELETE FROM tblac_menus WHERE Id_Usuario = 'T20''P'");
+        }
+
         [Fact]
         public void Dependencias_RegistraElParDeDsnYNoRepiteConexiones()
         {
