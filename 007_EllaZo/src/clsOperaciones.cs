@@ -1324,17 +1324,16 @@ namespace EllaZo
             object[] valores = new object[17];
 
             rsPagos.MoveFirst();
-            // Columns are split on spaces and rows on carriage returns. A value containing a space
-            // shifts every later field into the wrong column, and fewer than 17 pieces makes the
-            // copy throw.
-            string sPagos = rsPagos.GetString(StringFormatEnum.adClipString, rsPagos.RecordCount, " ", "", "");
+            // Columns are split on tabs (a reference or an authorization may hold spaces) and rows
+            // on carriage returns. Fewer than 17 pieces makes the copy throw.
+            string sPagos = rsPagos.GetString(StringFormatEnum.adClipString, rsPagos.RecordCount, "\t", "", "");
             string[] renglones = sPagos.Split('\r');
 
             // Iterates RecordCount rows, so that count must be known (non-negative) for the
             // recordset.
             for (int iRenglon = 0; iRenglon < rsPagos.RecordCount; iRenglon++)
             {
-                campos = renglones[iRenglon].Split(' ');
+                campos = renglones[iRenglon].Split('\t');
                 for (int iCampo = 0; iCampo < 17; iCampo++)
                 {
                     valores[iCampo] = campos[iCampo];

@@ -1062,7 +1062,7 @@ namespace EllaZo
                 PS_Conexiones.Conexiones.EjecutaSentencia(conexionOrigen, "INSERT INTO tblRenAlmacen (NUM_MOV,REF_MOV,COD_ALM,ALM_REF,COD1_ART,CAN_REN,COD_UND,COS_UNI,COD_USU,FOL_GRL,EQV_UND,SUC_REF,TC_ART,NUM_LOT,FEC_CAD) VALUES (" + prmCODMOV + ",'" + cFolio + "','" + cCodAlm + "','" + sAlmRef + "','" + CodArticulo + "'," + CanVenta + ",'" + CodUnidad + "'," + PCioCompra + ",'" + cCodVen + "','" + tFolioGral + "'," + EqvUnidad + ",'" + cCodSucu + "'," + TipoCanUnidad + ",'','18000101');");
 
                 // --- CAPAS
-                prmCostos.GrabarCapaDeCostos(ref prmDEL, cFolio, PS_Formatos.Formatos.GenerarFecha(DateTime.Now, manejadorMotor), uCodTipoMov, CodArticulo, CanVenta, CodUnidad, EqvUnidad, PCioCompra, Convert.ToInt16(CodMonArt), prmTCDOL, cCodAlm, 0, CanTotal, "", "'18000101'", "");
+                prmCostos.GrabarCapaDeCostos(ref prmDEL, cFolio, PS_Formatos.Formatos.GenerarFecha(DateTime.Now, manejadorMotor), uCodTipoMov, CodArticulo, CanVenta, CodUnidad, EqvUnidad, PCioCompra, Convert.ToInt16(StCodigoMoneda), tipoCambio, cCodAlm, 0, CanTotal, "", "'18000101'", "");
                 prmCostos.SalidaPromedioNET(cCodAlm, cFolio, ref costoPromedio, CodArticulo, Apartado.sCadenaConexion);
                 Almacenes.ActualizarExistencia(conexionOrigen, CanTotal, CodArticulo, cCodAlm, false);
             }
@@ -1215,7 +1215,7 @@ namespace EllaZo
                 PS_Conexiones.Conexiones.EjecutaSentencia(conexionOrigen, "INSERT INTO tblRenAlmacen (NUM_MOV,REF_MOV,COD_ALM,ALM_REF,COD1_ART,CAN_REN,COD_UND,COS_UNI,COD_USU,FOL_GRL,EQV_UND,SUC_REF,TC_ART,NUM_LOT,FEC_CAD) VALUES (" + prmCODMOV + ",'" + cFolio + "','" + cCodAlm + "','" + sAlmRef + "','" + CodArticulo + "'," + CanVenta + ",'" + CodUnidad + "'," + PCioCompra + ",'" + cCodVen + "','" + tFolioGral + "'," + EqvUnidad + ",'" + cCodSucu + "'," + TipoCanUnidad + ",'','18000101');");
 
                 // --- CAPAS
-                prmCostos.GrabarCapaDeCostos(ref prmDEL, cFolio, PS_Formatos.Formatos.GenerarFecha(System.DateTime.Now, manejadorMotor), uCodTipoMov, CodArticulo, CanVenta, CodUnidad, EqvUnidad, PCioCompra, Convert.ToInt16(CodMonArt), prmTCDOL, cCodAlm, 0, CanTotal, "", "'18000101'", "");
+                prmCostos.GrabarCapaDeCostos(ref prmDEL, cFolio, PS_Formatos.Formatos.GenerarFecha(System.DateTime.Now, manejadorMotor), uCodTipoMov, CodArticulo, CanVenta, CodUnidad, EqvUnidad, PCioCompra, Convert.ToInt16(StCodigoMoneda), tipoCambio, cCodAlm, 0, CanTotal, "", "'18000101'", "");
                 prmCostos.SalidaPromedioNET(cCodAlm, cFolio, ref costoPromedio, CodArticulo, Apartado.sCadenaConexion);
                 Almacenes.ActualizarExistencia(conexionOrigen, CanTotal, CodArticulo, cCodAlm, false);
             }
@@ -1334,6 +1334,11 @@ namespace EllaZo
             txtPlazo.Text = tablaE.Rows[0]["PLA_PAG"].ToString();
             this.Text = "[Caja " + tablaE.Rows[0]["COD_CAJ"].ToString() + " " + PS_Conexiones.Conexiones.DevuelveValorConSentencia(cnn, "SELECT DES_CAJ FROM tblCajas WHERE COD_CAJ=" + Convert.ToInt16(tablaE.Rows[0]["COD_CAJ"].ToString()));
             dgvArticulos.Rows.Clear();
+            // --- Los artículos se vuelven a sumar: se parte de cero, como en limpia()
+            CantidadArt = 0;
+            CantidadRen = 0;
+            COD_Empresa = 0;
+            cImpInt = 0;
             lblEstatus.Text = PS_Conexiones.Conexiones.DevuelveValorConSentencia(cnn, "SELECT DES_STS FROM tblStatusDoc WHERE COD_STS=" + Convert.ToInt16(tablaE.Rows[0]["STS_DOC"].ToString()));
             decimal a;
             a = 0;
@@ -2009,7 +2014,7 @@ namespace EllaZo
             string codigo = this.dgvArticulos.Rows[renglon].Cells["c6"].Value.ToString();
             string unidad = (string)Convert.ToString(this.dgvArticulos.Rows[renglon].Cells["c4"].Value.ToString());
             exento = Convert.ToDecimal(this.dgvArticulos.Rows[renglon].Cells["Exento"].Value.ToString());
-            precio = (decimal)Convert.ToDecimal(this.dgvArticulos.Rows[renglon].Cells["IMP1_ART"].Value.ToString());
+            precio = (decimal)Convert.ToDecimal(this.dgvArticulos.Rows[renglon].Cells["PCIO_VEN"].Value.ToString());
 
             PS_PoliticasPrecios.clsPrecios prmEngPre = new PS_PoliticasPrecios.clsPreciosClass();
             bool p_ValidarCosto = PS_ArchivosTexto.ArchivosTexto.LeerArchivoINI("AUTORIZACION", "VALIDA_PCIO", Apartado.sRutaApp + "\\Delfin.ini") == "1";

@@ -71,6 +71,20 @@ namespace EllaZo.Tests
         }
 
         [Fact]
+        public void F4ConArticulosCapturadosCuentaSoloLosDelApartado()
+        {
+            // Impuesto integrado (interno): 80 de la licuadora y 40 de la plancha al cargar el apartado.
+            Ejecuta("Empresa", "UPDATE tblImpuestos SET INTEGRA_IMP=1 WHERE COD_IMP=907");
+            frmApartados forma = Apartado();
+            Datos.Captura(forma, "T07EMP");
+            Busca(forma, "AP000001");
+            Assert.Equal("Renglón: 2 de 2   Artículo(s): 2", Control<GroupBox>(forma, "grbCantidad").Text);
+            ConDialogos(() => Invoca(forma, "btnAbonar_Click", null, null), Datos.Paga("641", "641"), DialogResult.Yes);
+            Assert.Equal("120.0000", Valor("Empresa", "SELECT IMPTO_INT FROM tblGralVentas WHERE COD_CLI='T07C1'"));
+            forma.Close();
+        }
+
+        [Fact]
         public void UnAbonoQueNoEsElUltimoBajaElSaldoYEntraACaja()
         {
             frmApartados forma = Apartado();
@@ -114,6 +128,37 @@ namespace EllaZo.Tests
             Assert.Equal("200.0000|3", Valor("Empresa", "SELECT CONCAT_WS('|', IMP_DOC, COD_STS) FROM tblEncCargosAbonos WHERE COD_CLI='T07C1' AND COD_CON='ANTI'"));
             Assert.Equal("10.0000|0.0000", Valor("Empresa", "SELECT CONCAT_WS('|', M.EXI_ALM, A.EXI_ALM) FROM tblExiPorAlmacen M JOIN tblExiPorAlmacen A ON A.COD1_ART=M.COD1_ART WHERE M.COD1_ART='T07A1' AND M.COD_ALM='T07MER' AND A.COD_ALM='T07APA'"));
             forma.Close();
+        }
+
+        [Fact]
+        public void LasCapasDeSalidaDelTraspasoLlevanLaMonedaDelArticulo()
+        {
+            frmApartados forma = Apartado();
+            Busca(forma, "AP000001");
+            ConDialogos(() => Invoca(forma, "btnCancelar_Click", null, null), Datos.Paga("", ""), DialogResult.Yes);
+            // Al grabar sale de T07MER y al cancelar de T07APA: moneda 1 (tipo de cambio 1), como las de entrada.
+            Assert.Equal("1|1.0000", Valor("Empresa", "SELECT GROUP_CONCAT(DISTINCT CONCAT_WS('|', COD_MON, TIP_CAM)) FROM tblCostos WHERE COD1_ART LIKE 'T07%' AND CON_GRL='SALM'"));
+            Assert.Equal("4", Valor("Empresa", "SELECT COUNT(*) FROM tblCostos WHERE COD1_ART LIKE 'T07%' AND CON_GRL='SALM'"));
+            forma.Close();
+        }
+
+        [Fact]
+        public void UnaReferenciaDePagoConEspacioQuedaEnSuColumna()
+        {
+            ADODB.Recordset rst = new ADODB.Recordset();
+            foreach (string campo in new[] { "NUM_CAJ", "COD_FRP", "REF_PAG", "MON_PAG", "TIP_CAM", "TOT_PAG", "TOT_PAG_PTOS", "TOT_APA", "USU_AUT", "IMP_CAR", "POR_CAR", "RENGLON", "IMP_MB", "DIF_TC", "NUM_REF_FE", "REFER_TARJETA", "ANTICIPO" })
+                rst.Fields.Append(campo, ADODB.DataTypeEnum.adVarWChar, 50);
+            rst.Open();
+            rst.AddNew();
+            object[] valores = { "907", "2", "VOUCHER 123", "1", "1", "641", "0", "0", "T07S", "0", "0", "1", "641", "0", "", "", "0" };
+            for (int i = 0; i < valores.Length; i++)
+                rst.Fields[i].Value = valores[i];
+            rst.Update();
+            object operaciones = Activator.CreateInstance(typeof(frmApartados).Assembly.GetType("EllaZo.clsOperaciones"), true);
+            System.Data.DataTable pagos = (System.Data.DataTable)Invoca(operaciones, "ArmaTablaPagos", rst);
+            Assert.Equal("VOUCHER 123", pagos.Rows[0]["REF_PAG"]);
+            Assert.Equal("641", pagos.Rows[0]["TOT_PAG"]);
+            Assert.Equal("T07S", pagos.Rows[0]["USU_AUT"]);
         }
 
         [Fact]
