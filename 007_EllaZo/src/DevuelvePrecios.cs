@@ -155,6 +155,8 @@ namespace EllaZo
             DataTable dtDatos2 = new DataTable();
 
             cPrecioAntesOferta = 0;
+            cDescuentoAplicado = 0;
+            cDescuentoDelCliente = 0;
             bArticuloEstaOfertado = false;
             cCantidadArticulo = cCantidadDelArticulo;
 
@@ -213,7 +215,7 @@ namespace EllaZo
                 }
                 else
                 {
-                    dtDatos = Conexiones.DevuelveDataTable(conexionDB, "SELECT COD_TIP FROM tblArtTiposAlmacen WHERE COD1_ART= '" + EscaparTexto(sCodigoDelArticuloActual) + "'");
+                    dtDatos = Conexiones.DevuelveDataTable(conexionDB, "SELECT COD_TIP FROM tblArtTiposAlmacen WHERE COD1_ART= '" + EscaparTexto(sCodigoPrincipal) + "'");
                     if (dtDatos.Rows.Count != 0)
                     {
                         for (int i = 0; i < dtDatos.Rows.Count; i++)
@@ -281,7 +283,7 @@ namespace EllaZo
                     }
                     else
                     {
-                        dtDatos2 = Conexiones.DevuelveDataTable(conexionDB, "SELECT PRE_UND,PRE_IVA,COD_UND,EQV_UND,COS_PRO,COS_UCO,COS_REP,IMPTO_IMP FROM tblUndCosPreArt WHERE ((COD1_ART='" + EscaparTexto(sCodigoDelArticuloActual) + "') AND COD_UND='" + EscaparTexto(sUnidadSalida) + "');");
+                        dtDatos2 = Conexiones.DevuelveDataTable(conexionDB, "SELECT PRE_UND,PRE_IVA,COD_UND,EQV_UND,COS_PRO,COS_UCO,COS_REP,IMPTO_IMP FROM tblUndCosPreArt WHERE ((COD1_ART='" + EscaparTexto(sCodigoPrincipal) + "') AND COD_UND='" + EscaparTexto(sUnidadSalida) + "');");
                         if (dtDatos2.Rows.Count == 0)
                         {
                             MessageBox.Show("Unidad inventariable no definida", "UNIDADES", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -342,7 +344,7 @@ namespace EllaZo
 
                     clsArticulos objValidar = new clsArticulos();
                     //Si el artículo no es de venta o es un servicio no debe de tomar en cuenta los precios por lista y no debe de verificar si tiene ofertas.
-                    if (objValidar.ValidarArticulo(sCadenaConexion, sCodigoDelArticuloActual, PSValidacionDeArticulo.PSEsDeVenta, false, false) == false)
+                    if (objValidar.ValidarArticulo(sCadenaConexion, sCodigoPrincipal, PSValidacionDeArticulo.PSEsDeVenta, false, false) == false)
                     {
                         cPrecioDeLista = cPrecioSinImp;
                         cPrecioConImpDeLista = cPrecioConImp;
@@ -472,7 +474,7 @@ namespace EllaZo
 
             if (dtDatos.Rows.Count != 0)
             {
-                if (Convert.ToDouble(dtDatos.Rows[0]["POR_DES"].ToString()) > 0)
+                if (dtDatos.Rows[0]["POR_DES"].ToString() != "" && Convert.ToDouble(dtDatos.Rows[0]["POR_DES"].ToString()) > 0)
                 {
                     cDescuentoDelCliente = System.Convert.ToDecimal(dtDatos.Rows[0]["POR_DES"].ToString());
                     /*Se dividio cPorcentajeImpuesto1 o 2 entre 100, por que el cPrecioConImpuesto es
@@ -494,7 +496,7 @@ namespace EllaZo
                                 }
                                 else
                                 {
-                                    cPrecioSinImpuesto = cPrecioConImpuesto / (1 + (cPorcentajeImpuesto1 / 100));
+                                    cPrecioSinImpuesto = cPrecioSinImpuesto / (1 + (cPorcentajeImpuesto1 / 100));
                                     cPrecioSinImpuesto = cPrecioSinImpuesto / (1 + (cPorcentajeImpuesto2 / 100));
                                 }
                             }

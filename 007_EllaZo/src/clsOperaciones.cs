@@ -99,11 +99,12 @@ namespace EllaZo
 
                 // A new folio pair is requested after every failed round; after a successful one the
                 // folios stay those the header was written with. GeneraFolio and RegresaFolioGrl are
-                // called with false here, and with true only after a successful insert.
+                // called with true here, so the counters move past the folio that failed, and once
+                // more after a successful insert.
                 if (bCiclo == false)
                 {
-                sFolioDoc = objFolios.GeneraFolio(false, "APAR", Apartado.sCadenaConexion, 1, false);
-                sFolioGral = objFolios.RegresaFolioGrl(false, "APAR", Apartado.sCadenaConexion);
+                sFolioDoc = objFolios.GeneraFolio(true, "APAR", Apartado.sCadenaConexion, 1, false);
+                sFolioGral = objFolios.RegresaFolioGrl(true, "APAR", Apartado.sCadenaConexion);
                 }
 
                 // After 30 rounds, the method stops and reports failure through bFolioViejo.
@@ -116,8 +117,8 @@ namespace EllaZo
 
             CONEXION.Close();
 
-            // The APAR counters are called with true only when the header was written, so a failed
-            // save does not reach that call.
+            // The APAR counters move past the written folio only when the header was written, so a
+            // failed save does not reach that call.
             if (bFolioViejo == false)
             {
                 objFolios.GeneraFolio(true, "APAR", Apartado.sCadenaConexion, 1, false);
@@ -484,9 +485,10 @@ namespace EllaZo
                 {
                     int iVecesCaja = 0;
                     int iGrabado = 0;
+                    int iIntentosCaja = 0;
 
-                    // Repeats until the cash entry is saved. There is no attempt limit, so a call
-                    // that keeps returning false keeps the loop running.
+                    // Repeats until the cash entry is saved. After 40 calls that return false the
+                    // failure goes to the caller as an exception, like a database error.
                     do
                     {
                         rstFormasPago = Conexiones.DevuelveDataTable(CONEXION, "SELECT FOL_GRL FROM tblAuxCaja WHERE (FOL_GRL='" + sReferenciaNueva + "') AND CON_GRL='OCAJ';");
@@ -511,6 +513,10 @@ namespace EllaZo
                             if (objAuxiliar.GrabarAuxiliarDeCaja(ref CnAdo, sFolioDoc, Formatos.GenerarFecha(Convert.ToDateTime(sFecha), Convert.ToByte(ManejadorBaseDatos)), Apartado.sCodCliente, sReferenciaNueva, sReferencia, FOL_DOCApartado, Convert.ToInt16(iNumFrp), Convert.ToInt16(iMonedaPago), dTipoDeCambio, Saldo_Movimiento, CTIMPORTE_EXT, CTIMPORTE_MB, sConceptoCGC, sConceptoCGC, Convert.ToInt16(Apartado.iNumCaja), Apartado.sCodUsuario, sNumeroAutorizacion, Formatos.GenerarHora(Convert.ToDateTime(sHora), Convert.ToByte(ManejadorBaseDatos)), "OCAJ", sReferenciaNueva, sImporteDelCargo, sPorcentajeCargo, CTDIFERENCIA_TC, Convert.ToInt16(iOpMoneda), CTIMPORTE_ME, Convert.ToInt16(Apartado.iCajaTurno), "", ref sReferenciaTarjeta, false, false, ref iArticulosSinSistema, ref iMontoSinSistema, sNumeroTarjeta, sAutorizacionTarjeta, sNumeroLote, sOpcionPago, sImporteDeposito, "", nump2, "", "") == true)
                             {
                                 iGrabado = 1;
+                            }
+                            else if (++iIntentosCaja == 40)
+                            {
+                                throw new InvalidOperationException("No se pudo grabar el pago en el auxiliar de caja");
                             }
                         }
 
@@ -858,6 +864,7 @@ namespace EllaZo
                 if (bCaja == true)
                 {
                     int iVecesCaja = 0;
+                    int iIntentosCaja = 0;
 
                     do
                     {
@@ -866,6 +873,10 @@ namespace EllaZo
                         if (objAuxiliar.GrabarAuxiliarDeCaja(ref CnAdo, folio, Formatos.GenerarFecha(Convert.ToDateTime(sFechaDelAbono), Convert.ToByte(ManejadorBaseDatos)), Apartado.sCodCliente, folio, sReferencia, sFolioDoc, Convert.ToInt16(iNumFrp), Convert.ToInt16(iMonedaPago), dTipoDeCambio, Saldo_Movimiento, CTIMPORTE_EXT, CTIMPORTE_MB, sConceptoCEP, sConceptoCGC, Convert.ToInt16(Apartado.iNumCaja), Apartado.sCodUsuario, sNumeroAutorizacion, Formatos.GenerarHora(Convert.ToDateTime(sHora), Convert.ToByte(ManejadorBaseDatos)), "OCAJ", sReferenciaNueva, sImporteDelCargo, sPorcentajeCargo, CTDIFERENCIA_TC, Convert.ToInt16(iOpMoneda), CTIMPORTE_ME, Convert.ToInt16(Apartado.iCajaTurno), "", ref sReferenciaTarjeta, false, false, ref iArticulosSinSistema, ref iMontoSinSistema, sNumeroTarjeta, sAutorizacionTarjeta, sNumeroLote, sOpcionPago, sImporteDeposito, "", nump2, "", "") == true)
                         {
                             iVecesCaja = 1;
+                        }
+                        else if (++iIntentosCaja == 40)
+                        {
+                            throw new InvalidOperationException("No se pudo grabar el pago en el auxiliar de caja");
                         }
 
 

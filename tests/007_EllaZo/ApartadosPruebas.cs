@@ -249,5 +249,82 @@ namespace EllaZo.Tests
             Assert.Equal("278.4000", Datos.Celda(forma, 0, "c3"));
             forma.Close();
         }
+
+        static readonly System.Type Precios = typeof(frmApartados).Assembly.GetType("EllaZo.DevuelvePrecios");
+
+        /// <summary>DevuelvePrecio de una pieza como lo llama la forma (lista 1, sin partidas); los mensajes quedan en mensajes.</summary>
+        static byte Precio(string sCliente, string sCodigo, string sUnidad, List<string> mensajes = null)
+        {
+            LansaNixDLL.LansaNix acceso = new LansaNixDLL.LansaNixClass();
+            acceso.EvalInicia();
+            object[] args = { sCliente, sCodigo, 1m, sUnidad, 1, acceso, Datos.Empresa, (byte)4, new string[3, 0], false };
+            byte retorno = 0;
+            List<string> m = ConDialogos(() => retorno = (byte)Invoca(Precios, "DevuelvePrecio", args), null, DialogResult.OK);
+            if (mensajes != null) mensajes.AddRange(m);
+            return retorno;
+        }
+
+        /// <summary>Un servicio (ES_SERVICIO) con código de barras: sin listas, ofertas ni descuento del cliente.</summary>
+        static void Servicio()
+        {
+            Ejecuta("Empresa", "INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, COD_IMP, COD_MON, COD_EMPRESA, ES_SERVICIO) VALUES ('T07SRV', 'INSTALACION T07', 907, 1, 1, 1)",
+                "INSERT INTO tblUndCosPreArt (COD1_ART, COD_UND, EQV_UND, COD_BARRAS, PRE_UND, PRE_IVA, COS_PRO, COS_UCO, COS_REP, IMPTO_IMP) VALUES ('T07SRV', 'SER', 1, '7500000000079', 100, 116, 0, 0, 0, 0)");
+        }
+
+        [Fact]
+        public void ElCodigoDeBarrasSeBuscaComoElArticuloPrincipal()
+        {
+            Servicio();
+            Ejecuta("Empresa", "DELETE FROM tblArtTiposAlmacen WHERE COD1_ART LIKE 'T07%'",
+                "INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, COD_IMP, COD_MON, COD_EMPRESA) VALUES ('T07ALM', 'VITRINA T07', 907, 1, 1)",
+                "INSERT INTO tblUndCosPreArt (COD1_ART, COD_UND, EQV_UND, COD_BARRAS, PRE_UND, PRE_IVA, COS_PRO, COS_UCO, COS_REP, IMPTO_IMP) VALUES ('T07ALM', 'PZA', 1, '7500000000078', 100, 116, 50, 50, 50, 0)",
+                "INSERT INTO tblArtTiposAlmacen (COD1_ART, COD_TIP) VALUES ('T07ALM', 2)");
+            List<string> mensajes = new List<string>();
+            Assert.Equal(0, Precio("T07C1", "7500000000071", "PZA", mensajes));
+            Assert.Empty(mensajes);
+            Assert.Equal(580m, Invoca(Precios, "PrecioConImpuestos"));
+            Assert.Equal(0, Precio("T07C3", "7500000000079", ""));
+            Assert.Equal(116m, Invoca(Precios, "PrecioConImpuestos"));
+            Assert.Equal(2, Precio("T07C1", "7500000000078", "", mensajes));
+            Assert.Contains("El Artículo no pertenece al almacén", mensajes);
+        }
+
+        [Fact]
+        public void ElDescuentoAplicadoNoSeQuedaDelArticuloAnterior()
+        {
+            Servicio();
+            Assert.Equal(0, Precio("T07C3", "T07A2", "PZA"));
+            Assert.Equal(10m, Invoca(Precios, "DescuentoAplicadoAlPrecio"));
+            Assert.Equal(0, Precio("T07C3", "T07SRV", "SER"));
+            Assert.Equal(0m, Invoca(Precios, "DescuentoAplicadoAlPrecio"));
+        }
+
+        [Fact]
+        public void ConDescuentoYDosImpuestosElImpuestoPorImporteSeQuitaDelPrecioSinImpuestos()
+        {
+            // Impuesto 1 gravable de 8 % (el 2, de 16 %, va encima) y 5 por pieza: 105 sin impuestos, (105 - 5) × 1.08 × 1.16 + 5 con ellos.
+            Ejecuta("Empresa", "DELETE FROM tblImpuestos WHERE COD_IMP = 9071",
+                "INSERT INTO tblImpuestos (COD_IMP, DES_IMP, POR_IMP, GRAVA_IMP, INTEGRA_IMP) VALUES (9071, 'IEPS T07', 8, 1, 0)",
+                "INSERT INTO tblCatArticulos (COD1_ART, DES1_ART, COD_IMP, IMP2_ART, COD_MON, PTO_MAR, COD_EMPRESA, EXI_ACT) VALUES ('T07IG', 'VINO T07', 9071, 907, 1, 30, 1, 10)",
+                "INSERT INTO tblUndCosPreArt (COD1_ART, COD_UND, EQV_UND, PRE_UND, PRE_IVA, COS_PRO, COS_UCO, COS_REP, IMPTO_IMP) VALUES ('T07IG', 'PZA', 1, 105, 130.28, 50, 50, 50, 5)");
+            frmApartados forma = Datos.Forma("T07C3");
+            Datos.Captura(forma, "T07IG");
+            Assert.Equal("117.2520", Datos.Celda(forma, 0, "c3"));
+            Assert.Equal("89.6009", Datos.Celda(forma, 0, "PCIO_VEN"));
+            forma.Close();
+        }
+
+        [Fact]
+        public void ConElFolioDeApartadoYaUsadoSeGrabaConElSiguiente()
+        {
+            Ejecuta("Empresa", "INSERT INTO tblApartadosEnc (REF_DOC, FOL_GRL, COD_CLI) VALUES ('AP000001', 'GA000001', 'T07C2')");
+            frmApartados forma = Datos.Forma();
+            Datos.Captura(forma, "T07A1");
+            ConDialogos(() => Invoca(forma, "Graba"), f => { f.DialogResult = DialogResult.No; }, DialogResult.Yes);
+            Assert.Equal("T07C1", Valor("Empresa", "SELECT COD_CLI FROM tblApartadosEnc WHERE REF_DOC='AP000002'"));
+            Assert.Equal("1", Valor("Empresa", "SELECT COUNT(*) FROM tblApartadosRen WHERE REF_DOC='AP000002'"));
+            Assert.Equal("AP000003", Valor("Empresa", "SELECT FOL_CON FROM tblConceptos WHERE COD_CON='APAR'"));
+            forma.Close();
+        }
     }
 }
