@@ -65,9 +65,9 @@ CREATE TABLE tblAC_PlantillaMenus (
 -- El perfil 0 (administrador, el que AC_Guardar copia a las dependencias) y un usuario administrador con todas las opciones de la pantalla principal (sin ellos no se entra).
 INSERT INTO tblac_perfiles (Id_Perfil, Descripcion_Perfil) VALUES (0, 'ADMINISTRADOR');
 INSERT INTO tblac_usuarios (Id_Usuario, Perfil_Usuario, Nombre_Usuario, Passw_Usuario, FechaAlta_Usuario, Estatus_Usuario) VALUES ('ADMIN', 0, 'ADMINISTRADOR', 'admin', '2026-01-01', 1);
-INSERT INTO tblac_menus (Id_Usuario, Orden_Menu, Id_Opcion) VALUES ('ADMIN', 1, 'btnAccederADependencia'), ('ADMIN', 2, 'btnConsultarDependencia'),
-  ('ADMIN', 3, 'btnMonitorDeCajas'), ('ADMIN', 4, 'btnActualizarDependencia'), ('ADMIN', 5, 'btnRecibirTransacciones'),
-  ('ADMIN', 6, 'btnConfigurar'), ('ADMIN', 7, 'btnAyuda'), ('ADMIN', 8, 'btnSalir');
+INSERT INTO tblac_menus (Id_Usuario, Orden_Menu, Id_Opcion, Id_Perfil) VALUES ('ADMIN', 1, 'btnAccederADependencia', 0), ('ADMIN', 2, 'btnConsultarDependencia', 0),
+  ('ADMIN', 3, 'btnMonitorDeCajas', 0), ('ADMIN', 4, 'btnActualizarDependencia', 0), ('ADMIN', 5, 'btnRecibirTransacciones', 0),
+  ('ADMIN', 6, 'btnConfigurar', 0), ('ADMIN', 7, 'btnAyuda', 0), ('ADMIN', 8, 'btnSalir', 0);
 -- La plantilla del perfil administrador (0): las mismas opciones, con las que FrmAC028 da sus menús a un administrador nuevo o editado.
 INSERT INTO tblAC_PlantillaMenus (Id_Perfil, Orden_Menu, Id_Opcion, Nombre_Opcion, EsRama_De) VALUES (0, 1, 'btnAccederADependencia', 'Acceder a dependencia', 0),
   (0, 2, 'btnConsultarDependencia', 'Consultar dependencia', 0), (0, 3, 'btnMonitorDeCajas', 'Monitor de cajas', 0),

@@ -619,7 +619,7 @@ namespace BribeVio
 
             DbCommand cmdComando = AC_General.conexionGlobal.CreateCommand();
             DbCommand cmdComando2 = AC_General.conexionGlobal.CreateCommand();
-            DbCommand cmdComando3 = AC_General.conexionGlobal.CreateCommand();
+            DbCommand cmdComando3;
             if (existencia != 0)
             {
                 strInsert = "UPDATE tblac_perfiles SET Id_Perfil = " + codigo + ", Descripcion_Perfil = '" + perfil + "' WHERE Id_Perfil = " + codigo;
