@@ -156,6 +156,7 @@ namespace EvsaNor
             DataTable rstArEspeciales = new DataTable();
 
             cPrecioAntesOferta = 0;
+            cDescuentoAplicado = 0;
             bArticuloEstaOfertado = false;
             cCantidadArticulo = cCantidadDelArticulo;
 
@@ -607,8 +608,8 @@ namespace EvsaNor
                         cOperador1 = cSalMinCliente;
                         if (cOperador1 != 0)
                         {
-                            // cDescuentoAplicado is static. When the catalog price is 0 it keeps
-                            // its value from the previous call.
+                            // When the catalog price is 0, cDescuentoAplicado stays at the 0 set
+                            // at the start of the call.
                             cDescuentoAplicado = (cSalMinCliente - cPrecioListaConImpuesto);
                             cOperador1 = 100 * cDescuentoAplicado;
                             cDescuentoAplicado = (cOperador1 / cSalMinCliente);

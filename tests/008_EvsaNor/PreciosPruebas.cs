@@ -62,6 +62,10 @@ namespace EvsaNor.Tests
             Assert.Equal(90m, clsDevuelvePrecios.PrecioSinImpuestos());
             Assert.Equal(104.4m, clsDevuelvePrecios.PrecioConImpuestos());
             Assert.Equal(10m, clsDevuelvePrecios.DescuentoAplicadoAlPrecio());
+            // Un artículo de precio 0 después no se queda con el descuento del anterior.
+            Ejecuta("Empresa", "UPDATE tblUndCosPreArt SET PRE_UND = 0, PRE_IVA = 0 WHERE COD1_ART = 'T008B'");
+            Assert.Equal(0, Precio("T008C", 1, "T008B"));
+            Assert.Equal(0m, clsDevuelvePrecios.DescuentoAplicadoAlPrecio());
         }
 
         [Fact]
