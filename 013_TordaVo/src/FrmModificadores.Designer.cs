@@ -73,8 +73,8 @@ namespace TordaVo
 
 		private void dgvIngredientes_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
 		{
-			// Header double-clicks report row -1 and edit nothing.
-			if (e.RowIndex < 0)
+			// Header double-clicks report row -1 and edit nothing, nor do cells that the modifier disables.
+			if (e.RowIndex < 0 || e.ColumnIndex < 0 || this.dgvIngredientes.Rows[e.RowIndex].Cells[e.ColumnIndex].ReadOnly)
 				return;
 			string entradaUsuario = string.Empty;
 
@@ -438,6 +438,9 @@ namespace TordaVo
 
 		private void dgvIngredientes_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
 		{
+			// La caja de edición se reusa entre columnas: se quita el filtro que le puso la celda anterior.
+			e.Control.KeyPress -= new KeyPressEventHandler(this.CellKeyPressPREC);
+			e.Control.KeyPress -= new KeyPressEventHandler(this.CellKeyPressCANT);
 			switch (this.dgvIngredientes.CurrentCell.ColumnIndex)
 			{
 				case 2:
@@ -467,6 +470,7 @@ namespace TordaVo
 				    return;
 
 			    case 113:
+				    this.cmdNuevo.Tag = string.Empty;
 				    this.LimpiaPantalla();
 				    return;
 
@@ -911,6 +915,11 @@ namespace TordaVo
 			}
 			catch (Exception ex)
 			{
+				// Sin la rejilla completa (o con la del paquete anterior) guardar sobrescribiría los modificadores.
+				this.dgvIngredientes.Rows.Clear();
+				this.HabilitaBotonesEdicion(false);
+				FrmMessageBox frmMessageBox = new FrmMessageBox("Ha ocurrido un error al querer", "leer los datos.", true);
+				frmMessageBox.ShowDialog();
 			}
 		}
 

@@ -123,6 +123,24 @@ namespace TordaVo.Tests
             frm.Close();
         }
 
+        /// <summary>F2 descarta los intercambiables pendientes, como Nuevo: guardar luego otro paquete no los escribe.</summary>
+        [Fact]
+        public void F2DescartaLosIntercambiablesPendientes()
+        {
+            Datos.Semilla();
+            FrmModificadores frm = AbrePaquete("T13-HAMB");
+            Celda(frm.dgvIngredientes, 4, Renglon(frm, "CARNE"));
+            frm.dgvIngredientes.CurrentCell.Value = "T13-MOSTAZA";
+            Tecla(frm, Keys.F2);
+            TextBox txtCodigo = (TextBox)Campo(frm, "txtCodigo");
+            txtCodigo.Text = "T13-COMBO";
+            Tecla(txtCodigo, Keys.Enter);
+            Tecla(frm, Keys.F10);
+            Assert.Equal(0, frm.dgvIngredientes.Rows.Count);
+            Assert.Equal("0", Valor("Empresa", "SELECT COUNT(*) FROM tblIntercambiables WHERE COD_PAQ='T13-HAMB' AND COD_INT='T13-MOSTAZA'"));
+            frm.Close();
+        }
+
         [Fact]
         public void CambiarDosVecesElTipo_HabilitaLasCeldasDelUltimoYEsasSeEditan()
         {
@@ -145,6 +163,23 @@ namespace TordaVo.Tests
         }
 
         [Fact]
+        public void DobleClicEnCeldaApagada_NoEscribeNiGuardaElValor()
+        {
+            Datos.Semilla();
+            FrmModificadores frm = AbrePaquete("T13-HAMB");
+            int queso = Renglon(frm, "QUESO");
+            ConDialogos(() => Invoca(frm, "dgvIngredientes_CellDoubleClick", frm.dgvIngredientes, new DataGridViewCellEventArgs(6, queso)), f =>
+            {
+                ((Button)((Control)Campo(f, "pnlTeclas")).Controls["btnTecla4"]).PerformClick();
+                ((Button)Campo(f, "btnAceptar")).PerformClick();
+            });
+            Tecla(frm, Keys.F10);
+            Assert.Equal(0, frm.dgvIngredientes.Rows.Count);
+            Assert.Equal("", Valor("Empresa", "SELECT CANT_MAX FROM tblModificadores WHERE COD_PAQ='T13-HAMB' AND COD_ART='T13-QUESO'"));
+            frm.Close();
+        }
+
+        [Fact]
         public void SalirDelCodigo_RecargaSoloOtroPaquete()
         {
             Datos.Semilla();
@@ -160,6 +195,30 @@ namespace TordaVo.Tests
             txtCodigo.Text = "T13-COMBO";
             Invoca(frm, "txtCodigo_Leave", txtCodigo, EventArgs.Empty);
             Assert.Equal(2, frm.dgvIngredientes.Rows.Count);
+            frm.Close();
+        }
+
+        /// <summary>Si falla leer los modificadores (aquí falta una tabla), la rejilla del paquete anterior no queda para guardarse sobre este.</summary>
+        [Fact]
+        public void FallaAlLeerLosModificadores_AvisaYNoGuardaLaRejillaAnterior()
+        {
+            Datos.Semilla();
+            FrmModificadores frm = AbrePaquete("T13-COMBO");
+            TextBox txtCodigo = (TextBox)Campo(frm, "txtCodigo");
+            List<string> avisos = new List<string>();
+            Ejecuta("Empresa", "RENAME TABLE tblListasSeleccNombre TO t13_listas");
+            try
+            {
+                txtCodigo.Text = "T13-PAQ";
+                ConDialogos(() => Tecla(txtCodigo, Keys.Enter), Responde(null, avisos));
+            }
+            finally
+            {
+                Ejecuta("Empresa", "RENAME TABLE t13_listas TO tblListasSeleccNombre");
+            }
+            ConDialogos(() => Tecla(frm, Keys.F10), Responde(null, avisos));
+            Assert.Equal("T13-COMBO", Valor("Empresa", "SELECT GROUP_CONCAT(COD_ART) FROM tblModificadores WHERE COD_PAQ='T13-PAQ'"));
+            Assert.Equal(new[] { "Ha ocurrido un error al querer" + Environment.NewLine + "leer los datos." }, avisos);
             frm.Close();
         }
 
